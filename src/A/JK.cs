@@ -1,0 +1,165 @@
+using System;
+using System.Windows;
+using System.Windows.Media;
+using System.Windows.Media.Effects;
+using System.Windows.Media.Animation;
+using Bluewave.Interop.Asio;
+namespace A
+{
+	internal sealed  class JK:FrameworkElement,IDisposable
+	{
+		internal static readonly DependencyProperty TextProperty;
+		internal static readonly DependencyProperty ForeGroundProperty;
+		internal static readonly DependencyProperty BorderProperty;
+        internal static readonly DependencyProperty FontSizeProperty;
+        internal static readonly DependencyProperty FontStylesProperty;
+
+        internal static readonly DependencyProperty BorderThickNessProperty;
+		internal static readonly DependencyProperty FontProperty;
+        internal static readonly DependencyProperty FontWeightProperty;
+
+		private FormattedText formatedText;
+		private Geometry TextGeometry;
+		
+		static JK()
+		{
+		    TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(JK), new FrameworkPropertyMetadata("", FrameworkPropertyMetadataOptions.AffectsRender));
+			ForeGroundProperty = DependencyProperty.Register("Foreground", typeof(Brush), typeof(JK), new FrameworkPropertyMetadata(Brushes.WhiteSmoke, FrameworkPropertyMetadataOptions.AffectsRender));
+			BorderProperty = DependencyProperty.Register("Border", typeof(Brush), typeof(JK), new FrameworkPropertyMetadata(Brushes.Black, FrameworkPropertyMetadataOptions.AffectsRender));
+		    FontSizeProperty = DependencyProperty.Register("FontSize", typeof(string), typeof(JK), new FrameworkPropertyMetadata("50", FrameworkPropertyMetadataOptions.AffectsRender));
+            FontStylesProperty = DependencyProperty.Register("FontStyle", typeof(FontStyle), typeof(JK), new FrameworkPropertyMetadata(FontStyles.Oblique, FrameworkPropertyMetadataOptions.AffectsRender));
+
+            BorderThickNessProperty = DependencyProperty.Register("Thickness", typeof(string), typeof(JK), new FrameworkPropertyMetadata("7.0", FrameworkPropertyMetadataOptions.AffectsRender));
+            FontProperty = DependencyProperty.Register("Font", typeof(FontFamily), typeof(JK), new FrameworkPropertyMetadata(new FontFamily("Segoe UI"), FrameworkPropertyMetadataOptions.AffectsRender));
+            FontWeightProperty = DependencyProperty.Register("FontWeight", typeof(FontWeight), typeof(JK), new FrameworkPropertyMetadata(FontWeights.Bold, FrameworkPropertyMetadataOptions.AffectsRender));
+
+        }
+		
+		public string Text
+		{
+			get
+			{
+				return (string)GetValue(TextProperty);
+			}
+			set
+			{
+				SetValue(TextProperty, value);
+			}
+		}
+
+        public FontFamily Font
+        {
+            get
+            {
+                return (FontFamily)GetValue(FontProperty);
+            }
+            set
+            {
+                SetValue(FontProperty, value);
+            }
+        }
+
+        public Brush Foreground
+		{
+			get
+			{
+				return (Brush)GetValue(ForeGroundProperty);
+			}
+			set
+			{
+				SetValue(ForeGroundProperty, value);
+			}
+		}
+
+        public FontWeight FontWeight
+        {
+            get
+            {
+                return (FontWeight)GetValue(FontWeightProperty);
+            }
+            set
+            {
+                SetValue(FontWeightProperty, value);
+            }
+        }
+
+        public Brush Border
+		{
+			get
+			{
+				return (Brush)GetValue(BorderProperty);
+			}
+			set
+			{
+				SetValue(BorderProperty, value);
+			}
+		}
+
+        public FontStyle FontStyle
+        {
+            get
+            {
+                return (FontStyle)GetValue(FontStylesProperty);
+            }
+            set
+            {
+                SetValue(FontStylesProperty, value);
+            }
+        }
+
+        public double FontSize
+        {
+            get
+            {
+                return double.Parse((string)GetValue(FontSizeProperty));
+            }
+            set
+            {
+                SetValue(FontSizeProperty, value.ToString());
+            }
+        }
+
+        public double Thickness
+        {
+            get
+            {
+                return double.Parse((string)GetValue(BorderThickNessProperty));
+            }
+            set
+            {
+                SetValue(BorderThickNessProperty, value.ToString());
+            }
+        }
+
+        public int width
+        {
+            get {return (int)Width; }
+        }
+        private void UpdateDimensions()
+		{
+		    formatedText = new FormattedText(Text.ToString().TrimStart('\0'),
+		                                 System.Globalization.CultureInfo.CurrentCulture,
+		                                 FlowDirection.LeftToRight,
+		                                 new Typeface(Font, FontStyle, FontWeight, FontStretches.Normal),
+											FontSize,
+											Foreground
+		                                );
+		    Width = formatedText.WidthIncludingTrailingWhitespace;
+		    Height = formatedText.Height;
+		}
+		
+		protected override void OnRender(DrawingContext drawingContext)
+		{
+			UpdateDimensions();
+		    TextGeometry = formatedText.BuildGeometry(new Point(0, 0));
+		    drawingContext.DrawGeometry(Foreground, new System.Windows.Media.Pen(Border, Thickness * FontSize / 10), TextGeometry);
+		}
+
+        public void Dispose()
+        {
+            formatedText = null;
+            TextGeometry = null;
+        }
+
+	}
+}

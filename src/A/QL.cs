@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using System.Collections;
+using System.Globalization;
+
+namespace A
+{
+	internal sealed class QL<T> : IComparer<T>
+	{
+		private CompareInfo compareInfo = CompareInfo.GetCompareInfo(VO.AB(59115));
+		public int Compare(T x, T y)
+		{
+			return CompareItems(x, y);
+		}
+
+		private int CompareItems(object a, object b)
+		{
+			string first = FAC.AB(a).bex;
+			string second = FAC.AB(b).bex;
+			return compareInfo.Compare(second, first, (CompareOptions)WO.AB(69967));
+		}
+	}
+}

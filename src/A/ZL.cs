@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using System.Collections;
+
+namespace A
+{
+	internal sealed class ZL<T> : IComparer<T>
+	{
+		public int Compare(T x, T y)
+		{
+			return CompareItems(x, y);
+		}
+
+		private int CompareItems(object a, object b)
+		{
+			System.Collections.Generic.KeyValuePair<int, int> keyValuePair = WIC.AB(a);
+			if (keyValuePair.Value > WIC.AB(b).Value)
+			{
+				return WO.AB(70011);
+			}
+			return WO.AB(70015);
+		}
+	}
+}

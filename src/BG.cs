@@ -1,0 +1,287 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+using MelveDex;
+using MelveDex.EVRPlayer;
+
+namespace A
+{
+    internal sealed partial class BG : Window, GraphEventCallback
+    {
+        public double CanvasLeft
+        {
+            get { return (double)GetValue(myMSGLeftPositionProperty); }
+            set
+            {
+                SetValue(myMSGLeftPositionProperty, value);
+                NotifyPropertyChanged("CanvasLeft");
+            }
+        }
+        public string myMSG
+        {
+            get { return (string)GetValue(myMSGProperty); }
+            set
+            {
+                SetValue(myMSGProperty, value);
+                NotifyPropertyChanged("myMSG");
+            }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged
+        {
+            add { wx += value; }
+            remove { wx -= value; }
+        }
+
+        public void NotifyPropertyChanged(string propertyName)
+        {
+            if (wx != null)
+            {
+                wx(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode, ExactSpelling = false)]
+        internal static extern Int32 PostMessage(IntPtr hWnd, Int32 Msg, Int32 wParam, Int32 lParam);
+
+        public void show_nextsong(bool is_manualopen)
+        {
+            xj.Clear();
+            for (int i = 0; i < xz.bfn.Count; i++)
+            {
+                RequesterData RD = new RequesterData(xz.bfn[i].song_number, xz.bfn[i].requester);
+                xj.Add(RD);
+            }
+            aex.Children.Clear();
+            MyLabel label;
+            Viewbox vb;
+
+            if (xj.Count < wu)
+            {
+                wt = 0;
+            }
+
+            if (wt > 0)
+            {
+                vb = new Viewbox();
+                vb.Width = 75;
+                vb.Height = 45;
+                vb.Stretch = Stretch.Uniform;
+                label = new MyLabel();
+
+                label.Effect = abb;
+                label.FontSize = 30;
+                label.FontWeight = FontWeights.Bold;
+                label.Foreground = Brushes.White;
+                label.Background = new SolidColorBrush(Color.FromArgb(160, 0, 0, 0));
+                label.Content = "<<";
+                label.Cursor = Cursors.Hand;
+                label.MouseLeftButtonDown += new MouseButtonEventHandler(label_MouseDoubleClick);
+                label.MouseEnter += new MouseEventHandler(label_MouseEnter);
+                label.MouseLeave += new MouseEventHandler(label_MouseLeave);
+
+                vb.Child = label;
+                aex.Children.Add(vb);
+            }
+            for (int i = wt; i < xj.Count && i < wt + wu; i++)
+            {
+                vb = new Viewbox();
+                vb.Width = 105;
+                vb.Height = 90;
+                vb.Stretch = Stretch.Uniform;
+                label = new MyLabel();
+                label.Effect = abb;
+                label.FontSize = 70;
+                label.FontWeight = FontWeights.Bold;
+                label.Foreground = Brushes.White;
+                label.Background = new SolidColorBrush(Color.FromArgb(160, 0, 0, 0));
+                label.Content = xj[i].SongNumber;
+                label.Requester = xj[i].RequesterName;
+                label.Cursor = Cursors.Hand;
+
+                label.MouseEnter += new MouseEventHandler(label_MouseEnter);
+                label.MouseLeave += new MouseEventHandler(label_MouseLeave);
+                label.MouseLeftButtonDown += new MouseButtonEventHandler(label_MouseDoubleClick);
+                label.ContextMenu = this.FindResource("cm") as System.Windows.Controls.ContextMenu;
+                vb.Child = label;
+                aex.Children.Add(vb);
+            }
+            if (xj.Count > wu)
+            {
+                if (xj.Count > wt + wu)
+                {
+                    vb = new Viewbox();
+                    vb.Width = 75;
+                    vb.Height = 45;
+                    vb.Stretch = Stretch.Uniform;
+                    label = new MyLabel();
+
+                    label.FontSize = 30;
+                    label.FontWeight = FontWeights.Bold;
+                    label.Foreground = Brushes.White;
+                    label.Background = new SolidColorBrush(Color.FromArgb(160, 0, 0, 0));
+                    label.Content = ">>";
+                    label.Cursor = Cursors.Hand;
+                    label.MouseLeftButtonDown += new MouseButtonEventHandler(label_MouseDoubleClick);
+                    label.MouseEnter += new MouseEventHandler(label_MouseEnter);
+                    label.MouseLeave += new MouseEventHandler(label_MouseLeave);
+                    vb.Child = label;
+                    aex.Children.Add(vb);
+                }
+            }
+
+
+            if (xj.Count == 0)
+            {
+                aez.Visibility = System.Windows.Visibility.Hidden;
+                xl = new MyLabel();
+                xm = new MyLabel();
+            }
+            else
+            {
+                vb = (Viewbox)aex.Children[0];
+                xl = (MyLabel)vb.Child;
+                aez.Visibility = System.Windows.Visibility.Visible;
+
+                xz.IB();
+                refresh_size();
+                xz.HB(yo);
+            }
+            yn = 0;
+
+            QueryFunctions.ExecuteNonQuery(aaw, xz.bfn.Count.ToString());
+            if (is_manualopen)
+            {
+                if (vo.Count > 0)
+                {
+                    string message = "";
+
+                    xz.IB();
+
+                    for (int i = 0; i < xz.bfn.Count; i++)
+                    {
+                        message += xz.bfn[i].song_number.ToString() + "," + xz.bfn[i].requester.Replace(',', ' ') + ",|";
+                    }
+
+                    vo.ToList().ForEach(caratula => Insert_the_Requested_Time_Of_A_Person_Into_The_Queue(caratula, message));
+                }
+            }
+        }
+
+        public void label_MouseEnter(object sender, MouseEventArgs e)
+        {
+            MyLabel label = sender as MyLabel;
+            label.Foreground = Brushes.Yellow;
+
+            if (label.Content.ToString() != "<<" && label.Content.ToString() != ">>")
+            {
+                if (label.Content.ToString() != "<<")
+                {
+                    afl.FontSize = yp.DisplayFontSize * xi;
+                    double width = (double)label.Parent.GetValue(Canvas.LeftProperty);
+                    Canvas.SetLeft(afl, width);
+                    MyLabel l = (MyLabel)sender;
+                    NL SC = xz.AB(int.Parse(l.Content.ToString()), l.Requester);
+                    if (SC != null)
+                    {
+                        afl.Text = SC.singer_name + "\n" + SC.song_name + "\n" + SC.movie_name + "\n" + XJ.CB(yp.Language) + "\n" + l.Requester;
+                    }
+                }
+            }
+
+            Cursor = Cursors.Hand;
+            afl.Visibility = System.Windows.Visibility.Visible;
+
+            e.Handled = true;
+        }
+
+        public void label_MouseLeave(object sender, MouseEventArgs e)
+        {
+            MyLabel label = sender as MyLabel;
+            label.Foreground = Brushes.White;
+            afl.Text = "";
+            Cursor = Cursors.Arrow;
+            afl.Visibility = System.Windows.Visibility.Hidden;
+            bool focus = this.Focus();
+            e.Handled = true;
+        }
+
+        public void label_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            e.Handled = true;
+            xr = false;
+            MyLabel l = (MyLabel)sender;
+            string content = l.Content.ToString();
+            if (content == ">>")
+            {
+                if (wt == 0)
+                {
+                    wt = wu;
+                }
+                else
+                {
+                    wt = wt + aex.Children.Count - 3;
+                }
+                show_nextsong(true);
+                return;
+            }
+            if (content == "<<")
+            {
+                if (wt >= xj.Count - wu)
+                {
+                    wt -= wu;
+                }
+                else
+                {
+                    wt -= aex.Children.Count - 2;
+                }
+                show_nextsong(true);
+                return;
+            }
+            QB();
+            NL SC = xz.AB(int.Parse(l.Content.ToString()), l.Requester);
+            bool result = xz.bfn.Remove(SC);
+            QueryFunctions.ExecuteNonQuery(aaw, xz.bfn.Count.ToString());
+            yi = SC;
+            if (CB(yi) < 0)
+            {
+                WB();
+            }
+        }
+
+        internal void refresh_size()
+        {
+            double newscaleratio = vj / 1050.0;
+            if (newscaleratio > 1.0)
+            {
+                double width;
+                int x = 10, y = 7;
+
+                foreach (Viewbox vb in aex.Children)
+                {
+                    vb.Width = 75 * newscaleratio;
+                    vb.Height = 45 * newscaleratio;
+                    width = (double)x * vb.Width + 10.0;
+                    if (width >= this.Width - 75)
+                    {
+                        x = 0;
+                        width = (double)x * vb.Width + 10.0;
+                        y += 7;
+                    }
+                    Canvas.SetLeft(vb, width);
+                    Canvas.SetTop(vb, 1 * y * newscaleratio);
+                    x += 1;
+                }
+                aez.Height = 45 * newscaleratio;
+                afa.Height = 45 * newscaleratio;
+                aac.FontSize = 30 * newscaleratio;
+                afc.Height = 45 * newscaleratio;
+            }
+        }
+    }
+}

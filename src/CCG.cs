@@ -1,0 +1,756 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using System.Security.Cryptography;
+using DirectShowLib;
+using MediaFoundation.EVR;
+using MelveDex;
+using MelveDex.EVRPlayer;
+
+namespace Seltator
+{
+    /// <summary>
+    /// Background.xaml 的互動邏輯
+    /// </summary>
+    internal sealed partial class BG : Window, GraphEventCallback
+    {
+        
+        #region "Menu Event"
+
+        private void P1_Click_1(object sender, RoutedEventArgs e)
+        {
+            var ss1 = sender as MenuItem;
+            foreach (MenuItem children1 in aci.Items)
+            {
+                children1.IsChecked = false;
+            }
+
+            ss1.IsChecked = true;
+
+            switch (ss1.Name)
+            {
+                case cdc.ProgressiveScan:
+                    yp.ScanPattern = cdc.ProgressiveScanStr;
+                    break;
+                case cdc.ProgressiveTopLine:
+                    yp.ScanPattern = cdc.ProgressiveTopLineStr;
+                    break;
+                case cdc.ProgressiveBottomLine:
+                    yp.ScanPattern = cdc.ProgressiveBottomLineStr;
+                    break;
+                case cdc.ProgressiveOddLines:
+                    yp.ScanPattern = cdc.ProgressiveOddLinesStr;
+                    break;
+                case cdc.ProgressiveEvenLines:
+                    yp.ScanPattern = cdc.ProgressiveEvenLinesStr;
+                    break;
+                case cdc.InterlacedScan:
+                    yp.ScanPattern = cdc.InterlacedScanStr;
+                    break;
+                case cdc.InterlacedTopLine:
+                    yp.ScanPattern = cdc.InterlacedTopLineStr;
+                    break;
+                case cdc.InterlacedBottomLine:
+                    yp.ScanPattern = cdc.InterlacedBottomLineStr;
+                    break;
+                case cdc.InterlacedOddLines:
+                    yp.ScanPattern = cdc.InterlacedOddLinesStr;
+                    break;
+                case cdc.InterlacedEvenLines:
+                    yp.ScanPattern = cdc.InterlacedEvenLinesStr;
+                    break;
+                case cdc.FieldedScan:
+                    yp.ScanPattern = cdc.FieldedScanStr;
+                    break;
+                case cdc.FieldedTopLine:
+                    yp.ScanPattern = cdc.FieldedTopLineStr;
+                    break;
+                case cdc.FieldedBottomLine:
+                    yp.ScanPattern = cdc.FieldedBottomLineStr;
+                    break;
+                case cdc.FieldedOddLines:
+                    yp.ScanPattern = cdc.FieldedOddLinesStr;
+                    break;
+                case cdc.FieldedEvenLines:
+                    yp.ScanPattern = cdc.FieldedEvenLinesStr;
+                    break;
+            }
+        }
+
+        private void AudioDevices_Click(object sender, RoutedEventArgs e)
+        {
+            NG bfz = new NG();
+            bfz.Show();
+        }
+
+
+
+        private void Topmost_Check(object sender, RoutedEventArgs e)
+        {
+            Topmost = true;
+        }
+
+        private void Topmost_Uncheck(object sender, RoutedEventArgs e)
+        {
+            Topmost = false;
+        }
+
+        private void DisableShuffle_Check(object sender, RoutedEventArgs e)
+        {
+            ue = true;
+        }
+
+        private void DisableShuffle_Uncheck(object sender, RoutedEventArgs e)
+        {
+            ue = false;
+        }
+
+        internal void GetMySongList_Click(object sender, RoutedEventArgs e)
+        {
+            UC();
+        }
+
+        internal void GetLyrics_Click(object sender, RoutedEventArgs e)
+        {
+            TC();
+        }
+
+        internal void GetOnlineSongs_Click(object sender, RoutedEventArgs e)
+        {
+            VC();
+        }
+
+        internal void Video_AspectRatio(object sender, RoutedEventArgs e)
+        {
+            MenuItem source = sender as MenuItem;
+            switch (source.Name)
+            {
+                case cdc.Letter:
+                    if (yj.Source.ToString() == edc.Xe)
+                    {
+                        wz.DB = MFVideoAspectRatioMode.PreservePixel;
+                    }
+                    yp.AspectRatio = MFVideoAspectRatioMode.PreservePixel;
+                    break;
+                case cdc.Pillar:
+                    if (yj.Source.ToString() == edc.Xe)
+                    {
+                        wz.DB = MFVideoAspectRatioMode.NonLinearStretch;
+                    }
+                    yp.AspectRatio = MFVideoAspectRatioMode.NonLinearStretch;
+                    break;
+                case cdc.Full:
+                    if (yj.Source.ToString() == edc.Xe)
+                    {
+                        wz.DB = MFVideoAspectRatioMode.PreservePicture;
+                    }
+                    yp.AspectRatio = MFVideoAspectRatioMode.PreservePicture;
+                    break;
+            }
+            wz.oo = yp.AspectRatio;
+            foreach (MenuItem children1 in aea.Items)
+                if (children1.Name == source.Name)
+                    children1.IsChecked = true;
+        }
+
+        internal void Screen_SendToMonitor(object sender, RoutedEventArgs e)
+        {
+            var aafv = sender as MenuItem;
+            var index = int.Parse(aafv.Name.ToString().Last().ToString()) - 1;
+            System.Drawing.Point fbe = new System.Drawing.Point(System.Windows.Forms.Screen.AllScreens[index].Bounds.Location.X,
+            System.Windows.Forms.Screen.AllScreens[index].Bounds.Location.Y);
+            System.Drawing.Size bfa = new System.Drawing.Size(System.Windows.Forms.Screen.AllScreens[index].Bounds.Size.Width,
+                System.Windows.Forms.Screen.AllScreens[index].Bounds.Size.Height);
+
+            if (WindowState == WindowState.Maximized)
+            {
+                WindowState = WindowState.Normal;
+                Left = fbe.X;
+                Top = fbe.Y;
+                tx = index;
+                UB();
+            }
+            else
+            {
+                Left = Math.Max(fbe.X + (bfa.Width - this.Width) / (2), fbe.X);
+                Top = Math.Max(fbe.Y + (bfa.Height - this.Height) / (2), fbe.Y);
+                if (this.Width > bfa.Width)
+                {
+                    UB();
+                }
+            }
+        }
+
+        private void DisplayScreenInfos()
+        {
+            int i, ubound;
+            var fbs = System.Windows.Forms.Screen.AllScreens;
+            ubound = fbs.GetUpperBound(0);
+            for (i = 0; i <= ubound; i += 1)
+            {
+                MenuItem menuitem = new MenuItem();
+                menuitem.Name = edc.bac + (i + 1).ToString();
+                if (fbs[i].Primary)
+                {
+                    menuitem.Header = edc.bad;
+                    tx = i;
+                }
+                else
+                {
+                    menuitem.Header = edc.baf;
+                }
+                menuitem.Click += new RoutedEventHandler(Screen_SendToMonitor);
+                int idx = ace.Items.Add(menuitem);
+            }
+        }
+
+        private void ListWebcams()
+        {
+            int i, ubound;
+            ubound = zn.Length;
+            i = 0; if (i < ubound)
+                do
+                {
+                    string value = zn[i].Name;
+                    MenuItem metuitem = new MenuItem();
+                    metuitem.Name = edc.bah + (i + 1);
+                    metuitem.Header = value;
+                    metuitem.IsCheckable = true;
+                    metuitem.Checked += new RoutedEventHandler(SelectWebcam);
+                    int idx = adx.Items.Add(metuitem);
+                    i++;
+                }
+                while (i < ubound);
+        }
+
+        internal void Minimize(object sender, RoutedEventArgs e)
+        {
+            WindowState = WindowState.Minimized;
+            e.Handled = true;
+        }
+
+        
+
+        private void OpenSongLists()
+        {
+            var adg = this.Dispatcher.BeginInvoke(new ThreadStart(JD), DispatcherPriority.Normal, new object[] { null });
+        }
+
+        private void Exit(object sender, RoutedEventArgs e)
+        {
+            var Dispatcher = this.Dispatcher.BeginInvoke(new Action(KD), new object[] { });
+        }
+
+        private void SongLists(object sender, RoutedEventArgs e)
+        {
+            OpenSongLists();
+        }
+
+        internal void Play_resered(object sender, RoutedEventArgs e)
+        {
+            if (yj.Source.ToString() == edc.Xe)
+            {
+                wz.no();
+            }
+            else if (xj.Count > -1)
+            {
+                try
+                {
+                    NL pz = xz.bfn[0];
+                    if (CB(pz) == -1)
+                    {
+                        XB();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.ToString());
+                }
+            }
+            else if (yj.Source.ToString() == edc.bam)
+            {
+                wz.bao();
+            }
+            e.Handled = true;
+        }
+
+        internal void SelectWebcam(object sender, RoutedEventArgs e)
+        {
+            var ss1 = sender as MenuItem;
+            var index = int.Parse(ss1.Name.Last().ToString()) - 1;
+
+            if (zb.IsInitialized)
+            {
+                zb.Stop();
+            }
+            if (xy.IsEnabled)
+            {
+                xy.Stop();
+            }
+            if (wz.WC_IsRunning)
+            {
+                TY.CB(wz);
+                wz.MediaTypeStrings.Clear();
+                wz.MediaTypes.Clear();
+                wz.PreferMediaType = -1;
+            }
+            if (zn.Length > 0)
+            {
+                wz.deviceMoniker = zn[index].Mon;
+                yp.BackGroundFile = ss1.Header.ToString() + edc.Ke;
+                xa = BackGround.WebCam;
+                wz.BG_IsWebCam = true;
+
+                tz.Start();
+            }
+            else
+            {
+                MessageBoxResult bfy = MessageBox.Show(edc.bbe);
+            }
+        }
+
+        private void SelectWebCam(string deviceName)
+        {
+            if (wz.WC_IsRunning)
+            {
+                TY.CB(wz);
+            }
+            if (zn.Length > 0)
+            {
+                if (yy != null)
+                {
+                    yy = null;
+                }
+                System.Runtime.InteropServices.ComTypes.IMoniker moniker = null;
+                DsDevice device;
+                DsDevice[] devices = zn;
+                Int32 i = 0;
+                while (i < devices.Length)
+                {
+
+                    device = devices[i];
+
+                    if (device.Name == deviceName)
+                    {
+                        moniker = device.Mon;
+                    }
+
+                    i += 1;
+                }
+                wz.deviceMoniker = moniker;
+                wz.BG_IsWebCam = true;
+                xa = BackGround.WebCam;
+                tz.Start();
+            }
+        }
+
+        internal void Select_backGround(object sender, RoutedEventArgs e)
+        {
+            System.Windows.Forms.OpenFileDialog bfx = new System.Windows.Forms.OpenFileDialog();
+            bfx.Filter = edc.bbu; if (bfx.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                wz.Visibility = Visibility.Visible; BeginOpenFile(bfx.FileName);
+                yp.BackGroundFile = bfx.FileName;
+            }
+        }
+
+        private void BeginOpenFile(string bph)
+        {
+            var aer = this.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                OpenFile.Invoke(bph);
+            }), new object[] { });
+        }
+
+        internal void Filter_Click(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void EnableRecording()
+        {
+            yp.EnableAudioRecord = 1;
+            if (wz != null)
+            {
+                AZ.CB(wz);
+            }
+
+            CD();
+        }
+
+        internal void RecordOption_Checked(object sender, RoutedEventArgs e)
+        {
+            EnableRecording();
+            e.Handled = true;
+        }
+
+        private void DisableRecording()
+        {
+            if (yj.Source.ToString() == edc.Xe)
+            {
+                if (yp.EnableAudioRecord == 0)
+                {
+                    LY.CB(wz);
+                }
+            }
+            yp.EnableAudioRecord = 0;
+            CD();
+        }
+
+        internal void RecordOption_Unchecked(object sender, RoutedEventArgs e)
+        {
+            DisableRecording();
+            e.Handled = true;
+        }
+
+        private void SongCatalog_Closed(object sender, EventArgs e)
+        {
+            yp.xzz(yo);
+            xq = null;
+            if (this.Visibility == Visibility.Hidden)
+            {
+                this.Visibility = Visibility.Visible;
+            }
+        }
+
+        internal void DefaultAudioTrack(object sender, RoutedEventArgs e)
+        {
+            var ss1 = sender as MenuItem;
+            yp.AudioTrack = ss1.Name;
+            if (ss1.Name == cdc.Right)
+            {
+                ael.IsChecked = true;
+                if (yj.Source.ToString() == edc.Xe)
+                {
+                    zk = cdc.Right;
+                    IZ.CB(wz, zk);
+                }
+            }
+            else if (ss1.Name == cdc.Left)
+            {
+                aek.IsChecked = true;
+                if (yj.Source.ToString() == edc.Xe)
+                {
+                    zk = cdc.Left;
+                    IZ.CB(wz, zk);
+                }
+            }
+        }
+
+        internal void ShufflePlay_Click(object sender, RoutedEventArgs e)
+        {
+            HC();
+        }
+        internal void MiniLists(object sender, RoutedEventArgs e)
+        {
+            afr.Visibility = Visibility.Hidden;
+        }
+
+        internal void Member_Login(object sender, RoutedEventArgs e)
+        {
+            LoginMySQL(this.Name);
+        }
+
+        internal void UploadSongList_Click(object sender, RoutedEventArgs e)
+        {
+
+            YJ bfz = new YJ();
+            if (null == xq)
+            {
+                bfz.Owner = this;
+            }
+            else
+            {
+                bfz.Owner = xq;
+            }
+
+            var result = bfz.ShowDialog();
+            bfz = null;
+
+        }
+
+        internal void SetRecordLocation(object sender, RoutedEventArgs e)
+        {
+            NK bfz = new NK();
+            System.Windows.Forms.DialogResult r = bfz.DB();
+            var su1 = bfz.ddy();
+            var RecordingFolder = su1 + Ke;
+            yp.RecordingLocation = RecordingFolder;
+            yp.xzz(yo);
+        }
+
+        internal void LoginMySQL(string username)
+        {
+            Action act_login;
+            act_login = new Action(LD);
+
+            ub = new IK();
+            if (xq == null)
+            {
+                ub.Owner = this;
+            }
+            else
+            {
+                ub.Owner = xq;
+            }
+            ub.Closed += new EventHandler(LoginForm_Closed);
+
+            var result = ub.ShowDialog();
+            if (ub.DialogResult != null)
+            {
+                if ((bool)ub.DialogResult == true)
+                {
+                    System.Windows.MessageBoxResult do12more = MessageBox.Show(ub.axj);
+                }
+                else
+                {
+                    if (ub.DialogResult != null)
+                    {
+                        if ((bool)ub.DialogResult == false)
+                        {
+                            ty += 1;
+                            if (ty > 2)
+                            {
+                                System.Windows.MessageBoxResult do2more = MessageBox.Show(edc.bbv);
+                                var write = this.Dispatcher.BeginInvoke(act_login,
+                                      new object[] { });
+                            }
+                            else
+                            {
+                                System.Windows.MessageBoxResult do4more = MessageBox.Show(ub.axj);
+                            }
+                        }
+                    }
+                }
+            }
+
+
+
+            ub = null;
+        }
+
+        private void LoginForm_Closed(object sender, EventArgs e)
+        {
+            if (ub.DialogResult != null)
+            {
+                un = (bool)ub.DialogResult;
+            }
+        }
+
+        internal string ComputeHash(string source)
+        {
+            if (string.IsNullOrWhiteSpace(source))
+            {
+                return string.Empty;
+            }
+
+            byte[] fpo = Encoding.UTF8.GetBytes(source);
+            byte[] hash = MD5.Create().ComputeHash(fpo);
+
+            return Convert.ToBase64String(hash);
+        }
+
+        internal void SwappedTrack_Click(object sender, RoutedEventArgs e)
+        {
+            SwapedTrack();
+        }
+        internal void SwapedTrack()
+        {
+            if (yj.Source.ToString() == edc.Xe)
+            {
+                zk = zm.IY(wz);
+                wz.IsSwap = xz.def(xz.bff[0]);
+                if (wz.IsSwap == true)
+                {
+                    afl.FontSize = yp.DisplayFontSize;
+                    afl.Text = edc.bbw + xz.bff[0];
+                    afl.Visibility = Visibility.Visible;
+                    afi.UpdateLayout();
+                    xs.Interval = TimeSpan.FromSeconds(1.5);
+                    xs.Start();
+                }
+                else
+                {
+                    afl.FontSize = yp.DisplayFontSize;
+                    afl.Text = edc.bbx + xz.bff[0];
+                    afl.Visibility = Visibility.Visible;
+                    afi.UpdateLayout();
+                    xs.Interval = TimeSpan.FromSeconds(1.5);
+                    xs.Start();
+                }
+
+                IZ.CB(wz, zk);
+            }
+        }
+
+        internal void ResolutionsTimer_Tick(object sender, EventArgs e)
+        {
+
+            if (wz.MediaTypeStrings != null)
+            {
+                tz.Stop();
+                foreach (var item in wz.MediaTypeStrings)
+                {
+                    MenuItem menuitem = new MenuItem();
+                    menuitem.Name = edc.bby + (wz.MediaTypeStrings.IndexOf(item) + 1).ToString();
+                    menuitem.Header = item;
+                    menuitem.IsCheckable = true;
+                    menuitem.Click += new RoutedEventHandler(SelectResolution);
+                    ady.Items.Add(menuitem);
+                    if (wz.MediaTypeStrings.IndexOf(item) == wz.PreferMediaType)
+                    {
+                        menuitem.IsChecked = true;
+                    }
+                }
+            }
+        }
+
+        internal void SelectResolution(object sender, RoutedEventArgs e)
+        {
+            var menuitem2 = sender as MenuItem;
+            e.Handled = true;
+            var Dispatcher2 = this.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                wz.PreferMediaType = int.Parse(menuitem2.Name.ToString().Last().ToString()) - 1;
+                if (wz.OpenUri != null)
+                {
+                    TY.CB(wz);
+                    OpenFile.Invoke(wz.OpenUri);
+                }
+            }), new object[] { });
+        }
+
+        internal void RestartWebCamTimer_Tick(object sender, EventArgs e)
+        {
+            var RestartWebCamDispatcher = this.Dispatcher.BeginInvoke(new Action(MD), new object[] { });
+        }
+
+        internal void ChooseAudioDecoder(object sender, RoutedEventArgs e)
+        {
+
+            MenuItem ss1 = sender as MenuItem;
+            switch (ss1.Name.ToString())
+            {
+                case cdc.Auto:
+                    yp.gl = AudioDecoder.Auto;
+                    wz.PreferAudioDecoder = AudioDecoder.Auto;
+                    break;
+                case cdc.H264:
+                    yp.gl = AudioDecoder.H264;
+                    wz.PreferAudioDecoder = AudioDecoder.H264;
+                    break;
+                case cdc.H265:
+                    yp.gl = AudioDecoder.H265;
+                    wz.PreferAudioDecoder = AudioDecoder.H265;
+                    break;
+            }
+
+            ss1.IsChecked = true;
+
+
+            foreach (MenuItem children1 in aem.Items)
+                if (children1.Name == ss1.Name)
+                    children1.IsChecked = true;
+
+        }
+
+        internal void ChooseSplitterVOB(object sender, RoutedEventArgs e)
+        {
+
+            MenuItem children = sender as MenuItem;
+            yp.VOBSPLITTER = children.Header.ToString();
+            children.IsChecked = true;
+
+            MenuItem item;
+            foreach (object obj2 in this.acg.Items)
+            {
+                item = (MenuItem)obj2;
+                if (item.Header.ToString() == yp.VOBSPLITTER)
+                {
+                    item.IsChecked = true;
+                }
+            }
+        }
+
+        internal void ChooseSplitterMKV(object sender, RoutedEventArgs e)
+        {
+            MenuItem children = sender as MenuItem;
+            yp.MKVSPLITTER = children.Header.ToString();
+            children.IsChecked = true;
+            MenuItem item;
+            foreach (object obj2 in this.ach.Items)
+            {
+                item = (MenuItem)obj2;
+                if (item.Header.ToString() == yp.MKVSPLITTER)
+                {
+                    item.IsChecked = true;
+                }
+            }
+        }
+
+        internal void TurnClapOnOff(object sender, RoutedEventArgs e)
+        {
+            if(acv.IsChecked == true)
+            {
+                acv.IsChecked = false;
+                yp.ClapOff = 0;
+            }
+            else
+            {
+                acv.IsChecked = true;
+                yp.ClapOff = 1;
+            }
+            
+            e.Handled = true;
+        }
+
+        internal void ImageRotateTime_Tick(object sender, EventArgs e)
+        {
+            string bph = string.Empty;
+
+            if (xz.bfp.Count > 0)
+            {
+                bph = xz.bfp[aba++];
+
+                BeginOpenFile(bph);
+                if (aba >= xz.bfp.Count)
+                {
+                    aba = 0;
+                }
+            }
+        }
+
+        private void PlayRandomBackgroundVideo()
+        {
+            string bph = string.Empty;
+
+            if (xz.bfq.Count > 0)
+            {
+                int i = 0;
+                if (xz.bfq.Count > 1)
+                {
+                    i = vb.Next(xz.bfq.Count);
+                    bph = xz.bfq[i];
+                    zb.Source = new Uri(bph);
+                    zb.LoadedBehavior = System.Windows.Controls.MediaState.Play;
+                    zb.Play();
+                    zb.Volume = 0.01;
+                }
+                else
+                {
+                    zb.Stop();
+                    zb.Play();
+                    zb.Volume = 0.01;
+                    xy.Interval = TimeSpan.FromMilliseconds(yd);
+                    xy.Start();
+                }
+            }
+        }
+
+        #endregion
+    }
+
+}

@@ -1,0 +1,43 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+
+namespace A
+{
+    internal sealed class LL : INotifyPropertyChanged
+    {
+        #region 字段,构造函数
+        string playingState;
+        public LL()
+        {
+            playingState = string.Empty;
+        }
+        #endregion
+
+        #region 属性
+        public string PlayingState
+        {
+            get
+            {
+                return playingState;
+            }
+            set
+            {
+                playingState = value;
+                OnPropertyChanged(playingState);
+            }
+        }
+        #endregion
+
+        #region INotifyPropertyChanged接口
+
+        public event PropertyChangedEventHandler PropertyChanged;
+        private void OnPropertyChanged(string propertyName)
+        {
+            if (PropertyChanged != null)
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+        #endregion
+    }
+}

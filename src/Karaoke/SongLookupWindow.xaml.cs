@@ -1,0 +1,24 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+
+namespace A
+{
+    internal sealed class ML
+    {
+        public string AB;
+        public string CB;
+        public string DB;
+        public string EB;
+        public string FB;
+
+        public ML(string text, string detail, string code, string extra)
+        {
+            AB = text;
+            CB = NL.deb(text);
+            EB = detail;
+            DB = code;
+            FB = extra;
+        }
+    }
+}

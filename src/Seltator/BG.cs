@@ -1,0 +1,330 @@
+using MovieFormats.DirectShow;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Drawing;
+using System.IO;
+using System.Management;
+using System.Net.NetworkInformation;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Threading;
+using WPFMediaKit.DirectShow.Controls;
+using MediaLoadedEventArgs = WPFMediaKit.DirectShow.Controls.MediaLoadedEventArgs;
+using MelveDex.EVRPlayer;
+using Seltator.RPD;
+namespace A
+{
+    internal sealed partial class BG : Window, GraphEventCallback
+    {
+        private sealed partial class JF
+        {
+            public JF()
+            {
+            }
+            public void AB()
+            {
+                string vo = "";
+                this.bpt.vo.Add(this.bps);
+                Thread.Sleep(500);
+                if (JGB.AB(this.bpt.yj) == "mes")
+                {
+                    this.bps.AB("FUserName=" + SGB.AB(this.bpt.wz));
+                }
+                Thread.Sleep(500);
+                this.bps.AB("MasterCode=" + this.bpt.yp.MasterCode);
+                Thread.Sleep(500);
+                if (this.bpt.vo != null)
+                {
+                    this.bps.AB("FeedBack=" + this.bpt.ux);
+                }
+                for (int i = 0; i < this.bpt.xz.bfn.Count; i++)
+                {
+                    vo = string.Concat(vo,
+                        QGB.AB(this.bpt.xz.bfn[i]).ToString(),
+                        ",callNumber=", CHB.AB(this.bpt.xz.bfn[i]).Replace('˛', 'Ů'),
+                        ";");
+                }
+                Thread.Sleep(500);
+                this.bps.AB(vo);
+                Thread.Sleep(500);
+                this.bps.AB("Volume=" + this.bpt.yp.Volume);
+            }
+            public void CB()
+            {
+                bool flag = this.bpt.vo.Remove(this.bps);
+            }
+            public void AB(string a)
+            {
+                Action action = delegate {
+                    try
+                    {
+                        this.bpt.RC(a, LHB.AB(KHB.AB(this.bps)));
+                    }
+                    catch (IOException)
+                    {
+                    }
+                };
+                if (a == "{unknown")
+                {
+                    bool flag = this.bpt.vo.Remove(this.bps);
+                    this.bps.CB();
+                    return;
+                }
+                Task task = global::System.Threading.Tasks.Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.None, BG.MyContext);
+            }
+        }
+        private sealed class KF
+        {
+            public string bpw;
+            public BG bpx;
+            public KF()
+            {
+            }
+            public void AB(CN a)
+            {
+                a.AB(this.bpw);
+            }
+            public void CB(CN a)
+            {
+                a.AB(this.bpw);
+            }
+            public void DB(CN a)
+            {
+                a.AB(this.bpw);
+            }
+        }
+        private sealed class LF
+        {
+            public BG bpy;
+            public CN bpz;
+            public LF()
+            {
+            }
+            public void AB()
+            {
+                try
+                {
+                    this.bpz.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.bpy.xz).Count);
+                    for (int i = 0; i < RHB.AB(this.bpy.xz).Count; i++)
+                    {
+                        this.bpz.AB("{q:" + QGB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",type:" + PGB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",number:" + PHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",pin:" + XNB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",Title:" + OHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",Name:" + IMB.AB(RHB.AB(this.bpy.xz)[i]) + ",plc:" + FHB.AB(RHB.AB(this.bpy.xz)[i]) + ",Outer Casing:" + NGB.AB(RHB.AB(this.bpy.xz)[i]) + ",calc amount:" + SIB.AB(RHB.AB(this.bpy.xz)[i]) + ",Cap:" + WU.AB(RHB.AB(this.bpy.xz)[i]) + ",crush:" + HHB.AB(RHB.AB(this.bpy.xz)[i]) + ",Color:" + GHB.AB(RHB.AB(this.bpy.xz)[i]) + ",CMES Code:" + HMB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",izag Code:" + EHB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",Play Count:" + RHB.AB(this.bpy.xz)[i].bfd.ToString() + ",cmd:" + JMB.AB(RHB.AB(this.bpy.xz)[i]) + ",isResponse:" + TIB.AB(RHB.AB(this.bpy.xz)[i]) + ",EPin:" + EX.AB(RHB.AB(this.bpy.xz)[i]).ToString() + "};");
+                    }
+                    this.bpz.AB("finsh");
+                }
+                catch (Exception ex)
+                {
+                    global::System.Windows.MessageBoxResult result = MessageBox.Show(ex.ToString(), "", MessageBoxButton.OK);
+                }
+            }
+        }
+        private sealed class NF
+        {
+            public BG bqa;
+            public CN bqb;
+            public NF()
+            {
+            }
+            public void AB()
+            {
+                try
+                {
+                    this.bqb.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.bqa.xz).Count);
+                    for (int i = 0; i < RHB.AB(this.bqa.xz).Count; i++)
+                    {
+                        this.bqb.AB(string.Concat("{q:", QGB.AB(RHB.AB(this.bqa.xz)[i]).ToString(),
+                            ",type:", PGB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
+                            ",number:", PHB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
+                            ",Title:", OHB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
+                            ",Name:", IMB.AB(RHB.AB(this.bqa.xz)[i]),
+                            ",calc amount:", SIB.AB(RHB.AB(this.bqa.xz)[i]),
+                            ",crush:", NGB.AB(RHB.AB(this.bqa.xz)[i])));
+                    }
+                    this.bqb.AB("finsh");
+                }
+                catch (Exception ex)
+                {
+                    global::System.Windows.MessageBoxResult result = MessageBox.Show(ex.ToString(), "", MessageBoxButton.OK);
+                }
+            }
+        }
+        private sealed class QF
+        {
+            public List<ML> bqc;
+            public BG bqd;
+            public QF()
+            {
+            }
+            public void AB()
+            {
+                this.bqd.aey.Visibility = Visibility.Visible;
+                this.bqd.aey.Value = 0;
+                string text = string.Empty;
+                string text2 = string.Empty;
+                string username = this.bqd.yp.EmailAdress;
+                string password = this.bqd.yp.Password;
+                SqlConnection sqlConnection = new SqlConnection("Data Source=203.0.113.10;Initial Catalog=Karaoke;Persist Security Info=True;User ID=<db-user>;Password=<db-password>");
+                sqlConnection.Open();
+                SqlCommand sqlCommand = new SqlCommand("SELECT ConnectionDir, Password FROM ConnectionTable WHERE UserName=@username AND Password=@password", sqlConnection);
+                sqlCommand.CommandType = CommandType.Text;
+                SqlParameter sqlParameter = sqlCommand.Parameters.AddWithValue("@username", username);
+                SqlParameter sqlParameter2 = sqlCommand.Parameters.AddWithValue("@password", password);
+                SqlDataReader sqlDataReader = sqlCommand.ExecuteReader();
+                string text3 = string.Empty;
+                try
+                {
+                    bool read = sqlDataReader.Read();
+                    text = sqlDataReader.GetString(0);
+                    text2 = sqlDataReader.GetString(1);
+                    text3 = "Data Source=" + text + ";Initial Catalog=karaoke;Persist Security Info=True;User ID=login;Password=" + text2;
+                    text = sqlDataReader.GetString(0);
+                    text2 = sqlDataReader.GetString(1);
+                    sqlDataReader.Close();
+                    sqlCommand.Dispose();
+                    sqlConnection.Dispose();
+                    sqlDataReader = null;
+                    sqlCommand = null;
+                    sqlConnection = null;
+                }
+                catch (Exception)
+                {
+                    MessageBoxResult result = MessageBox.Show("SQLError");
+                    sqlDataReader.Close();
+                    sqlCommand.Dispose();
+                    sqlConnection.Dispose();
+                    sqlDataReader = null;
+                    sqlCommand = null;
+                    sqlConnection = null;
+                    return;
+                }
+                try
+                {
+                    if (text == this.bqd.yp.EmailAdress)
+                    {
+                        if (text2 == this.bqd.yp.Password)
+                        {
+                            int progress = 0;
+                            Action updateProgress = delegate {
+                                this.bqd.aey.Value = (double)progress;
+                            };
+                            SqlConnection sqlConnection2 = new SqlConnection(text3);
+                            sqlConnection2.Open();
+                            SqlCommand sqlCommand2 = new SqlCommand("SELECT QID,type,number,pin,Title,Name,plc,region2,region,cmd FROM QTable WHERE username=@username AND password=@password", sqlConnection2);
+                            sqlCommand2.CommandType = CommandType.Text;
+                            SqlParameter sqlParameter3 = sqlCommand2.Parameters.AddWithValue("@username", username);
+                            SqlParameter sqlParameter4 = sqlCommand2.Parameters.AddWithValue("@password", password);
+                            SqlDataReader sqlDataReader2 = sqlCommand2.ExecuteReader();
+                            int lastProgress = 0;
+                            int row = 1;
+                            int total = 0;
+                            string text4 = string.Empty;
+                            string text5 = string.Empty;
+                            string text6 = string.Empty;
+                            string text7 = string.Empty;
+                            string command = string.Empty;
+                            while (sqlDataReader2.Read())
+                            {
+                                string text8 = sqlDataReader2.GetString(2).Trim();
+                                text4 = sqlDataReader2.GetString(3);
+                                text5 = sqlDataReader2.GetString(4);
+                                text6 = sqlDataReader2.GetString(8);
+                                command = sqlDataReader2.GetString(9);
+                                if (total == 0)
+                                {
+                                    total = sqlDataReader2.GetInt32(0);
+                                }
+                                ML item = new ML(text6, text5, text4, command);
+                                this.bqc.Add(item);
+                                progress = row++ * 100 / total;
+                                if (progress > lastProgress)
+                                {
+                                    lastProgress = progress;
+                                    this.bqd.aey.Dispatcher.BeginInvoke(updateProgress, new object[0]);
+                                }
+                            }
+                            this.bqd.aey.Dispatcher.BeginInvoke(new Action(this.CB), new object[0]);
+                            sqlCommand2.Dispose();
+                            sqlConnection2.Dispose();
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    MessageBoxResult result2 = MessageBox.Show("something wrong" + ex.Message);
+                }
+                int chunkSize = 0;
+                if (RHB.AB(this.bqd.xz).Count >= 5)
+                {
+                    this.bqd.wi = 4;
+                    chunkSize = RHB.AB(this.bqd.xz).Count / 4;
+                    Task<int> task = Task<int>.Factory.StartNew(() => this.bqd.CB(0, chunkSize, this.bqc));
+                    this.bqd.wg.Content = NGC.AB(this.bqd.wg.Content) + task.Result;
+                    Task<int> task2 = Task<int>.Factory.StartNew(() => this.bqd.CB(chunkSize, 2 * chunkSize, this.bqc));
+                    this.bqd.wg.Content = NGC.AB(this.bqd.wg.Content) + task2.Result;
+                    Task<int> task3 = Task<int>.Factory.StartNew(() => this.bqd.CB(2 * chunkSize, 3 * chunkSize, this.bqc));
+                    this.bqd.wg.Content = NGC.AB(this.bqd.wg.Content) + task3.Result;
+                    Task<int> task4 = Task<int>.Factory.StartNew(() => this.bqd.CB(3 * chunkSize, RHB.AB(this.bqd.xz).Count, this.bqc));
+                    this.bqd.wg.Content = NGC.AB(this.bqd.wg.Content) + task4.Result;
+                }
+                else if (RHB.AB(this.bqd.xz).Count < 10 && RHB.AB(this.bqd.xz).Count >= 3)
+                {
+                    this.bqd.wi = 3;
+                    chunkSize = RHB.AB(this.bqd.xz).Count / 3;
+                    Task<int> task5 = Task<int>.Factory.StartNew(() => this.bqd.CB(0, chunkSize, this.bqc));
+                    this.bqd.wg.Content = NGC.AB(this.bqd.wg.Content) + task5.Result;
+                    Task<int> task6 = Task<int>.Factory.StartNew(() => this.bqd.CB(chunkSize, 2 * chunkSize, this.bqc));
+                    this.bqd.wg.Content = NGC.AB(this.bqd.wg.Content) + task6.Result;
+                    Task<int> task7 = Task<int>.Factory.StartNew(() => this.bqd.CB(2 * chunkSize, RHB.AB(this.bqd.xz).Count, this.bqc));
+                    this.bqd.wg.Content = NGC.AB(this.bqd.wg.Content) + task7.Result;
+                }
+                else if (RHB.AB(this.bqd.xz).Count < 1 && RHB.AB(this.bqd.xz).Count >= 0)
+                {
+                    this.bqd.wi = 2;
+                    chunkSize = RHB.AB(this.bqd.xz).Count / 2;
+                    Task<int> task8 = Task<int>.Factory.StartNew(() => this.bqd.CB(0, chunkSize, this.bqc));
+                    this.bqd.wg.Content = NGC.AB(this.bqd.wg.Content) + task8.Result;
+                    Task<int> task9 = Task<int>.Factory.StartNew(() => this.bqd.CB(chunkSize, RHB.AB(this.bqd.xz).Count, this.bqc));
+                    this.bqd.wg.Content = NGC.AB(this.bqd.wg.Content) + task9.Result;
+                }
+                else
+                {
+                    this.bqd.wi = 1;
+                    chunkSize = RHB.AB(this.bqd.xz).Count;
+                    Task<int> task10 = Task<int>.Factory.StartNew(() => this.bqd.CB(0, chunkSize, this.bqc));
+                    this.bqd.wg.Content = NGC.AB(this.bqd.wg.Content) + task10.Result;
+                }
+                this.bqc.Clear();
+                this.bqc = null;
+            }
+            private void CB()
+            {
+                this.bqd.aey.Value = 100;
+            }
+        }
+        private sealed partial class SF
+        {
+            public int bql;
+            public BG bqm;
+            public SF()
+            {
+            }
+        }
+        private sealed class RF
+        {
+            public int bqj;
+            public BG bqk;
+            public RF()
+            {
+            }
+            public void AB()
+            {
+                this.bqk.aey.Value = (double)this.bqj;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace A;
+using System;
+using DirectShowLib;
+
+internal sealed class WVB
+{
+    internal static RuntimeTypeHandle AB()
+    {
+        return typeof(VideoInfoHeader).TypeHandle;
+    }
+
+}

@@ -1,0 +1,10 @@
+namespace A;
+using System;
+
+internal sealed class ZGC
+{
+    internal static RuntimeTypeHandle AB()
+    {
+        return typeof(JK).TypeHandle;
+    }
+}

@@ -1,0 +1,10 @@
+namespace A;
+using System;
+
+internal sealed class ZHC
+{
+    internal static RuntimeTypeHandle AB()
+    {
+        return typeof(bool).TypeHandle;
+    }
+}

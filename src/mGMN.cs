@@ -1,0 +1,284 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Shapes;
+using MelveDex;
+using Jacobi.Vst.Interop.Host;
+using DirectShowLib;
+
+namespace Seltator
+{
+    /// <summary>
+    /// EffectBplugin.xaml 的交互逻辑
+    /// </summary>
+    internal sealed partial class EffectBplugin : System.Windows.Window
+    {
+        public string stringPath = string.Empty;
+        MainWindow win;
+        private string s = string.Empty;
+
+        public EffectBplugin()
+        {
+            InitializeComponent();
+            win = (MainWindow)System.Windows.Application.Current.MainWindow;
+        }
+
+        private void EffectOK_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+
+        private void EffectCancel_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+
+        private void EffectConfig_Click(object sender, RoutedEventArgs e)
+        {
+            VstPluginContext c = null;
+            foreach (LoadedEffect effect in win.EffectList)
+            {
+                if (s == effect.Name)
+                {
+                    c = effect.Effect;
+                    break;
+                }
+            }
+
+            if (c != null)
+            {
+                Editor editor = new Editor();
+                editor.Owner = win;
+                editor.Open(c);
+                editor.ShowDialog();
+            }
+           
+        }
+
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            foreach (EffectInfo aa in win.allEffect)
+            {
+                System.Windows.Controls.ListViewItem item = new System.Windows.Controls.ListViewItem();
+                item.Content = aa.Name;
+                  int index =effectLV.Items.Add(item);
+            }
+
+            for (int i = 0; i < win.EffectList.Count; i++)
+            {
+                LoadedEffect item = win.EffectList[i];
+                if (item.Type == EffectType.microphone)
+                {
+                    System.Windows.Controls.ListViewItem listviewitem = new System.Windows.Controls.ListViewItem();
+                    listviewitem.Content = item.Name;
+                    for (int j = 2; j < win.LxConfig.MicEffect.Count; j++)
+                    {
+                        if (win.LxConfig.MicEffect[j] == item.Name)
+                        {
+                            if (micLV.Items.Count > j)
+                            {
+                                micLV.Items.Insert(j , listviewitem);
+                            }
+                            else
+                            {
+                                int index2 = micLV.Items.Add(listviewitem);
+                            }
+                           
+                            break;
+                        }
+                    }
+                }
+                else if (item.Type == EffectType.music)
+                {
+                    System.Windows.Controls.ListViewItem listviewitem = new System.Windows.Controls.ListViewItem();
+                    listviewitem.Content = item.Name;
+                    int index1 = musicLV.Items.Add(listviewitem);
+                }
+            }
+        }
+
+        private void AddMic_Click(object sender, RoutedEventArgs e)
+        {
+            if (effectLV.SelectedIndex >= 0)
+            {
+                System.Windows.Controls.ListViewItem item = effectLV.SelectedItem as System.Windows.Controls.ListViewItem;
+                for (int i = 0; i < win.allEffect.Count; i++)//遍历所有效果器库
+                {
+                    EffectInfo info = win.allEffect[i];
+
+                    if (info.Name == item.Content.ToString())
+                    {
+                        VstPluginContext context = win.Check(info.Path);
+                        if (context == null)
+                        {
+                            break;
+                        }
+
+                        context.PluginCommandStub.SetBlockSize(((MainWindow)Application.Current.MainWindow).LxConfig.Latency * ((MainWindow)Application.Current.MainWindow).LxConfig.SampleRate / 1000);
+                        context.PluginCommandStub.SetSampleRate(((MainWindow)Application.Current.MainWindow).LxConfig.SampleRate);
+                        context.PluginCommandStub.MainsChanged(true);
+                        int er1 = context.PluginCommandStub.StartProcess();
+                        LoadedEffect item1 = new LoadedEffect();
+                        item1.Name = win.allEffect[i].Name;
+                        item1.Path = win.allEffect[i].Path;
+                        item1.Type = EffectType.microphone;
+                        item1.Effect = context;
+                        win.EffectList.Add(item1);
+                        win.LxConfig.MicEffect.Add(win.allEffect[i].Name);
+                        win.AddEffectMenu(item1);
+                        LxConfigHelp.SaveXmlData(win.LxConfig);
+                        effectLV.Items.Remove(item);
+                        int index = micLV.Items.Add(item);
+                        win.allEffect.RemoveAt(i);
+                        return;
+                    }
+                }
+            }
+        }
+
+        private void RemoveMic_Click(object sender, RoutedEventArgs e)
+        {
+
+            if (micLV.HasItems && micLV.SelectedItem != null)
+            {
+                System.Windows.Controls.ListViewItem item = micLV.SelectedItem as System.Windows.Controls.ListViewItem;
+                micLV.Items.Remove(item);
+                int index = effectLV.Items.Add(item);
+                bool result = win.LxConfig.MicEffect.Remove(item.Content.ToString());
+                for (int i = 0; i < win.EffectList.Count; i++)
+                {
+                    LoadedEffect item2 = win.EffectList[i];
+                    if (item2.Name == item.Content.ToString())
+                    {
+                        if (win.EffectList[i].Type == EffectType.microphone)
+                        {
+                            LoadedEffect item1 = win.EffectList[i];
+                            win.EffectList.RemoveAt(i);
+                            result = win.LxConfig.MicEffect.Remove(item1.Name);
+                            LxConfigHelp.SaveXmlData(win.LxConfig);
+                            int er = item1.Effect.PluginCommandStub.StopProcess();
+                            item1.Effect.PluginCommandStub.MainsChanged(false);
+                            EffectInfo effectInfo2 = new EffectInfo();
+                            effectInfo2.Name = item1.Name;
+                            effectInfo2.Path = item1.Path;
+                            ((MainWindow)Application.Current.MainWindow).allEffect.Add(effectInfo2);
+                            item1.Effect.Dispose();
+                            item1.Effect = null;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        private void AddMusic_Click(object sender, RoutedEventArgs e)
+        {
+            if (effectLV.SelectedIndex >= 0)
+            {
+                System.Windows.Controls.ListViewItem item = effectLV.SelectedItem as System.Windows.Controls.ListViewItem;
+                for (int i = 0; i < win.allEffect.Count; i++)
+                {
+                    EffectInfo info = win.allEffect[i];
+
+                    if (info.Name == item.Content.ToString())
+                    {
+                        try
+                        {
+                            VstPluginContext context = win.Check(info.Path);
+                            if (context != null)
+                            {
+
+                                context.PluginCommandStub.SetBlockSize(((MainWindow)Application.Current.MainWindow).LxConfig.Latency * ((MainWindow)Application.Current.MainWindow).LxConfig.SampleRate / 1000);
+                                context.PluginCommandStub.SetSampleRate(((MainWindow)Application.Current.MainWindow).LxConfig.SampleRate);
+                                context.PluginCommandStub.MainsChanged(true);
+                                int er1 = context.PluginCommandStub.StartProcess();
+                                LoadedEffect item1 = new LoadedEffect();
+                                item1.Name = win.allEffect[i].Name;
+                                item1.Type = EffectType.music;
+                                item1.Path = win.allEffect[i].Path;
+                                item1.Effect = context;
+                                win.EffectList.Add(item1);
+                                win.AddEffectMenu(item1);
+                                win.LxConfig.MusicEffect.Add(win.allEffect[i].Name);
+                                RWHelp.SaveXmlData(win.LxConfig);
+                                effectLV.Items.Remove(item);
+                                int index = musicLV.Items.Add(item);
+                                win.allEffect.RemoveAt(i);
+                            }
+                        }
+                        catch (Exception)
+                        {
+
+                        }
+                        break;
+                    }
+                }
+            }
+        }
+
+        private void RemoveMusic_Click(object sender, RoutedEventArgs e)
+        {
+
+            if (musicLV.HasItems && musicLV.SelectedItem != null)
+            {
+                System.Windows.Controls.ListViewItem item = musicLV.SelectedItem as System.Windows.Controls.ListViewItem;
+                musicLV.Items.Remove(item);
+                int index = effectLV.Items.Add(item);
+                bool result = win.LxConfig.MusicEffect.Remove(item.Content.ToString());
+                for (int i = 0; i < win.EffectList.Count; i++)
+                {
+                    LoadedEffect item2 = win.EffectList[i];
+                    if (item2.Name == item.Content.ToString())
+                    {
+                        if (win.EffectList[i].Type == EffectType.music)
+                        {
+                            LoadedEffect item1 = win.EffectList[i];
+                            EffectInfo info = new EffectInfo();
+                            info.Name = item1.Name;
+                            info.Path = item1.Path;
+                            win.allEffect.Add(info);
+                            win.EffectList.RemoveAt(i);
+                            result = win.LxConfig.MusicEffect.Remove(item1.Name);
+                            RWHelp.SaveXmlData(win.LxConfig);
+                            int er = item1.Effect.PluginCommandStub.StopProcess();
+                            item1.Effect.PluginCommandStub.MainsChanged(false);
+                            item1.Effect.Dispose();
+                            item1.Effect = null;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        private void Window_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            DragMove();
+        }
+
+        private void MicLV_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            if (micLV.Items.Count > 2)
+            {
+                if (micLV.SelectedItem != null)
+                {
+                    s = (micLV.SelectedItem as System.Windows.Controls.ListViewItem).Content.ToString();
+                }
+
+            }
+        }
+
+        private void MusicLV_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            if (musicLV.Items.Count > 2)
+            {
+                if (musicLV.SelectedItem != null)
+                {
+                    s = (musicLV.SelectedItem as System.Windows.Controls.ListViewItem).Content.ToString();
+                }
+            }
+        }
+    }
+}
