@@ -1,0 +1,15 @@
+namespace A;
+using System.Collections.Generic;
+
+// The lost string table of the obfuscated build: VO.AB(id) returns the string stored under id.
+internal sealed class VO
+{
+    private static readonly Dictionary<int, string> table = new Dictionary<int, string>
+    {
+    };
+
+    internal static string AB(int id)
+    {
+        return table[id];
+    }
+}
