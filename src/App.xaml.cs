@@ -6,13 +6,17 @@ namespace MelveDex
 {
     public partial class App : Application
     {
-        internal Seltator.AppConfig Config;
+        internal A.GM Config;
         internal string userFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+        internal const string UserFolderName = "\\MelveDex\\";
+        internal const string FirstFileName = "\\firstSetting.txt";
+        internal const string SecondFileName = "\\secondSetting.txt";
 
         public App()
         {
             userFolder = userFolder + UserFolderName;
-            Config = new Seltator.AppConfig(userFolder, Directory.GetCurrentDirectory() + FirstFileName, Directory.GetCurrentDirectory() + SecondFileName);
+            Directory.CreateDirectory(userFolder);
+            Config = new A.GM(userFolder, Directory.GetCurrentDirectory() + FirstFileName, Directory.GetCurrentDirectory() + SecondFileName);
         }
     }
 }

@@ -6,6 +6,57 @@ internal sealed class VO
 {
     private static readonly Dictionary<int, string> table = new Dictionary<int, string>
     {
+        [1284] = "Language",
+        [4119] = "/",  // second separator of several singers in one field (NL)
+        [8965] = ".mpg",
+        [9466] = ".avi",
+        [9475] = ".mp4",
+        [15573] = "nonlatin",  // the language GM gives songs with Vietnamese marks
+        [18985] = "&",  // separator of several singers in one field (NL)
+        [20560] = "Requester",
+        [24374] = "Favorite",
+        [47022] = "Singer",
+        [47076] = "Author",
+        [56154] = "SongTitle",
+        [56248] = "Producer",
+        [56265] = "SongPath",
+        [56299] = "Classified",
+        [56320] = "Swapped",
+        [56335] = "Tone",
+        [56344] = "BPM",
+        [56351] = "Lyric",
+        [58323] = "Type",
+        [58770] = "nr.",  // sort keys (GM.AB(direction, column)) = column headers lowercased
+        [58779] = "song no",
+        [58794] = "songnum",
+        [58809] = "typ",
+        [58816] = "type",
+        [58856] = "title",
+        [58867] = "tên bài hát",
+        [58890] = "titel",
+        [58901] = "název",
+        [58912] = "singer",
+        [58925] = "ca sĩ",
+        [58936] = "sänger",
+        [58949] = "zpěvačka",
+        [58966] = "author",
+        [58979] = "tác giả",
+        [58994] = "autor",
+        [59005] = "skladatel",
+        [59115] = "vi-VN",
+        [59891] = "SongNum",
+        [59906] = "SingerIcon",
+        [59927] = "OnlineLyric",
+        [59950] = "hopca",  // title marks of a chorus (NL compares them with the folded title, spaces dropped)
+        [59961] = "(hc)",
+        [59970] = "Hợp ca",
+        [59983] = "lienkhuc",  // title marks of a medley
+        [60000] = "Liên khúc",
+        [60019] = "lk",
+        [60024] = " & ",  // joins several singers; no comma, the catalogue is comma-separated
+        [60469] = "Cannot move the song file to the delete folder.",
+        [60747] = "Could not save the song catalogue after changing the swap flag.",
+        [60874] = ",",  // the empty 19th field (requester) of a catalogue row
     };
 
     internal static string AB(int id)

@@ -2,7 +2,7 @@ namespace A;
 using System.Net;
 
 internal sealed class WBC {
-    internal static nuint AB(IPAddress[] a) {
-        return (nuint) a.Length;
+    internal static int AB(IPAddress[] a) {
+        return a.Length;
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 
 internal sealed class YTB {
-    internal static nuint AB(string[] a) {
-        return (nuint) a.Length;
+    internal static int AB(string[] a) {
+        return a.Length;
     }
 }

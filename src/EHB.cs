@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class EHB
+{
+    internal static bool AB(NL a)
+    {
+        return a.Swapped;
+    }
+}

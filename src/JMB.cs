@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class JMB
+{
+    internal static string AB(NL a)
+    {
+        return a.Lyric;
+    }
+}

@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class LIB
+{
+    internal static void AB(NL a, string b)
+    {
+        a.Requester = b;
+    }
+}

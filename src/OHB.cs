@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class OHB
+{
+    internal static string AB(NL a)
+    {
+        return a.Author;
+    }
+}

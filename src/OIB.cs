@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class OIB
+{
+    internal static void AB(NL a, string b)
+    {
+        a.SingerIcon = b;
+    }
+}

@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class QGB
+{
+    internal static int AB(NL a)
+    {
+        return a.SongNum;
+    }
+}

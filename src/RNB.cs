@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class RNB
+{
+    internal static void AB(NL a, int b)
+    {
+        a.SongNum = b;
+    }
+}

@@ -1,0 +1,10 @@
+namespace A;
+using System.Collections.ObjectModel;
+
+internal sealed class SNB
+{
+    internal static void AB(GM a, ObservableCollection<NL> b)
+    {
+        a.ReservedOutlists = b;
+    }
+}

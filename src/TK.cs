@@ -1,0 +1,10 @@
+namespace A;
+using System;
+
+internal sealed class TK
+{
+    internal static void CB<T>(T[] a)
+    {
+        Array.Sort(a);
+    }
+}

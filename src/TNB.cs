@@ -1,0 +1,10 @@
+namespace A;
+using System.Collections.ObjectModel;
+
+internal sealed class TNB
+{
+    internal static void AB(GM a, ObservableCollection<NL> b)
+    {
+        a.Outlists = b;
+    }
+}

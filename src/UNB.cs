@@ -1,0 +1,10 @@
+namespace A;
+using System.Collections.Generic;
+
+internal sealed class UNB
+{
+    internal static void AB(GM a, List<NL> b)
+    {
+        a.lists = b;
+    }
+}

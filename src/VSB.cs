@@ -1,0 +1,6 @@
+namespace A;
+
+internal sealed class VSB
+{
+    internal static string AB;
+}

@@ -1,0 +1,22 @@
+// Stands in for WPF's System.Windows.MessageBox (PresentationFramework), which cannot run on this OS,
+// for the tests only: the message goes to the console and the answer is the one button an OK box has.
+namespace System.Windows
+{
+    public enum MessageBoxResult
+    {
+        None = 0,
+        OK = 1,
+        Cancel = 2,
+        Yes = 6,
+        No = 7
+    }
+
+    public static class MessageBox
+    {
+        public static MessageBoxResult Show(string messageBoxText)
+        {
+            Console.WriteLine(messageBoxText);
+            return MessageBoxResult.OK;
+        }
+    }
+}
