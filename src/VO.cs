@@ -6,6 +6,9 @@ internal sealed class VO
 {
     private static readonly Dictionary<int, string> table = new Dictionary<int, string>
     {
+        [726] = "Normal",
+        [739] = "Italic",
+        [752] = "Oblique",
     };
 
     internal static string AB(int id)
