@@ -490,7 +490,7 @@ namespace A
 					}
 					else
 					{
-						code = this.ReadForward(position + 4);
+						code = this.ReadForward(position + 3);
 						if (code == PrivateStreamId)
 						{
 							if (!hasPrivate)
