@@ -9,6 +9,7 @@ internal sealed class VO
         [726] = "Normal",
         [739] = "Italic",
         [752] = "Oblique",
+        [63493] = "Cannot create a sink writer for the output file",
     };
 
     internal static string AB(int id)

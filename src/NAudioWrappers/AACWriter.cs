@@ -1,7 +1,4 @@
 using System;
-using MediaFoundation.ReadWrite;
-using MediaFoundation.Transform;
-using MediaFoundation;
 using System.Runtime.InteropServices;
 using System.IO;
 using NAudio.Wave;
@@ -9,9 +6,6 @@ using NAudio.Wave;
 namespace NAudio.Wave
 {
     using MediaFoundation;
-    using MediaFoundation.Misc;
-    using MediaFoundation.Transform;
-    using MediaFoundation.ReadWrite;
     using System.Runtime.InteropServices;
     using System;
     using System.IO;
@@ -49,12 +43,13 @@ namespace NAudio.Wave
             _curBytePosition = A.WO.AB(75920);
             _duration = A.WO.AB(75924);
             //Create the output media file.
+            MediaFoundationApi.Startup();
             _mfWriter = CreateSinkWriter(filename);
             _outputType = InitializeMediaType();
-            int hrResult = _mfWriter.AddStream(_outputType, out _streamIndex);
+            _mfWriter.AddStream(_outputType, out _streamIndex);
             _inputType = InitializeInputMediaType();
-            hrResult = _mfWriter.SetInputMediaType(_streamIndex, _inputType, null);
-            hrResult = _mfWriter.BeginWriting();
+            _mfWriter.SetInputMediaType(_streamIndex, _inputType, null);
+            _mfWriter.BeginWriting();
             IsInitialized = A.WO.AB(75928) != 0;
         }
 
@@ -62,18 +57,18 @@ namespace NAudio.Wave
         {
             _sampleRate = A.WO.AB(75728);
             IMFMediaType mfMediaType;
-            int hr = MFExtern.MFCreateMediaType(out mfMediaType);
+            mfMediaType = MediaFoundationApi.CreateMediaType();
 
-            hr = mfMediaType.SetGUID(MFAttributesClsid.MF_MT_MAJOR_TYPE, MFMediaType.Audio);
-            hr = mfMediaType.SetGUID(MFAttributesClsid.MF_MT_SUBTYPE, MFMediaType.Float);
+            mfMediaType.SetGUID(MediaFoundationAttributes.MF_MT_MAJOR_TYPE, MediaTypes.MFMediaType_Audio);
+            mfMediaType.SetGUID(MediaFoundationAttributes.MF_MT_SUBTYPE, AudioSubtypes.MFAudioFormat_Float);
 
             //Input type of the sink writer
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_NUM_CHANNELS, A.WO.AB(75732));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_SAMPLES_PER_SECOND, A.WO.AB(75736));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_BITS_PER_SAMPLE, A.WO.AB(75740));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_PREFER_WAVEFORMATEX, A.WO.AB(75744));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_BLOCK_ALIGNMENT, A.WO.AB(75748));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_AVG_BYTES_PER_SECOND, A.WO.AB(75752));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_NUM_CHANNELS, A.WO.AB(75732));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_SAMPLES_PER_SECOND, A.WO.AB(75736));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_BITS_PER_SAMPLE, A.WO.AB(75740));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_PREFER_WAVEFORMATEX, A.WO.AB(75744));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_BLOCK_ALIGNMENT, A.WO.AB(75748));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_AVG_BYTES_PER_SECOND, A.WO.AB(75752));
 
             return mfMediaType;
         }
@@ -81,53 +76,53 @@ namespace NAudio.Wave
         private IMFMediaType InitializeMediaType()
         {
             IMFMediaType mfMediaType = null;
-            int hr = MFExtern.MFCreateMediaType(out mfMediaType);
+            mfMediaType = MediaFoundationApi.CreateMediaType();
 
             //Major Type is Audio
-            hr = mfMediaType.SetGUID(MFAttributesClsid.MF_MT_MAJOR_TYPE, MFMediaType.Audio);
+            mfMediaType.SetGUID(MediaFoundationAttributes.MF_MT_MAJOR_TYPE, MediaTypes.MFMediaType_Audio);
             //Media Subtype 
-            hr = mfMediaType.SetGUID(MFAttributesClsid.MF_MT_SUBTYPE, MFMediaType.AAC);
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AAC_AUDIO_PROFILE_LEVEL_INDICATION, A.WO.AB(75756));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_NUM_CHANNELS, A.WO.AB(75760));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_BITS_PER_SAMPLE, A.WO.AB(75764));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_AVG_BYTES_PER_SECOND, A.WO.AB(75768));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_SAMPLES_PER_SECOND, A.WO.AB(75772));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AVG_BITRATE, A.WO.AB(75776));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AAC_PAYLOAD_TYPE, A.WO.AB(75780));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_BLOCK_ALIGNMENT, A.WO.AB(75784));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_PREFER_WAVEFORMATEX, A.WO.AB(75788));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_FIXED_SIZE_SAMPLES, A.WO.AB(75792));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_ALL_SAMPLES_INDEPENDENT, A.WO.AB(75796));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_COMPRESSED, A.WO.AB(75800));
+            mfMediaType.SetGUID(MediaFoundationAttributes.MF_MT_SUBTYPE, AudioSubtypes.MFAudioFormat_AAC);
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AAC_AUDIO_PROFILE_LEVEL_INDICATION, A.WO.AB(75756));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_NUM_CHANNELS, A.WO.AB(75760));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_BITS_PER_SAMPLE, A.WO.AB(75764));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_AVG_BYTES_PER_SECOND, A.WO.AB(75768));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_SAMPLES_PER_SECOND, A.WO.AB(75772));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AVG_BITRATE, A.WO.AB(75776));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AAC_PAYLOAD_TYPE, A.WO.AB(75780));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_BLOCK_ALIGNMENT, A.WO.AB(75784));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_PREFER_WAVEFORMATEX, A.WO.AB(75788));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_FIXED_SIZE_SAMPLES, A.WO.AB(75792));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_ALL_SAMPLES_INDEPENDENT, A.WO.AB(75796));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_COMPRESSED, A.WO.AB(75800));
             return mfMediaType;
         }
 
         private IMFMediaType InitializeMediaType_MP3()
         {
             IMFMediaType mfMediaType = null;
-            int hr = MFExtern.MFCreateMediaType(out mfMediaType);
+            mfMediaType = MediaFoundationApi.CreateMediaType();
             //Major Type is Audio
-            hr = mfMediaType.SetGUID(MFAttributesClsid.MF_MT_MAJOR_TYPE, MFMediaType.Audio);
+            mfMediaType.SetGUID(MediaFoundationAttributes.MF_MT_MAJOR_TYPE, MediaTypes.MFMediaType_Audio);
             //Media Subtype 
-            hr = mfMediaType.SetGUID(MFAttributesClsid.MF_MT_SUBTYPE, MFMediaType.MP3);
+            mfMediaType.SetGUID(MediaFoundationAttributes.MF_MT_SUBTYPE, AudioSubtypes.MFAudioFormat_MP3);
 
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_NUM_CHANNELS, A.WO.AB(75804));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_BITS_PER_SAMPLE, A.WO.AB(75808));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_AVG_BYTES_PER_SECOND, A.WO.AB(75812));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_SAMPLES_PER_SECOND, A.WO.AB(75816));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AVG_BITRATE, A.WO.AB(75820));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_BLOCK_ALIGNMENT, A.WO.AB(75824));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_AUDIO_PREFER_WAVEFORMATEX, A.WO.AB(75828));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_FIXED_SIZE_SAMPLES, A.WO.AB(75832));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_ALL_SAMPLES_INDEPENDENT, A.WO.AB(75836));
-            hr = mfMediaType.SetUINT32(MFAttributesClsid.MF_MT_COMPRESSED, A.WO.AB(75840));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_NUM_CHANNELS, A.WO.AB(75804));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_BITS_PER_SAMPLE, A.WO.AB(75808));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_AVG_BYTES_PER_SECOND, A.WO.AB(75812));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_SAMPLES_PER_SECOND, A.WO.AB(75816));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AVG_BITRATE, A.WO.AB(75820));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_BLOCK_ALIGNMENT, A.WO.AB(75824));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_AUDIO_PREFER_WAVEFORMATEX, A.WO.AB(75828));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_FIXED_SIZE_SAMPLES, A.WO.AB(75832));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_ALL_SAMPLES_INDEPENDENT, A.WO.AB(75836));
+            mfMediaType.SetUINT32(MediaFoundationAttributes.MF_MT_COMPRESSED, A.WO.AB(75840));
 
             return mfMediaType;
         }
 
         public void Close()
         {
-            int hr = _mfWriter.Finalize_();
+            _mfWriter.DoFinalize();
         }
 
         /// <summary>
@@ -151,14 +146,14 @@ namespace NAudio.Wave
         {
             IMFAttributes mfAttributes;
 
-            int hr = MFExtern.MFCreateAttributes(out mfAttributes, A.WO.AB(75844));
-            hr = mfAttributes.SetUINT32(MFAttributesClsid.MF_READWRITE_ENABLE_HARDWARE_TRANSFORMS, A.WO.AB(75848));
+            mfAttributes = MediaFoundationApi.CreateAttributes(A.WO.AB(75844));
+            mfAttributes.SetUINT32(MediaFoundationAttributes.MF_READWRITE_ENABLE_HARDWARE_TRANSFORMS, A.WO.AB(75848));
 
             IMFSinkWriter sinkWriter;
 
             try
             {
-                hr = MFExtern.MFCreateSinkWriterFromURL(outputFile, null, mfAttributes, out sinkWriter);
+                MediaFoundationInterop.MFCreateSinkWriterFromURL(outputFile, null, mfAttributes, out sinkWriter);
             }
             catch (COMException)
             {
@@ -166,7 +161,7 @@ namespace NAudio.Wave
             }
             finally
             {
-                hr = Marshal.ReleaseComObject(mfAttributes);
+                Marshal.ReleaseComObject(mfAttributes);
             }
 
             return sinkWriter;
@@ -180,15 +175,15 @@ namespace NAudio.Wave
             }
 
             int hr;
-            hr = MFExtern.MFCreateMemoryBuffer(stereo.Length * A.WO.AB(75852), out _mfMediaBuffer);
+            _mfMediaBuffer = MediaFoundationApi.CreateMemoryBuffer(stereo.Length * A.WO.AB(75852));
 
             int maxLength;
             IMFSample pSample;
-            hr = MFExtern.MFCreateSample(out pSample);
-            hr = pSample.AddBuffer(_mfMediaBuffer);
+            pSample = MediaFoundationApi.CreateSample();
+            pSample.AddBuffer(_mfMediaBuffer);
             IntPtr pAudioData = IntPtr.Zero;
             int curLength;
-            hr = _mfMediaBuffer.Lock(out pAudioData, out maxLength, out curLength);
+            _mfMediaBuffer.Lock(out pAudioData, out maxLength, out curLength);
 
             if(maxLength > A.WO.AB(75856))
             {
@@ -197,19 +192,19 @@ namespace NAudio.Wave
 
                 Marshal.Copy(stereo, 0, pAudioData, stereo.Length);
 
-                hr = _mfMediaBuffer.SetCurrentLength(stereo.Length * A.WO.AB(75872));
-                hr = _mfMediaBuffer.Unlock();
+                _mfMediaBuffer.SetCurrentLength(stereo.Length * A.WO.AB(75872));
+                _mfMediaBuffer.Unlock();
 
-                hr = pSample.SetSampleTime(_curBytePosition);
-                hr = pSample.SetSampleDuration(_duration);
+                pSample.SetSampleTime(_curBytePosition);
+                pSample.SetSampleDuration(_duration);
 
-                hr = _mfWriter.WriteSample(_streamIndex, pSample);
+                _mfWriter.WriteSample(_streamIndex, pSample);
 
                 _curBytePosition += _duration;
             }
             else
             {
-                hr = _mfMediaBuffer.Unlock();
+                _mfMediaBuffer.Unlock();
             }
 
             hr = Marshal.ReleaseComObject(pSample);
@@ -224,15 +219,15 @@ namespace NAudio.Wave
             }
 
             int hr;
-            hr = MFExtern.MFCreateMemoryBuffer(length * A.WO.AB(75880), out _mfMediaBuffer);
+            _mfMediaBuffer = MediaFoundationApi.CreateMemoryBuffer(length * A.WO.AB(75880));
 
             int maxLength;
             IMFSample pSample;
-            hr = MFExtern.MFCreateSample(out pSample);
-            hr = pSample.AddBuffer(_mfMediaBuffer);
+            pSample = MediaFoundationApi.CreateSample();
+            pSample.AddBuffer(_mfMediaBuffer);
             IntPtr pAudioData;
             int curLength;
-            hr = _mfMediaBuffer.Lock(out pAudioData, out maxLength, out curLength);
+            _mfMediaBuffer.Lock(out pAudioData, out maxLength, out curLength);
 
             if(maxLength > A.WO.AB(75884))
             {
@@ -246,19 +241,19 @@ namespace NAudio.Wave
                     *tmp++ = *stereo++;
                 }
 
-                hr = _mfMediaBuffer.SetCurrentLength(length * A.WO.AB(75912));
-                hr = _mfMediaBuffer.Unlock();
+                _mfMediaBuffer.SetCurrentLength(length * A.WO.AB(75912));
+                _mfMediaBuffer.Unlock();
 
-                hr = pSample.SetSampleTime(_curBytePosition);
-                hr = pSample.SetSampleDuration(_duration);
+                pSample.SetSampleTime(_curBytePosition);
+                pSample.SetSampleDuration(_duration);
 
-                hr = _mfWriter.WriteSample(_streamIndex, pSample);
+                _mfWriter.WriteSample(_streamIndex, pSample);
 
                 _curBytePosition += _duration;
             }
             else
             {
-                hr = _mfMediaBuffer.Unlock();
+                _mfMediaBuffer.Unlock();
             }
 
             hr = Marshal.ReleaseComObject(pSample);
