@@ -57,6 +57,10 @@ internal sealed class VO
         [60469] = "Cannot move the song file to the delete folder.",
         [60747] = "Could not save the song catalogue after changing the swap flag.",
         [60874] = ",",  // the empty 19th field (requester) of a catalogue row
+        [726] = "Normal",
+        [739] = "Italic",
+        [752] = "Oblique",
+        [63493] = "Cannot create a sink writer for the output file",
     };
 
     internal static string AB(int id)
