@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class IS
+{
+    internal static void AB(RB a)
+    {
+        a.CloseDevice();
+    }
+}
