@@ -13,7 +13,6 @@ namespace A
     using System.Windows.Markup;
     using System.Windows.Shapes;
     using System.Windows.Threading;
-    using Bluewave.Interop.Asio;
     using Jacobi.Vst.Core;
     using Jacobi.Vst.Core.Host;
     using Jacobi.Vst.Core.Plugin;

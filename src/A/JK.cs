@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
 using System.Windows.Media.Animation;
-using Bluewave.Interop.Asio;
 namespace A
 {
 	internal sealed  class JK:FrameworkElement,IDisposable

@@ -13,7 +13,6 @@ namespace MelveDex
     using System.Drawing.Imaging;
     using System.Printing;
     using System.Drawing.Printing;
-    using Bluewave.Interop.Asio;
     using Microsoft.Win32;
     using System.Windows.Shell;
     using Jacobi.Vst.Core;
@@ -22,7 +21,6 @@ namespace MelveDex
     using Jacobi.Vst.Core.Host;
     using System.Diagnostics.Eventing.Reader;
     using System.Net.Sockets;
-    using Bluewave.Interop.Asio.Core;
     using MelveDex.Classes;
     using DirectShowLib;
 

@@ -2,7 +2,6 @@
 
 namespace A
 {
-    using Bluewave.Interop.Asio;
     using DirectShowLib;
     using Jacobi.Vst.Interop.Host;
     using MelveDex;
