@@ -65,17 +65,20 @@ namespace Pitch
             if (Math.Sqrt(energy / filled) < MinimumLevel)
                 return 0f;
 
+            double first = 0, second = 0;
+            for (int i = start; i < start + length; i++)
+                first += window[i] * window[i];
+            for (int i = start + minimumLag - 1; i < start + minimumLag - 1 + length; i++)
+                second += window[i] * window[i];
             float[] correlation = new float[maximumLag + 2];
             for (int lag = minimumLag - 1; lag <= maximumLag + 1; lag++)
             {
-                double sum = 0, first = 0, second = 0;
+                double sum = 0;
                 for (int i = start; i < start + length; i++)
-                {
                     sum += window[i] * window[i + lag];
-                    first += window[i] * window[i];
-                    second += window[i + lag] * window[i + lag];
-                }
                 correlation[lag] = first > 0 && second > 0 ? (float)(sum / Math.Sqrt(first * second)) : 0f;
+                if (lag <= maximumLag)
+                    second += window[start + length + lag] * window[start + length + lag] - window[start + lag] * window[start + lag];
             }
 
             // The first local maximum that comes near the best one is the period (avoids octave errors).
