@@ -55,7 +55,7 @@ namespace Seltator
                                 {
                                     char[] charSplit1 = { '[', ']', ':', ':' };
                                     vs = readLine.Split(charSplit1);
-                                    if (vs.Length > 2)
+                                    if (vs.Length > 4)
                                     {
                                         long vs1 = int.Parse(vs[1].Substring(0, 2)) * 60000 + int.Parse(vs[2].Substring(0, 2)) * 1000 + int.Parse(vs[3].Substring(0, 2));
                                         if (vs[4].Contains('/'))
@@ -78,7 +78,7 @@ namespace Seltator
                                                     string vs4 = vs3[i].Substring(0, vs3[i].IndexOf('，'));
                                                     long vs2 = int.Parse(vs4.Substring(0, 2)) * 60000 + int.Parse(vs4.Substring(2, 2)) * 1000 + int.Parse(vs4.Substring(4, 2));
                                                     model.TimeList.Add(vs2);
-                                                    string word = vs3[i].Substring(vs3[i].IndexOf('；') + 1, vs3[i].Length - vs4.Length - 1);
+                                                    string word = vs3[i].Substring(vs3[i].IndexOf('，') + 1, vs3[i].Length - vs4.Length - 1);
                                                     model.WorldList.Add(word);
                                                 }
                                             }
