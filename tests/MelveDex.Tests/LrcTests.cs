@@ -20,7 +20,7 @@ public class LrcTests
         return path;
     }
 
-    [WindowsFact]
+    [Fact]
     public void ReadLrcSplitsLinesIntoTimedWords()
     {
         string path = Write(Song);
@@ -40,7 +40,7 @@ public class LrcTests
         }
     }
 
-    [WindowsFact]
+    [Fact]
     public void LoadLrcReadsTheHeaderAndDetectsChinese()
     {
         string path = Write(Song);
