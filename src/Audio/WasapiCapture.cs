@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using Pitch;
 using System.Windows.Threading;
 using System.Windows.Media.Animation;
-using UIControls;
 using System.Windows;
 using System.Collections.Generic;
 using MelveDex;
@@ -41,7 +40,7 @@ namespace NAudio.Wave
         private Thread playbackThread;
         private WaveFormat waveFormat;
         private WaveFormat waveFormat2;
-        private EventHandler<WaveInEventArgs> mic1DataAvailable;
+        private EventHandler<FloatBufferEventArgs> mic1DataAvailable;
          SynchronizationContext syncContext;
         public int Recorded = 0;
         public int BufferSize = 0;
@@ -71,38 +70,38 @@ namespace NAudio.Wave
             SampleRate = MelveDex.Properties.Settings.Default.InputSampleRate;
             if (device != null)
             {
-                audioClient = WasapiCapture.AudioClientFromMMDevice(device);
+                audioClient = device.AudioClient;
             }
 
             if (mic1 != null)
             {
-                Mic1Client = WasapiCapture.AudioClientFromMMDevice(mic1);
+                Mic1Client = mic1.AudioClient;
             }
         }
         public int BitDeep = 0;
         public int SampleRate = 0;
         public int LastFill = 0;
         public int LeftOver = 0;
-        public event EventHandler<WaveInEventArgs> Mic1DataAvailable
+        public event EventHandler<FloatBufferEventArgs> Mic1DataAvailable
         {
             add
             {
-                EventHandler<WaveInEventArgs> current = mic1DataAvailable, previous;
+                EventHandler<FloatBufferEventArgs> current = mic1DataAvailable, previous;
                 do
                 {
                     previous = current;
-                    EventHandler<WaveInEventArgs> combined = (EventHandler<WaveInEventArgs>)Delegate.Combine((Delegate)previous, (Delegate)value);
-                    current = Interlocked.CompareExchange<EventHandler<WaveInEventArgs>>(ref mic1DataAvailable, combined, previous);
+                    EventHandler<FloatBufferEventArgs> combined = (EventHandler<FloatBufferEventArgs>)Delegate.Combine((Delegate)previous, (Delegate)value);
+                    current = Interlocked.CompareExchange<EventHandler<FloatBufferEventArgs>>(ref mic1DataAvailable, combined, previous);
                 } while ((object)current != (object)previous);
             }
             remove
             {
-                EventHandler<WaveInEventArgs> current = mic1DataAvailable, previous;
+                EventHandler<FloatBufferEventArgs> current = mic1DataAvailable, previous;
                 do
                 {
                     previous = current;
-                    EventHandler<WaveInEventArgs> combined = (EventHandler<WaveInEventArgs>)Delegate.Remove((Delegate)previous, (Delegate)value);
-                    current = Interlocked.CompareExchange<EventHandler<WaveInEventArgs>>(ref mic1DataAvailable, combined, previous);
+                    EventHandler<FloatBufferEventArgs> combined = (EventHandler<FloatBufferEventArgs>)Delegate.Remove((Delegate)previous, (Delegate)value);
+                    current = Interlocked.CompareExchange<EventHandler<FloatBufferEventArgs>>(ref mic1DataAvailable, combined, previous);
                 } while ((object)current != (object)previous);
             }
         }
@@ -244,7 +243,7 @@ namespace NAudio.Wave
                 // Can't get latency when using event sync
                 refTimesPerMillisec = (int)(audioClient.DefaultDevicePeriod / 10000);
                 this.frameEventWaitHandle = new EventWaitHandle(false, EventResetMode.AutoReset);
-                audioClient.SetEventHandle(frameEventWaitHandle);
+                audioClient.SetEventHandle(frameEventWaitHandle.SafeWaitHandle.DangerousGetHandle());
             }
             else
             {
@@ -312,7 +311,7 @@ namespace NAudio.Wave
                 if (this.Mic1Client != null)
                     this.Mic1Client.Start();
                
-                IntPtr ptr = renderClient.GetBuffer(BufferSize, out renderFrames);
+                IntPtr ptr = renderClient.GetBuffer(BufferSize);
                 if (ptr != IntPtr.Zero)
                 {
                     Marshal.Copy(audioBuffer, 0, ptr, (int)audioBuffer.Length);
@@ -425,7 +424,7 @@ namespace NAudio.Wave
         {
             float max = 0;
             int TotalFrameCount = 0;
-            int read = MicClient.FramesAvailable;
+            int read = MicClient.GetNextPacketSize();
             switch (this.BitDeep)
             {                
                 case 0:
@@ -506,7 +505,7 @@ namespace NAudio.Wave
                             micBufferR = buffers.Input[1].Buffer;
                         }
                         
-                        IntPtr waveBuffer = renderClient.GetBuffer(numFramesAvailable, out renderFrames);
+                        IntPtr waveBuffer = renderClient.GetBuffer(numFramesAvailable);
                         if (waveBuffer != IntPtr.Zero)
                         {
                             if (waveFormat2.BitsPerSample == 32)
@@ -522,7 +521,7 @@ namespace NAudio.Wave
                         }
 
                         if (mic1DataAvailable != null)
-                            mic1DataAvailable(this, new WaveInEventArgs(micBufferL, TotalFrameCount, Mic1Vol));
+                            mic1DataAvailable(this, new FloatBufferEventArgs(micBufferL, TotalFrameCount, Mic1Vol));
                    
                         break;
                     }
@@ -580,7 +579,7 @@ namespace NAudio.Wave
                                 MicClient.ReleaseBuffer(frameCount);
                                 Mic1Vol = max;
                             }
-                            read = MicClient.FramesAvailable;
+                            read = MicClient.GetNextPacketSize();
                         }
                         if (MicEffect != null && MicEffect.Count > 0)
                         {
@@ -608,7 +607,7 @@ namespace NAudio.Wave
                             micBufferR = buffers2.Input[1].Buffer;
                         }
                         
-                        IntPtr waveBuffer = renderClient.GetBuffer(numFramesAvailable, out renderFrames);
+                        IntPtr waveBuffer = renderClient.GetBuffer(numFramesAvailable);
                         if (waveBuffer != IntPtr.Zero)
                         {
                             if (waveFormat2.BitsPerSample == 32)
@@ -624,7 +623,7 @@ namespace NAudio.Wave
                             this.pitchtrackerMic.PitchManager(buffers2.Input[0].Buffer, TotalFrameCount);
                         }
                         if (mic1DataAvailable != null)
-                            mic1DataAvailable(this, new WaveInEventArgs(micBufferL, TotalFrameCount, Mic1Vol));
+                            mic1DataAvailable(this, new FloatBufferEventArgs(micBufferL, TotalFrameCount, Mic1Vol));
                         break;
                     }
                 case 24:
@@ -681,7 +680,7 @@ namespace NAudio.Wave
                                 MicClient.ReleaseBuffer(frameCount);
                                 Mic1Vol = max;
                             }
-                            read = MicClient.FramesAvailable;
+                            read = MicClient.GetNextPacketSize();
                         }
                         if (MicEffect != null && MicEffect.Count > 0)
                         {
@@ -709,7 +708,7 @@ namespace NAudio.Wave
                             micBufferR = buffers3.Input[1].Buffer;
                         }
                         
-                        IntPtr waveBuffer = renderClient.GetBuffer(numFramesAvailable, out renderFrames);
+                        IntPtr waveBuffer = renderClient.GetBuffer(numFramesAvailable);
                         if (waveBuffer != IntPtr.Zero)
                         {
                             if (waveFormat2.BitsPerSample == 32)
@@ -723,7 +722,7 @@ namespace NAudio.Wave
                             this.pitchtrackerMic.PitchManager(buffers3.Input[0].Buffer, TotalFrameCount);
                         }
                         if (mic1DataAvailable != null)
-                            mic1DataAvailable(this, new WaveInEventArgs(micBufferL, TotalFrameCount, Mic1Vol));
+                            mic1DataAvailable(this, new FloatBufferEventArgs(micBufferL, TotalFrameCount, Mic1Vol));
                         break;
                     }
                 default:
@@ -736,13 +735,13 @@ namespace NAudio.Wave
             if (audioClient != null)
             {
                 GC.SuppressFinalize(this);
-                WasapiCapture.Release(audioClient);
+                audioClient.Dispose();
                 audioClient = null;
                 renderClient = null;
             }
             if (Mic1Client != null)
             {
-                WasapiCapture.Release(Mic1Client);
+                Mic1Client.Dispose();
                 Mic1Client = null;
                 captureClient = null;
             }

@@ -5,7 +5,7 @@ using System.Text;
 using System.IO;
 using System.Windows.Media;
 using System.Windows;
-using KaraokeDataAcces;
+using A;
 
 namespace MelveDex
 {
@@ -118,7 +118,7 @@ namespace MelveDex
             RecordOption = 0;
             EmailAdress = string.Empty; Password = string.Empty; Key = string.Empty;
             AudioDriver = string.Empty;
-            Mic1 = Mic2 = LineIn = Playback = this.Monitor = string.Empty;
+            Mic1 = Mic2 = Mic3 = Mic4 = LineIn = Playback = this.Monitor = string.Empty;
             this.MicEffect = new List<string>();
             this.MusicEffect = new List<string>();
             Volume = 25;
@@ -282,10 +282,10 @@ namespace MelveDex
                                             this.Font = s1[1];
                                             break;
                                         case "FontWeight":
-                                            fontweight = HelperClasses.fontweightConverter(s1[1].Trim());
+                                            fontweight = FontSettings.ParseFontWeight(s1[1].Trim());
                                             break;
                                         case "FontStyle":
-                                            fontstyle = HelperClasses.fontstyleConverter(s1[1]);
+                                            fontstyle = FontSettings.ParseFontStyle(s1[1]);
                                             break;
                                         case "BorderThiness":
                                             BorderThickness = double.Parse(s1[1].Trim());
@@ -303,6 +303,7 @@ namespace MelveDex
                                                     AB = EVRPlayer.FilterTech.MediaFoundation;
                                                     break;
                                                 case "VideoMixingRenderer9":
+                                                case "VMR9":
                                                     AB = EVRPlayer.FilterTech.VMR9;
                                                     break;
                                             }
@@ -487,49 +488,49 @@ namespace MelveDex
                                             SongCatalogSearchboxTextColor = s1[1];
                                             break;
                                         case "XMLShadowColorM":
-                                            XMLShadowColorM = HelperClasses.colorconverter(s1[1]);
+                                            XMLShadowColorM = FontSettings.ParseColor(s1[1]);
                                             break;
                                         case "XMLShadowColorF":
-                                            XMLShadowColorF = HelperClasses.colorconverter(s1[1]);
+                                            XMLShadowColorF = FontSettings.ParseColor(s1[1]);
                                             break;
                                         case "XMLShadowColorD":
-                                            XMLShadowColorD = HelperClasses.colorconverter(s1[1]);
+                                            XMLShadowColorD = FontSettings.ParseColor(s1[1]);
                                             break;
                                         case "MColor":
-                                            MColor = HelperClasses.colorconverter(s1[1]);
+                                            MColor = FontSettings.ParseColor(s1[1]);
                                             break;
                                         case "FColor":
-                                            FColor = HelperClasses.colorconverter(s1[1]);
+                                            FColor = FontSettings.ParseColor(s1[1]);
                                             break;
                                         case "DColor":
-                                            DColor = HelperClasses.colorconverter(s1[1]);
+                                            DColor = FontSettings.ParseColor(s1[1]);
                                             break;
                                         case "PColorD~":
-                                            PColorD = HelperClasses.colorconverter(s1[1]);
+                                            PColorD = FontSettings.ParseColor(s1[1]);
                                             break;
                                         case "PColorM~":
-                                            PColorM = HelperClasses.colorconverter(s1[1]);
+                                            PColorM = FontSettings.ParseColor(s1[1]);
                                             break;
                                         case "PColorF~":
-                                            PColorF = HelperClasses.colorconverter(s1[1]);
+                                            PColorF = FontSettings.ParseColor(s1[1]);
                                             break;
                                         case "ScoreColor~":
-                                            this.ScoreColor = HelperClasses.colorconverter(s1[1]);
+                                            this.ScoreColor = FontSettings.ParseColor(s1[1]);
                                             break;
                                         case "SystemMessageColor~":
-                                            this.SystemMessageColor = HelperClasses.colorconverter(s1[1]);
+                                            this.SystemMessageColor = FontSettings.ParseColor(s1[1]);
                                             break;
                                         case "TextBorderColorM":
-                                            TextBorderColorM = new SolidColorBrush(HelperClasses.colorconverter(s1[1]));
+                                            TextBorderColorM = new SolidColorBrush(FontSettings.ParseColor(s1[1]));
                                             break;
                                         case "TextBorderColorF":
-                                            TextBorderColorF = new SolidColorBrush(HelperClasses.colorconverter(s1[1]));
+                                            TextBorderColorF = new SolidColorBrush(FontSettings.ParseColor(s1[1]));
                                             break;
                                         case "TextBorderColorD":
-                                            TextBorderColorD = new SolidColorBrush(HelperClasses.colorconverter(s1[1]));
+                                            TextBorderColorD = new SolidColorBrush(FontSettings.ParseColor(s1[1]));
                                             break;
                                         case "ScoreBorder~":
-                                            this.ScoreBorder = new SolidColorBrush(HelperClasses.colorconverter(s1[1]));
+                                            this.ScoreBorder = new SolidColorBrush(FontSettings.ParseColor(s1[1]));
                                             break;
                                         case "ScoreFontSize~":
                                             ScoreFontSize = int.Parse(s1[1]);
@@ -599,6 +600,9 @@ namespace MelveDex
                                         case "Mixing":
                                             Mixing = int.Parse(s1[1]);
                                             break;
+                                        case "SampleType":
+                                            SampleType = int.Parse(s1[1]);
+                                            break;
                                         case "ShuffleBG":
                                             this.ShuffleBG = int.Parse(s1[1]);
                                             break;
@@ -656,7 +660,7 @@ namespace MelveDex
                     sw.Write(MusicEffect[i]);
                     if (i < MusicEffect.Count - 1)
                     {
-                        sw.Write(",");
+                        sw.Write("|");
                     }
                 }
                 sw.WriteLine();
@@ -669,7 +673,14 @@ namespace MelveDex
                 sw.WriteLine("SecondTextAllign" + "\t" + SecondTextAllign);
                 sw.WriteLine("BackgroundFile" + "\t" + this.BackGroundFile);
                 sw.WriteLine("EVRVideoMode" + "\t" + this.AB.ToString());
-                sw.WriteLine("AspectRatio" + "\t" + this.AspectRatio.ToString());
+                sw.WriteLine("AspectRatio" + "\t" + (this.AspectRatio switch
+                {
+                    MediaFoundation.EVR.MFVideoAspectRatioMode.MFVideoARMode_PanScan => "Mode_PanAndScan",
+                    MediaFoundation.EVR.MFVideoAspectRatioMode.MFVideoARMode_None => "Mode_None",
+                    MediaFoundation.EVR.MFVideoAspectRatioMode.MFVideoARMode_ScreenBest => "ScreenBest",
+                    MediaFoundation.EVR.MFVideoAspectRatioMode.MFVideoARMode_Custom => "CustomFit",
+                    _ => "Mode_PreservePicture"
+                }));
                 sw.WriteLine("PostProcessing" + "\t" + this.PostProcessing);
                 sw.WriteLine("AudioTrack" + "\t" + this.AudioTrack);
                 sw.WriteLine("VideoSize" + "\t" + this.VideoSize);

@@ -1,0 +1,59 @@
+namespace MelveDex.Properties;
+using System.Configuration;
+
+// The application settings (user.config) the WASAPI microphone path reads.
+internal sealed class Settings : ApplicationSettingsBase
+{
+    private static readonly Settings defaultInstance = (Settings)Synchronized(new Settings());
+
+    public static Settings Default
+    {
+        get { return defaultInstance; }
+    }
+
+    // output gain of the mixed signal
+    [UserScopedSetting]
+    [DefaultSettingValue("10")]
+    public float GainMain
+    {
+        get { return (float)this["GainMain"]; }
+    }
+
+    // exclusive mode driven by the device's buffer event
+    [UserScopedSetting]
+    [DefaultSettingValue("True")]
+    public bool SoundExclusiveMode
+    {
+        get { return (bool)this["SoundExclusiveMode"]; }
+    }
+
+    [UserScopedSetting]
+    [DefaultSettingValue("18")]
+    public float MicGain
+    {
+        get { return (float)this["MicGain"]; }
+    }
+
+    // 0 = 32-bit float, else 16-bit PCM (24 and 32 select the integer capture paths)
+    [UserScopedSetting]
+    [DefaultSettingValue("0")]
+    public int InputBits
+    {
+        get { return (int)this["InputBits"]; }
+    }
+
+    [UserScopedSetting]
+    [DefaultSettingValue("48000")]
+    public int InputSampleRate
+    {
+        get { return (int)this["InputSampleRate"]; }
+    }
+
+    // milliseconds
+    [UserScopedSetting]
+    [DefaultSettingValue("10")]
+    public int SoundLatency
+    {
+        get { return (int)this["SoundLatency"]; }
+    }
+}
