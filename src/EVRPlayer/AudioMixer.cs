@@ -6,21 +6,23 @@ namespace MelveDex.EVRPlayer
     /// <summary>
     /// The app's own audio output (the player's _out / plottwo / qd). The grabber callbacks of the song's tracks and the
     /// microphone write their samples here; the sound device reads the mix as an ISampleProvider, and while Recorded is
-    /// set the mix also goes to Recorder. Samples are interleaved stereo floats.
+    /// set the song with the microphone goes to Recorder as it arrives. Samples are interleaved stereo floats.
     /// </summary>
     public class AudioMixer : ISampleProvider
     {
         public int Balance = 2;             // as VIPplayer.CurrentBalance: 0 left channel on both sides, 1 right, else stereo
-        public int AudioTrack;              // with several tracks, only this one (AudioGrabberCallback.Track) is played
+        public int AudioTrack;              // with several tracks, only this one (AudioGrabberCallback.Track) is taken
         public int AudioTrackCount;
         public float multiplyFactor = 1f;
         public float Mic1Multiplier = 1f;
         public int Recorded;
         public Player player;               // MediaFoundation: the graph renders the song itself, the mix only records it
         public AACWriter Recorder;
+        public int Tempo;                   // the song's beats per minute, as the player was given it
 
         readonly SampleQueue music;
         readonly SampleQueue mic;
+        readonly SampleQueue micToRecord;
         readonly object sync = new object();
         float volume = 1f;
         float[] micBlock = new float[0];
@@ -30,6 +32,7 @@ namespace MelveDex.EVRPlayer
             WaveFormat = WaveFormat.CreateIeeeFloatWaveFormat(sampleRate, 2);
             music = new SampleQueue(sampleRate * 4);
             mic = new SampleQueue(sampleRate * 4);
+            micToRecord = new SampleQueue(sampleRate * 4);
         }
 
         public WaveFormat WaveFormat { get; }
@@ -47,7 +50,23 @@ namespace MelveDex.EVRPlayer
             }
             lock (sync)
             {
-                music.Write(samples, count);
+                if (player == Player.MediaPlay)
+                {
+                    music.Write(samples, count);
+                }
+                if (Recorded != 0 && Recorder != null)
+                {
+                    float[] block = new float[count];
+                    Array.Copy(samples, block, count);
+                    Level(block, 0, count);
+                    float[] voice = new float[count];
+                    micToRecord.Read(voice, 0, count);
+                    for (int i = 0; i < count; i++)
+                    {
+                        block[i] = Math.Clamp(block[i] + voice[i] * Mic1Multiplier, -1f, 1f);
+                    }
+                    Recorder.WriteBuffer(block);
+                }
             }
         }
 
@@ -56,6 +75,10 @@ namespace MelveDex.EVRPlayer
             lock (sync)
             {
                 mic.Write(samples, count);
+                if (Recorded != 0)
+                {
+                    micToRecord.Write(samples, count);
+                }
             }
         }
 
@@ -65,32 +88,29 @@ namespace MelveDex.EVRPlayer
             {
                 micBlock = new float[count];
             }
+            Array.Clear(buffer, offset, count);
+            Array.Clear(micBlock, 0, count);
             lock (sync)
             {
-                Array.Clear(buffer, offset, count);
-                Array.Clear(micBlock, 0, count);
                 music.Read(buffer, offset, count);
                 mic.Read(micBlock, 0, count);
             }
-            SelectChannel(buffer, offset, count, Balance);
-            float gain = volume * multiplyFactor;
+            Level(buffer, offset, count);
             for (int i = 0; i < count; i++)
             {
-                float voice = micBlock[i] * Mic1Multiplier;
-                buffer[offset + i] = Math.Clamp(buffer[offset + i] * gain + voice, -1f, 1f);
-                micBlock[i] = Math.Clamp(voice, -1f, 1f);
-            }
-            if (Recorded != 0 && Recorder != null)
-            {
-                float[] block = new float[count];
-                Array.Copy(buffer, offset, block, 0, count);
-                Recorder.WriteBuffer(block);
-            }
-            if (player == Player.MediaFoundation)
-            {
-                Array.Copy(micBlock, 0, buffer, offset, count);
+                buffer[offset + i] = Math.Clamp(buffer[offset + i] + micBlock[i] * Mic1Multiplier, -1f, 1f);
             }
             return count;
+        }
+
+        void Level(float[] samples, int offset, int count)
+        {
+            SelectChannel(samples, offset, count, Balance);
+            float gain = volume * multiplyFactor;
+            for (int i = offset; i < offset + count; i++)
+            {
+                samples[i] *= gain;
+            }
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using MelveDex.EVRPlayer;
 using Xunit;
 
@@ -45,32 +46,67 @@ namespace MelveDex.Tests
             Assert.Equal(new[] { 0.25f, -0.25f }, output);
         }
 
-        [Fact]
-        public void ProcessorBalanceAndAutomaticVolume()
+        static float[] Grab(AudioGrabberCallback callback, params float[] samples)
         {
-            var processor = new AudioProcessor { Balance = 100 };
-            var block = new[] { 0.5f, 0.5f };
-            Assert.Equal(0.5f, processor.Process(block, 2, 2));
-            Assert.Equal(new[] { 0f, 0.5f }, block);
+            callback.subType = DirectShowLib.MediaSubType.IEEE_FLOAT;
+            GCHandle handle = GCHandle.Alloc(samples, GCHandleType.Pinned);
+            callback.BufferCB(0, handle.AddrOfPinnedObject(), samples.Length * 4);
+            handle.Free();
+            return samples;
+        }
 
-            processor = new AudioProcessor { AutoVolume = true };
-            block = new[] { 0.01f, -0.01f };
-            processor.Process(block, 2, 1);
+        [Fact]
+        public void GrabberAppliesVolumeAndHandsTheTrackToTheOutput()
+        {
+            var mixer = new AudioMixer(8000);
+            var callback = new AudioGrabberCallback { DSVolume = 50f, Output = mixer };
+            Assert.Equal(new[] { 0.4f, -0.2f }, Grab(callback, 0.8f, -0.4f));
+            var heard = new float[2];
+            mixer.Read(heard, 0, 2);
+            Assert.Equal(new[] { 0.4f, -0.2f }, heard);
+        }
+
+        [Fact]
+        public void GrabberConvertsSixteenBitPcm()
+        {
+            var callback = new AudioGrabberCallback { bitpersample = 16, subType = DirectShowLib.MediaSubType.PCM, DSVolume = 50f };
+            short[] pcm = { 16384, -16384 };
+            GCHandle handle = GCHandle.Alloc(pcm, GCHandleType.Pinned);
+            callback.BufferCB(0, handle.AddrOfPinnedObject(), 4);
+            handle.Free();
+            Assert.Equal(new short[] { 8191, -8191 }, pcm);
+        }
+
+        [Fact]
+        public void GrabberBalanceKeepsOneChannelOrPans()
+        {
+            Assert.Equal(new[] { 0.3f, 0.3f }, Grab(new AudioGrabberCallback { CurrentBalance = 1 }, 0.9f, 0.3f));
+            Assert.Equal(new[] { 0.9f, 0.3f }, Grab(new AudioGrabberCallback { Balance = -50 }, 0.9f, 0.6f));
+        }
+
+        [Fact]
+        public void GrabberAutomaticVolumeRaisesAQuietTrack()
+        {
+            float[] block = Grab(new AudioGrabberCallback { AutoVolume = true }, 0.01f, -0.01f);
             Assert.True(block[0] > 0.01f && block[1] < -0.01f);
         }
 
         [Fact]
-        public void ProcessorFeedsThePitchTrackerOnlyOnceTheSongHasPitch()
+        public void MutedTrackIsSilentAndFollowedOnlyOnceTheSongHasPitch()
         {
             var tracker = new Pitch.PitchTracker();
             int detections = 0;
             tracker.PitchDetected += (sender, record) => detections++;
-            var processor = new AudioProcessor { Tracker = tracker };
-            processor.Process(new float[64], 64, 2);
+            var mixer = new AudioMixer(8000);
+            var callback = new AudioGrabberCallback { IsPlaying = false, Tracker = tracker, Output = mixer };
+            Assert.Equal(new[] { 0f, 0f }, Grab(callback, 0.5f, 0.5f));
             Assert.Equal(0, detections);
-            processor.HasPitch = true;
-            processor.Process(new float[64], 64, 2);
+            callback.HasPitch = true;
+            Grab(callback, 0.5f, 0.5f);
             Assert.Equal(1, detections);
+            var heard = new float[2] { 1f, 1f };
+            mixer.Read(heard, 0, 2);
+            Assert.Equal(new[] { 0f, 0f }, heard);
         }
     }
 }
