@@ -1,10 +1,12 @@
 namespace MelveDex.EVRPlayer
 {
-    internal static class Visualizer
+    /// <summary>
+    /// The player's level plot (plot2); Multiply sets the extra gain of one track on top of its volume
+    /// </summary>
+    public class Visualizer
     {
-        /// <summary>
-        /// Extra gain of one track on top of its volume (the player's volume curve)
-        /// </summary>
+        public bool Recorded;              // a recording is running
+
         internal static void Multiply(AudioGrabberCallback callback, float factor)
         {
             callback.Multiplier = factor;
