@@ -627,7 +627,7 @@ namespace A
 				}
 				for (int j = 0; j < paths.Count; j++)
 				{
-					string text = paths[j].Substring(paths[j].Length - 3, 3).ToLower();
+					string text = paths[j].Substring(paths[j].Length - 4, 4).ToLower();
 					string[] array2 = paths[j].Split(new char[]
 					{
                         '/'
@@ -930,7 +930,7 @@ namespace A
 					A.BHB.CB(this).Add(A.RHB.CB(this)[i]);
 				}
 				break;
-			case 1:
+			case 1 when text != "*":
 				for (int i = 0; i < A.RHB.CB(this).Count; i++)
 				{
 					if (A.PGB.AB(A.RHB.CB(this)[i]).Length > 0 && A.RHB.CB(this)[i].bex[0] == text[0])
@@ -1001,7 +1001,7 @@ namespace A
 				{
 					for (int i = 0; i < A.RHB.CB(this).Count; i++)
 					{
-						if (A.QGB.AB(A.RHB.CB(this)[i]) > 1 && A.RTB.AB(A.NGB.AB(A.RHB.CB(this)[i]).ToLower(), text))
+						if (A.QGB.AB(A.RHB.CB(this)[i]) > 1 && A.RTB.AB(A.NGB.AB(A.RHB.CB(this)[i]).ToLower(), text.Substring(1)))
 						{
 							A.BHB.CB(this).Add(A.RHB.CB(this)[i]);
 						}
@@ -1230,7 +1230,7 @@ namespace A
 
 		public void GB()
 		{
-			int num = 0;
+			int num = 1;
 			A.RHB.CB(this).Clear();
 			int i = 0;
 			while (i < A.BHB.CB(this).Count)

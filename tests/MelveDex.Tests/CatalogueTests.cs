@@ -4,7 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.ComponentModel;
 using System.Text;
+using System.Windows.Controls;
 using A;
 using Xunit;
 
@@ -26,7 +28,7 @@ public class CatalogueTests
 
     private static GM Load(string folder, params string[] rows)
     {
-        File.WriteAllText(folder + "expandedList.txt", string.Join("\r\n", rows) + "\r\n", Encoding.Unicode);
+        File.WriteAllText(folder + "expandedList.txt", string.Concat(rows.Select(row => row + Environment.NewLine)), Encoding.Unicode);
         return new GM(folder, folder + "first.txt", folder + "second.txt");
     }
 
@@ -52,5 +54,188 @@ public class CatalogueTests
         Assert.Equal("Anna", gm.AB(2, "Anna").Requester);
         gm.IB();
         Assert.Equal(new List<int> { 2 }, Numbers(gm.ReservedOutlists));
+    }
+
+    [Fact]
+    public void SavesCatalogueWithBackupAndQueueAndLoadsThemBackUnchanged()
+    {
+        string folder = NewFolder();
+        GM gm = Load(folder, Row(1, "Hello World", "Ann & Bob", "/s/h.mp3", favorite: 1, plays: 3), Row(2, "Second", "Sam", "/s/2.mp3"));
+        string original = File.ReadAllText(folder + "expandedList.txt", Encoding.Unicode);
+        gm.deg(1).Requester = "Anna";
+        gm.bfn.Add(gm.deg(1));
+        gm.JB();
+        gm.HB(folder);
+        string saved = File.ReadAllText(folder + "expandedList.txt", Encoding.Unicode);
+        Assert.Equal(original, File.ReadAllText(folder + "expandedList.txt_backup.txt", Encoding.Unicode));
+
+        GM again = new GM(folder, string.Empty, string.Empty);
+        again.JB();
+        Assert.Equal(saved, File.ReadAllText(folder + "expandedList.txt", Encoding.Unicode));
+        Assert.Equal(original, saved);
+        Assert.Equal((2, "Second", "Anna"), (again.bfn[0].SongNum, again.bfn[0].SongTitle, again.bfn[0].Requester));
+    }
+
+    [Fact]
+    public void ScansAFolderAndAddsChosenFilesNumberingTheNewSongs()
+    {
+        string folder = NewFolder();
+        Directory.CreateDirectory(folder + "songs/sub");
+        foreach (string name in new[] { "songs/Zebra Song-Zed-01.mp3", "songs/Apple Tune-Amy-02.mp3", "songs/sub/Mid Day-Moe-03.mp3", "songs/notes.txt" })
+        {
+            File.WriteAllText(folder + name, "x");
+        }
+        GM gm = Load(folder, Row(5, "Existing", "Eve", "/s/e.mp3"));
+        gm.CB(folder + "songs", folder, 0);
+        Assert.Equal(new List<int> { 5, 6, 7, 8 }, Numbers(gm.lists));
+        Assert.Equal(new[] { "Apple Tune", "Mid Day", "Zebra Song" }, gm.lists.Skip(1).Select(song => song.SongTitle));
+        Assert.Equal(("Amy", ".mp3"), (gm.deg(1).Singer, gm.deg(1).Type));
+        Assert.Equal(4, File.ReadAllLines(folder + "expandedList.txt", Encoding.Unicode).Length);
+
+        string video = folder + "clip.wmv";
+        File.WriteAllBytes(video, Convert.FromHexString("3026B2758E66CF11A6D900AA0062CE6C" + "6E00000000000000" + "02000000" + "0102"
+            + "3326B2758E66CF11A6D900AA0062CE6C" + "2200000000000000" + "00000000000000000000"
+            + "B503BF5F2EA9CF118EE300C00C205365" + "2E00000000000000" + "11D2D3ABBAA9CF118EE600C00C205365" + "0600" + "00000000"));
+        using (TagLib.File file = TagLib.File.Create(video))
+        {
+            file.Tag.Title = "Video Song";
+            file.Tag.Performers = new[] { "Vic" };
+            file.Tag.Composers = new[] { "Val" };
+            file.Tag.Genres = new[] { "Pop" };
+            file.Save();
+        }
+        gm.AB(new List<string> { folder + "Blue Sky-Bea-04.mp3", video }, 2);
+        Assert.Equal(new List<int> { 5, 6, 7, 8, 9, 10 }, Numbers(gm.lists));
+        Assert.Equal(("Blue Sky", "Bea", ".mp3"), (gm.deg(4).SongTitle, gm.deg(4).Singer, gm.deg(4).Type));
+        Assert.Equal(("Video Song", "Vic", "Val", "Pop"), (gm.deg(5).SongTitle, gm.deg(5).Singer, gm.deg(5).Author, gm.deg(5).Classified));
+    }
+
+    [Fact]
+    public void SearchesByInitialsFieldsAndSpecialTokens()
+    {
+        string folder = NewFolder();
+        GM gm = Load(folder, Row(2, "Hello World", "Ann", "/s/1.mp3"), Row(3, "Hello Again 2", "Bob", "/s/2.mp3"),
+            Row(4, "Zoo", "Hello Kitty", "/s/3.mp3"), "0,Fresh,Fay,,,,/s/4.kar,#kar,,,0,*,0,False,0,,,0,");
+        List<int> Search(string text, int title, int singer, string type)
+        {
+            gm.DB(text, title, singer, 0, 0, 0, type);
+            return Numbers(gm.Outlists);
+        }
+
+        Assert.Equal(new List<int> { 2 }, Search("hw", 0, 0, string.Empty));
+        Assert.Equal(new List<int> { 3 }, Search("Ha", 0, 0, string.Empty));
+        Assert.Equal(new List<int> { 4, 2, 3 }, Search("hello", 1, 1, "+"));
+        Assert.Equal(new List<int> { 2 }, Search("world", 1, 0, ".mp3"));
+        Assert.Equal(new List<int> { 4 }, Search("z", 0, 0, string.Empty));
+        Assert.Equal(4, Search(string.Empty, 0, 0, string.Empty).Count);
+        Assert.Equal(new List<int> { 0 }, Search("new", 0, 0, string.Empty));
+        Assert.Equal(new List<int> { 2, 3, 4 }, Search("old", 0, 0, string.Empty));
+        Assert.Equal(new List<int> { 0 }, Search("*", 0, 0, string.Empty));
+        Assert.Equal(new List<int> { 2, 3, 4 }, Search("#.mp3", 0, 0, string.Empty));
+    }
+
+    private sealed class Column : DataGridColumn
+    {
+    }
+
+    [Fact]
+    public void SortsTheShownListByColumnAndReversesIt()
+    {
+        string folder = NewFolder();
+        GM gm = Load(folder, Row(3, "Banana", "Cid", "/s/1.mp3"), Row(1, "Cherry", "Abe", "/s/2.mp3"), Row(2, "Apple", "Bo", "/s/3.mp3"));
+        List<int> Sort(ListSortDirection direction, string header)
+        {
+            gm.AB(direction, new Column { Header = header });
+            return Numbers(gm.Outlists);
+        }
+
+        Assert.Equal(new List<int> { 1, 2, 3 }, Sort(ListSortDirection.Ascending, "Nr."));
+        Assert.Equal(new List<int> { 3, 2, 1 }, Sort(ListSortDirection.Descending, "Nr."));
+        Assert.Equal(new List<int> { 2, 3, 1 }, Sort(ListSortDirection.Ascending, "TITLE"));
+        Assert.Equal(new List<int> { 1, 3, 2 }, Sort(ListSortDirection.Descending, "Title"));
+        Assert.Equal(new List<int> { 1, 2, 3 }, Sort(ListSortDirection.Ascending, "Singer"));
+        Assert.Equal(new List<int> { 3, 2, 1 }, Sort(ListSortDirection.Descending, "Singer"));
+        Assert.Equal(new List<int> { 1, 2, 3 }, Sort(ListSortDirection.Ascending, "Author"));
+        Assert.Equal(new List<int> { 3, 2, 1 }, Sort(ListSortDirection.Descending, "Author"));
+        Assert.Equal(3, Sort(ListSortDirection.Ascending, "Type").Count);
+        gm.HB();
+        Assert.Equal(new List<int> { 2, 3, 1 }, Sort(ListSortDirection.Ascending, "TITLE"));
+        gm.HB();
+        Assert.Equal(new List<int> { 1, 3, 2 }, Numbers(gm.Outlists));
+    }
+
+    [Fact]
+    public void MarksAndShowsFavouritesCountsPlaysAndShowsTheTopSongs()
+    {
+        string folder = NewFolder();
+        GM gm = Load(folder, Row(1, "One", "A", "/s/1.mp3"), Row(2, "Two", "B", "/s/2.mp3", favorite: 1), Row(3, "Three", "C", "/s/3.mp3"));
+        gm.CB(new List<int> { 3 });
+        Assert.Equal(new List<int> { 2, 3 }, Numbers(gm.Outlists));
+        gm.EB(1);
+        gm.AB();
+        Assert.Equal(new List<int> { 1, 2, 3 }, Numbers(gm.Outlists));
+
+        gm.GB(1);
+        gm.GB(1);
+        gm.GB(3);
+        gm.FB(1);
+        Assert.Equal(new List<int> { 1 }, Numbers(gm.Outlists));
+        gm.FB(5);
+        Assert.Equal(new List<int> { 3, 1 }, Numbers(gm.Outlists));
+    }
+
+    [Fact]
+    public void RenumbersFromTheShownListAndTogglesSwappedWithASave()
+    {
+        string folder = NewFolder();
+        GM gm = Load(folder, Row(5, "One", "A", "/s/1.mp3"), Row(9, "Two", "B", "/s/2.mp3"), Row(7, "Three", "C", "/s/3.mp3"));
+        gm.DB(string.Empty, 0, 0, 0, 0, 0, string.Empty);
+        gm.GB();
+        Assert.Equal(new List<int> { 1, 2, 3 }, Numbers(gm.lists));
+
+        Assert.True(gm.def(2));
+        Assert.True(gm.AB(2).Swapped);
+        Assert.Contains(",True,", File.ReadAllLines(folder + "expandedList.txt", Encoding.Unicode)[1]);
+        Assert.False(gm.def(2));
+        Assert.False(gm.AB(2).Swapped);
+    }
+
+    [Fact]
+    public void RemovesDuplicatesAndChosenSongsMovingTheirFilesToTheDeleteFolder()
+    {
+        string folder = NewFolder();
+        string[] names = { "a.mp3", "b.mp3", "c.mp3", "d.mp3" };
+        foreach (string name in names)
+        {
+            File.WriteAllText(folder + name, name);
+        }
+        GM gm = Load(folder, Row(1, "Same Song", "Ann", folder + "a.mp3"), Row(2, "same  song", "ann", folder + "b.mp3"),
+            Row(3, "Same Song", "Bob", folder + "c.mp3"), Row(4, "Other", "Bob", folder + "d.mp3"));
+        gm.bfv = folder + "deleted/";
+        Directory.CreateDirectory(gm.bfv);
+
+        gm.DB();
+        Assert.Equal(new List<int> { 1 }, Numbers(gm.Outlists));
+        gm.FB();
+        Assert.Equal(new List<int> { 1, 2 }, Numbers(gm.Outlists));
+        gm.CB();
+        Assert.Equal(new List<int> { 2, 3, 4 }, Numbers(gm.lists));
+        gm.EB();
+        Assert.Equal(new List<int> { 3, 4 }, Numbers(gm.lists));
+        gm.DB(string.Empty, 0, 0, 0, 0, 0, string.Empty);
+        gm.AB(new List<int> { 4 });
+        Assert.Equal(new List<int> { 3 }, Numbers(gm.lists));
+        Assert.Equal(new List<int> { 3 }, Numbers(gm.Outlists));
+        Assert.Equal(new[] { "a.mp3", "b.mp3", "d.mp3" }, Directory.GetFiles(gm.bfv).Select(Path.GetFileName).OrderBy(name => name));
+        Assert.True(File.Exists(folder + "c.mp3"));
+    }
+
+    [Fact]
+    public void FoldsVietnameseLettersForTheSearchKeys()
+    {
+        Assert.Equal("demdongayuuaeio", NL.deb("Đêm Đông Ạ ỹ Ưu ÀÉÍÕ"));
+        NL song = new NL(1, "Đêm Đông Ở Ấp", "Ca Sĩ", string.Empty, string.Empty, string.Empty, "/s/1.mp3", ".mp3", string.Empty, string.Empty, 0, "nonlatin", 0, false, 0, string.Empty, string.Empty, 0f, string.Empty);
+        Assert.Equal(("ddoa", "demdongoap", "casi"), (song.beu, song.bex, song.bez));
+        Assert.True(GM.ded("Ở đây") && !GM.ded("Plain title"));
     }
 }
