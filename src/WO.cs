@@ -26,8 +26,8 @@ internal sealed class WO
         [69535] = 1,  // room for the terminator
         [69539] = 0,
         [69543] = 0,
-        [69547] = 297,  // upper end of the Latin-1 part
-        [69551] = 191,  // upper end of the ASCII part
+        [69547] = 297,  // last code of the À..ĩ part
+        [69551] = 191,  // last code below À
         [69555] = 32,  // ' ' is dropped
         [69559] = 170,  // 'ª' folds to a
         [69563] = 192,  // À, first marked Latin-1 letter

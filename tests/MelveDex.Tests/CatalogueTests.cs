@@ -115,7 +115,8 @@ public class CatalogueTests
     {
         string folder = NewFolder();
         GM gm = Load(folder, Row(2, "Hello World", "Ann", "/s/1.mp3"), Row(3, "Hello Again 2", "Bob", "/s/2.mp3"),
-            Row(4, "Zoo", "Hello Kitty", "/s/3.mp3"), "0,Fresh,Fay,,,,/s/4.kar,#kar,,,0,*,0,False,0,,,0,");
+            Row(4, "Zoo", "Hello Kitty", "/s/3.mp3"), "0,Fresh,Fay,,,,/s/4.kar,#kar,,,0,*,0,False,0,,,0,",
+            "5,Disc,Dee,,,,/s/5.cdg,.cdg,,,0,cdg,0,False,0,,,0,");
         List<int> Search(string text, int title, int singer, string type)
         {
             gm.DB(text, title, singer, 0, 0, 0, type);
@@ -127,9 +128,11 @@ public class CatalogueTests
         Assert.Equal(new List<int> { 4, 2, 3 }, Search("hello", 1, 1, "+"));
         Assert.Equal(new List<int> { 2 }, Search("world", 1, 0, ".mp3"));
         Assert.Equal(new List<int> { 4 }, Search("z", 0, 0, string.Empty));
-        Assert.Equal(4, Search(string.Empty, 0, 0, string.Empty).Count);
+        Assert.Equal(5, Search(string.Empty, 0, 0, string.Empty).Count);
+        Assert.Equal(5, Search("nonlatin", 0, 0, string.Empty).Count);
+        Assert.Equal(new List<int> { 5 }, Search("cdg", 0, 0, string.Empty));
         Assert.Equal(new List<int> { 0 }, Search("new", 0, 0, string.Empty));
-        Assert.Equal(new List<int> { 2, 3, 4 }, Search("old", 0, 0, string.Empty));
+        Assert.Equal(new List<int> { 2, 3, 4, 5 }, Search("old", 0, 0, string.Empty));
         Assert.Equal(new List<int> { 0 }, Search("*", 0, 0, string.Empty));
         Assert.Equal(new List<int> { 2, 3, 4 }, Search("#.mp3", 0, 0, string.Empty));
     }
