@@ -630,7 +630,7 @@ namespace A
 					string text = paths[j].Substring(paths[j].Length - 4, 4).ToLower();
 					string[] array2 = paths[j].Split(new char[]
 					{
-                        '/'
+                        '/', '\\'
 					});
 					string text2 = array2[array2.Length - 1];
 					if (namingMode == 0)
@@ -876,7 +876,7 @@ namespace A
 						{
 							string[] array = A.FHB.AB(A.RHB.CB(this)[num]).Split(new char[]
 							{
-                                '/'
+                                '/', '\\'
 							});
 							string text2 = A.BTB.AB(bfv, array[array.Length - 1]);
 							File.Move(A.FHB.AB(A.RHB.CB(this)[num]), text2);
@@ -1123,7 +1123,7 @@ namespace A
 						{
 							string[] array = A.FHB.AB(A.RHB.CB(this)[i]).Split(new char[]
 							{
-                                '/'
+                                '/', '\\'
 							});
 							string text = array[array.Length - 1];
 							string text2 = bfv + text;
@@ -1172,7 +1172,7 @@ namespace A
 					{
 						string[] array = A.FHB.AB(A.RHB.CB(this)[i]).Split(new char[]
 						{
-                            '/'
+                            '/', '\\'
 						});
 						string text = array[array.Length - 1];
 						string text2 = bfv + text;

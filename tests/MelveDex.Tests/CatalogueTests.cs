@@ -104,7 +104,7 @@ public class CatalogueTests
             file.Tag.Genres = new[] { "Pop" };
             file.Save();
         }
-        gm.AB(new List<string> { folder + "Blue Sky-Bea-04.mp3", video }, 2);
+        gm.AB(new List<string> { "C:\\songs\\Blue Sky-Bea-04.mp3", video }, 2);
         Assert.Equal(new List<int> { 5, 6, 7, 8, 9, 10 }, Numbers(gm.lists));
         Assert.Equal(("Blue Sky", "Bea", ".mp3"), (gm.deg(4).SongTitle, gm.deg(4).Singer, gm.deg(4).Type));
         Assert.Equal(("Video Song", "Vic", "Val", "Pop"), (gm.deg(5).SongTitle, gm.deg(5).Singer, gm.deg(5).Author, gm.deg(5).Classified));
