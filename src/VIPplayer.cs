@@ -8,9 +8,11 @@ using MediaFoundation.EVR;
 using DirectShowLib;
 using NAudio.Wave;
 using Pitch;
+using mainRecorder = NAudio.Wave.AACWriter;
 
 namespace MelveDex.EVRPlayer
 {
+    using Monitor = System.Threading.Monitor;
     public partial class VIPplayer : System.Windows.Controls.Image, IMFAsyncCallback, IDisposable
     {
         public event EventHandler<VolumeEventArgs> Mic2VolumeChanged;
@@ -166,7 +168,7 @@ namespace MelveDex.EVRPlayer
             if (plot2 != null) plot2.Recorded = false;
             if(recorderMix != null)
             {
-                recorderMix.stop();
+                recorderMix.Close();
                 recorderMix.Dispose();
                 recorderMix = null;
             }
@@ -184,7 +186,7 @@ namespace MelveDex.EVRPlayer
             }
             if(recorderMixWAV != null)
             {
-                recorderMixWAV.stop();
+                recorderMixWAV.Close();
                 recorderMixWAV.Dispose();
                 recorderMixWAV = null;
             }
@@ -480,7 +482,7 @@ namespace MelveDex.EVRPlayer
                         }
                         else
                         {
-                            Position_2 = value;
+                            new UE { bpa = this, bpb = value }.AB();
                         }
                     }
                     finally
@@ -561,6 +563,7 @@ namespace MelveDex.EVRPlayer
                         Dispatcher.BeginInvoke((Action)(() => Height = size));
                     }
                 }
+                new VE { bpc = this, bpd = lParam }.AB();
             }, System.Threading.CancellationToken.None, TaskCreationOptions.LongRunning, mainThreadScheduler);
         }
         public void ResizeVideo(short width, short height)
@@ -568,7 +571,7 @@ namespace MelveDex.EVRPlayer
             Action DeviceThread = DeviceThreadFuncone;
             if (width > 0 && height > 0)
             {
-                Task task = Task.Factory.StartNew(DeviceThread, System.Threading.CancellationToken.None, TaskCreationOptions.LongRunning, mainThreadScheduler);
+                Task task = Task.Factory.StartNew(new WE { bpe = this, bpf = width, CB = height }.AB, System.Threading.CancellationToken.None, TaskCreationOptions.LongRunning, mainThreadScheduler);
             }
         }
 
@@ -679,7 +682,7 @@ namespace MelveDex.EVRPlayer
                 if (plottwo != null)
                 {
                     plottwo.multiplyFactor = multiplifactor;
-                    plottwo.setVolume(Volume_2);
+                    plottwo.setVolume(Volume_2 / 100);
                 }
                 wavein.DSVolume = waveout.DSVolume = Volume_2;
                 wavein.AutoVolume = appConfig.EnableAutoVolume == 1;
@@ -693,7 +696,7 @@ namespace MelveDex.EVRPlayer
                 if (plottwo != null)
                 {
                     plottwo.multiplyFactor = 1.0f;
-                    plottwo.setVolume(Volume_2);
+                    plottwo.setVolume(Volume_2 / 100);
                 }
                 wavein.DSVolume = waveout.DSVolume = Volume_2;
                 wavein.AutoVolume = appConfig.EnableAutoVolume == 1;

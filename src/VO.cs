@@ -7,6 +7,14 @@ internal sealed class VO
     private static readonly Dictionary<int, string> table = new Dictionary<int, string>
     {
         [1284] = "Language",
+        [7203] = "100%",  // audio track values of GetAudioTrack/SetAudioTrack
+        [8513] = "ASIO",  // AudioDriver name (the driver whose mixer keeps track 1 running)
+        [9899] = "0%",
+        [12954] = "({0},{1})",
+        [67203] = "Track1",
+        [67216] = "Track2",
+        [67229] = "Track3",
+        [67242] = "Track4",
         [4119] = "/",  // second separator of several singers in one field (NL)
         [8965] = ".mpg",
         [9466] = ".avi",

@@ -1170,6 +1170,33 @@ namespace A
 
 		public int StreamCount;
 
+		// the player reads the reader as "MpegStreamParser": Parse/Close and the audio streams only
+		public void Parse()
+		{
+			this.Analyze();
+		}
+
+		public void Close()
+		{
+			this.Dispose();
+		}
+
+		public MpegStreamReader.StreamInfo[] AudioStreams
+		{
+			get
+			{
+				return this.Streams == null ? new MpegStreamReader.StreamInfo[0] : Array.FindAll(this.Streams, s => s != null && s.StreamType >= 130 && s.StreamType <= 133);
+			}
+		}
+
+		public int AudioStreamCount
+		{
+			get
+			{
+				return this.AudioStreams.Length;
+			}
+		}
+
 		private int backStart;
 
 		private int backEnd;
@@ -1250,6 +1277,14 @@ namespace A
 			public double Duration;
 
 			public int Spare;
+
+			public int StreamId
+			{
+				get
+				{
+					return this.StreamType == 130 ? PrivateStreamId : (this.StreamType == 132 ? AudioStreamId : SecondAudioStreamId);
+				}
+			}
 		}
 	}
 }

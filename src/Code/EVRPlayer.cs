@@ -16,6 +16,7 @@ using System.Runtime.InteropServices.ComTypes;
 
 namespace MelveDex.EVRPlayer
 {
+    using Monitor = System.Threading.Monitor;
     public partial class VIPplayer : System.Windows.Controls.Image, IMFAsyncCallback, IDisposable
     {
     public struct AudioStream
@@ -36,7 +37,12 @@ namespace MelveDex.EVRPlayer
             Stopped,
             Ended,
             Next,
-            SessionClosed
+            SessionClosed,
+            Running,
+            Closed,
+            Stepping,
+            Playing,
+            Open
         }
 
         private sealed partial class TE
@@ -618,7 +624,7 @@ namespace MelveDex.EVRPlayer
 
             public void AB()
             {
-                ThreadStart threadStart = A.NVB.AB;
+                ThreadStart threadStart = null;
                 bool lockTaken = A.WO.AB(82319) != 0;
                 object syncRoot = null;
                 try
@@ -644,7 +650,7 @@ namespace MelveDex.EVRPlayer
                     }
                     else
                     {
-                        this.bpa.set_DB(this.bpb);
+                        this.bpa.Position_2 = this.bpb;
                     }
                 }
                 finally

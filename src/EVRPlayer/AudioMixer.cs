@@ -42,6 +42,13 @@ namespace MelveDex.EVRPlayer
             this.volume = volume;
         }
 
+        // the application closes: the recording in progress ends and its files are closed
+        public void OnApplicationClose(VIPplayer player)
+        {
+            Recorded = 0;
+            player.StopRecord();
+        }
+
         public void Write(int track, float[] samples, int count)
         {
             if (AudioTrackCount > 1 && track >= 0 && track != AudioTrack)

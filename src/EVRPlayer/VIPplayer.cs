@@ -1,6 +1,6 @@
 using DirectShowLib;
 using MelveDex;
-using MelveDex.VSTPlayer;
+using MpegStreamParser = A.MpegStreamReader;
 using MediaFoundation;
 using System;
 using System.Diagnostics;

@@ -423,14 +423,14 @@ namespace MelveDex.EVRPlayer
                 hr = _graph.ConnectDirect(DsFindPin.ByDirection(pAsync, PinDirection.Output, 0), DsFindPin.ByDirection(pSplit, PinDirection.Input, 0), null);
                 ExitOnError(hr);
 
-                if (PreferAudioDecoder == DecoderType.AC3_DECODER)
+                if (PreferAudioDecoder == AudioDecoder.MediaPortal)
                 {
 
                     pDecoder = (IBaseFilter)new Ac3Filter.Ac3DshowDecoder();
                     hr = _graph.AddFilter(pDecoder, "Audio Decoder");
                     ExitOnError(hr);
                 }
-                else if (PreferAudioDecoder == DecoderType.FFAUDIO_DECODER)
+                else if (PreferAudioDecoder == AudioDecoder.FFDShow)
                 {
                     pDecoder = (IBaseFilter)new FFAudio.AudioDecoder();
                     hr = _graph.AddFilter(pDecoder, "Audio Decoder");
@@ -636,7 +636,7 @@ namespace MelveDex.EVRPlayer
             }
             else
             {
-                LoadMedia(SongPath, Guid.Empty);
+                CreateGraph(SongPath, Guid.Empty);
 
             }
         }
@@ -692,7 +692,7 @@ namespace MelveDex.EVRPlayer
                 while (Error.ERROR_SUCCESS == _mediaEventSrc.GetEvent(out evCode, out param1, out param2, 0))
                 {
                     // Invoke the callback.
-                    pCB(evCode, param1, param2);
+                    pCB.OnGraphEvent(evCode, param1, param2);
 
                     // Free the event data.
                     if (_mediaEventSrc != null)
@@ -879,7 +879,7 @@ namespace MelveDex.EVRPlayer
             _soundRenderer.CurrentBalance = lBalance;
             _fmsp_renderer.CurrentBalance = lBalance;
         }
-        private int get_Balance()
+        private int GetBalance()
         {
             int pn_lBalance = CurrentBalance;
             return pn_lBalance;

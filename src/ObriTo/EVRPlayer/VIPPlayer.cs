@@ -1,6 +1,4 @@
-using Control;
 using DirectShowLib;
-using Karaoke;
 using MediaFoundation;
 using MediaFoundation.EVR;
 using MediaFoundation.Misc;
@@ -22,13 +20,13 @@ using System.Windows.Media.Animation;
 using System.Threading;
 using System.Text;
 using System.Windows.Threading;
-using VideoMode;
-using System.Web.Configuration;
-using AppLanguages;
 using Application = System.Windows.Application;
 using MessageBox = System.Windows.MessageBox;
 using Point = System.Windows.Point;
 using Timer = System.Threading.Timer;
+using PreferedAudioDecoder = MelveDex.EVRPlayer.AudioDecoder;
+using VideoTrackReader = Seltator.Utilitaire.VideoCodecReader;
+using StreamInfo = A.MpegStreamReader.StreamInfo;
 
 namespace MelveDex.EVRPlayer
 {
@@ -65,7 +63,7 @@ namespace MelveDex.EVRPlayer
             if (SongType == "DuettSong")
             {
                 VideoTrackReader vtr = new VideoTrackReader(Filename);
-                Audiotracknames = vtr.GetAudioTracknames();
+                Audiotracknames = vtr.GetCodecNames();
                 vtr.Dispose();
             }
             hr = graphBuilder.AddFilter(source, "Source");
@@ -744,7 +742,7 @@ namespace MelveDex.EVRPlayer
             Removevideocallback();
 
 
-            if (player == VPlayers.MediaFoundation)
+            if (player == Player.MediaFoundation)
             {
                 RemoveVideoMemoryRenderer();
                 CloseInterfacesMF();
