@@ -637,12 +637,14 @@ namespace MelveDex.EVRPlayer
             }
         }
 
-        static void SafeRelease(object comObject)
+        // releases a COM object; the managed stand-in objects of the graph have no COM reference to release
+        static int SafeRelease(object comObject)
         {
             if (comObject != null && Marshal.IsComObject(comObject))
             {
-                Marshal.ReleaseComObject(comObject);
+                return Marshal.ReleaseComObject(comObject);
             }
+            return 0;
         }
 
         void ExitOnError(int hr)

@@ -247,7 +247,7 @@ namespace MelveDex.EVRPlayer
 									}
 									DsUtils.FreeAMMediaType(types1[0]);
 								}
-								Marshal.ReleaseComObject(enumTypes1);
+								SafeRelease(enumTypes1);
 							}
 						}
 						result = audioGrabber1.SetMediaType(grabberType1);
@@ -283,7 +283,7 @@ namespace MelveDex.EVRPlayer
 						IPin unconnectedPin1 = DsFindPin.ByConnectionStatus(audioSwitch, PinConnectedStatus.Unconnected, 0);
 						if (unconnectedPin1 != null) {
 							System.Windows.MessageBox.Show("Occouring conneted Error ");
-							Marshal.ReleaseComObject(unconnectedPin1);
+							SafeRelease(unconnectedPin1);
 						}
 						unconnectedPin1 = DsFindPin.ByConnectionStatus(audioRenderer1, PinConnectedStatus.Unconnected, 0);
 						if (unconnectedPin1 == null) {
@@ -303,7 +303,7 @@ namespace MelveDex.EVRPlayer
 							}
 						} else {
 							System.Windows.MessageBox.Show("Audio Pin not connected");
-							Marshal.ReleaseComObject(unconnectedPin1);
+							SafeRelease(unconnectedPin1);
 						}
 					}
 					if (audioPin2 != null) {
@@ -342,7 +342,7 @@ namespace MelveDex.EVRPlayer
 									}
 									DsUtils.FreeAMMediaType(types2[0]);
 								}
-								Marshal.ReleaseComObject(enumTypes2);
+								SafeRelease(enumTypes2);
 							}
 						}
 						result = audioGrabber2.SetMediaType(grabberType2);
@@ -392,7 +392,7 @@ namespace MelveDex.EVRPlayer
 								audioStreams.Add(track);
 							}
 						} else {
-							Marshal.ReleaseComObject(unconnectedPin2);
+							SafeRelease(unconnectedPin2);
 						}
 					}
 					if (audioPin3 != null) {
@@ -431,7 +431,7 @@ namespace MelveDex.EVRPlayer
 									}
 									DsUtils.FreeAMMediaType(types3[0]);
 								}
-								Marshal.ReleaseComObject(enumTypes3);
+								SafeRelease(enumTypes3);
 							}
 						}
 						result = audioGrabber3.SetMediaType(grabberType3);
@@ -466,7 +466,7 @@ namespace MelveDex.EVRPlayer
 						DsUtils.FreeAMMediaType(grabberType3);
 						IPin unconnectedPin3 = DsFindPin.ByConnectionStatus(audioRenderer3, PinConnectedStatus.Unconnected, 0);
 						if (unconnectedPin3 != null || AudioTrackCount <= 2) {
-							Marshal.ReleaseComObject(unconnectedPin3);
+							SafeRelease(unconnectedPin3);
 						}
 					}
 					if (audioPin4 != null) {
@@ -505,7 +505,7 @@ namespace MelveDex.EVRPlayer
 									}
 									DsUtils.FreeAMMediaType(types4[0]);
 								}
-								Marshal.ReleaseComObject(enumTypes4);
+								SafeRelease(enumTypes4);
 							}
 						}
 						result = audioGrabber4.SetMediaType(grabberType4);
@@ -540,7 +540,7 @@ namespace MelveDex.EVRPlayer
 						DsUtils.FreeAMMediaType(grabberType4);
 						IPin unconnectedPin4 = DsFindPin.ByConnectionStatus(audioRenderer2, PinConnectedStatus.Unconnected, 0);
 						if (unconnectedPin4 != null || AudioTrackCount <= 3) {
-							Marshal.ReleaseComObject(unconnectedPin4);
+							SafeRelease(unconnectedPin4);
 						}
 					}
 				} catch (Exception) {

@@ -42,7 +42,7 @@ namespace MelveDex.EVRPlayer
             {
                 RemoveAllFilters(_graph);
                 int hr = _graph.Abort();
-                hr = Marshal.ReleaseComObject(_graph);
+                hr = SafeRelease(_graph);
                 _graph = null;
                 _seek = null;
                 _mediaPlayer = null;
@@ -51,7 +51,7 @@ namespace MelveDex.EVRPlayer
             }
             if (_graphbuilder != null)
             {
-                Marshal.ReleaseComObject(_graphbuilder);
+                SafeRelease(_graphbuilder);
                 _graphbuilder = null;
             }
 
@@ -59,7 +59,7 @@ namespace MelveDex.EVRPlayer
             // Release the renderer
             if (_mediaSourceObjEVRSurface != null)
             {
-                Marshal.ReleaseComObject(_mediaSourceObjEVRSurface);
+                SafeRelease(_mediaSourceObjEVRSurface);
             }
             _mediaSourceObjEVRSurface = null;
 
@@ -91,37 +91,37 @@ namespace MelveDex.EVRPlayer
 
             if (_AudioSampleGrabber != null)
             {
-                Marshal.ReleaseComObject(_AudioSampleGrabber);
+                SafeRelease(_AudioSampleGrabber);
                 _AudioSampleGrabber = null;
             }
             if (_deskptopSampleGrabber != null)
             {
-                Marshal.ReleaseComObject(_deskptopSampleGrabber);
+                SafeRelease(_deskptopSampleGrabber);
                 _deskptopSampleGrabber = null;
             }
             if (_videorenderer5 != null)
             {
-                Marshal.ReleaseComObject(_videorenderer5);
+                SafeRelease(_videorenderer5);
                 _videorenderer5 = null;
             }
             if (_audioDecoderView != null)
             {
-                Marshal.ReleaseComObject(_audioDecoderView);
+                SafeRelease(_audioDecoderView);
                 _audioDecoderView = null;
             }
             if (_deskptopSampleGrabberView != null)
             {
-                Marshal.ReleaseComObject(_deskptopSampleGrabberView);
+                SafeRelease(_deskptopSampleGrabberView);
                 _deskptopSampleGrabberView = null;
             }
             if (_audioSampleGrabberSurfaceView != null)
             {
-                Marshal.ReleaseComObject(_audioSampleGrabberSurfaceView);
+                SafeRelease(_audioSampleGrabberSurfaceView);
                 _audioSampleGrabberSurfaceView = null;
             }
             if (_mediaTackSelector != null)
             {
-                Marshal.ReleaseComObject(_mediaTackSelector);
+                SafeRelease(_mediaTackSelector);
                 _mediaTackSelector = null;
             }
 
@@ -155,7 +155,7 @@ namespace MelveDex.EVRPlayer
                 }
                 finally
                 {
-                    int rc = Marshal.ReleaseComObject(pConfig);
+                    int rc = SafeRelease(pConfig);
                 }
             }
 
@@ -182,7 +182,7 @@ namespace MelveDex.EVRPlayer
             }
             catch
             {
-                int r = Marshal.ReleaseComObject(o);
+                int r = SafeRelease(o);
                 throw;
             }
 
@@ -251,11 +251,11 @@ namespace MelveDex.EVRPlayer
 
                     if (o != null)
                     {
-                        Marshal.ReleaseComObject(o);
+                        SafeRelease(o);
                     }
                     if (pppIUnknown != null)
                     {
-                        Marshal.ReleaseComObject(pppIUnknown);
+                        SafeRelease(pppIUnknown);
                     }
 
                     if (media.majorType != MediaType.Audio)
@@ -477,7 +477,7 @@ namespace MelveDex.EVRPlayer
                             else
                                 DsUtils.FreeAMMediaType(pmt1[0]);
                         }
-                        hr = Marshal.ReleaseComObject(pEnum);
+                        hr = SafeRelease(pEnum);
                     }
                 }
 
@@ -546,9 +546,9 @@ namespace MelveDex.EVRPlayer
 
                     hr = _graph.RemoveFilter(pSplit);
 
-                    Marshal.ReleaseComObject(pAsync);
-                    Marshal.ReleaseComObject(pSplit);
-                    Marshal.ReleaseComObject(_videorenderer5);
+                    SafeRelease(pAsync);
+                    SafeRelease(pSplit);
+                    SafeRelease(_videorenderer5);
 
                     pAsync = null;
                     pLoad = null;
@@ -597,7 +597,7 @@ namespace MelveDex.EVRPlayer
                     }
                     finally
                     {
-                        if (bindctx != null) Marshal.ReleaseComObject(bindctx);
+                        if (bindctx != null) SafeRelease(bindctx);
                     }
 
                     // If we got this far, we are done
@@ -1013,7 +1013,7 @@ namespace MelveDex.EVRPlayer
                 hr = source.QueryId(out pid);
                 if (pid == "0")
                 {
-                    Marshal.ReleaseComObject(source);
+                    SafeRelease(source);
                     source = null;
                     source = DsFindPin.ByDirection(MMspliting, PinDirection.Output, 1);
                     hr = source.QueryId(out pid);
@@ -1044,8 +1044,8 @@ namespace MelveDex.EVRPlayer
                     }
                 }
 
-                Marshal.ReleaseComObject(pEnum);
-                Marshal.ReleaseComObject(source);
+                SafeRelease(pEnum);
+                SafeRelease(source);
             }
             SafeRelease(_graphbuilder);
             _graphbuilder = null;

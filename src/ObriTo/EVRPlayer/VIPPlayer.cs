@@ -138,7 +138,7 @@ namespace MelveDex.EVRPlayer
                                     }
                                     DsUtils.FreeAMMediaType(mediaTypes[0]);
                                 }
-                                Marshal.ReleaseComObject(enumMediaTypes);
+                                SafeRelease(enumMediaTypes);
                             }
                         }
 
@@ -193,13 +193,13 @@ namespace MelveDex.EVRPlayer
                                 _audiostreams.Add(ac310);
                         }
                         else
-                            Marshal.ReleaseComObject(audiopin2);
+                            SafeRelease(audiopin2);
 
 
                     }
 
                     if (AC3outAudioPin != null)
-                        Marshal.ReleaseComObject(AC3outAudioPin);
+                        SafeRelease(AC3outAudioPin);
 
 
 
@@ -253,7 +253,7 @@ namespace MelveDex.EVRPlayer
                                     }
                                     DsUtils.FreeAMMediaType(mediaTypes[0]);
                                 }
-                                Marshal.ReleaseComObject(enumMediaTypes);
+                                SafeRelease(enumMediaTypes);
                             }
                         }
 
@@ -313,9 +313,9 @@ namespace MelveDex.EVRPlayer
                             }
                         }
                         else
-                            Marshal.ReleaseComObject(audiopin2);
+                            SafeRelease(audiopin2);
 
-                        Marshal.ReleaseComObject(extractorAudiopin2);
+                        SafeRelease(extractorAudiopin2);
                     }
 
 
@@ -369,7 +369,7 @@ namespace MelveDex.EVRPlayer
                                     }
                                     DsUtils.FreeAMMediaType(mediaTypes[0]);
                                 }
-                                Marshal.ReleaseComObject(enumMediaTypes);
+                                SafeRelease(enumMediaTypes);
                             }
                         }
 
@@ -430,9 +430,9 @@ namespace MelveDex.EVRPlayer
                             }
                         }
                         else
-                            Marshal.ReleaseComObject(audiopin2);
+                            SafeRelease(audiopin2);
 
-                        Marshal.ReleaseComObject(MPEGoutAudioPin);
+                        SafeRelease(MPEGoutAudioPin);
 
                     }
 
@@ -483,7 +483,7 @@ namespace MelveDex.EVRPlayer
                                     }
                                     DsUtils.FreeAMMediaType(mediaTypes[0]);
                                 }
-                                Marshal.ReleaseComObject(enumMediaTypes);
+                                SafeRelease(enumMediaTypes);
                             }
                         }
 
@@ -540,9 +540,9 @@ namespace MelveDex.EVRPlayer
                             }
                         }
                         else
-                            Marshal.ReleaseComObject(audiopin2);
+                            SafeRelease(audiopin2);
 
-                        Marshal.ReleaseComObject(fourthAudioPin);
+                        SafeRelease(fourthAudioPin);
                     }
 
 
@@ -580,9 +580,9 @@ namespace MelveDex.EVRPlayer
 
                 finally
                 {
-                    hr = Marshal.ReleaseComObject(source);
+                    hr = SafeRelease(source);
                     source = null;
-                    hr = Marshal.ReleaseComObject(filter);
+                    hr = SafeRelease(filter);
                     filter = null;
                 }
 
