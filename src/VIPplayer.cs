@@ -202,7 +202,7 @@ namespace MelveDex.EVRPlayer
             if(recording) MP3BitRate(this);
         }
         public void MicStop()
-        { Task taskone = Task.Factory.StartNew(DeviceThreadFuncone); }
+        { Task taskone = Task.Factory.StartNew(RemoveAudiocallbackMic1); }
         public void LineInStart()
         {
             manageLineIn();

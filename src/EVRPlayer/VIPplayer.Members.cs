@@ -51,9 +51,12 @@ namespace MelveDex.EVRPlayer
                 callbacks[i].Tracker = musicPitchTracker;
                 callbacks[i].Output = _out;
             }
+            CurrentBalance = 0;
             plot2 = new Visualizer();
             musicPitchTracker.PitchDetected += pitchTracker_PitchDetected2;
+            musicPitchTracker.PitchDetected += (sender, record) => OnMusicNoteChanged(new NoteEventArgs());
             micPitchTracker.PitchDetected += pitchTracker_PitchDetected1;
+            micPitchTracker.PitchDetected += (sender, record) => OnMicNoteChanged(new NoteEventArgs());
             if (Application.Current != null)
             {
                 Application.Current.Exit += Current_Exit;
@@ -72,7 +75,6 @@ namespace MelveDex.EVRPlayer
         public bool IsSwap;
         public int AudioTrackCount;
         public int CurrentAudioTrack;
-        public int CurrentBalance;
         public int AudioChannel;
         public int buffersize = 4096;
         public int w;
@@ -139,7 +141,6 @@ namespace MelveDex.EVRPlayer
         bool Wave1Enable;
         bool recording;
         bool nh;
-        string openedPath;
         PlayerEventHandler PlayerPlayStarted;
         NoteEventHandler NoteEventMusic;
         NoteEventHandler NoteEventMic;
@@ -355,26 +356,38 @@ namespace MelveDex.EVRPlayer
         }
 
         long Songlength;
+
+        // the channel choice (0 stereo, 1 left, 2 right): every writer of CurrentBalance sets the callbacks with it
+        int currentBalance;
+
+        public int CurrentBalance
+        {
+            get
+            {
+                return currentBalance;
+            }
+            set
+            {
+                currentBalance = value;
+                foreach (AudioGrabberCallback callback in callbacks)
+                {
+                    callback.CurrentBalance = value;
+                }
+            }
+        }
         #endregion
 
         #region Open, play, pause, stop
-        // OpenFile's worker: OpenFile resets AudioTrackCount, so a zero count asks for the song to be opened;
-        // otherwise this is MicStop's call and the microphone capture stops
+        // OpenFile's worker: the graph of the previous song goes, the graph of SongPath is built
         void DeviceThreadFuncone()
         {
             lock (m_Lock)
             {
-                if (AudioTrackCount == 0)
+                if (m_pGraph != null)
                 {
-                    if (m_pGraph != null)
-                    {
-                        CloseInterfaces();
-                    }
-                    int hr = CreateGraph(SongPath, clsid);
-                    openedPath = SongPath;
-                    return;
+                    CloseInterfaces();
                 }
-                RemoveAudiocallbackMic1();
+                int hr = CreateGraph(SongPath, clsid);
             }
         }
 
