@@ -612,7 +612,8 @@ namespace MelveDex.EVRPlayer
         }
 
         // the track count: the splitter's stream list when it has one, else the tracks the builder connected;
-        // each callback gets the number CurrentAudioTrack gives its track (from 0 up to two tracks, from 1 above)
+        // each callback gets the number CurrentAudioTrack gives its track (from 0 up to two tracks, from 1 above),
+        // and with several tracks the one the builder chose starts playing alone
         int getFilterPin()
         {
             int count = GetTrackInfo();
@@ -623,6 +624,16 @@ namespace MelveDex.EVRPlayer
             for (int i = 0; i < callbacks.Length; i++)
             {
                 callbacks[i].Track = count > 2 ? i + 1 : i;
+            }
+            if (count > 2 && CurrentAudioTrack == 0)
+            {
+                CurrentAudioTrack = 1;
+            }
+            AudioTrackCount = count;
+            _out.AudioTrackCount = count;
+            if (count > 1)
+            {
+                SetActiveAudioTrack();
             }
             return count;
         }
@@ -799,6 +810,29 @@ namespace MelveDex.EVRPlayer
         public void SetVolume(double volume)
         {
             Volume = volume;
+        }
+
+        // the remote's commands on the player (3.Student/BG.cs)
+        internal static double getVolume(VIPplayer player)
+        {
+            return player.Volume;
+        }
+
+        internal static void setVolume(VIPplayer player, double volume)
+        {
+            player.Volume = volume;
+        }
+
+        internal static void SetPosition(VIPplayer player, int position)
+        {
+            player.Position = position;
+        }
+
+        // plays from the given position (ms)
+        internal static void Capture_BeginStreamingAt(VIPplayer player, int position)
+        {
+            player.Position = position;
+            player.Play();
         }
 
         // a sung note against the song's note (both "69 A4 " from MusicNote): 1 point when they match
@@ -982,6 +1016,7 @@ namespace MelveDex.EVRPlayer
             player.deviceMoniker.BindToObject(null, null, ref filterId, out source);
             player.webcamSource = (IBaseFilter)source;
             int hr = player.m_pGraph.AddFilter(player.webcamSource, "WebCam");
+            hr = player.m_pGraph.AddFilter(player.pVMR9, "VMR9");
             player.MediaTypeStrings.Clear();
             player.MediaTypes.Clear();
             IPin output = DsFindPin.ByDirection(player.webcamSource, PinDirection.Output, 0);
