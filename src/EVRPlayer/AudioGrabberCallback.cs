@@ -30,7 +30,7 @@ namespace MelveDex.EVRPlayer
         public bool AutoVolume;
         public int Balance;                // -100 full left, 0 centre, 100 full right
         public int Track = -1;             // number the output knows this track by (-1: always played)
-        public PitchTracker Tracker;
+        public PitchTracker PitchTracker;
         public AudioMixer Output;
 
         internal float Multiplier = 1f;    // set through Visualizer.Multiply
@@ -63,7 +63,7 @@ namespace MelveDex.EVRPlayer
             {
                 samples[i] = ReadSample(data + i * size, size, isFloat);
             }
-            if (Tracker != null && (IsPlaying || HasPitch))
+            if (PitchTracker != null && (IsPlaying || HasPitch))
             {
                 FollowPitch(count);
             }
@@ -121,7 +121,7 @@ namespace MelveDex.EVRPlayer
                 {
                     fixed (float* p = window)
                     {
-                        Tracker.PitchManager(p, size);
+                        PitchTracker.PitchManager(p, size);
                     }
                     windowFill = 0;
                 }
