@@ -28,7 +28,6 @@ namespace DirectShowLib
 
     public enum EventCode
     {
-        Complete = 0x01
     }
 
     [Flags]

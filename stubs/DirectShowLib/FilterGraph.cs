@@ -1,7 +1,7 @@
 // Stand-in for DirectShow's Filter Graph Manager and Capture Graph Builder (coclasses FilterGraph and
 // CaptureGraphBuilder2 of DirectShowLib). The graph keeps its filters and pin connections, negotiates media
-// types between the pins, runs a clock for the position (at the rate set) and queues EC_COMPLETE when the
-// clock passes the stop position. No media is decoded or rendered.
+// types between the pins and runs a clock for the position (at the rate set). No media is decoded or rendered,
+// so no stream ever completes and the event queue stays empty.
 namespace DirectShowLib
 {
     using System;
@@ -23,13 +23,11 @@ namespace DirectShowLib
         internal const int VFW_S_DUPLICATE_NAME = 0x0004022D;
 
         internal readonly List<KeyValuePair<IBaseFilter, string>> Filters = new List<KeyValuePair<IBaseFilter, string>>();
-        private readonly Queue<EventCode> events = new Queue<EventCode>();
         private readonly Stopwatch clock = new Stopwatch();
         private FilterState state = FilterState.Stopped;
         private long start;
         private long stop;
         private double rate = 1.0;
-        private bool completed;
         internal IntPtr NotifyWindow;
         internal int NotifyMessage;
         internal IntPtr NotifyInstance;
@@ -119,7 +117,6 @@ namespace DirectShowLib
             if (state != FilterState.Running)
             {
                 state = FilterState.Running;
-                completed = false;
                 clock.Start();
             }
             return 0;
@@ -147,16 +144,10 @@ namespace DirectShowLib
 
         public int GetEvent(out EventCode lEventCode, out IntPtr lParam1, out IntPtr lParam2, int msTimeout)
         {
-            CheckComplete();
+            lEventCode = 0;
             lParam1 = IntPtr.Zero;
             lParam2 = IntPtr.Zero;
-            if (events.Count == 0)
-            {
-                lEventCode = 0;
-                return E_ABORT;
-            }
-            lEventCode = events.Dequeue();
-            return 0;
+            return E_ABORT;
         }
 
         public int FreeEventParams(EventCode lEvCode, IntPtr lParam1, IntPtr lParam2)
@@ -211,7 +202,6 @@ namespace DirectShowLib
                 {
                     clock.Start();
                 }
-                completed = false;
             }
             if ((dwStopFlags & AMSeekingSeekingFlags.AbsolutePositioning) != 0)
             {
@@ -220,7 +210,6 @@ namespace DirectShowLib
                     return E_POINTER;
                 }
                 stop = pStop.Value;
-                completed = false;
             }
             return 0;
         }
@@ -270,15 +259,6 @@ namespace DirectShowLib
         private long CurrentPosition()
         {
             return start + (long)(clock.Elapsed.Ticks * rate);
-        }
-
-        private void CheckComplete()
-        {
-            if (!completed && state == FilterState.Running && stop > 0 && CurrentPosition() >= stop)
-            {
-                completed = true;
-                events.Enqueue(EventCode.Complete);
-            }
         }
     }
 

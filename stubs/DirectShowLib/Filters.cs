@@ -223,7 +223,9 @@ namespace DirectShowLib
                 ids = ids.FindAll(id => id < 0xE0).Concat(ids.FindAll(id => id >= 0xE0)).ToList();
                 foreach (int id in ids)
                 {
-                    Pin output = new Pin(this, PinDirection.Output, id >= 0xE0 ? "Video" : "Audio");
+                    string kind = id >= 0xE0 ? "Video" : "Audio";
+                    int same = pins.FindAll(p => p.Id.StartsWith(kind)).Count;
+                    Pin output = new Pin(this, PinDirection.Output, same == 0 ? kind : kind + " " + (same + 1));
                     output.Types.Add(MpegStreams.TypeOf(id));
                     pins.Add(output);
                 }
