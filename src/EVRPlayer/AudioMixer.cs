@@ -8,7 +8,7 @@ namespace MelveDex.EVRPlayer
     /// microphone write their samples here; the sound device reads the mix as an ISampleProvider, and while Recorded is
     /// set the song with the microphone goes to Recorder as it arrives. Samples are interleaved stereo floats.
     /// </summary>
-    public partial class AudioMixer : ISampleProvider
+    public class AudioMixer : ISampleProvider
     {
         public int Balance = 2;             // as VIPplayer.CurrentBalance: 0 left channel on both sides, 1 right, else stereo
         public int AudioTrack;              // with several tracks, only this one (AudioGrabberCallback.Track) is taken
