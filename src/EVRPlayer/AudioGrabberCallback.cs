@@ -30,7 +30,7 @@ namespace MelveDex.EVRPlayer
         public bool AutoVolume;
         public int Balance;                // -100 full left, 0 centre, 100 full right
         public int Track = -1;             // number the output knows this track by (-1: always played)
-        public PitchTracker PitchTracker;
+        public PitchTracker Tracker;
         public AudioMixer Output;
 
         internal float Multiplier = 1f;    // set through Visualizer.Multiply
@@ -63,7 +63,7 @@ namespace MelveDex.EVRPlayer
             {
                 samples[i] = ReadSample(data + i * size, size, isFloat);
             }
-            if (PitchTracker != null && (IsPlaying || HasPitch))
+            if (Tracker != null && (IsPlaying || HasPitch))
             {
                 FollowPitch(count);
             }
@@ -121,7 +121,7 @@ namespace MelveDex.EVRPlayer
                 {
                     fixed (float* p = window)
                     {
-                        PitchTracker.PitchManager(p, size);
+                        Tracker.PitchManager(p, size);
                     }
                     windowFill = 0;
                 }

@@ -27,14 +27,12 @@ namespace MelveDex.EVRPlayer
         float volume = 1f;
         float[] micBlock = new float[0];
 
-        const int SampleRate = 44100;       // the rate the app opens its outputs and recorders at
-
-        public AudioMixer()
+        public AudioMixer(int sampleRate)
         {
-            WaveFormat = WaveFormat.CreateIeeeFloatWaveFormat(SampleRate, 2);
-            music = new SampleQueue(SampleRate * 4);
-            mic = new SampleQueue(SampleRate * 4);
-            micToRecord = new SampleQueue(SampleRate * 4);
+            WaveFormat = WaveFormat.CreateIeeeFloatWaveFormat(sampleRate, 2);
+            music = new SampleQueue(sampleRate * 4);
+            mic = new SampleQueue(sampleRate * 4);
+            micToRecord = new SampleQueue(sampleRate * 4);
         }
 
         public WaveFormat WaveFormat { get; }

@@ -25,7 +25,7 @@ namespace MelveDex.Tests
         [Fact]
         public void MixerPlaysTheSelectedTrackWithTheMicrophone()
         {
-            var mixer = new AudioMixer() { AudioTrackCount = 2, AudioTrack = 1, Mic1Multiplier = 2f };
+            var mixer = new AudioMixer(8000) { AudioTrackCount = 2, AudioTrack = 1, Mic1Multiplier = 2f };
             mixer.setVolume(0.5f);
             mixer.Write(0, new[] { 0.8f, 0.8f }, 2);
             mixer.Write(1, new[] { 0.4f, 0.2f }, 2);
@@ -38,7 +38,7 @@ namespace MelveDex.Tests
         [Fact]
         public void MixerLeavesTheSongToTheGraphUnderMediaFoundation()
         {
-            var mixer = new AudioMixer() { player = Player.MediaFoundation };
+            var mixer = new AudioMixer(8000) { player = Player.MediaFoundation };
             mixer.Write(-1, new[] { 0.5f, 0.5f }, 2);
             mixer.WriteMic(new[] { 0.25f, -0.25f }, 2);
             var output = new float[2];
@@ -58,7 +58,7 @@ namespace MelveDex.Tests
         [Fact]
         public void GrabberAppliesVolumeAndHandsTheTrackToTheOutput()
         {
-            var mixer = new AudioMixer();
+            var mixer = new AudioMixer(8000);
             var callback = new AudioGrabberCallback { DSVolume = 50f, Output = mixer };
             Assert.Equal(new[] { 0.4f, -0.2f }, Grab(callback, 0.8f, -0.4f));
             var heard = new float[2];
@@ -97,8 +97,8 @@ namespace MelveDex.Tests
             var tracker = new Pitch.PitchTracker();
             int detections = 0;
             tracker.PitchDetected += (sender, record) => detections++;
-            var mixer = new AudioMixer();
-            var callback = new AudioGrabberCallback { IsPlaying = false, PitchTracker = tracker, Output = mixer };
+            var mixer = new AudioMixer(8000);
+            var callback = new AudioGrabberCallback { IsPlaying = false, Tracker = tracker, Output = mixer };
             Assert.Equal(new[] { 0f, 0f }, Grab(callback, 0.5f, 0.5f));
             Assert.Equal(0, detections);
             callback.HasPitch = true;
