@@ -6,6 +6,10 @@ internal sealed class VO
 {
     private static readonly Dictionary<int, string> table = new Dictionary<int, string>
     {
+        [726] = "Normal",
+        [739] = "Italic",
+        [752] = "Oblique",
+        [63493] = "Cannot create a sink writer for the output file",
         [1284] = "Language",
         [4119] = "/",  // second separator of several singers in one field (NL)
         [8965] = ".mpg",
