@@ -1,0 +1,112 @@
+using System;
+using System.Runtime.InteropServices;
+using MelveDex.EVRPlayer;
+using Xunit;
+
+namespace MelveDex.Tests
+{
+    public class PlayerAudioTests
+    {
+        [Fact]
+        public void FromModelFreqNamesTheNearestNote()
+        {
+            Assert.Equal("69 A4 (+0 cents)", MusicNote.FromModelFreq(440f, true, true));
+            Assert.Equal("70 Bb4 (-7 cents)", MusicNote.FromModelFreq(464.16f, false, true));
+            Assert.Equal("61 C# (+20 cents)", MusicNote.FromModelFreq(280.4f, true, false));
+        }
+
+        [Fact]
+        public void FromModelFreqGivesNoNoteWithoutPitch()
+        {
+            Assert.Null(MusicNote.FromModelFreq(0f, true, true));
+            Assert.Null(MusicNote.FromModelFreq(float.NaN, true, true));
+        }
+
+        [Fact]
+        public void MixerPlaysTheSelectedTrackWithTheMicrophone()
+        {
+            var mixer = new AudioMixer() { AudioTrackCount = 2, AudioTrack = 1, Mic1Multiplier = 2f };
+            mixer.setVolume(0.5f);
+            mixer.Write(0, new[] { 0.8f, 0.8f }, 2);
+            mixer.Write(1, new[] { 0.4f, 0.2f }, 2);
+            mixer.WriteMic(new[] { 0.1f, 0.1f }, 2);
+            var output = new float[4];
+            Assert.Equal(4, mixer.Read(output, 0, 4));
+            Assert.Equal(new[] { 0.4, 0.3, 0, 0 }, Array.ConvertAll(output, x => Math.Round(x, 4)));
+        }
+
+        [Fact]
+        public void MixerLeavesTheSongToTheGraphUnderMediaFoundation()
+        {
+            var mixer = new AudioMixer() { player = Player.MediaFoundation };
+            mixer.Write(-1, new[] { 0.5f, 0.5f }, 2);
+            mixer.WriteMic(new[] { 0.25f, -0.25f }, 2);
+            var output = new float[2];
+            mixer.Read(output, 0, 2);
+            Assert.Equal(new[] { 0.25f, -0.25f }, output);
+        }
+
+        static float[] Grab(AudioGrabberCallback callback, params float[] samples)
+        {
+            callback.subType = DirectShowLib.MediaSubType.IEEE_FLOAT;
+            GCHandle handle = GCHandle.Alloc(samples, GCHandleType.Pinned);
+            callback.BufferCB(0, handle.AddrOfPinnedObject(), samples.Length * 4);
+            handle.Free();
+            return samples;
+        }
+
+        [Fact]
+        public void GrabberAppliesVolumeAndHandsTheTrackToTheOutput()
+        {
+            var mixer = new AudioMixer();
+            var callback = new AudioGrabberCallback { DSVolume = 50f, Output = mixer };
+            Assert.Equal(new[] { 0.4f, -0.2f }, Grab(callback, 0.8f, -0.4f));
+            var heard = new float[2];
+            mixer.Read(heard, 0, 2);
+            Assert.Equal(new[] { 0.4f, -0.2f }, heard);
+        }
+
+        [Fact]
+        public void GrabberConvertsSixteenBitPcm()
+        {
+            var callback = new AudioGrabberCallback { bitpersample = 16, subType = DirectShowLib.MediaSubType.PCM, DSVolume = 50f };
+            short[] pcm = { 16384, -16384 };
+            GCHandle handle = GCHandle.Alloc(pcm, GCHandleType.Pinned);
+            callback.BufferCB(0, handle.AddrOfPinnedObject(), 4);
+            handle.Free();
+            Assert.Equal(new short[] { 8191, -8191 }, pcm);
+        }
+
+        [Fact]
+        public void GrabberBalanceKeepsOneChannelOrPans()
+        {
+            Assert.Equal(new[] { 0.3f, 0.3f }, Grab(new AudioGrabberCallback { CurrentBalance = 1 }, 0.9f, 0.3f));
+            Assert.Equal(new[] { 0.9f, 0.3f }, Grab(new AudioGrabberCallback { Balance = -50 }, 0.9f, 0.6f));
+        }
+
+        [Fact]
+        public void GrabberAutomaticVolumeRaisesAQuietTrack()
+        {
+            float[] block = Grab(new AudioGrabberCallback { AutoVolume = true }, 0.01f, -0.01f);
+            Assert.True(block[0] > 0.01f && block[1] < -0.01f);
+        }
+
+        [Fact]
+        public void MutedTrackIsSilentAndFollowedOnlyOnceTheSongHasPitch()
+        {
+            var tracker = new Pitch.PitchTracker();
+            int detections = 0;
+            tracker.PitchDetected += (sender, record) => detections++;
+            var mixer = new AudioMixer();
+            var callback = new AudioGrabberCallback { IsPlaying = false, PitchTracker = tracker, Output = mixer };
+            Assert.Equal(new[] { 0f, 0f }, Grab(callback, 0.5f, 0.5f));
+            Assert.Equal(0, detections);
+            callback.HasPitch = true;
+            Grab(callback, 0.5f, 0.5f);
+            Assert.Equal(1, detections);
+            var heard = new float[2] { 1f, 1f };
+            mixer.Read(heard, 0, 2);
+            Assert.Equal(new[] { 0f, 0f }, heard);
+        }
+    }
+}
