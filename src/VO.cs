@@ -6,10 +6,6 @@ internal sealed class VO
 {
     private static readonly Dictionary<int, string> table = new Dictionary<int, string>
     {
-        [726] = "Normal",
-        [739] = "Italic",
-        [752] = "Oblique",
-        [63493] = "Cannot create a sink writer for the output file",
         [1284] = "Language",
         [4119] = "/",  // second separator of several singers in one field (NL)
         [8965] = ".mpg",
@@ -61,6 +57,10 @@ internal sealed class VO
         [60469] = "Cannot move the song file to the delete folder.",
         [60747] = "Could not save the song catalogue after changing the swap flag.",
         [60874] = ",",  // the empty 19th field (requester) of a catalogue row
+        [726] = "Normal",
+        [739] = "Italic",
+        [752] = "Oblique",
+        [63493] = "Cannot create a sink writer for the output file",
     };
 
     internal static string AB(int id)
