@@ -12,6 +12,7 @@ namespace DirectShowLib
     {
         internal const int E_POINTER = unchecked((int)0x80004003);
         internal const int E_ABORT = unchecked((int)0x80004004);
+        internal const int E_UNEXPECTED = unchecked((int)0x8000FFFF);
         internal const int E_INVALIDARG = unchecked((int)0x80070057);
         internal const int VFW_E_ALREADY_CONNECTED = unchecked((int)0x80040204);
         internal const int VFW_E_NO_ACCEPTABLE_TYPES = unchecked((int)0x80040207);

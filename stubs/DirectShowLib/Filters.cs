@@ -100,7 +100,7 @@ namespace DirectShowLib
         {
             if (FileName != null)
             {
-                return FilterGraph.E_ABORT;
+                return FilterGraph.E_UNEXPECTED;
             }
             if (!File.Exists(pszFileName))
             {
@@ -124,7 +124,7 @@ namespace DirectShowLib
             Uri uri;
             if (FileName != null)
             {
-                return FilterGraph.E_ABORT;
+                return FilterGraph.E_UNEXPECTED;
             }
             if (!Uri.TryCreate(pszFileName, UriKind.Absolute, out uri))
             {
