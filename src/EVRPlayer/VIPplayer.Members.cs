@@ -378,6 +378,29 @@ namespace MelveDex.EVRPlayer
         #endregion
 
         #region Open, play, pause, stop
+        IWavePlayer output;
+
+        // the sound card plays the mixer (the grabbed tracks and the microphones): through the ASIO driver the owner
+        // chose, else WASAPI; with DSound the graph's own renderer plays the song
+        internal void StartOutput()
+        {
+            if (output != null || appConfig.AudioDriver == "DSound")
+            {
+                return;
+            }
+            try
+            {
+                output = Asiodriver != null ? (IWavePlayer)new AsioOut(Asiodriver.DriverName) : new WasapiOut();
+                output.Init(_out);
+                output.Play();
+            }
+            catch (Exception e) when (e is COMException || e is InvalidOperationException || e is ArgumentException)
+            {
+                // no usable sound card: the song still runs (position, events, recording)
+                output = null;
+            }
+        }
+
         // OpenFile's worker: the graph of the previous song goes, the graph of SongPath is built
         void DeviceThreadFuncone()
         {
@@ -396,6 +419,7 @@ namespace MelveDex.EVRPlayer
         {
             lock (m_Lock)
             {
+                StartOutput();
                 DSPlay();
                 if (m_pControl != null)
                 {
@@ -933,6 +957,8 @@ namespace MelveDex.EVRPlayer
             float[] samples = ToFloat(e.Buffer, e.BytesRecorded, micWaveFormat);
             int channels = micWaveFormat.Channels;
             Mic1VolumeEvent?.Invoke(this, new VolumeEventArgs { Left = Peak(samples, 0, channels) });
+            float[] stereo = channels == 2 ? samples : Stereo(samples, channels);
+            _out.WriteMic(stereo, stereo.Length);
             Mic2VolumeChanged?.Invoke(this, new VolumeEventArgs { Left = Peak(samples, channels > 1 ? 1 : 0, channels) });
             float[] mono = new float[samples.Length / channels];
             for (int i = 0; i < mono.Length; i++)
@@ -982,6 +1008,17 @@ namespace MelveDex.EVRPlayer
                 shorts[i] = BitConverter.ToInt16(buffer, i * 2) / 32768f;
             }
             return shorts;
+        }
+
+        // the first channel of each frame on both sides
+        static float[] Stereo(float[] samples, int channels)
+        {
+            float[] stereo = new float[samples.Length / channels * 2];
+            for (int i = 0; i < stereo.Length / 2; i++)
+            {
+                stereo[2 * i] = stereo[2 * i + 1] = samples[i * channels];
+            }
+            return stereo;
         }
 
         static float Peak(float[] samples, int channel, int channels)
@@ -1099,6 +1136,12 @@ namespace MelveDex.EVRPlayer
         void RemoveAudiocallback()
         {
             _out.OnApplicationClose(this);
+            if (output != null)
+            {
+                output.Stop();
+                output.Dispose();
+                output = null;
+            }
         }
 
         // the microphone capture stops
