@@ -421,6 +421,11 @@ namespace MelveDex.EVRPlayer
             {
                 StartOutput();
                 DSPlay();
+                if (m_pControl != null && m_state != PlayerState.Started)
+                {
+                    // DSPlay found no graph and opened the song: now it runs
+                    DSPlay();
+                }
                 if (m_pControl != null)
                 {
                     m_state = PlayerState.Running;
