@@ -586,6 +586,11 @@ namespace MelveDex.EVRPlayer
             {
                 LoadMPGFile(pUrl);
             }
+            catch (COMException e)
+            {
+                // the file could not be loaded: the owner hears of it as of any failed open
+                SetBasicGraph(m_hwndEvent, 3, new IntPtr(e.ErrorCode), IntPtr.Zero);
+            }
             finally
             {
                 PreferAudioDecoder = preferred;
