@@ -336,7 +336,7 @@ namespace MelveDex.EVRPlayer
                     }
                     return "0%";
                 }
-                if (CurrentBalance == 0)
+                if (CurrentBalance == 1)
                 {
                     return "100%";
                 }

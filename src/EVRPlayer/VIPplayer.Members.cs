@@ -51,7 +51,7 @@ namespace MelveDex.EVRPlayer
                 callbacks[i].Tracker = musicPitchTracker;
                 callbacks[i].Output = _out;
             }
-            CurrentBalance = 0;
+            CurrentBalance = 2;
             plot2 = new Visualizer();
             musicPitchTracker.PitchDetected += pitchTracker_PitchDetected2;
             musicPitchTracker.PitchDetected += (sender, record) => OnMusicNoteChanged(new NoteEventArgs());
@@ -357,7 +357,7 @@ namespace MelveDex.EVRPlayer
 
         long Songlength;
 
-        // the channel choice (0 stereo, 1 left, 2 right): every writer of CurrentBalance sets the callbacks with it
+        // the channel choice (0 left channel on both sides, 1 right, 2 stereo): every writer of CurrentBalance sets the callbacks with it
         int currentBalance;
 
         public int CurrentBalance
@@ -510,9 +510,11 @@ namespace MelveDex.EVRPlayer
             return state == PlayerState.Running || state == PlayerState.Started || state == PlayerState.Playing;
         }
 
-        // the song is open: the menu may act on it and the owner learns the state
+        // the song is open: the mixer takes the player's channel choice (CreateGraph reset it on the way), the menu may
+        // act on the song and the owner learns the state
         void EnablePlay(bool enable)
         {
+            qd.Balance = CurrentBalance;
             ShowMenu = enable;
             SetBasicGraph(m_hwndEvent, 0, new IntPtr((int)m_state), IntPtr.Zero);
         }
