@@ -61,6 +61,16 @@ internal sealed class VO
         [60469] = "Cannot move the song file to the delete folder.",
         [60747] = "Could not save the song catalogue after changing the swap flag.",
         [60874] = ",",  // the empty 19th field (requester) of a catalogue row
+        [24254] = "Common_Setting.ini",
+        [24434] = "gryprior\t", // key and separator, as Load reads them
+        [24445] = "wavcapture\t",
+        [24470] = "gryoutput\t",
+        [24505] = "versionbackup\t",
+        [24520] = "oscillator1volume\t",
+        [24531] = "oscillator2volume\t",
+        [24550] = "oscillator1status\t",
+        [24565] = "oscillator2status\t",
+        [24580] = "mmfvolume\t",
     };
 
     internal static string AB(int id)

@@ -215,6 +215,30 @@ internal sealed class WO
         [74195] = 768,
         [74199] = 7840,  // Ạ
         [74203] = 771,
+        [55717] = 1, // one separator character
+        [55721] = 0,
+        [55725] = 9, // TAB between key and value
+        [55729] = 2, // key and value
+        [55733] = 0,
+        [55777] = 1,
+        [55781] = 1,
+        [55785] = 1,
+        [55789] = 1,
+        [55793] = 1,
+        [55797] = 1,
+        [55801] = 1,
+        [55805] = 1,
+        [55809] = 1,
+        [55813] = -1, // Peek at end of file
+        [55821] = 0,
+        [55825] = 0,
+        [55829] = 0,
+        [55833] = 0,
+        [55837] = 50, // oscillator volumes: half
+        [55841] = 50,
+        [55845] = 0,
+        [55849] = 0,
+        [55853] = 100,
     };
 
     private static readonly Dictionary<int, double> doubles = new Dictionary<int, double>
