@@ -49,10 +49,10 @@ namespace A
             tb.Font = font;
             tb.FontStyle = style;
             tb.FontWeight = fontWeight;
-            tb.FontSize = p_fontSize;
+            tb.Thickness = p_fontSize;
             tb.Text = text;
             this.FontSize = p_outlineSize;
-            tb.Thickness = this.FontSize;
+            tb.FontSize = this.FontSize;
             // Initialize duration of the animation
             lyricsAnimation.Duration = new Duration(TimeSpan.FromMilliseconds((double)currentLyricDuration));
             // Initalize gradient stops of the control
@@ -105,7 +105,7 @@ namespace A
         /// </summary>
         public void ResetSize()
         {
-            tb.Thickness = FontSize;
+            tb.FontSize = FontSize;
             dse.ShadowDepth = 1 + 1 * this.FontSize / 20;
             this.UpdateLayout();
         }
