@@ -6,10 +6,6 @@ internal sealed class VO
 {
     private static readonly Dictionary<int, string> table = new Dictionary<int, string>
     {
-        [726] = "Normal",
-        [739] = "Italic",
-        [752] = "Oblique",
-        [63493] = "Cannot create a sink writer for the output file",
         [1284] = "Language",
         [4119] = "/",  // second separator of several singers in one field (NL)
         [8965] = ".mpg",
@@ -71,6 +67,10 @@ internal sealed class VO
         [24550] = "oscillator1status\t",
         [24565] = "oscillator2status\t",
         [24580] = "mmfvolume\t",
+        [726] = "Normal",
+        [739] = "Italic",
+        [752] = "Oblique",
+        [63493] = "Cannot create a sink writer for the output file",
     };
 
     internal static string AB(int id)
