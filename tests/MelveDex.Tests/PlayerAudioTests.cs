@@ -38,7 +38,7 @@ namespace MelveDex.Tests
         [Fact]
         public void MixerLeavesTheSongToTheGraphUnderMediaFoundation()
         {
-            var mixer = new AudioMixer() { player = Player.MediaFoundation };
+            var mixer = new AudioMixer() { player = EVRPlayer.Player.MediaFoundation };
             mixer.Write(-1, new[] { 0.5f, 0.5f }, 2);
             mixer.WriteMic(new[] { 0.25f, -0.25f }, 2);
             var output = new float[2];
