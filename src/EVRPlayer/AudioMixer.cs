@@ -8,7 +8,7 @@ namespace MelveDex.EVRPlayer
     /// microphone write their samples here; the sound device reads the mix as an ISampleProvider, and while Recorded is
     /// set the song with the microphone goes to Recorder as it arrives. Samples are interleaved stereo floats.
     /// </summary>
-    public partial class AudioMixer : ISampleProvider
+    public class AudioMixer : ISampleProvider
     {
         public int Balance = 2;             // as VIPplayer.CurrentBalance: 0 left channel on both sides, 1 right, else stereo
         public int AudioTrack;              // with several tracks, only this one (AudioGrabberCallback.Track) is taken
@@ -27,14 +27,12 @@ namespace MelveDex.EVRPlayer
         float volume = 1f;
         float[] micBlock = new float[0];
 
-        const int SampleRate = 44100;       // the rate the app opens its outputs and recorders at
-
-        public AudioMixer()
+        public AudioMixer(int sampleRate)
         {
-            WaveFormat = WaveFormat.CreateIeeeFloatWaveFormat(SampleRate, 2);
-            music = new SampleQueue(SampleRate * 4);
-            mic = new SampleQueue(SampleRate * 4);
-            micToRecord = new SampleQueue(SampleRate * 4);
+            WaveFormat = WaveFormat.CreateIeeeFloatWaveFormat(sampleRate, 2);
+            music = new SampleQueue(sampleRate * 4);
+            mic = new SampleQueue(sampleRate * 4);
+            micToRecord = new SampleQueue(sampleRate * 4);
         }
 
         public WaveFormat WaveFormat { get; }
