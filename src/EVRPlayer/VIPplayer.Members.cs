@@ -401,11 +401,15 @@ namespace MelveDex.EVRPlayer
             }
         }
 
-        // OpenFile's worker: the graph of the previous song goes, the graph of SongPath is built
+        // OpenFile's worker: the graph of the previous song goes, the graph of SongPath is built (not once the player is disposed)
         void DeviceThreadFuncone()
         {
             lock (m_Lock)
             {
+                if (stopping)
+                {
+                    return;
+                }
                 if (m_pGraph != null)
                 {
                     CloseInterfaces();
@@ -419,6 +423,10 @@ namespace MelveDex.EVRPlayer
         {
             lock (m_Lock)
             {
+                if (stopping)
+                {
+                    return;
+                }
                 StartOutput();
                 DSPlay();
                 if (m_pControl != null && m_state != PlayerState.Started)
@@ -627,7 +635,7 @@ namespace MelveDex.EVRPlayer
             using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 byte[] head = new byte[(int)Math.Min(5, stream.Length)];
-                stream.Read(head, 0, head.Length);
+                stream.ReadExactly(head);
                 return head;
             }
         }
