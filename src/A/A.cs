@@ -95,11 +95,15 @@ namespace A
 			this.forwardBuffer = new byte[BufferSize];
 			this.fileLength = this.stream.Length;
 			this.Pack = new MpegStreamReader.PackInfo();
-			this.Streams = new MpegStreamReader.StreamInfo[4];
+			this.Streams = new MpegStreamReader.StreamInfo[10]; // ScanStreams moves on up to 9 times (video, audio and header kinds)
 			this.Streams[0] = new MpegStreamReader.StreamInfo();
 			this.Streams[1] = new MpegStreamReader.StreamInfo();
 			this.Streams[2] = new MpegStreamReader.StreamInfo();
 			this.Streams[3] = new MpegStreamReader.StreamInfo();
+			for (int slot = 4; slot < this.Streams.Length; slot++)
+			{
+				this.Streams[slot] = new MpegStreamReader.StreamInfo();
+			}
 			this.ReadPackHeader(0);
 			this.ScanStreams();
 			this.reader.BaseStream.Seek(0L, SeekOrigin.Begin);

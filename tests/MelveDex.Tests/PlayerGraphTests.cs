@@ -12,8 +12,10 @@ public class PlayerGraphTests
     [Fact]
     public void ParserListsAudioStreamsWithIdsInFileOrder()
     {
-        // 2048-byte sectors: pack header, second MPEG audio stream (0xC1), first (0xC0), private stream (AC3), video
-        byte[] bytes = new byte[12288];
+        // 2048-byte sectors: pack header, second MPEG audio stream (0xC1), first (0xC0), private stream (AC3),
+        // then a megabyte of payload bytes (among them the byte values the scan also counts as headers)
+        byte[] bytes = new byte[1100000];
+        new Random(1).NextBytes(bytes);
         new byte[] { 0, 0, 1, 0xBA, 0x44, 0, 0, 0x05, 0x00, 0x31, 0x80 }.CopyTo(bytes, 0);
         new byte[] { 0, 0, 1, 0xC1, 0x07, 0xEC }.CopyTo(bytes, 2048);
         new byte[] { 0, 0, 1, 0xC0, 0x07, 0xEC }.CopyTo(bytes, 4096);
