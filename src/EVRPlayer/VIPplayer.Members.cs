@@ -1055,7 +1055,8 @@ namespace MelveDex.EVRPlayer
         #region Webcam background
         IBaseFilter webcamSource;
 
-        // the webcam (deviceMoniker, else the first video input) rendered as the background of an audio song
+        // the webcam (deviceMoniker, else the first video input) rendered as the background of an audio song,
+        // in the media type PreferMediaType picks from MediaTypes/MediaTypeStrings when one is picked
         static void CheckWebCam(VIPplayer player)
         {
             if (player.deviceMoniker == null)
@@ -1087,7 +1088,15 @@ namespace MelveDex.EVRPlayer
                     player.MediaTypeStrings.Add(mt[0].subType.ToString() + " " + mt[0].sampleSize);
                 }
             }
-            hr = player.m_pCaptureGraphBuilder.RenderStream(null, new Guid("{73646976-0000-0010-8000-00aa00389b71}"), player.webcamSource, null, player.pVMR9);
+            if (player.PreferMediaType >= 0 && player.PreferMediaType < player.MediaTypes.Count)
+            {
+                // the resolution chosen in the menu
+                hr = player.m_pGraph.ConnectDirect(output, DsFindPin.ByDirection(player.pVMR9, PinDirection.Input, 0), player.MediaTypes[player.PreferMediaType]);
+            }
+            else
+            {
+                hr = player.m_pCaptureGraphBuilder.RenderStream(null, new Guid("{73646976-0000-0010-8000-00aa00389b71}"), player.webcamSource, null, player.pVMR9);
+            }
             player.OpenUri = player.SongPath;
             player.WC_IsRunning = hr >= 0;
         }
