@@ -47,14 +47,16 @@ namespace MelveDex.EVRPlayer
             _out = new AudioMixer(44100);
             for (int i = 0; i < callbacks.Length; i++)
             {
+                // one tracker per track: the grabbers call back on their own threads
+                Pitch.PitchTracker musicPitchTracker = new Pitch.PitchTracker();
+                musicPitchTracker.PitchDetected += pitchTracker_PitchDetected2;
+                musicPitchTracker.PitchDetected += (sender, record) => OnMusicNoteChanged(new NoteEventArgs());
                 callbacks[i] = new AudioGrabberCallback();
                 callbacks[i].Tracker = musicPitchTracker;
                 callbacks[i].Output = _out;
             }
             CurrentBalance = 2;
             plot2 = new Visualizer();
-            musicPitchTracker.PitchDetected += pitchTracker_PitchDetected2;
-            musicPitchTracker.PitchDetected += (sender, record) => OnMusicNoteChanged(new NoteEventArgs());
             micPitchTracker.PitchDetected += pitchTracker_PitchDetected1;
             micPitchTracker.PitchDetected += (sender, record) => OnMicNoteChanged(new NoteEventArgs());
             if (Application.Current != null)
@@ -277,7 +279,6 @@ namespace MelveDex.EVRPlayer
         WasapiCapture micCapture;
         WasapiCapture lineInCapture;
         readonly Pitch.PitchTracker micPitchTracker = new Pitch.PitchTracker();
-        readonly Pitch.PitchTracker musicPitchTracker = new Pitch.PitchTracker();
         byte[] hthss = new byte[4];
         List<VstPluginContext> MicEffect = new List<VstPluginContext>();
         VstEvent[] vstEvents = new VstEvent[] { new VstEvent() };
