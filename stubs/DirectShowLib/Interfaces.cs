@@ -119,6 +119,7 @@ namespace DirectShowLib
 
     public interface ISampleGrabberCB
     {
+        int BufferCB(double SampleTime, IntPtr pBuffer, int BufferLen);
     }
 
     public interface IMpeg2Demultiplexer
