@@ -981,11 +981,7 @@ namespace MelveDex.EVRPlayer
             float[] stereo = channels == 2 ? samples : Stereo(samples, channels);
             _out.WriteMic(stereo, stereo.Length);
             Mic2VolumeChanged?.Invoke(this, new VolumeEventArgs { Left = Peak(samples, channels > 1 ? 1 : 0, channels) });
-            float[] mono = new float[samples.Length / channels];
-            for (int i = 0; i < mono.Length; i++)
-            {
-                mono[i] = samples[i * channels];
-            }
+            float[] mono = FirstChannel(samples, channels);
             fixed (float* p = mono)
             {
                 micPitchTracker.SampleRate = micWaveFormat.SampleRate;
@@ -994,7 +990,9 @@ namespace MelveDex.EVRPlayer
             WaveFileWriter writer = recorderMicVocals;
             if (recording && writer != null)
             {
-                writer.Write(e.Buffer, 0, e.BytesRecorded);
+                // in the file's own format: StartRecord may have opened it before the capture started
+                float[] data = writer.WaveFormat.Channels == 1 ? mono : stereo;
+                writer.WriteSamples(data, 0, data.Length);
             }
         }
 
@@ -1005,7 +1003,9 @@ namespace MelveDex.EVRPlayer
             WaveFileWriter writer = recorderLineinVocals;
             if (recording && writer != null)
             {
-                writer.Write(e.Buffer, 0, e.BytesRecorded);
+                int channels = lineInWaveFormat.Channels;
+                float[] data = writer.WaveFormat.Channels == channels ? samples : (writer.WaveFormat.Channels == 2 ? Stereo(samples, channels) : FirstChannel(samples, channels));
+                writer.WriteSamples(data, 0, data.Length);
             }
             mainRecorder mix = recorderMixWAV;
             if (recording && mix != null && lineInWaveFormat.Channels == 2)
@@ -1029,6 +1029,16 @@ namespace MelveDex.EVRPlayer
                 shorts[i] = BitConverter.ToInt16(buffer, i * 2) / 32768f;
             }
             return shorts;
+        }
+
+        static float[] FirstChannel(float[] samples, int channels)
+        {
+            float[] mono = new float[samples.Length / channels];
+            for (int i = 0; i < mono.Length; i++)
+            {
+                mono[i] = samples[i * channels];
+            }
+            return mono;
         }
 
         // the first channel of each frame on both sides
