@@ -132,21 +132,21 @@ namespace Seltator
                 case cdc.Letter:
                     if (yj.Source.ToString() == edc.Xe)
                     {
-                        wz.DB = MFVideoAspectRatioMode.PreservePixel;
+                        wz.AspectRatioMode = MFVideoAspectRatioMode.PreservePixel;
                     }
                     yp.AspectRatio = MFVideoAspectRatioMode.PreservePixel;
                     break;
                 case cdc.Pillar:
                     if (yj.Source.ToString() == edc.Xe)
                     {
-                        wz.DB = MFVideoAspectRatioMode.NonLinearStretch;
+                        wz.AspectRatioMode = MFVideoAspectRatioMode.NonLinearStretch;
                     }
                     yp.AspectRatio = MFVideoAspectRatioMode.NonLinearStretch;
                     break;
                 case cdc.Full:
                     if (yj.Source.ToString() == edc.Xe)
                     {
-                        wz.DB = MFVideoAspectRatioMode.PreservePicture;
+                        wz.AspectRatioMode = MFVideoAspectRatioMode.PreservePicture;
                     }
                     yp.AspectRatio = MFVideoAspectRatioMode.PreservePicture;
                     break;

@@ -628,7 +628,7 @@ namespace A {
             KGB.AB(wz);
             xv.Start();
             PC();
-            wz.DB = yp.AspectRatio;
+            wz.AspectRatioMode = yp.AspectRatio;
             if ((agg.IsEnabled == false)) {
                 agg.IsEnabled = true;
             }

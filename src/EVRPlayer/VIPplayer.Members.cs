@@ -282,6 +282,9 @@ namespace MelveDex.EVRPlayer
         byte[] hthss = new byte[4];
         List<VstPluginContext> MicEffect = new List<VstPluginContext>();
         VstEvent[] vstEvents = new VstEvent[] { new VstEvent() };
+        // the VST effects the effect window loads for the player, and the host side they are created with
+        public List<LoadedEffect> pl = new List<LoadedEffect>();
+        public HostCommandStub pj = new HostCommandStub();
         #endregion
 
         #region Webcam
