@@ -832,9 +832,15 @@ namespace MelveDex.EVRPlayer
         #endregion
 
         #region Audio tracks and volume
-        // "AudioN" from CycleAudioTrack: the track CycleAudioTrack chose, by the name GetAudioTrack gives it
+        // "AudioN" from CycleAudioTrack: the track CycleAudioTrack chose, by the name GetAudioTrack gives it;
+        // past the last track (or before the first, from 1 up with three or four) the cycle starts again at the first
         void SetActiveAudioTrack()
         {
+            int first = AudioTrackCount > 2 ? 1 : 0;
+            if (CurrentAudioTrack < first || CurrentAudioTrack >= first + AudioTrackCount)
+            {
+                CurrentAudioTrack = first;
+            }
             new TE { boy = this, boz = GetAudioTrack() }.AB();
         }
 
