@@ -1281,10 +1281,12 @@ namespace MelveDex.EVRPlayer
             Mic1VolumeEvent = null;
         }
 
+        // the level listeners go, and the line-in capture stops with them
         void RemoveVolumecallback()
         {
             Mic2VolumeChanged = null;
             LineInVolumeChanged = null;
+            Wave1EnableAsyn();
         }
         #endregion
 
