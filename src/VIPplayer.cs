@@ -164,6 +164,7 @@ namespace MelveDex.EVRPlayer
         public void StopRecord()
         {
             recording = false;
+            if (plottwo != null) plottwo.Recorded = 0;
             Thread.Sleep(500);
             if (plot2 != null) plot2.Recorded = false;
             if(recorderMix != null)
