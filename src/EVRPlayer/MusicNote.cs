@@ -35,5 +35,20 @@ namespace MelveDex.EVRPlayer
             }
             return string.Format(CultureInfo.InvariantCulture, "{0} {1} ({2:+0;-0;+0} cents)", note, name, cents);
         }
+
+        /// <summary>
+        /// A sung note against the song's note (both "69 A4 " from FromModelFreq, cut before '('): 1 point and a hit
+        /// when they match, else 0 and a miss (the player's score at the stop is hits * 15 / (hits + misses))
+        /// </summary>
+        public static int Scoring(string sung, string expected, ref int hits, ref int misses)
+        {
+            if (sung.Trim() == expected.Trim())
+            {
+                hits++;
+                return 1;
+            }
+            misses++;
+            return 0;
+        }
     }
 }

@@ -889,16 +889,9 @@ namespace MelveDex.EVRPlayer
             player.Play();
         }
 
-        // a sung note against the song's note (both "69 A4 " from MusicNote): 1 point when they match
         int Scoring(string sung, string expected)
         {
-            if (sung.Trim() == expected.Trim())
-            {
-                son++;
-                return 1;
-            }
-            sof++;
-            return 0;
+            return MusicNote.Scoring(sung, expected, ref son, ref sof);
         }
         #endregion
 

@@ -23,6 +23,16 @@ namespace MelveDex.Tests
         }
 
         [Fact]
+        public void ScoringCountsASungNoteOnlyWhenItIsTheSongsNote()
+        {
+            int hits = 0, misses = 0;
+            string song = MusicNote.FromModelFreq(440f, true, true).Split('(')[0];
+            Assert.Equal(1, MusicNote.Scoring(MusicNote.FromModelFreq(446f, true, true).Split('(')[0], song, ref hits, ref misses));
+            Assert.Equal(0, MusicNote.Scoring(MusicNote.FromModelFreq(220f, true, true).Split('(')[0], song, ref hits, ref misses));
+            Assert.Equal((1, 1), (hits, misses));
+        }
+
+        [Fact]
         public void MixerPlaysTheSelectedTrackWithTheMicrophone()
         {
             var mixer = new AudioMixer(8000) { AudioTrackCount = 2, AudioTrack = 1, Mic1Multiplier = 2f };
