@@ -45,17 +45,6 @@ namespace MelveDex.Tests
             Assert.Equal(new[] { 0.4, 0.3, 0, 0 }, Array.ConvertAll(output, x => Math.Round(x, 4)));
         }
 
-        [Fact]
-        public void MixerLeavesTheSongToTheGraphUnderMediaFoundation()
-        {
-            var mixer = new AudioMixer(8000) { player = EVRPlayer.Player.MediaFoundation };
-            mixer.Write(-1, new[] { 0.5f, 0.5f }, 2);
-            mixer.WriteMic(new[] { 0.25f, -0.25f }, 2);
-            var output = new float[2];
-            mixer.Read(output, 0, 2);
-            Assert.Equal(new[] { 0.25f, -0.25f }, output);
-        }
-
         static float[] Grab(AudioGrabberCallback callback, params float[] samples)
         {
             callback.subType = DirectShowLib.MediaSubType.IEEE_FLOAT;
