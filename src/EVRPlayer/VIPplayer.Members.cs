@@ -698,15 +698,17 @@ namespace MelveDex.EVRPlayer
             return (IBaseFilter)new VideoMixingRenderer9();
         }
 
+        // the webcam goes with its graph: the next webcam song adds it to its own graph
         void RemoveAllFilters(IFilterGraph2 graph)
         {
-            foreach (IBaseFilter filter in new IBaseFilter[] { pVMR9, pAudioRenderer, pNullWaveIn, pNullWaveMic, pNullWaveMix, audioGrabber1 as IBaseFilter, audioGrabber2 as IBaseFilter, audioGrabber3 as IBaseFilter, audioGrabber4 as IBaseFilter, webcamSource })
+            foreach (IBaseFilter filter in new IBaseFilter[] { pVMR9, pAudioRenderer, pNullWaveIn, pNullWaveMic, pNullWaveMix, audioGrabber1 as IBaseFilter, audioGrabber2 as IBaseFilter, audioGrabber3 as IBaseFilter, audioGrabber4 as IBaseFilter })
             {
                 if (filter != null)
                 {
                     int hr = graph.RemoveFilter(filter);
                 }
             }
+            StopMultipleCamera(this);
         }
 
         // releases a COM object; the managed stand-in objects of the graph have no COM reference to release
