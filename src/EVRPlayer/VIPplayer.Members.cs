@@ -541,11 +541,15 @@ namespace MelveDex.EVRPlayer
             resetdrives.Reset();
         }
 
-        // per-song values back to their start
+        // per-song values back to their start: every track plays until the track choice mutes the others
         void SetPlayerValue()
         {
             son = sof = Score = 0;
             CurrentAudioTrack = 0;
+            foreach (AudioGrabberCallback callback in callbacks)
+            {
+                callback.IsPlaying = true;
+            }
             Songlength = 0;
             audioStreams.Clear();
             _audioTracks.Clear();
