@@ -47,14 +47,11 @@ namespace MelveDex.EVRPlayer
             _out = new AudioMixer(44100);
             for (int i = 0; i < callbacks.Length; i++)
             {
-                // one tracker per track: the grabbers call back on their own threads
-                Pitch.PitchTracker musicPitchTracker = new Pitch.PitchTracker();
-                musicPitchTracker.PitchDetected += pitchTracker_PitchDetected2;
-                musicPitchTracker.PitchDetected += (sender, record) => OnMusicNoteChanged(new NoteEventArgs());
                 callbacks[i] = new AudioGrabberCallback();
-                callbacks[i].Tracker = musicPitchTracker;
                 callbacks[i].Output = _out;
             }
+            musicPitchTracker.PitchDetected += pitchTracker_PitchDetected2;
+            musicPitchTracker.PitchDetected += (sender, record) => OnMusicNoteChanged(new NoteEventArgs());
             CurrentBalance = 2;
             plot2 = new Visualizer();
             micPitchTracker.PitchDetected += pitchTracker_PitchDetected1;
@@ -279,6 +276,7 @@ namespace MelveDex.EVRPlayer
         WasapiCapture micCapture;
         WasapiCapture lineInCapture;
         readonly Pitch.PitchTracker micPitchTracker = new Pitch.PitchTracker();
+        readonly Pitch.PitchTracker musicPitchTracker = new Pitch.PitchTracker();
         byte[] hthss = new byte[4];
         List<VstPluginContext> MicEffect = new List<VstPluginContext>();
         VstEvent[] vstEvents = new VstEvent[] { new VstEvent() };
@@ -665,7 +663,8 @@ namespace MelveDex.EVRPlayer
 
         // the track count: the splitter's stream list when it has one, else the tracks the builder connected;
         // each callback gets the number CurrentAudioTrack gives its track (from 0 up to two tracks, from 1 above),
-        // and with several tracks the one the builder chose starts playing alone
+        // and with several tracks the one the builder chose starts playing alone; the song's notes come from the
+        // track with the voice ("100%": the first, the second of a swapped pair), not from every track at once
         int getFilterPin()
         {
             int count = GetTrackInfo();
@@ -676,6 +675,7 @@ namespace MelveDex.EVRPlayer
             for (int i = 0; i < callbacks.Length; i++)
             {
                 callbacks[i].Track = count > 2 ? i + 1 : i;
+                callbacks[i].Tracker = i == (count == 2 && IsSwap ? 1 : 0) ? musicPitchTracker : null;
             }
             if (count > 2 && CurrentAudioTrack == 0)
             {
