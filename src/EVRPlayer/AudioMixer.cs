@@ -19,6 +19,7 @@ namespace MelveDex.EVRPlayer
         public Player player;               // MediaFoundation: the graph renders the song itself, the mix only records it
         public AACWriter Recorder;
         public int Tempo;                   // the song's beats per minute, as the player was given it
+        public float Peak;                  // level of the last block of the song written (1 = full scale)
 
         readonly SampleQueue music;
         readonly SampleQueue mic;
@@ -55,6 +56,12 @@ namespace MelveDex.EVRPlayer
             {
                 return;
             }
+            float peak = 0f;
+            for (int i = 0; i < count; i++)
+            {
+                peak = Math.Max(peak, Math.Abs(samples[i]));
+            }
+            Peak = peak;
             lock (sync)
             {
                 if (player == Player.MediaPlay)

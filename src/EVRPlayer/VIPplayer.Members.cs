@@ -109,7 +109,18 @@ namespace MelveDex.EVRPlayer
 
         #region Volume
         public double CurrentAudioLevel = 100;
-        public double CurrentVolume = 100;
+        // the level of the song as it plays, for the owner's level meter
+        public double CurrentVolume
+        {
+            get
+            {
+                return _out.Peak;
+            }
+            set
+            {
+                _out.Peak = (float)value;
+            }
+        }
         public int SongMaxVolume = 100;
         public float PredefineVolume = 100.0f;
         float VolumeMultiplier = 1.0f;

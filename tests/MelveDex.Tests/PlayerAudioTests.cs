@@ -39,6 +39,7 @@ namespace MelveDex.Tests
             mixer.setVolume(0.5f);
             mixer.Write(0, new[] { 0.8f, 0.8f }, 2);
             mixer.Write(1, new[] { 0.4f, 0.2f }, 2);
+            Assert.Equal(0.4f, mixer.Peak);
             mixer.WriteMic(new[] { 0.1f, 0.1f }, 2);
             var output = new float[4];
             Assert.Equal(4, mixer.Read(output, 0, 4));
