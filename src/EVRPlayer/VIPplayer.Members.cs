@@ -43,7 +43,8 @@ namespace MelveDex.EVRPlayer
         public VIPplayer()
         {
             m_Lock = new object();
-            mainThreadScheduler = TaskScheduler.Default;
+            // one job at a time, in the order asked: open, play, pause, stop, seek, track switch
+            mainThreadScheduler = new ConcurrentExclusiveSchedulerPair().ExclusiveScheduler;
             _out = new AudioMixer(44100);
             for (int i = 0; i < callbacks.Length; i++)
             {
