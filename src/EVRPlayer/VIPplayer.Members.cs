@@ -684,11 +684,14 @@ namespace MelveDex.EVRPlayer
             {
                 count = AudioTrackCount;
             }
+            int vocal = count == 2 && IsSwap ? 1 : 0;
             for (int i = 0; i < callbacks.Length; i++)
             {
                 callbacks[i].Track = count > 2 ? i + 1 : i;
-                callbacks[i].Tracker = i == (count == 2 && IsSwap ? 1 : 0) ? musicPitchTracker : null;
+                callbacks[i].Tracker = i == vocal ? musicPitchTracker : null;
             }
+            // followed also while muted (karaoke): no other track tells the song's notes
+            callbacks[vocal].HasPitch = true;
             if (count > 2 && CurrentAudioTrack == 0)
             {
                 CurrentAudioTrack = 1;
