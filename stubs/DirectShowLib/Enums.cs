@@ -28,6 +28,7 @@ namespace DirectShowLib
 
     public enum EventCode
     {
+        Complete = 0x01
     }
 
     [Flags]

@@ -1,12 +1,15 @@
 // Stand-in for DirectShow's Filter Graph Manager and Capture Graph Builder (coclasses FilterGraph and
 // CaptureGraphBuilder2 of DirectShowLib). The graph keeps its filters and pin connections, negotiates media
-// types between the pins and runs a clock for the position (at the rate set). No media is decoded or rendered,
-// so no stream ever completes and the event queue stays empty.
+// types between the pins and runs a clock for the position (at the rate set). No media is decoded or rendered:
+// the duration is the length of the file a reader holds (read by TagLib from its headers), and EC_COMPLETE is
+// queued when the clock passes the stop position.
 namespace DirectShowLib
 {
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
+    using System.IO;
+    using System.Threading;
 
     public class FilterGraph : IFilterGraph2, IMediaControl, IMediaEventEx, IMediaSeeking, IBasicAudio, IVideoFrameStep
     {
@@ -24,14 +27,22 @@ namespace DirectShowLib
         internal const int VFW_S_DUPLICATE_NAME = 0x0004022D;
 
         internal readonly List<KeyValuePair<IBaseFilter, string>> Filters = new List<KeyValuePair<IBaseFilter, string>>();
+        private readonly Queue<EventCode> events = new Queue<EventCode>();
         private readonly Stopwatch clock = new Stopwatch();
+        private readonly Timer completion;
         private FilterState state = FilterState.Stopped;
         private long start;
         private long stop;
         private double rate = 1.0;
+        private bool completed;
         internal IntPtr NotifyWindow;
         internal int NotifyMessage;
         internal IntPtr NotifyInstance;
+
+        public FilterGraph()
+        {
+            completion = new Timer(timer => CheckComplete());
+        }
 
         public int AddFilter(IBaseFilter pFilter, string pName)
         {
@@ -118,8 +129,10 @@ namespace DirectShowLib
             if (state != FilterState.Running)
             {
                 state = FilterState.Running;
+                completed = false;
                 clock.Start();
             }
+            CheckComplete();
             return 0;
         }
 
@@ -145,10 +158,18 @@ namespace DirectShowLib
 
         public int GetEvent(out EventCode lEventCode, out IntPtr lParam1, out IntPtr lParam2, int msTimeout)
         {
-            lEventCode = 0;
             lParam1 = IntPtr.Zero;
             lParam2 = IntPtr.Zero;
-            return E_ABORT;
+            lock (events)
+            {
+                if (events.Count == 0)
+                {
+                    lEventCode = 0;
+                    return E_ABORT;
+                }
+                lEventCode = events.Dequeue();
+                return 0;
+            }
         }
 
         public int FreeEventParams(EventCode lEvCode, IntPtr lParam1, IntPtr lParam2)
@@ -170,16 +191,16 @@ namespace DirectShowLib
             return 0;
         }
 
-        // The graph decodes nothing, so the length of its streams is not known: 0.
         public int GetDuration(out long pDuration)
         {
-            pDuration = 0;
+            pDuration = Duration();
             return 0;
         }
 
+        // The stop position is the duration until one is set.
         public int GetStopPosition(out long pStop)
         {
-            pStop = stop;
+            pStop = stop > 0 ? stop : Duration();
             return 0;
         }
 
@@ -203,6 +224,7 @@ namespace DirectShowLib
                 {
                     clock.Start();
                 }
+                completed = false;
             }
             if ((dwStopFlags & AMSeekingSeekingFlags.AbsolutePositioning) != 0)
             {
@@ -211,7 +233,9 @@ namespace DirectShowLib
                     return E_POINTER;
                 }
                 stop = pStop.Value;
+                completed = false;
             }
+            CheckComplete();
             return 0;
         }
 
@@ -233,6 +257,7 @@ namespace DirectShowLib
                 clock.Start();
             }
             rate = dRate;
+            CheckComplete();
             return 0;
         }
 
@@ -260,6 +285,52 @@ namespace DirectShowLib
         private long CurrentPosition()
         {
             return start + (long)(clock.Elapsed.Ticks * rate);
+        }
+
+        // The length of the file a reader of the graph holds, in 100 ns units (0 while none holds a file TagLib reads).
+        private long Duration()
+        {
+            foreach (KeyValuePair<IBaseFilter, string> filter in Filters)
+            {
+                string file = filter.Key is AsyncReader ? ((AsyncReader)filter.Key).FileName : filter.Key is URLReader ? ((URLReader)filter.Key).FileName : null;
+                if (file != null && File.Exists(file))
+                {
+                    try
+                    {
+                        using (TagLib.File tags = TagLib.File.Create(file))
+                        {
+                            return tags.Properties.Duration.Ticks;
+                        }
+                    }
+                    catch (Exception e) when (e is TagLib.UnsupportedFormatException || e is TagLib.CorruptFileException || e is IOException)
+                    {
+                    }
+                }
+            }
+            return 0;
+        }
+
+        // Queues EC_COMPLETE once the running clock passes the stop position; until then the timer waits for the
+        // time left at the current rate.
+        private void CheckComplete()
+        {
+            lock (events)
+            {
+                long stopAt;
+                GetStopPosition(out stopAt);
+                if (completed || state != FilterState.Running || stopAt <= 0)
+                {
+                    return;
+                }
+                long left = stopAt - CurrentPosition();
+                if (left > 0)
+                {
+                    completion.Change((long)(left / rate / TimeSpan.TicksPerMillisecond) + 1, Timeout.Infinite);
+                    return;
+                }
+                completed = true;
+                events.Enqueue(EventCode.Complete);
+            }
         }
     }
 
