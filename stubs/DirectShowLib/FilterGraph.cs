@@ -2,13 +2,14 @@
 // CaptureGraphBuilder2 of DirectShowLib). The graph keeps its filters and pin connections, negotiates media
 // types between the pins and runs a clock for the position (at the rate set). No media is decoded or rendered:
 // the duration is the length of the file a reader holds (read by TagLib from its headers), and EC_COMPLETE is
-// queued when the clock passes the stop position.
+// queued, and posted to the notify window, when the clock passes the stop position.
 namespace DirectShowLib
 {
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.IO;
+    using System.Runtime.InteropServices;
     using System.Threading;
 
     public class FilterGraph : IFilterGraph2, IMediaControl, IMediaEventEx, IMediaSeeking, IBasicAudio, IVideoFrameStep
@@ -310,8 +311,8 @@ namespace DirectShowLib
             return 0;
         }
 
-        // Queues EC_COMPLETE once the running clock passes the stop position; until then the timer waits for the
-        // time left at the current rate.
+        // Queues EC_COMPLETE once the running clock passes the stop position and posts the notify message (on
+        // Windows); until then the timer waits for the time left at the current rate.
         private void CheckComplete()
         {
             lock (events)
@@ -330,8 +331,15 @@ namespace DirectShowLib
                 }
                 completed = true;
                 events.Enqueue(EventCode.Complete);
+                if (NotifyWindow != IntPtr.Zero && OperatingSystem.IsWindows())
+                {
+                    PostMessage(NotifyWindow, NotifyMessage, IntPtr.Zero, NotifyInstance);
+                }
             }
         }
+
+        [DllImport("user32.dll")]
+        private static extern bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
     }
 
     public class CaptureGraphBuilder2 : ICaptureGraphBuilder2
