@@ -1,7 +1,7 @@
 namespace A;
 
 // One sung song's score record, kept by RecordStore in a.recs (one "Key value" line per field).
-internal sealed class SongRecord
+internal struct SongRecord
 {
     public string RecordId;
     public int FileSize;
