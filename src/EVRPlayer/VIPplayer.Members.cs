@@ -950,6 +950,8 @@ namespace MelveDex.EVRPlayer
         void ManageMic()
         {
             micCapture = new WasapiCapture();
+            // in the mixer's format (WASAPI converts): at the device's own rate the microphone would fall behind the output
+            micCapture.WaveFormat = _out.WaveFormat;
             micWaveFormat = micCapture.WaveFormat;
             micCapture.DataAvailable += MicDataAvailable;
             micCapture.StartRecording();
@@ -966,6 +968,7 @@ namespace MelveDex.EVRPlayer
                 }
             }
             lineInCapture = lineIn != null ? new WasapiCapture(lineIn) : new WasapiCapture();
+            lineInCapture.WaveFormat = _out.WaveFormat;
             lineInWaveFormat = lineInCapture.WaveFormat;
             lineInCapture.DataAvailable += LineInDataAvailable;
             lineInCapture.StartRecording();
