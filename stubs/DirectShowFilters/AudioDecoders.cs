@@ -7,11 +7,12 @@ namespace MelveDex.EVRPlayer
     using System.Collections.Generic;
     using DirectShowLib;
 
-    public class CMFWrapper : IBaseFilter, IPinHolder
+    // What every decoder stand-in is: a managed filter with the pins of AudioDecoderPins.
+    public abstract class AudioDecoderFilter : IBaseFilter, IPinHolder
     {
         private readonly List<Pin> pins;
 
-        public CMFWrapper()
+        protected AudioDecoderFilter()
         {
             pins = AudioDecoderPins.Create(this);
         }
@@ -19,120 +20,54 @@ namespace MelveDex.EVRPlayer
         List<Pin> IPinHolder.Pins => pins;
     }
 
-    public class CACMWrapper : IBaseFilter, IPinHolder
+    public class CMFWrapper : AudioDecoderFilter
     {
-        private readonly List<Pin> pins;
-
-        public CACMWrapper()
-        {
-            pins = AudioDecoderPins.Create(this);
-        }
-
-        List<Pin> IPinHolder.Pins => pins;
     }
 
-    public class CDMOWrapper : IBaseFilter, IPinHolder
+    public class CACMWrapper : AudioDecoderFilter
     {
-        private readonly List<Pin> pins;
-
-        public CDMOWrapper()
-        {
-            pins = AudioDecoderPins.Create(this);
-        }
-
-        List<Pin> IPinHolder.Pins => pins;
     }
 
-    public class FFDShow : IBaseFilter, IPinHolder
+    public class CDMOWrapper : AudioDecoderFilter
     {
-        private readonly List<Pin> pins;
-
-        public FFDShow()
-        {
-            pins = AudioDecoderPins.Create(this);
-        }
-
-        List<Pin> IPinHolder.Pins => pins;
     }
 
-    public class MediaPortalAC3Filter : IBaseFilter, IPinHolder
+    public class FFDShow : AudioDecoderFilter
     {
-        private readonly List<Pin> pins;
-
-        public MediaPortalAC3Filter()
-        {
-            pins = AudioDecoderPins.Create(this);
-        }
-
-        List<Pin> IPinHolder.Pins => pins;
     }
 
-    public class LAudioFilterAsClass : IBaseFilter, IPinHolder
+    public class MediaPortalAC3Filter : AudioDecoderFilter
     {
-        private readonly List<Pin> pins;
+    }
 
-        public LAudioFilterAsClass()
-        {
-            pins = AudioDecoderPins.Create(this);
-        }
-
-        List<Pin> IPinHolder.Pins => pins;
+    public class LAudioFilterAsClass : AudioDecoderFilter
+    {
     }
 }
 
 namespace Ac3Filter
 {
-    using System.Collections.Generic;
-    using DirectShowLib;
     using MelveDex.EVRPlayer;
 
-    public class Ac3DshowDecoder : IBaseFilter, IPinHolder
+    public class Ac3DshowDecoder : AudioDecoderFilter
     {
-        private readonly List<Pin> pins;
-
-        public Ac3DshowDecoder()
-        {
-            pins = AudioDecoderPins.Create(this);
-        }
-
-        List<Pin> IPinHolder.Pins => pins;
     }
 }
 
 namespace FFAudio
 {
-    using System.Collections.Generic;
-    using DirectShowLib;
     using MelveDex.EVRPlayer;
 
-    public class AudioDecoder : IBaseFilter, IPinHolder
+    public class AudioDecoder : AudioDecoderFilter
     {
-        private readonly List<Pin> pins;
-
-        public AudioDecoder()
-        {
-            pins = AudioDecoderPins.Create(this);
-        }
-
-        List<Pin> IPinHolder.Pins => pins;
     }
 }
 
 namespace LAVAudio
 {
-    using System.Collections.Generic;
-    using DirectShowLib;
     using MelveDex.EVRPlayer;
 
-    public class LAVAudio : IBaseFilter, IPinHolder
+    public class LAVAudio : AudioDecoderFilter
     {
-        private readonly List<Pin> pins;
-
-        public LAVAudio()
-        {
-            pins = AudioDecoderPins.Create(this);
-        }
-
-        List<Pin> IPinHolder.Pins => pins;
     }
 }
