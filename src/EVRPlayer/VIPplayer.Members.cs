@@ -978,16 +978,22 @@ namespace MelveDex.EVRPlayer
         {
             Task task = Task.Factory.StartNew(() =>
             {
-                WasapiCapture capture = lineInCapture;
-                lineInCapture = null;
-                if (capture != null)
-                {
-                    capture.DataAvailable -= LineInDataAvailable;
-                    capture.StopRecording();
-                    capture.Dispose();
-                }
+                StopCapture(ref lineInCapture, LineInDataAvailable);
                 LineInVolumeChanged?.Invoke(this, new VolumeEventArgs { Left = 0 });
             });
+        }
+
+        // a capture stops: its data no longer reaches the handler, and the device is let go
+        static void StopCapture(ref WasapiCapture field, EventHandler<WaveInEventArgs> handler)
+        {
+            WasapiCapture capture = field;
+            field = null;
+            if (capture != null)
+            {
+                capture.DataAvailable -= handler;
+                capture.StopRecording();
+                capture.Dispose();
+            }
         }
 
         // the microphone switched on while recording: its file starts too
@@ -1213,14 +1219,7 @@ namespace MelveDex.EVRPlayer
         // the microphone capture stops
         void RemoveAudiocallbackMic1()
         {
-            WasapiCapture capture = micCapture;
-            micCapture = null;
-            if (capture != null)
-            {
-                capture.DataAvailable -= MicDataAvailable;
-                capture.StopRecording();
-                capture.Dispose();
-            }
+            StopCapture(ref micCapture, MicDataAvailable);
             Mic1VolumeEvent?.Invoke(this, new VolumeEventArgs { Left = 0 });
         }
 
