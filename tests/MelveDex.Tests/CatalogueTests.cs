@@ -111,6 +111,21 @@ public class CatalogueTests
     }
 
     [Fact]
+    public void ScansAFolderWithSkippedFilesFindingEachGoodFileOnce()
+    {
+        string folder = NewFolder();
+        Directory.CreateDirectory(folder + "songs");
+        foreach (string name in new[] { "Mid Song-Mo-03.mp3", "Lonely-Eve.mp3", "Zed Song-Gus-01.mp3", "Alpha Song-Al-02.mp3" })
+        {
+            File.WriteAllText(folder + "songs/" + name, "x");
+        }
+        File.WriteAllText(folder + "songs/Empty Song-Nobody-04.mp3", string.Empty);
+        GM gm = Load(folder);
+        gm.CB(folder + "songs", folder, 0);
+        Assert.Equal(new[] { "Alpha Song", "Mid Song", "Zed Song" }, gm.lists.Select(song => song.SongTitle));
+    }
+
+    [Fact]
     public void SearchesByInitialsFieldsAndSpecialTokens()
     {
         string folder = NewFolder();
