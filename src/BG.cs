@@ -46,10 +46,8 @@ namespace A
             }
         }
 
-        [System.Runtime.InteropServices.DllImport("user32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode, ExactSpelling = false)]
-        internal static extern Int32 PostMessage(IntPtr hWnd, Int32 Msg, Int32 wParam, Int32 lParam);
 
-        public void show_nextsong(bool is_manualopen)
+        public void CB(bool is_manualopen)
         {
             xj.Clear();
             for (int i = 0; i < xz.bfn.Count; i++)
@@ -227,7 +225,7 @@ namespace A
                 {
                     wt = wt + aex.Children.Count - 3;
                 }
-                show_nextsong(true);
+                CB(true);
                 return;
             }
             if (content == "<<")
@@ -240,7 +238,7 @@ namespace A
                 {
                     wt -= aex.Children.Count - 2;
                 }
-                show_nextsong(true);
+                CB(true);
                 return;
             }
             QB();

@@ -12,12 +12,12 @@ using MelveDex;
 using MediaFoundation.EVR;
 
 
-namespace Seltator
+namespace A
 {
     /// <summary>
     /// BG.xaml 的互動邏輯
     /// </summary>
-    sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback, IComponentConnector
+    internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback
     {
         internal int SelectOpenFile(SongInfo PlaySong)
         {

@@ -11,7 +11,7 @@ using MediaFoundation.EVR;
 using MelveDex;
 using MelveDex.EVRPlayer;
 
-namespace Seltator
+namespace A
 {
     /// <summary>
     /// Background.xaml 的互動邏輯
@@ -83,7 +83,7 @@ namespace Seltator
 
         private void AudioDevices_Click(object sender, RoutedEventArgs e)
         {
-            NG bfz = new NG();
+            AudioSettingsWindow bfz = new AudioSettingsWindow();
             bfz.Show();
         }
 
@@ -723,7 +723,7 @@ namespace Seltator
             }
         }
 
-        private void PlayRandomBackgroundVideo()
+        private void LB()
         {
             string bph = string.Empty;
 

@@ -23,8 +23,6 @@ namespace A
 
     internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback
     {
-        [DllImport("user32.dll", EntryPoint="PostMessage", CharSet=CharSet.Unicode)]
-        internal static extern int CB(IntPtr p0, int p1, int p2, int p3);
 
         static BG()
         {

@@ -14,12 +14,10 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
 
-namespace MelveDex
+namespace A
 {
-    internal sealed partial class ControlRemote : Window, GraphEventCallback
+    internal sealed partial class BG : Window, GraphEventCallback
     {
-        [DllImport("user32.dll", EntryPoint = "PostMessage", CharSet = CharSet.Unicode)]
-        internal static extern int PostMessage(IntPtr hWnd, int msg, int wParam, int lParam);
 
         private void DataProcess(string intext, string sourceIpAddress)
         {

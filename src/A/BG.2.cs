@@ -448,7 +448,7 @@ namespace A
                 this.agk.UpdateLayout();
             }
         }
-        public void UpdateRecordButtonForeground()
+        public void CD()
         {
             if (this.yp.EnableAudioRecord == WO.AB(24072))
             {

@@ -547,7 +547,7 @@ namespace A {
         
         private void JD() {
             if ((xq == null)) {
-                xq = new KL();
+                xq = new MelveDex.MainWindow();
                 xq.Closed += this.SongCatalog_Closed;
                 xq.Show();
             }
@@ -687,7 +687,7 @@ namespace A {
                                     && (wz.m_state != E.Stopped))) {
                             afy.Value = ((double)(((1000 * uj) / yc)));
                             if ((xq != null)) {
-                                xq.beb.Value = ((double)(((1000 * uj) / yc)));
+                                xq.EngineSlider.Value = ((double)(((1000 * uj) / yc)));
                             }
                         }
                         if ((uj >= (yc - 200))) {

@@ -319,11 +319,11 @@ namespace A
         {
             try
             {
-                vl = new WC(WO.AB(22296), WO.AB(22300), WO.AB(22304) != 0);
-                vl.AB += new EventHandler<WC.UC>(remote_ButtonDown);
-                vl.CB += new EventHandler<EventArgs>(remote_Connected);
-                vl.DB += new EventHandler<EventArgs>(remote_Disconnected);
-                vl.AB();
+                vl = new RemoteControl(WO.AB(22296), WO.AB(22300), WO.AB(22304) != 0);
+                vl.KeyDown += new EventHandler<RemoteControl.RemoteKeyEventArgs>(remote_ButtonDown);
+                vl.Connected += new EventHandler<EventArgs>(remote_Connected);
+                vl.Disconnected += new EventHandler<EventArgs>(remote_Disconnected);
+                vl.Start();
             }
             catch (Exception)
             {
@@ -332,15 +332,15 @@ namespace A
         private void remote_BatteryLifeChanged(object sender, EventArgs e)
         {
         }
-        private void remote_ButtonDown(object sender, WC.UC e)
+        private void remote_ButtonDown(object sender, RemoteControl.RemoteKeyEventArgs e)
         {
             var pressed = new SF();
             pressed.bqm = this;
-            pressed.bql = (int)e.AB;
+            pressed.bql = (int)e.Key;
             wk = xc;
             DispatcherOperation operation = Dispatcher.BeginInvoke(new Action(pressed.AB), ATB.AB(WO.AB(22308)));
         }
-        private void remote_ButtonReleased(object sender, WC.UC e)
+        private void remote_ButtonReleased(object sender, RemoteControl.RemoteKeyEventArgs e)
         {
         }
         private void remote_Connected(object sender, EventArgs e)

@@ -303,7 +303,7 @@ namespace A {
                 }
             }
             else {
-                GC.Collect();
+                System.GC.Collect();
                 GC.WaitForPendingFinalizers();
             }
         }
@@ -313,16 +313,16 @@ namespace A {
         }
 
         private void Window_SourceInitialized(object sender, EventArgs e) {
-            if (this.dcl()) {
+            if (this.HasMatchingDevice()) {
                 this.WC();
             }
             this.xe = ((HwndSource)(PresentationSource.FromDependencyObject(this)));
-            this.xf = new HwndSourceHook(this.CB);
+            this.xf = new HwndSourceHook(this.WndProcHook);
             xh = new ZK(xe.Handle);
             xe.AddHook(xf);
             this.xc = xe.Handle;
             agn.Value = yp.Volume;
-            this.OC();
+            this.CreatePlayer();
         }
 
         private void PB(short CodecNumber, short DelNumber) {
@@ -336,7 +336,7 @@ namespace A {
         private void Window_SizeChanged(object sender, SizeChangedEventArgs e) {
             if (un) {
                 this.XC();
-                this.HD();
+                this.refresh_size();
                 this.UpdateLayout();
             }
             e.Handled = false;
@@ -463,9 +463,9 @@ namespace A {
             }
             this.zn = DirectShowLib.DsDevice.GetDevicesOfCat(this.zq);
             // ++++++++++++++ Characters ID +++++++++++++++++
-            this.uk = A.MD.dbh();
-            this.ul = A.MD.dbi();
-            this.um = A.MD.AB();
+            this.uk = FontSettings.GetColors();
+            this.ul = FontSettings.GetFontWeights();
+            this.um = FontSettings.GetFontStyles();
             // ++++++++++++++ Fonts +++++++++++++++++
             foreach (FontFamily font in System.Windows.Media.Fonts.SystemFontFamilies) {
                 if ((font.Source != null)) {
@@ -474,7 +474,7 @@ namespace A {
                     }
                 }
             }
-            xz = ww.AB;
+            xz = ww.Config;
             if ((yp.DeleteFolder == string.Empty)) {
                 yp.DeleteFolder = xz.bfv;
             }

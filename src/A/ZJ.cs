@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Forms;
+using MainWindow = A.BG;
 
 namespace Seltator
 {

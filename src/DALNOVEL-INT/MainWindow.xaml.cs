@@ -17,11 +17,9 @@ namespace MelveDex
     using System.Windows.Shell;
     using Jacobi.Vst.Core;
     using Jacobi.Vst.Interop.Host;
-    using PitchWraper;
     using Jacobi.Vst.Core.Host;
     using System.Diagnostics.Eventing.Reader;
     using System.Net.Sockets;
-    using MelveDex.Classes;
     using DirectShowLib;
 
     internal sealed partial class MainWindow : Window, GraphEventCallback

@@ -439,7 +439,7 @@ namespace A
 			}
 			return text;
 		}
-		private void StartRemoteServer()
+		private void QC()
 		{
 			try
 			{

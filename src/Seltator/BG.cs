@@ -1,4 +1,3 @@
-using MovieFormats.DirectShow;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -14,10 +13,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
-using WPFMediaKit.DirectShow.Controls;
-using MediaLoadedEventArgs = WPFMediaKit.DirectShow.Controls.MediaLoadedEventArgs;
 using MelveDex.EVRPlayer;
-using Seltator.RPD;
 namespace A
 {
     internal sealed partial class BG : Window, GraphEventCallback

@@ -18,7 +18,6 @@ using NAudio.Wave;
 using DirectShowLib;
 
 
-using NAudio.Midi;
 
 using System.Runtime.InteropServices;
 using System.Windows.Media.Effects;
@@ -60,12 +59,10 @@ namespace A
     /// </summary>
     internal sealed partial class BG : Window, GraphEventCallback
     {
-        [DllImport("user32.dll", EntryPoint = "PostMessage", CharSet = CharSet.Unicode)]
-        internal static extern int CB(IntPtr hWnd, int msg, int wParam, int lParam);
 
         internal void Effect_Click(object sender, RoutedEventArgs e)
         {
-            BK kfsetform = new BK();
+            Seltator.EffectBplugin kfsetform = new Seltator.EffectBplugin();
 
             if (xq == null)
             {
@@ -104,7 +101,7 @@ namespace A
         internal void LocationSetting_Click(object sender, RoutedEventArgs e)
         {
             
-            ud = new ZJ();
+            ud = new Seltator.SettingsWindow();
 
             if (xq == null)
             {

@@ -9,6 +9,7 @@ using System.Linq;
 using System.Threading;
 
 using Screen = System.Windows.Forms.Screen;
+using MW = A.BG;
 
 #endregion
 

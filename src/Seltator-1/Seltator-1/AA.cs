@@ -7,7 +7,6 @@ namespace A
     using MelveDex;
     using MelveDex.EVRPlayer;
     using Microsoft.Win32;
-    using PitchWraper;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
@@ -41,7 +40,7 @@ namespace A
         private DispatcherTimer ua;
         private IK ub;
         private AK uc;
-        private ZJ ud;
+        private Seltator.SettingsWindow ud;
         private bool ue;
         private bool uf;
         public FontFamily ug;
@@ -75,7 +74,7 @@ namespace A
         private bool vi;
         private short vj;
         private short vk;
-        private WC vl;
+        private RemoteControl vl;
         private FD.ED vm;
         private WN vn;
         private List<CN> vo;
@@ -136,7 +135,7 @@ namespace A
         internal bool xn;
         internal AO xo;
         internal GK xp;
-        internal KL xq;
+        internal MelveDex.MainWindow xq;
         internal bool xr;
         internal DispatcherTimer xs;
         internal DispatcherTimer xt;
@@ -380,8 +379,6 @@ namespace A
         private static Action<CN> agw;
         private static Action<CN> agx;
 
-        [DllImport("user32.dll", EntryPoint = "PostMessage", CharSet=CharSet.Unicode)]
-        internal static extern int CB(nint p0, int p1, int p2, int p3);
         public BG()
         {
             this.tt = new List<EffectInfo>();
@@ -518,7 +515,7 @@ namespace A
             this.agq.Style = (Style)base.FindResource(VO.AB(22128));
             ZFB.AB(this.agu, WO.AB(25749) != 0);
             this.agu.Style = (Style)base.FindResource(VO.AB(22128));
-            this.aau = MK.AB();
+            this.aau = Lock.CPUHardDisk();
             this.aat = new List<string>();
             this.aat.Add(VO.AB(22153));
             if (this.aat.Contains(this.aau))
@@ -652,28 +649,28 @@ namespace A
             this.aaw.FontWeight = FontWeights.Black;
             this.aaw.FontFamily = new FontFamily(VO.AB(19849));
             this.aez.Child = this.aaw;
-            this.abj = new SolidColorBrush(MD.dbj(this.yp.SongCatalogEvenRowColor));
-            this.abk = new SolidColorBrush(MD.dbj(this.yp.SongCatalogOddRowColor));
-            this.abl = new SolidColorBrush(MD.dbj(this.yp.SongCatalogSelectColor));
+            this.abj = new SolidColorBrush(FontSettings.ParseColor(this.yp.SongCatalogEvenRowColor));
+            this.abk = new SolidColorBrush(FontSettings.ParseColor(this.yp.SongCatalogOddRowColor));
+            this.abl = new SolidColorBrush(FontSettings.ParseColor(this.yp.SongCatalogSelectColor));
             this.abr = new LinearGradientBrush();
             this.abr.StartPoint = new System.Windows.Point(0.0, 0.0);
             this.abr.EndPoint = new System.Windows.Point(0.0, 1.0);
             GradientStopCollection gradientStops = new GradientStopCollection();
-            gradientStops.Add(new GradientStop(MD.dbj(VO.AB(22197)), 0.4));
-            gradientStops.Add(new GradientStop(MD.dbj(VO.AB(22216)), 0.5));
-            gradientStops.Add(new GradientStop(MD.dbj(VO.AB(22235)), 0.66));
-            gradientStops.Add(new GradientStop(MD.dbj(this.yp.SongCatalogButtonBackgroundColor), 0.8));
+            gradientStops.Add(new GradientStop(FontSettings.ParseColor(VO.AB(22197)), 0.4));
+            gradientStops.Add(new GradientStop(FontSettings.ParseColor(VO.AB(22216)), 0.5));
+            gradientStops.Add(new GradientStop(FontSettings.ParseColor(VO.AB(22235)), 0.66));
+            gradientStops.Add(new GradientStop(FontSettings.ParseColor(this.yp.SongCatalogButtonBackgroundColor), 0.8));
             this.abr.GradientStops = gradientStops;
-            this.abm = new SolidColorBrush(MD.dbj(this.yp.SongCatalogButtonTextColor));
-            this.abn = new SolidColorBrush(MD.dbj(this.yp.SongCatalogWindowBackgroundColor));
-            this.abo = new SolidColorBrush(MD.dbj(this.yp.SongCatalogSearchboxBackground));
-            this.abp = new SolidColorBrush(MD.dbj(this.yp.SongCatalogSearchboxTextColor));
+            this.abm = new SolidColorBrush(FontSettings.ParseColor(this.yp.SongCatalogButtonTextColor));
+            this.abn = new SolidColorBrush(FontSettings.ParseColor(this.yp.SongCatalogWindowBackgroundColor));
+            this.abo = new SolidColorBrush(FontSettings.ParseColor(this.yp.SongCatalogSearchboxBackground));
+            this.abp = new SolidColorBrush(FontSettings.ParseColor(this.yp.SongCatalogSearchboxTextColor));
             this.tz.Tick += new EventHandler(this.ResolutionsTimer_Tick);
             this.ua.Tick += new EventHandler(this.ImageRotateTime_Tick);
             this.aae.Tick += new EventHandler(this.CPUTimer_Tick);
             this.aaf.Tick += new EventHandler(this.hideMouse_Tick);
             this.aah.Tick += new EventHandler(this.ScoreTimer_Tick);
-            this.xv.Tick += new EventHandler(this.UpdateBusyIndicator);
+            this.xv.Tick += new EventHandler(this.AA);
             this.aag.Tick += new EventHandler(this.RestartWebCamTimer_Tick);
             this.aad.Tick += new EventHandler(this.SearchLabelTimeout_Tick);
             this.xu.Tick += new EventHandler(this.Timeout_Tick);

@@ -23,6 +23,7 @@ using System.Windows.Media;
 using System.Windows.Media.Effects;
 using System.Windows.Threading;
 using System.Windows.Xps;
+using PlayerWindow = A.BG;
 
 namespace MelveDex
 {
@@ -76,7 +77,7 @@ namespace MelveDex
 
         public MainWindow()
         {
-            this.state = this.app.State;
+            this.state = this.app.Config;
             this.InitializeComponent();
             this.Width = (double)this.mainWindow.Settings.SongListWidth;
             this.Height = (double)this.mainWindow.Settings.SongListHeight;
