@@ -7,14 +7,14 @@ namespace MelveDex
     public partial class App : Application
     {
         internal A.GM Config;
-        internal string userFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+        internal string userFolder = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos);
         internal const string UserFolderName = "\\MelveDex\\";
         internal const string FirstFileName = "\\firstSetting.txt";
         internal const string SecondFileName = "\\secondSetting.txt";
 
         public App()
         {
-            userFolder = userFolder + UserFolderName;
+            userFolder = Path.Combine(userFolder, A.VO.AB(21961));
             Directory.CreateDirectory(userFolder);
             Config = new A.GM(userFolder, Directory.GetCurrentDirectory() + FirstFileName, Directory.GetCurrentDirectory() + SecondFileName);
         }

@@ -52,7 +52,7 @@ namespace A
             xj.Clear();
             for (int i = 0; i < xz.bfn.Count; i++)
             {
-                RequesterData RD = new RequesterData(xz.bfn[i].song_number, xz.bfn[i].requester);
+                RequesterData RD = new RequesterData(xz.bfn[i].SongNum, xz.bfn[i].Requester);
                 xj.Add(RD);
             }
             aex.Children.Clear();
@@ -152,7 +152,7 @@ namespace A
             }
             yn = 0;
 
-            QueryFunctions.ExecuteNonQuery(aaw, xz.bfn.Count.ToString());
+            QFB.AB(aaw, xz.bfn.Count.ToString());
             if (is_manualopen)
             {
                 if (vo.Count > 0)
@@ -163,7 +163,7 @@ namespace A
 
                     for (int i = 0; i < xz.bfn.Count; i++)
                     {
-                        message += xz.bfn[i].song_number.ToString() + "," + xz.bfn[i].requester.Replace(',', ' ') + ",|";
+                        message += xz.bfn[i].SongNum.ToString() + "," + xz.bfn[i].Requester.Replace(',', ' ') + ",|";
                     }
 
                     vo.ToList().ForEach(caratula => Insert_the_Requested_Time_Of_A_Person_Into_The_Queue(caratula, message));
@@ -187,7 +187,7 @@ namespace A
                     NL SC = xz.AB(int.Parse(l.Content.ToString()), l.Requester);
                     if (SC != null)
                     {
-                        afl.Text = SC.singer_name + "\n" + SC.song_name + "\n" + SC.movie_name + "\n" + XJ.CB(yp.Language) + "\n" + l.Requester;
+                        afl.Text = SC.Singer + "\n" + SC.SongTitle + "\n" + SC.Author + "\n" + XJ.CB(yp.Language) + "\n" + l.Requester;
                     }
                 }
             }
@@ -244,7 +244,7 @@ namespace A
             QB();
             NL SC = xz.AB(int.Parse(l.Content.ToString()), l.Requester);
             bool result = xz.bfn.Remove(SC);
-            QueryFunctions.ExecuteNonQuery(aaw, xz.bfn.Count.ToString());
+            QFB.AB(aaw, xz.bfn.Count.ToString());
             yi = SC;
             if (CB(yi) < 0)
             {

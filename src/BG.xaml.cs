@@ -349,19 +349,23 @@ namespace A
 
         private void AddSongs(object sender, RoutedEventArgs e)
         {
-            this.Dispatcher.BeginInvoke(new Action(ShowSongPicker));
+            this.Dispatcher.BeginInvoke(new Action(SelectSongFolder));
         }
+
+        // duplicates found in the added folder are moved here (GM.bfv)
+        private const string DeleteFolderName = "\\Deleted\\";
 
         public void SelectSongFolder()
         {
-            FileBrowser browser = new FileBrowser();
-            browser.ShowFolderDialog();
-            string folder = browser.GetSelectedFolder();
-            Config.DeleteFolder = folder + DeleteFolderName;
+            NK browser = new NK();
+            browser.DB();
+            string folder = browser.ddy();
             if (folder != string.Empty)
             {
-                SongLibrary.ScanFolder(folder, SongTable, Config.ScanPattern);
-                SongLibrary.DeleteFolder = Config.DeleteFolder;
+                yp.DeleteFolder = folder + DeleteFolderName;
+                xz.CB(folder, yo, yp.ScanPattern);
+                xz.bfv = yp.DeleteFolder;
+                SearchMiniList(string.Empty);
             }
         }
 
@@ -372,7 +376,7 @@ namespace A
 
         public void SelectFiles()
         {
-            FileBrowser browser = new FileBrowser();
+            NK browser = new NK();
             browser.ShowFileDialog();
             var files = browser.GetSelectedFiles();
             if (files == null)
@@ -381,7 +385,7 @@ namespace A
             }
             if (files.Count > 0)
             {
-                this.Dispatcher.BeginInvoke(new Action(() => AddFilesToQueue(files)));
+                this.Dispatcher.BeginInvoke(new Action(new HF { bpq = files, bpr = this }.AB));
             }
         }
 

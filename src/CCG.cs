@@ -256,7 +256,7 @@ namespace A
             {
                 wz.no();
             }
-            else if (xj.Count > -1)
+            else if (xj.Count > 0)
             {
                 try
                 {
@@ -391,7 +391,7 @@ namespace A
         {
             if (yj.Source.ToString() == edc.Xe)
             {
-                if (yp.EnableAudioRecord == 0)
+                if (yp.EnableAudioRecord == 1)
                 {
                     LY.CB(wz);
                 }
@@ -477,7 +477,7 @@ namespace A
             NK bfz = new NK();
             System.Windows.Forms.DialogResult r = bfz.DB();
             var su1 = bfz.ddy();
-            var RecordingFolder = su1 + Ke;
+            var RecordingFolder = su1 + edc.Ke;
             yp.RecordingLocation = RecordingFolder;
             yp.xzz(yo);
         }

@@ -12,6 +12,13 @@ namespace MelveDex
         public VstPluginContext Effect;
     }
 
+    // A VST plug-in found in the VST folders that is not loaded: the effect window lists it to be added.
+    public class EffectInfo
+    {
+        public string Name;
+        public string Path;
+    }
+
     // The effect window names the two kinds MicEffect/MusicEffect, the effect list microphone/music.
     public enum EffectType
     {

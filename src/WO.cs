@@ -785,6 +785,163 @@ internal sealed class WO
         [82359] = 16,
         [82363] = 0,
         [82367] = 0,
+        [25668] = 27, // va: the licence field array (fields 0..26; va[26] marks a valid key)
+        [25728] = 16, // aar: byte array size (never read)
+        [25737] = 1, // afy IsSnapToTickEnabled
+        [25741] = 1, // agn IsSnapToTickEnabled
+        [25745] = 1, // agq IsSnapToTickEnabled
+        [25749] = 1, // agu IsSnapToTickEnabled
+        [25753] = 1, // IsVIP for a whitelisted machine
+        [25953] = 1, // EnableAutoVolume on -> auto-volume box checked
+        [25965] = 1, // ClapOff on -> claps item checked
+        [22104] = 0, // DistinctChars: first index
+        [22108] = 1, // DistinctChars: step
+        [22112] = 1, // licence: one separator char
+        [22116] = 0, // licence: its index
+        [22120] = 124, // licence: field separator '|'
+        [22124] = 27, // licence: fields a key must have
+        [22128] = -1, // licence: invalid key -> a date a year ago
+        [22132] = 0, // licence: first digit group
+        [22136] = 1, // licence: the field holding the digit groups
+        [22140] = 4, // licence: group length (offset step)
+        [22144] = 4, // licence: group length
+        [22148] = 1, // licence: group step
+        [22152] = 8, // licence: groups (yyyyMMdd)
+        [22156] = 0, // licence: first group decoded
+        [22160] = 16, // licence: 16 group codes
+        [22164] = 0, // licence: group code -> hex digit 0
+        [22168] = 1, // licence: group code -> hex digit 1
+        [22172] = 2, // licence: group code -> hex digit 2
+        [22176] = 3, // licence: group code -> hex digit 3
+        [22180] = 4, // licence: group code -> hex digit 4
+        [22184] = 5, // licence: group code -> hex digit 5
+        [22188] = 6, // licence: group code -> hex digit 6
+        [22192] = 7, // licence: group code -> hex digit 7
+        [22196] = 8, // licence: group code -> hex digit 8
+        [22200] = 9, // licence: group code -> hex digit 9
+        [22204] = 10, // licence: group code -> hex digit 10
+        [22208] = 11, // licence: group code -> hex digit 11
+        [22212] = 12, // licence: group code -> hex digit 12
+        [22216] = 13, // licence: group code -> hex digit 13
+        [22220] = 14, // licence: group code -> hex digit 14
+        [22224] = 15, // licence: group code -> hex digit 15
+        [22228] = 1, // licence: decode step
+        [22232] = 8, // licence: groups decoded
+        [22236] = 0, // licence: first date digit
+        [22240] = 3, // licence: separator after the year
+        [22244] = 5, // licence: separator after the month
+        [22248] = 1, // licence: date digit step
+        [22252] = 8, // licence: date digits
+        [22256] = 0, // licence: the field that must equal the password
+        [22260] = -1, // licence: wrong password -> a date a year ago
+        [22264] = 32, // Decrypt: AES key bytes
+        [22268] = 16, // Decrypt: AES IV bytes
+        [22276] = 1024, // Decrypt: read buffer
+        [22280] = 0, // Decrypt: read offset
+        [22284] = 1, // Reverse: last index = length - 1
+        [22288] = 1, // Reverse: step
+        [22292] = 0, // Reverse: down to index 0
+        [18408] = 26, // IsVIP re-check: va has the key mark
+        [18412] = 26, // IsVIP re-check: the key mark (va[26])
+        [18416] = 0, // IsVIP revoked
+        [18420] = 0, // IsVIP re-check: the whitelist mark (va[0])
+        [18424] = 1, // IsVIP granted (whitelisted machine)
+        [18428] = 0, // IsVIP re-check: va[0] (password field of a valid key / whitelist mark)
+        [18432] = 0, // IsVIP revoked
+        [18436] = 0, // whitelist mark
+        [18440] = 1, // IsVIP granted
+        [18448] = 0, // clock text: from hh
+        [18452] = 8, // clock text: hh:mm:ss
+        [18456] = 26, // IsVIP re-check: va has the key mark
+        [18460] = 26, // the key mark
+        [18464] = 0, // IsVIP revoked
+        [18468] = 0, // va has the whitelist mark
+        [18472] = 0, // whitelist mark
+        [18476] = 1, // IsVIP granted
+        [18480] = 0, // double-click counter reset each second
+        [18492] = 0, // IsVIP re-check (k_player_PlayStarted): va[0]
+        [18496] = 0, // IsVIP revoked
+        [18500] = 0, // whitelist mark va[0]
+        [18504] = 1, // IsVIP granted
+        [18532] = 0, // IsVIP re-check (BackgroundFilePlayer_MediaOpened): va[0]
+        [18536] = 0, // IsVIP revoked
+        [18540] = 0, // whitelist mark va[0]
+        [18544] = 1, // IsVIP granted
+        [18548] = 0, // IsVIP re-check (BGMedia_Tick): va[0]
+        [18552] = 0, // IsVIP revoked
+        [18556] = 0, // whitelist mark va[0]
+        [18560] = 1, // IsVIP granted
+        [18624] = 0, // IsVIP re-check (SongEnter_ContentChanged): va[0]
+        [18628] = 0, // IsVIP revoked
+        [18632] = 0, // whitelist mark va[0]
+        [18636] = 1, // IsVIP granted
+        [18652] = 0, // IsVIP re-check (Timeout_Tick): va[0]
+        [18656] = 0, // IsVIP revoked
+        [18660] = 0, // whitelist mark va[0]
+        [18664] = 1, // IsVIP granted
+        [18676] = 0, // IsVIP re-check (MSGTimeout_Tick): va[0]
+        [18680] = 0, // IsVIP revoked
+        [18684] = 0, // whitelist mark va[0]
+        [18688] = 1, // IsVIP granted
+        [18700] = 0, // IsVIP re-check (ENLanguage_Click): va[0]
+        [18704] = 0, // IsVIP revoked
+        [18708] = 0, // whitelist mark va[0]
+        [18712] = 1, // IsVIP granted
+        [18720] = 0, // IsVIP re-check (VNLanguage_Click): va[0]
+        [18724] = 0, // IsVIP revoked
+        [18728] = 0, // whitelist mark va[0]
+        [18732] = 1, // IsVIP granted
+        [18740] = 0, // IsVIP re-check (DELanguage_Click): va[0]
+        [18744] = 0, // IsVIP revoked
+        [18748] = 0, // whitelist mark va[0]
+        [18752] = 1, // IsVIP granted
+        [18760] = 0, // IsVIP re-check (FRLanguage_Click): va[0]
+        [18764] = 0, // IsVIP revoked
+        [18768] = 0, // whitelist mark va[0]
+        [18772] = 1, // IsVIP granted
+        [18896] = 0, // IsVIP re-check (Video_Resize): va[0]
+        [18900] = 0, // IsVIP revoked
+        [18904] = 0, // whitelist mark va[0]
+        [18908] = 1, // IsVIP granted
+        [21124] = 0, // GetLocalAddress loop start
+        [21128] = 2, // AddressFamily.InterNetwork
+        [21132] = 2, // GetLocalAddress: length of the ending compared with VO 17216
+        [21136] = 1, // GetLocalAddress loop step
+        [21140] = 2, // QC: (QM) web-socket log level Warn
+        [21144] = 4, // QC: CommandType.StoredProcedure
+        [21148] = 0, // QC: login answer column: data source
+        [21152] = 1, // QC: login answer column: user
+        [21156] = 3, // QC: login answer column: e-mail (column 2 = the songs table, as YJ reads it)
+        [21160] = 4, // QC: login answer column: password
+        [21164] = 4, // QC: CommandType.StoredProcedure
+        [25352] = 1, // EE: search fields after the download (title)
+        [25356] = 1, // EE: search fields (singer)
+        [25360] = 1, // EE: search fields (author)
+        [25364] = 1, // EE: search fields (producer)
+        [25368] = 1, // EE: search fields (online lyric)
+        [25424] = 1, // HE: @active = the current songs
+        [25476] = 0, // HE: online songs are not swapped
+        [25492] = 1, // HE: search fields after the download (title)
+        [25496] = 1, // HE: search fields (singer)
+        [25500] = 1, // HE: search fields (author)
+        [25504] = 1, // HE: search fields (producer)
+        [25508] = 1, // HE: search fields (online lyric)
+        [22044] = 0, // CB(int,int,List<ML>): merged songs count start
+        [22048] = 0, // CB(int,int,List<ML>): catalogue songs with a number
+        [22052] = 0, // CB(int,int,List<ML>): songs with a class
+        [22056] = 1, // CB(int,int,List<ML>): one more merged
+        [22060] = 1, // CB(int,int,List<ML>): one more merged
+        [22064] = 1, // CB(int,int,List<ML>): one more merged
+        [22068] = 1, // CB(int,int,List<ML>): one more merged
+        [22072] = 1, // CB(int,int,List<ML>): one more merged
+        [22076] = 1, // CB(int,int,List<ML>): one more merged
+        [22080] = 3, // CB(int,int,List<ML>): a title part matches only past this length
+        [22084] = 3, // CB(int,int,List<ML>): an online title part matches only past this length
+        [22088] = 1, // CB(int,int,List<ML>): one more merged
+        [22092] = 1, // CB(int,int,List<ML>): index step
+        [22096] = 4, // UC: DispatcherPriority.Background
+        [22100] = 4, // VC: DispatcherPriority.Background
+        [18372] = 9, // EnableWebControl_Check: DispatcherPriority.Normal
     };
 
     private static readonly Dictionary<int, double> doubles = new Dictionary<int, double>
@@ -793,15 +950,28 @@ internal sealed class WO
         [1284] = 1500.0, // RemoteControl: look for the remote every 1.5 s
         [13816] = 0.0, // XE: real number, imaginary part 0
         [13824] = 0.0,
+        [25837] = 0.5, // xx: key-repeat window (KeyDelay_Tick forgets the last key)
+        [26061] = 30.0, // zx: the song's notes are collected this long before the key is worked out (beattimer_Tick)
     };
 
     private static readonly Dictionary<int, float> floats = new Dictionary<int, float>
     {
     };
 
+    // Byte arrays (the replaced array initialisers); AA.cs's aar is never read, and its 5 bytes in the blob are lost.
+    private static readonly Dictionary<int, byte[]> bytes = new Dictionary<int, byte[]>
+    {
+        [25732] = new byte[16],
+    };
+
     internal static int AB(int id)
     {
         return ints[id];
+    }
+
+    internal static void AB(byte[] a, int id)
+    {
+        System.Buffer.BlockCopy(bytes[id], 0, a, 0, a.Length);
     }
 
     internal static double dao(int id)

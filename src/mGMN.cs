@@ -129,7 +129,7 @@ namespace Seltator
                         win.EffectList.Add(item1);
                         win.LxConfig.MicEffect.Add(win.allEffect[i].Name);
                         win.AddEffectMenu(item1);
-                        LxConfigHelp.SaveXmlData(win.LxConfig);
+                        win.LxConfig.SaveConfig(win.yo);
                         effectLV.Items.Remove(item);
                         int index = micLV.Items.Add(item);
                         win.allEffect.RemoveAt(i);
@@ -158,7 +158,7 @@ namespace Seltator
                             LoadedEffect item1 = win.EffectList[i];
                             win.EffectList.RemoveAt(i);
                             result = win.LxConfig.MicEffect.Remove(item1.Name);
-                            LxConfigHelp.SaveXmlData(win.LxConfig);
+                            win.LxConfig.SaveConfig(win.yo);
                             int er = item1.Effect.PluginCommandStub.StopProcess();
                             item1.Effect.PluginCommandStub.MainsChanged(false);
                             EffectInfo effectInfo2 = new EffectInfo();
@@ -203,7 +203,7 @@ namespace Seltator
                                 win.EffectList.Add(item1);
                                 win.AddEffectMenu(item1);
                                 win.LxConfig.MusicEffect.Add(win.allEffect[i].Name);
-                                RWHelp.SaveXmlData(win.LxConfig);
+                                win.LxConfig.SaveConfig(win.yo);
                                 effectLV.Items.Remove(item);
                                 int index = musicLV.Items.Add(item);
                                 win.allEffect.RemoveAt(i);
@@ -242,7 +242,7 @@ namespace Seltator
                             win.allEffect.Add(info);
                             win.EffectList.RemoveAt(i);
                             result = win.LxConfig.MusicEffect.Remove(item1.Name);
-                            RWHelp.SaveXmlData(win.LxConfig);
+                            win.LxConfig.SaveConfig(win.yo);
                             int er = item1.Effect.PluginCommandStub.StopProcess();
                             item1.Effect.PluginCommandStub.MainsChanged(false);
                             item1.Effect.Dispose();

@@ -134,11 +134,6 @@ namespace A
                                 continue;
                             }
                         }
-                        MelveDex.EffectInfo info2 = new MelveDex.EffectInfo();
-                        string str3 = info4.Name.Substring(0, info4.Name.Length - 4);
-                        info2.Name = str3;
-                        info2.Path = info4.FullName;
-                        this.tt.Add(info2);
                     }
                 }
                 foreach (FileInfo info5 in list)
@@ -570,5 +565,62 @@ namespace A
             int num2 = ((int) this.tv.NextValue()) / 0x1000000;
             return (VO.AB(14119) + num2.ToString() + VO.AB(14130));
         }       
+
+        // the player's VST effects as loaded now: its microphone chain, and one menu item each (after dch, after the effect window)
+        internal void AB(VIPplayer a)
+        {
+            RW.CB(a);
+            WV.CB(a);
+            ItemsControl menu = (ItemsControl)this.adu.Parent;
+            for (int i = menu.Items.Count - 1; i >= 0; i--)
+            {
+                if (menu.Items[i] is MenuItem item && item.Tag is MelveDex.LoadedEffect)
+                    menu.Items.RemoveAt(i);
+            }
+            for (int i = a.pl.Count - 1; i >= 0; i--)
+                this.AddEffectMenu(a.pl[i]);
+        }
+
+        // a loaded effect's menu item, after the effects item: it opens the plug-in's editor
+        internal void AddEffectMenu(MelveDex.LoadedEffect a)
+        {
+            MenuItem item = new MenuItem();
+            item.Header = a.Name;
+            item.Tag = a;
+            item.Click += (sender, e) =>
+            {
+                Editor editor = new Editor();
+                editor.Owner = this;
+                editor.Open(a.Effect);
+                editor.ShowDialog();
+            };
+            ItemsControl menu = (ItemsControl)this.adu.Parent;
+            menu.Items.Insert(menu.Items.IndexOf(this.adu) + 1, item);
+        }
+
+        // the names the dialogs (IK, AK, ZJ, EffectBplugin) and the second screen (Monitor) use for the player's members
+        internal Config CurrentLanguage { get { return yp; } }
+        internal Config LxConfig { get { return yp; } }
+        internal Config settings { get { return yp; } }
+        internal Config Monitor_Modal { get { return yp; } }
+        internal string MacAddress { get { return aau; } }
+        internal DateTime GetExpireDate(string key, string id) { return CB(key, id); }
+        internal string SettingsFile { get { return yo; } }
+        internal string[] LoginData { get { return va; } }
+        internal List<MelveDex.LoadedEffect> EffectList { get { return wz.pl; } }
+        internal List<MelveDex.EffectInfo> allEffect { get { return tt; } }
+        internal VstPluginContext Check(string path) { return CB(path); }
+        internal System.Windows.Media.FontFamily FONTSTYLE { get { return ug; } set { ug = value; } }
+        internal TextBlock CurrentSinger { get { return afl; } }
+        internal List<KeyValuePair<string, System.Windows.Media.Color>> color_list { get { return uk; } }
+        internal List<KeyValuePair<string, FontWeight>> FW_List { get { return ul; } }
+        internal List<KeyValuePair<string, FontStyle>> FS_List { get { return um; } }
+        internal BackGround MainGridBackGround { get { return xa; } }
+        internal string playtick { get { return aav.Text; } }
+        internal System.Windows.Media.VisualBrush media { get { return yz; } }
+        internal System.Windows.Media.ImageSource image_source { get { return za; } }
+        internal System.Windows.Media.ImageSource background { get { return uy; } }
+        internal System.Windows.Media.ImageSource announce { get { return uz; } }
+        internal object CameraPlayer { get { return wz; } }
     }
 }

@@ -13,16 +13,18 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
+using SocketClient = A.CN;
+using Song = A.NL;
 
 namespace A
 {
     internal sealed partial class BG : Window, GraphEventCallback
     {
 
-        private void DataProcess(string intext, string sourceIpAddress)
+        internal void RC(string intext, string sourceIpAddress)
         {
-            ReplyState reply = new ReplyState();
-            reply.owner = this;
+            KF reply = new KF();
+            reply.bpx = this;
             if (this.config.IsVIP == 0)
             {
                 if (this.config.SongPlayedNum >= 5)
@@ -66,7 +68,7 @@ namespace A
                             reply.text = "type__list__fornofy";
                         }
                         List<SocketClient> source = this.Udpserver.ToList<SocketClient>();
-                        source.ForEach(new Action<SocketClient>(reply.SendText));
+                        source.ForEach(new Action<SocketClient>(reply.AB));
                         return;
                     }
                 case "19":
@@ -120,7 +122,7 @@ namespace A
                             if (song != null)
                             {
                                 BasicFunctions.SetIs_Plus_Type(song, array[array.Length - 1]);
-                                song.SingerName = sourceIpAddress;
+                                song.Requester = sourceIpAddress;
                                 this.smallneedoff.songlist.Add(song);
                             }
                         }
@@ -136,7 +138,7 @@ namespace A
                             reply.text = string.Concat(array5);
                         }
                         List<SocketClient> source2 = this.Udpserver.ToList<SocketClient>();
-                        source2.ForEach(new Action<SocketClient>(reply.SendAddedList));
+                        source2.ForEach(new Action<SocketClient>(reply.CB));
                         ClientInfo info = this.Udpserver[num].Info;
                         info.SongCount += array.Length - 2;
                         this.Udpserver[num].Send("You total searched sounds number is : " + this.Udpserver[num].Info.SongCount);
@@ -174,7 +176,7 @@ namespace A
                             if (song2 != null)
                             {
                                 BasicFunctions.SetIs_Plus_Type(song2, array[array.Length - 1]);
-                                song2.SingerName = sourceIpAddress;
+                                song2.Requester = sourceIpAddress;
                                 this.smallneedoff.songlist.Insert(0, song2);
                             }
                         }
@@ -190,7 +192,7 @@ namespace A
                             reply.text = string.Concat(array7);
                         }
                         List<SocketClient> source3 = this.Udpserver.ToList<SocketClient>();
-                        source3.ForEach(new Action<SocketClient>(reply.SendInsertedList));
+                        source3.ForEach(new Action<SocketClient>(reply.DB));
                         ClientInfo info2 = this.Udpserver[num].Info;
                         info2.SongCount += array.Length - 2;
                         this.Udpserver[num].Send("You total searched sounds number is : " + this.Udpserver[num].Info.SongCount);
@@ -205,8 +207,8 @@ namespace A
                         }
                         if (array[1].Length == 5)
                         {
-                            int num4 = this.smallneedoff.getIndex(array[1]);
-                            int num5 = this.smallneedoff.getIndex(array[2]);
+                            int num4 = this.smallneedoff.dec(array[1]);
+                            int num5 = this.smallneedoff.dec(array[2]);
                             if (num4 >= 0)
                             {
                                 if (num4 < this.smallneedoff.songlist.Count && num5 >= 0)
@@ -355,7 +357,7 @@ namespace A
                     {
                         for (int num7 = 1; num7 < array.Length; num7 += 1)
                         {
-                            this.smallneedoff.RemoveFromAllSingList(int.Parse(array[num7]));
+                            this.RemoveFromAllSingList(int.Parse(array[num7]));
                         }
                         return;
                     }
@@ -366,7 +368,7 @@ namespace A
                         {
                             list.Add(int.Parse(array[num8]));
                         }
-                        this.smallneedoff.FewNameNo(list);
+                        this.smallneedoff.CB(list);
                         return;
                     }
                 case "44":
@@ -389,7 +391,7 @@ namespace A
                         }
                         else
                         {
-                            this.smallneedoff.ExecuteOneRetSong(int.Parse(array[1]));
+                            song12 = this.smallneedoff.ExecuteOneRetSong(int.Parse(array[1]));
                             this.ispaused = true;
                         }
                         this.smallneedoff_MainQXChanged();
@@ -417,7 +419,7 @@ namespace A
                     }
                 case "11":
                     {
-                        this.changeaudio();
+                        this.TD();
                         return;
                     }
                 case "24":
@@ -427,7 +429,7 @@ namespace A
                     }
                 case "20":
                     {
-                        this.Next_Click();
+                        this.WB();
                         return;
                     }
                 case "38":
@@ -451,13 +453,13 @@ namespace A
                         {
                             this.config.EnableAudioRecord = 0;
                             List<SocketClient> source4 = this.Udpserver.ToList<SocketClient>();
-                            source4.ForEach(new Action<SocketClient>(ControlRemote.SendRecordOffToClient));
+                            source4.ForEach(new Action<SocketClient>(BG.PB));
                         }
                         else
                         {
                             this.config.EnableAudioRecord = 1;
                             List<SocketClient> source5 = this.Udpserver.ToList<SocketClient>();
-                            source5.ForEach(new Action<SocketClient>(ControlRemote.SendRecordOnToClient));
+                            source5.ForEach(new Action<SocketClient>(BG.OB));
                         }
                         this.smallneedoff_UserChanged();
                         return;
@@ -468,7 +470,7 @@ namespace A
                         while (num9 < this.smallneedoff.songlist.Count)
                         {
                             Song song14 = this.smallneedoff.songlist[num9];
-                            if (string.Equals(song14.SingerName, sourceIpAddress))
+                            if (string.Equals(song14.Requester, sourceIpAddress))
                             {
                                 this.smallneedoff.songlist.Remove(song14);
                                 num9 -= 1;
@@ -496,13 +498,13 @@ namespace A
                         if (this.Udpserver != null)
                         {
                             List<SocketClient> source6 = this.Udpserver.ToList<SocketClient>();
-                            source6.ForEach(new Action<SocketClient>(this.SendVolumeToClient));
+                            source6.ForEach(new Action<SocketClient>(this.QB));
                         }
                         return;
                     }
                 case "71":
                     {
-                        if (!string.Equals(this.playerInfo.Manufacturer, "VIP"))
+                        if (this.easyevrplayer == null)
                         {
                             return;
                         }
@@ -529,13 +531,13 @@ namespace A
                         if (this.Udpserver != null)
                         {
                             List<SocketClient> source7 = this.Udpserver.ToList<SocketClient>();
-                            source7.ForEach(new Action<SocketClient>(this.SendVolumeUpToClient));
+                            source7.ForEach(new Action<SocketClient>(this.RB));
                         }
                         return;
                     }
                 case "70":
                     {
-                        if (!string.Equals(this.playerInfo.Manufacturer, "VIP"))
+                        if (this.easyevrplayer == null)
                         {
                             return;
                         }
@@ -562,7 +564,7 @@ namespace A
                         if (this.Udpserver != null)
                         {
                             List<SocketClient> source8 = this.Udpserver.ToList<SocketClient>();
-                            source8.ForEach(new Action<SocketClient>(this.SendVolumeDownToClient));
+                            source8.ForEach(new Action<SocketClient>(this.SB));
                         }
                         return;
                     }
@@ -578,12 +580,12 @@ namespace A
                     }
                 case "46":
                     {
-                        base.Dispatcher.Invoke(new Action(this.DataProcess3), new object[0]);
+                        base.Dispatcher.Invoke(new Action(this.RaiseTone), new object[0]);
                         return;
                     }
                 case "47":
                     {
-                        base.Dispatcher.Invoke(new Action(this.DataProcess4), new object[0]);
+                        base.Dispatcher.Invoke(new Action(this.LowerTone), new object[0]);
                         return;
                     }
                 case "48":
@@ -606,17 +608,17 @@ namespace A
         }
         private void addthissongtothisserverandprocess(SocketClient item)
         {
-            ServerSongTask task = new ServerSongTask();
-            task.item = item;
-            task.owner = this;
-            Task.Factory.StartNew(new Action(task.Run), CancellationToken.None, TaskCreationOptions.AttachedToParent, ControlRemote.MyContext);
+            LF task = new LF();
+            task.bpz = item;
+            task.bpy = this;
+            Task.Factory.StartNew(new Action(task.AB), CancellationToken.None, TaskCreationOptions.AttachedToParent, BG.MyContext);
         }
         private void addthissongtothisserverandprocessforvip(SocketClient item)
         {
-            VipServerSongTask task = new VipServerSongTask();
-            task.item = item;
-            task.owner = this;
-            Task.Factory.StartNew(new Action(task.Run), CancellationToken.None, TaskCreationOptions.AttachedToParent, ControlRemote.MyContext);
+            NF task = new NF();
+            task.bqb = item;
+            task.bqa = this;
+            Task.Factory.StartNew(new Action(task.AB), CancellationToken.None, TaskCreationOptions.AttachedToParent, BG.MyContext);
         }
         private bool checkValidUri(string kayit)
         {
@@ -691,24 +693,232 @@ namespace A
         private void totallabel_ContentChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             this.compareanswervalue += 1;
-            this.totalficglobal.Dispatcher.BeginInvoke(new Action(this.CurrentQueueNumPre), new object[0]);
+            this.totalficglobal.Dispatcher.BeginInvoke(new Action(new RF { bqj = this.compareanswervalue * 100 / this.totalvalue, bqk = this }.AB), new object[0]);
             if (this.compareanswervalue == this.totalvalue)
             {
-                this.smallneedoff.CalcAllSingList();
+                this.smallneedoff.JB();
                 System.Windows.MessageBox.Show("Total searched sounds number is : " + e.NewValue + ".");
                 this.totalvalue = 0;
-                this.totalficglobal.Dispatcher.BeginInvoke(new Action(this.OnAllSearchesCounted), new object[0]);
+                this.totalficglobal.Dispatcher.BeginInvoke(new Action(this.DE), new object[0]);
             }
         }
         public void InitTotalLabel()
         {
-            TotalLabelLoader loader = new TotalLabelLoader();
-            loader.owner = this;
+            QF loader = new QF();
+            loader.bqd = this;
             this.totallabel = BasicFunctions.getnewmylable();
             this.totallabel.Content = 0;
             this.totallabel.ContentChanged += new DependencyPropertyChangedEventHandler(this.totallabel_ContentChanged);
-            loader.list = new List<MySong>();
-            base.Dispatcher.BeginInvoke(new Action(loader.Run), new object[0]);
+            loader.bqc = new List<ML>();
+            base.Dispatcher.BeginInvoke(new Action(loader.AB), new object[0]);
+        }
+
+        // the names the commands above are written with, for A.BG's own
+        private MelveDex.Config config { get { return this.yp; } }
+        private List<CN> Udpserver { get { return this.vo; } }
+        private GM smallneedoff { get { return this.xz; } }
+        private Slider volumeslider { get { return this.agn; } }
+        private TextBlock volumedispllabel { get { return this.afl; } }
+        private DispatcherTimer labelstop { get { return this.xs; } }
+        private double mainwindowzoom { get { return this.xi; } }
+        private VIPplayer easyevrplayer { get { return this.wz; } }
+        private bool ischanged { get { return this.zt; } set { this.zt = value; } }
+        private MelveDex.MyLabel totallabel { get { return this.wg; } set { this.wg = value; } }
+        private ProgressBar totalficglobal { get { return this.aey; } }
+        private int compareanswervalue { get { return this.wh; } set { this.wh = value; } }
+        private int totalvalue { get { return this.wi; } set { this.wi = value; } }
+        private SolidColorBrush ServerSendInfoColor { get { return this.abm; } }
+        private SolidColorBrush ClientShowColor { get { return this.abp; } }
+        private SolidColorBrush ServerCurrentSongplayingColor { get { return this.abl; } }
+        private SolidColorBrush GridBackground { get { return this.abn; } }
+        private SolidColorBrush VIPSingerNameInNameListColor { get { return this.abj; } }
+        private SolidColorBrush NormalUserSingerNameInNameListColor { get { return this.abk; } }
+        private SolidColorBrush VIPSongNameInSongListColor { get { return this.abo; } }
+
+        // 12/13 with a number: that song not found in the queue but taken from the catalogue
+        private bool ispaused;
+
+        // 19: the sound off and on again at the slider's volume
+        private void DataProcess1()
+        {
+            this.xn = !this.xn;
+            VIPplayer.setVolume(this.easyevrplayer, this.xn ? 0.0 : this.volumeslider.Value);
+            this.UpdateMuteButtonForeground();
+            this.Udpserver.ToList().ForEach(new Action<CN>(this.EB));
+        }
+
+        // 18#text: a phone's message, on the screen and to every phone
+        private void DataProcess2(string text)
+        {
+            this.ux = text;
+            this.FB(text);
+            this.Udpserver.ToList().ForEach(new Action<CN>(this.FB));
+        }
+
+        // after a phone changed the queue: saved, shown and, unless quiet, sent to every phone
+        private void SaveSongListForFirstLevel(bool quiet)
+        {
+            this.xz.HB(this.yo);
+            this.CB(!quiet);
+        }
+
+        // 25#n: song n out of the queue wherever it stands
+        private void RemoveFromAllSingList(int number)
+        {
+            this.smallneedoff.songlist.RemoveAll(song => BasicFunctions.GetSongNoBySong(song) == number);
+            this.SaveSongListForFirstLevel(false);
+        }
+
+        // 44: the queue shown again and sent to every phone
+        private void smallneedoff_MainQXChanged()
+        {
+            this.CB(true);
+        }
+
+        // 12/13 without a number: the song stopped
+        private void smallneedoff_NewSongPlayed()
+        {
+            this.QB();
+            this.smallneedoff_StateChanged();
+        }
+
+        // 12/13#n: song n played now, out of the queue; a negative result = it could not be opened
+        private int smallneedoff_NewSongPlayed(NL song)
+        {
+            if (song == null)
+            {
+                return -1;
+            }
+            this.QB();
+            this.smallneedoff.songlist.Remove(song);
+            this.smallneedoff_MainQXChanged();
+            this.yi = song;
+            int result = this.CB(song);
+            if (result >= 0)
+            {
+                this.Udpserver.ToList().ForEach(new Action<CN>(this.HB));
+            }
+            return result;
+        }
+
+        // 15: the state to every phone: the last message, the default and the playing track, the volume
+        private void smallneedoff_StateChanged()
+        {
+            List<CN> clients = this.Udpserver.ToList();
+            clients.ForEach(new Action<CN>(this.FB));
+            clients.ForEach(new Action<CN>(this.GB));
+            clients.ForEach(new Action<CN>(this.HB));
+            clients.ForEach(new Action<CN>(this.QB));
+        }
+
+        // 22: the recording switched by a phone, as the menu's record item does it
+        private void smallneedoff_UserChanged()
+        {
+            if (this.yp.EnableAudioRecord == 1)
+            {
+                this.EnableRecording();
+            }
+            else
+            {
+                this.DisableRecording();
+            }
+        }
+
+        // 24: pause or play
+        private void Pause_Play_Video()
+        {
+            this.PlayPause();
+            this.Udpserver.ToList().ForEach(new Action<CN>(this.JB));
+        }
+
+        // 23: the vocal track of this song swapped
+        private void isvocalreveirse()
+        {
+            this.SwapedTrack();
+            this.Udpserver.ToList().ForEach(new Action<CN>(this.LB));
+        }
+
+        // 43: the song played again from its start
+        private void D_replay()
+        {
+            NL song = this.yi;
+            if (song == null)
+            {
+                return;
+            }
+            this.QB();
+            this.yi = song;
+            if (this.CB(song) < 0)
+            {
+                this.WB();
+            }
+            this.Udpserver.ToList().ForEach(new Action<CN>(this.MB));
+        }
+
+        // 42: the song played again after this one
+        private void D_replayNextSong()
+        {
+            if (this.yi == null)
+            {
+                return;
+            }
+            this.smallneedoff.songlist.Insert(0, this.yi);
+            this.SaveSongListForFirstLevel(false);
+            this.Udpserver.ToList().ForEach(new Action<CN>(this.KB));
+        }
+
+        // 38: how many songs wait and which one is next, on the screen for 3 s
+        private void CurrentQueueNum()
+        {
+            this.CurrentQueueNumPreNext();
+            this.volumedispllabel.FontSize = 30.0 * this.mainwindowzoom;
+            Canvas.SetLeft(this.volumedispllabel, 20.0);
+            Canvas.SetTop(this.volumedispllabel, 20.0);
+            this.volumedispllabel.UpdateLayout();
+            this.volumedispllabel.Visibility = Visibility.Visible;
+            if (!this.labelstop.IsEnabled)
+            {
+                this.labelstop.Interval = TimeSpan.FromSeconds(3.0);
+                this.labelstop.Start();
+            }
+        }
+
+        // 38 while the label shows: its text renewed
+        private void CurrentQueueNumPreNext()
+        {
+            string text = "Songs in queue : " + this.smallneedoff.songlist.Count;
+            if (this.smallneedoff.songlist.Count > 0)
+            {
+                text += "\nNext : " + BasicFunctions.GetSongNoBySong(this.smallneedoff.songlist[0]) + " " + BasicFunctions.GetShortSongName(this.smallneedoff.songlist[0]);
+            }
+            this.volumedispllabel.Text = text;
+        }
+
+        // the queue to one phone (CB(bool))
+        private void Insert_the_Requested_Time_Of_A_Person_Into_The_Queue(CN client, string queue)
+        {
+            GF sender = new GF();
+            sender.bpo = queue;
+            sender.bpp = this;
+            sender.AB(client);
+        }
+
+        // Get lyrics (menu): the member's online song data merged into the catalogue (QF); for VIP members
+        private void TC()
+        {
+            if (this.yp.IsVIP != 1)
+            {
+                MessageBoxResult result = MessageBox.Show("您还不是VIP账户用户！");
+                return;
+            }
+            this.compareanswervalue = 0;
+            this.InitTotalLabel();
+        }
+
+        // the catalogue as rows for the upload (YJ)
+        internal MelveDex.SongCollection songrows
+        {
+            get { return new MelveDex.SongCollection(RHB.AB(this.xz), this.yp.EmailAdress); }
         }
     }
 }

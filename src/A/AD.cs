@@ -64,7 +64,7 @@ namespace A
             ComboBoxItem comboBoxItem2 = new ComboBoxItem();
             comboBoxItem2.Content = "ASIO";
             this.AudioDrivers.Items.Add(comboBoxItem2);
-            if (this.mainWindow.yp.BitDeep == 0)
+            if (this.mainWindow.yp.BitDeep <= 16)
             {
                 this.bd16bit.IsChecked = new bool?(true);
             }
@@ -72,7 +72,7 @@ namespace A
             {
                 this.bd24bit.IsChecked = new bool?(true);
             }
-            if (this.mainWindow.yp.SampleRate == 0)
+            if (this.mainWindow.yp.SampleRate < 96000)
             {
                 this.sr48.IsChecked = new bool?(true);
             }
@@ -486,22 +486,22 @@ namespace A
         }
         private void bd16bit_Checked(object sender, RoutedEventArgs e)
         {
-            this.mainWindow.yp.BitDeep = 0;
+            this.mainWindow.yp.BitDeep = 16;
             this.bd24bit.IsChecked = new bool?(false);
         }
         private void bd24bit_Checked(object sender, RoutedEventArgs e)
         {
-            this.mainWindow.yp.BitDeep = 1;
+            this.mainWindow.yp.BitDeep = 24;
             this.bd16bit.IsChecked = new bool?(false);
         }
         private void sr48_Checked(object sender, RoutedEventArgs e)
         {
-            this.mainWindow.yp.SampleRate = 0;
+            this.mainWindow.yp.SampleRate = 48000;
             this.sr96.IsChecked = new bool?(false);
         }
         private void sr96_Checked(object sender, RoutedEventArgs e)
         {
-            this.mainWindow.yp.SampleRate = 1;
+            this.mainWindow.yp.SampleRate = 96000;
             this.sr48.IsChecked = new bool?(false);
         }
         private void Window_Closed_1(object sender, EventArgs e)

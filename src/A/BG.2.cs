@@ -14,7 +14,7 @@ using MelveDex.EVRPlayer;
 
 namespace A
 {
-    internal sealed partial class BG : Window, GraphEventCallback, IComponentConnector
+    internal sealed partial class BG : Window, GraphEventCallback
     {
         [DllImport("user32.dll", EntryPoint = "PostMessage", CharSet = CharSet.Unicode)]
         internal static extern int PostMessage(IntPtr hWnd, int msg, int wParam, int lParam);
@@ -800,6 +800,253 @@ namespace A
                 this.aex.UpdateLayout();
             }
             this.CB(WO.AB(24388) != 0);
+        }
+
+        // The command of a key (a raw key, a key of the key map turned into its command key, or a remote's key):
+        // the song number typed, volume, tone, the reserved strip, full screen, channel swap and next song.
+        internal void CB(Key key)
+        {
+            if ((key >= Key.D0 && key <= Key.D9) || (key >= Key.NumPad0 && key <= Key.NumPad9))
+            {
+                this.wo += (key >= Key.NumPad0 ? key - Key.NumPad0 : key - Key.D0).ToString();
+                this.xk.Content = this.wo;
+                return;
+            }
+            switch (key)
+            {
+                case Key.Back:
+                    if (!string.IsNullOrEmpty(this.wo))
+                    {
+                        this.wo = this.wo.Substring(0, this.wo.Length - 1);
+                        this.xk.Content = this.wo;
+                    }
+                    break;
+                case Key.Return:
+                    this.KB();
+                    break;
+                case Key.VolumeUp:
+                    this.IE();
+                    this.UD();
+                    break;
+                case Key.VolumeDown:
+                    this.JE();
+                    this.VD();
+                    break;
+                case Key.F6:
+                    this.RaiseTone();
+                    break;
+                case Key.F5:
+                    this.LowerTone();
+                    break;
+                case Key.Left:
+                    this.SelectPreviousReservedItem();
+                    break;
+                case Key.Right:
+                    this.SelectNextReservedItem();
+                    break;
+                case Key.F9:
+                    this.TD();
+                    break;
+                case Key.F11:
+                    this.UB();
+                    break;
+                case Key.MediaNextTrack:
+                    this.WB();
+                    break;
+            }
+        }
+
+        // The song number shown in xk: reserved while a song plays, else played; an unknown number is told.
+        private void KB()
+        {
+            int number;
+            if (this.xk.Visibility != Visibility.Visible || !int.TryParse(Convert.ToString(this.xk.Content), out number))
+            {
+                return;
+            }
+            this.wo = string.Empty;
+            this.xu.Stop();
+            this.xk.Visibility = Visibility.Hidden;
+            NL songData = this.xz.AB(number);
+            if (songData == null)
+            {
+                this.afl.FontSize = this.yp.DisplayFontSize * this.xi;
+                this.afl.Text = XJ.DB(this.yp.Language) + " " + number;
+                Canvas.SetLeft(this.afl, (this.vj - this.afl.ActualWidth) / 2.0);
+                this.afl.Visibility = Visibility.Visible;
+                this.xs.Interval = TimeSpan.FromSeconds(3.0);
+                this.xs.Start();
+                return;
+            }
+            if (RTB.AB(JGB.AB(this.yj), VO.AB(14203)))
+            {
+                this.xz.bfn.Add(songData);
+                QFB.AB(this.aaw, this.xz.bfn.Count.ToString());
+                this.CB(true);
+                return;
+            }
+            this.yi = songData;
+            if (this.CB(songData) < 0)
+            {
+                this.WB();
+            }
+        }
+
+        // Shows the mini song list with every song of the library.
+        private void HB()
+        {
+            this.SearchMiniList(string.Empty);
+            this.afr.Visibility = Visibility.Visible;
+            this.UpdateDataGridColumnWidth();
+            this.afr.Focus();
+        }
+
+        // The volume to every web remote.
+        private void RB()
+        {
+            if (this.vo != null)
+            {
+                new List<CN>(this.vo).ForEach(new Action<CN>(this.RB));
+            }
+        }
+
+        private void SB()
+        {
+            if (this.vo != null)
+            {
+                new List<CN>(this.vo).ForEach(new Action<CN>(this.SB));
+            }
+        }
+
+        private sealed class UF
+        {
+            public BG bqp;
+            public RoutedPropertyChangedEventArgs<double> bqq;
+
+            public void AB()
+            {
+                if (this.bqp.wz != null)
+                {
+                    this.bqp.wz.SetRecordVolume(this.bqq.NewValue / 50.0);
+                }
+            }
+        }
+
+        private sealed class VF
+        {
+            public BG bqr;
+            public RoutedPropertyChangedEventArgs<double> bqs;
+
+            // a move of the user (the clock only moves it forward a little at a time) seeks the song
+            public void AB()
+            {
+                if (this.bqr.yc > 0 && (this.bqs.NewValue > this.bqs.OldValue + 1.0 || this.bqs.NewValue < this.bqs.OldValue))
+                {
+                    this.bqr.wz.Position = (long)(this.bqs.NewValue * this.bqr.yc / 1000.0);
+                }
+            }
+        }
+
+        private sealed class WF
+        {
+            public BG bqt;
+            public RoutedPropertyChangedEventArgs<double> bqu;
+
+            public void AB()
+            {
+                if (this.bqt.wz != null)
+                {
+                    this.bqt.wz.CurrentBalance = (int)this.bqu.NewValue;
+                }
+            }
+        }
+
+        private sealed class XF
+        {
+            public BG bqv;
+            public RoutedPropertyChangedEventArgs<double> bqw;
+
+            public void AB()
+            {
+                if (this.bqv.wz != null)
+                {
+                    this.bqv.wz.SetVolume(this.bqw.NewValue);
+                }
+                this.bqv.yp.Volume = (int)this.bqw.NewValue;
+            }
+        }
+
+        private sealed class YF
+        {
+            public BG bqx;
+            public RoutedPropertyChangedEventArgs<double> bqy;
+
+            public void AB()
+            {
+                this.bqx.wz.SetMic1Volume(this.bqy.NewValue / 50.0);
+            }
+        }
+
+        // The control bar's buttons.
+        private sealed class ZF
+        {
+            public Button bqz;
+            public BG bra;
+
+            public void AB()
+            {
+                BG owner = this.bra;
+                if (this.bqz == owner.afz)
+                {
+                    owner.QB();
+                }
+                else if (this.bqz == owner.aga)
+                {
+                    if (owner.yp.EnableAudioRecord == 1)
+                    {
+                        owner.DisableRecording();
+                    }
+                    else
+                    {
+                        owner.EnableRecording();
+                    }
+                }
+                else if (this.bqz == owner.agc)
+                {
+                    owner.Play_resered(this.bqz, new RoutedEventArgs());
+                }
+                else if (this.bqz == owner.agd)
+                {
+                    owner.WB();
+                }
+                else if (this.bqz == owner.age)
+                {
+                    owner.yp.PlayNextSong = !owner.yp.PlayNextSong;
+                    owner.ScheduleRefresh();
+                }
+                else if (this.bqz == owner.agg)
+                {
+                    owner.wz.Position = 0L;
+                }
+                else if (this.bqz == owner.agh)
+                {
+                    owner.TD();
+                }
+                else if (this.bqz == owner.agi)
+                {
+                    owner.UB();
+                }
+                else if (this.bqz == owner.agj)
+                {
+                    owner.JD();
+                }
+                else if (this.bqz == owner.agk)
+                {
+                    owner.xn = !owner.xn;
+                    owner.wz.SetVolume(owner.xn ? 0.0 : owner.agn.Value);
+                    owner.UpdateMuteButtonForeground();
+                }
+            }
         }
     }
 }

@@ -14,7 +14,7 @@ using System.Security.Cryptography;
 
 namespace A
 {
-    internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback, System.Windows.Markup.IComponentConnector
+    internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback
     {
         [DllImport("user32.dll", EntryPoint = "PostMessage", CharSet = CharSet.Unicode)]
         internal static extern int CB(IntPtr hWnd, int msg, int wParam, int lParam);
@@ -125,6 +125,11 @@ namespace A
         }
         public void VC()
         {
+            if (this.yp.IsVIP != 1)
+            {
+                MessageBoxResult result = MessageBox.Show("您还不是VIP账户用户！");
+                return;
+            }
             DispatcherOperation operation = this.Dispatcher.BeginInvoke(new Action(this.HE), ATB.AB(WO.AB(22100)));
         }
         private string DistinctChars(string text)

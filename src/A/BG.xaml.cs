@@ -304,12 +304,12 @@ namespace A {
             }
             else {
                 System.GC.Collect();
-                GC.WaitForPendingFinalizers();
+                System.GC.WaitForPendingFinalizers();
             }
         }
 
         private void Window_Closing(object sender, System.EventArgs e) {
-            DispatcherOperation op = this.Dispatcher.BeginInvoke(new Action(this.SD), Convert.ToInt32(1));
+            DispatcherOperation op = this.Dispatcher.BeginInvoke(new Action(this.SD), (DispatcherPriority)Convert.ToInt32(1));
         }
 
         private void Window_SourceInitialized(object sender, EventArgs e) {
@@ -400,7 +400,7 @@ namespace A {
             }
             if (ve) {
                 MenuItem lavSourceItem = new MenuItem();
-                lavSourceItem.Name = ("lavsplitter source");
+                lavSourceItem.Name = ("lavsplitter_source");
                 lavSourceItem.Header = ("lavsplitter source");
                 lavSourceItem.IsCheckable = true;
                 lavSourceItem.Checked += this.ChooseAudioDecoder;
@@ -481,12 +481,12 @@ namespace A {
             else {
                 xz.bfv = yp.DeleteFolder;
             }
-            afr.ItemsSource = xz.AB();
+            afr.ItemsSource = xz.deh();
             this.DataContext = this;
             xz.DB(yp.ClapsLocation);
             xz.EB(yp.BackGroundImageLocation);
             xz.FB(yp.BackGroundVideoLocation);
-            this.FB();
+            this.DisplayScreenInfos();
             aaq.X = ((int)(this.Left));
             aaq.Y = ((int)(this.Top));
             uy = WJ.AB(this.aft, false);
@@ -499,7 +499,7 @@ namespace A {
             this.us = ((System.Windows.Media.LinearGradientBrush)(this.FindResource("m")));
             this.ut = ((System.Windows.Media.LinearGradientBrush)(this.FindResource("f")));
             aae.Start();
-            this.GB();
+            this.ListWebcams();
             aaf.Start();
             if ((yp.IsVIP == 0)) {
                 if ((yp.Key != string.Empty)) {

@@ -16,6 +16,7 @@ namespace A
     internal sealed partial class IK : Window
     {
         internal string loginStatus;
+        internal string axj { get { return loginStatus; } }
         string storedEmail;
         string storedPassword;
         BG viewModel;
@@ -102,7 +103,7 @@ namespace A
 
                     string comURL = HashPassword(txtPassword.Password);
 
-                    SqlConnection Connection1 = new SqlConnection("Server=db.example;Database=PLACEHOLDER_DATABASE;uid=PLACEHOLDER_USER;password=PLACEHOLDER_PASSWORD");
+                    SqlConnection Connection1 = new SqlConnection("Server=" + MelveDex.Properties.Settings.Default.LoginServer + ";Database=PLACEHOLDER_DATABASE;uid=PLACEHOLDER_USER;password=PLACEHOLDER_PASSWORD");
                     Connection1.Open();
                     SqlCommand Command = new SqlCommand("UserLogin", Connection1);
                     Command.CommandType = System.Data.CommandType.StoredProcedure;
@@ -130,7 +131,7 @@ namespace A
 
                     if (storedEmail != null && storedPassword != null)
                     {
-                        string Connection_String1 = "Server=db.example;Database=PLACEHOLDER_DATABASE;uid=" + storedEmail + ";password=" + storedPassword;
+                        string Connection_String1 = "Server=" + MelveDex.Properties.Settings.Default.LoginServer + ";Database=PLACEHOLDER_DATABASE;uid=" + storedEmail + ";password=" + storedPassword;
 
                         Connection1 = new SqlConnection(Connection_String1);
                         Connection1.Open();
@@ -182,7 +183,7 @@ namespace A
 
                         if (expireDate <= DateTime.Now && storedEmail == txtEmail.Text && storedPassword == comURL)
                         {
-                            viewModel.CurrentLanguage.Save(viewModel.SettingsFile);
+                            viewModel.CurrentLanguage.SaveConfig(viewModel.SettingsFile);
                             viewModel.CurrentLanguage.IsVIP = 0;
                             viewModel.LoginData[0] = comURL;
                             loginStatus = "Logged In";
@@ -231,7 +232,7 @@ namespace A
         {
             System.Net.WebClient client = new System.Net.WebClient();
 
-            string url = "https://ipinfo.io";
+            string url = MelveDex.Properties.Settings.Default.PublicIPService;
             string Data = string.Empty;
             try
             {

@@ -4,6 +4,7 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Forms;
 using MainWindow = A.BG;
+using OpenFile = A.NK;
 
 namespace Seltator
 {
@@ -64,24 +65,24 @@ namespace Seltator
             if (clapspathchanged)
             {
                 mainwin.settings.ClapsLocation = clapspath;
-                mainwin.xmlconfig.WriteClapsLocation(clapspath);
+                mainwin.xz.DB(clapspath);
             }
             if(videopathchanged)
             {
                 mainwin.settings.BackGroundVideoLocation = videopath;
-                mainwin.xmlconfig.WriteBackGroundVideoLocation(videopath);
+                mainwin.xz.FB(videopath);
             }
             if (imagepathchanged)
             {
                 mainwin.settings.BackGroundImageLocation = imagepath;
-                mainwin.xmlconfig.WriteBackGroundImageLocation(imagepath);
+                mainwin.xz.EB(imagepath);
             }
             if (recordingpathchanged)
             {
                 mainwin.settings.RecordingLocation = recordingpath;
             }
             mainwin.settings.WssPort = int.Parse(porttext.Text);
-            Xml.SaveSettings(mainwin.settings, mainwin.setPath);
+            mainwin.settings.SaveConfig(mainwin.yo);
 
             changed = false;
             
@@ -91,8 +92,8 @@ namespace Seltator
         private void clapsbutton_Click(object sender, RoutedEventArgs e)
         {
             OpenFile of = new OpenFile();
-            DialogResult r = of.open();
-            clapspath = of.getPath();
+            DialogResult r = of.DB();
+            clapspath = of.ddy();
             if (clapspath[clapspath.Length-1] != '\\')
             {
                 clapspath = clapspath+ ("\\");
@@ -105,8 +106,8 @@ namespace Seltator
         private void imagesbutton_Click(object sender, RoutedEventArgs e)
         {
             OpenFile of = new OpenFile();
-             of.open();
-             imagepath = of.getPath();
+             of.DB();
+             imagepath = of.ddy();
              if (imagepath[imagepath.Length - 1] != '\\')
              {
                  imagepath = imagepath + ("\\");
@@ -120,8 +121,8 @@ namespace Seltator
         private void recordbutton_Click(object sender, RoutedEventArgs e)
         {
             OpenFile of = new OpenFile();
-            DialogResult r = of.open();
-            recordingpath = of.getPath();
+            DialogResult r = of.DB();
+            recordingpath = of.ddy();
             if (recordingpath[recordingpath.Length - 1] != '\\')
             {
                 recordingpath = recordingpath + ("\\");
@@ -135,8 +136,8 @@ namespace Seltator
         private void videobutton_Click(object sender, RoutedEventArgs e)
         {
             OpenFile of = new OpenFile();
-            DialogResult r = of.open();
-            videopath = of.getPath();
+            DialogResult r = of.DB();
+            videopath = of.ddy();
             if (videopath[videopath.Length - 1] != '\\')
             {
                 videopath = videopath + ("\\");

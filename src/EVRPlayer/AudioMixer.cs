@@ -15,6 +15,7 @@ namespace MelveDex.EVRPlayer
         public int AudioTrackCount;
         public float multiplyFactor = 1f;
         public float Mic1Multiplier = 1f;
+        public float RecordMultiplier = 1f;  // level of the recording (the record volume slider)
         public int Recorded;
         public Player player;               // MediaFoundation: the graph renders the song itself, the mix only records it
         public AACWriter Recorder;
@@ -77,7 +78,7 @@ namespace MelveDex.EVRPlayer
                     micToRecord.Read(voice, 0, count);
                     for (int i = 0; i < count; i++)
                     {
-                        block[i] = Math.Clamp(block[i] + voice[i] * Mic1Multiplier, -1f, 1f);
+                        block[i] = Math.Clamp((block[i] + voice[i] * Mic1Multiplier) * RecordMultiplier, -1f, 1f);
                     }
                     Recorder.WriteBuffer(block);
                 }

@@ -3,11 +3,15 @@ namespace MelveDex.EVRPlayer
     internal static class Converter
     {
         /// <summary>
-        /// The player a window holds as an object (the main window's camera player)
+        /// A second surface for another window (the second screen): a player element that shows the picture of the
+        /// player the main window holds as an object, as it changes (one element cannot sit in two windows)
         /// </summary>
         internal static VIPplayer DColor2EVRPlayer(object player)
         {
-            return (VIPplayer)player;
+            VIPplayer surface = new VIPplayer();
+            surface.SetBinding(System.Windows.Controls.Image.SourceProperty, new System.Windows.Data.Binding("Source") { Source = player });
+            surface.SetBinding(System.Windows.Controls.Image.StretchProperty, new System.Windows.Data.Binding("Stretch") { Source = player });
+            return surface;
         }
     }
 }

@@ -290,7 +290,7 @@ namespace MelveDex.EVRPlayer
         readonly Pitch.PitchTracker micPitchTracker = new Pitch.PitchTracker();
         readonly Pitch.PitchTracker musicPitchTracker = new Pitch.PitchTracker();
         byte[] hthss = new byte[4];
-        List<VstPluginContext> MicEffect = new List<VstPluginContext>();
+        internal List<VstPluginContext> MicEffect = new List<VstPluginContext>();
         VstEvent[] vstEvents = new VstEvent[] { new VstEvent() };
         // the VST effects the effect window loads for the player, and the host side they are created with
         public List<LoadedEffect> pl = new List<LoadedEffect>();
@@ -882,6 +882,12 @@ namespace MelveDex.EVRPlayer
             return Volume;
         }
 
+        // the level of the recording, 1 = as heard
+        public void SetRecordVolume(double volume)
+        {
+            _out.RecordMultiplier = (float)volume;
+        }
+
         public void SetVolume(double volume)
         {
             Volume = volume;
@@ -1205,7 +1211,7 @@ namespace MelveDex.EVRPlayer
         }
 
         // the mixer output closes
-        void RemoveAudiocallback()
+        internal void RemoveAudiocallback()
         {
             _out.OnApplicationClose(this);
             if (output != null)

@@ -28,6 +28,14 @@ namespace A
                 OnPropertyChanged(playingState);
             }
         }
+        // the name CCG reads the state under
+        public string Source
+        {
+            get
+            {
+                return playingState;
+            }
+        }
         #endregion
 
         #region INotifyPropertyChanged接口

@@ -409,7 +409,7 @@ namespace A
         #endregion
 
         #region 函数,程序
-        private void OnPropertyChanged(string propertyName)
+        internal void OnPropertyChanged(string propertyName)
         {
             if (PropertyChanged != null)
                 PropertyChanged(this, new PropertyChangedEventArgs(propertyName));

@@ -404,10 +404,10 @@ namespace A
 			}
 			return result;
 		}
-		private string DownloadRemoteAddress()
+		private string dcw()
 		{
 			System.Net.WebClient webClient = new System.Net.WebClient();
-			string text = VO.AB(17097);
+			string text = MelveDex.Properties.Settings.Default.PublicIPService;
 			string result = string.Empty;
 			try
 			{
@@ -480,7 +480,7 @@ namespace A
 					{
 						if (YVB.AB(host, string.Empty))
 						{
-							SqlConnection sqlConnection = new SqlConnection(VO.AB(17304));
+							SqlConnection sqlConnection = new SqlConnection(MelveDex.CryptHelper.LoginConnectionString);
 							sqlConnection.Open();
 							SqlCommand sqlCommand = new SqlCommand(VO.AB(17502), sqlConnection);
 							sqlCommand.CommandType = (CommandType)WO.AB(21144);

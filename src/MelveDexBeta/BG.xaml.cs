@@ -13,7 +13,7 @@ using MelveDex;
 
 namespace A
 {
-    internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback, System.Windows.Markup.IComponentConnector
+    internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback
     {
         private void IB(CN a)
         {

@@ -1,7 +1,7 @@
 namespace MelveDex.Properties;
 using System.Configuration;
 
-// The application settings (user.config) the WASAPI microphone path reads.
+// The application settings (user.config) the WASAPI microphone path and the member login read.
 internal sealed class Settings : ApplicationSettingsBase
 {
     private static readonly Settings defaultInstance = (Settings)Synchronized(new Settings());
@@ -55,5 +55,20 @@ internal sealed class Settings : ApplicationSettingsBase
     public int SoundLatency
     {
         get { return (int)this["SoundLatency"]; }
+    }
+
+    // the member login's SQL Server and the address that answers the public IP (IK): this machine unless set
+    [UserScopedSetting]
+    [DefaultSettingValue("localhost")]
+    public string LoginServer
+    {
+        get { return (string)this["LoginServer"]; }
+    }
+
+    [UserScopedSetting]
+    [DefaultSettingValue("http://localhost/")]
+    public string PublicIPService
+    {
+        get { return (string)this["PublicIPService"]; }
     }
 }

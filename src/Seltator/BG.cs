@@ -79,6 +79,7 @@ namespace A
         {
             public string bpw;
             public BG bpx;
+            public string text { get { return this.bpw; } set { this.bpw = value; } }
             public KF()
             {
             }
@@ -164,7 +165,7 @@ namespace A
                 string text2 = string.Empty;
                 string username = this.bqd.yp.EmailAdress;
                 string password = this.bqd.yp.Password;
-                SqlConnection sqlConnection = new SqlConnection("Data Source=203.0.113.10;Initial Catalog=Karaoke;Persist Security Info=True;User ID=<db-user>;Password=<db-password>");
+                SqlConnection sqlConnection = new SqlConnection("Data Source=" + MelveDex.Properties.Settings.Default.LoginServer + ";Initial Catalog=Karaoke;Persist Security Info=True;User ID=<db-user>;Password=<db-password>");
                 sqlConnection.Open();
                 SqlCommand sqlCommand = new SqlCommand("SELECT ConnectionDir, Password FROM ConnectionTable WHERE UserName=@username AND Password=@password", sqlConnection);
                 sqlCommand.CommandType = CommandType.Text;
@@ -308,6 +309,32 @@ namespace A
             public BG bqm;
             public SF()
             {
+            }
+            // a key of the HID remote (RemoteControl.RemoteKey, in the order of its key patterns) gives the command
+            // of the keyboard key that stands for it
+            public void AB()
+            {
+                System.Windows.Input.Key key = System.Windows.Input.Key.None;
+                if (this.bql >= 6 && this.bql <= 14)
+                {
+                    key = System.Windows.Input.Key.D1 + (this.bql - 6);
+                }
+                switch (this.bql)
+                {
+                    case 1: key = System.Windows.Input.Key.F9; break; // Audio: swap the channel
+                    case 4: key = System.Windows.Input.Key.Back; break; // Clear: the last digit
+                    case 15: key = System.Windows.Input.Key.D0; break;
+                    case 20: key = System.Windows.Input.Key.F11; break; // Display: full screen
+                    case 28: case 30: key = System.Windows.Input.Key.Left; break; // Up, Left: previous reserved song
+                    case 29: case 31: key = System.Windows.Input.Key.Right; break; // Down, Right: next reserved song
+                    case 32: key = System.Windows.Input.Key.Return; break; // Enter: the typed song number
+                    case 33: key = System.Windows.Input.Key.VolumeDown; break; // L1
+                    case 36: key = System.Windows.Input.Key.VolumeUp; break; // R1
+                    case 34: key = System.Windows.Input.Key.F5; break; // L2: tone down
+                    case 37: key = System.Windows.Input.Key.F6; break; // R2: tone up
+                    case 48: key = System.Windows.Input.Key.MediaNextTrack; break; // Next
+                }
+                this.bqm.CB(key);
             }
         }
         private sealed class RF

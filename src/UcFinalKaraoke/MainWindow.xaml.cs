@@ -74,6 +74,7 @@ namespace A
             }
             
             bool? dialogResult = kfsetform.ShowDialog();
+            this.AB(this.wz);
         }
 
         internal void TextSetting_Click(object sender, RoutedEventArgs e)

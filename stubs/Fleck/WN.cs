@@ -14,8 +14,6 @@ internal sealed class WN
 
     private readonly bool secure;
 
-    private HttpListener listener;
-
     internal WN(int port, string location)
     {
         this.port = port;
@@ -25,6 +23,7 @@ internal sealed class WN
     internal X509Certificate2 Certificate { get; set; }
 
     // Starts listening; each client that connects is handed to config, which sets its handlers.
+    // A second start while the port is taken throws, as a second bind does, and the first keeps serving.
     internal void AB(Action<CN> config)
     {
         if (secure && Certificate == null)
@@ -32,14 +31,14 @@ internal sealed class WN
             RM.Write(QM.Error, "Scheme cannot be 'wss' without a Certificate");
             return;
         }
-        listener = new HttpListener();
-        listener.Prefixes.Add((secure ? "https" : "http") + "://+:" + port + "/");
-        listener.Start();
+        var starting = new HttpListener();
+        starting.Prefixes.Add((secure ? "https" : "http") + "://+:" + port + "/");
+        starting.Start();
         RM.Write(QM.Info, "Server started on port " + port);
-        Task.Run(() => AcceptClients(config));
+        Task.Run(() => AcceptClients(starting, config));
     }
 
-    private async Task AcceptClients(Action<CN> config)
+    private static async Task AcceptClients(HttpListener listener, Action<CN> config)
     {
         while (listener.IsListening)
         {

@@ -5,7 +5,7 @@ using System.Windows.Media;
 
 namespace A
 {
-    sealed internal partial class BG : System.Windows.Window, MelveDex.EVRPlayer.GraphEventCallback, System.Windows.Markup.IComponentConnector
+    sealed internal partial class BG : System.Windows.Window, MelveDex.EVRPlayer.GraphEventCallback
     {
         [System.Runtime.InteropServices.DllImportAttribute("user32.dll", EntryPoint = "PostMessage", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
         internal extern static System.Int32 CB(System.IntPtr p0, System.Int32 p1, System.Int32 p2, System.Int32 p3);

@@ -790,5 +790,10 @@ namespace MelveDex
                 MessageBoxResult xxx = MessageBox.Show(exx.ToString());
             }
         }
+
+        // the names the player window reads and saves its settings by (Dir ends with the separator)
+        public void UpdateConfigXML(String Dir) { ReadConfig(Dir); }
+
+        public void xzz(String Dir) { SaveConfig(Dir); }
     }
 }

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Input;
+using ColorUtility = A.FontSettings;
 
 namespace A
 {
@@ -88,7 +89,7 @@ namespace A
             main.yp.fontweight = FW;
             main.CurrentSinger.FontSize = main.yp.DisplayFontSize = DTF;
             
-            A.SaveChanges.SaveData(main.yp,main.yo);
+            main.yp.SaveConfig(main.yo);
             
             DoneSingerSetup = true;
         }
@@ -205,13 +206,13 @@ namespace A
         private void LyricFontSize_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             var cbi = (ComboBoxItem)this.LyricFontSize.SelectedItem;
-            TF = BooleanUtility.String2FontWeight(cbi.Content);		
+            TF = Convert.ToInt32(cbi.Content);		
         }
 
         private void DisplayFontSize_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             var cbi = (ComboBoxItem)this.DisplayFontSize.SelectedItem;
-            DTF =  BooleanUtility.String2FontWeight(cbi.Content);			
+            DTF =  Convert.ToInt32(cbi.Content);			
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)

@@ -64,6 +64,13 @@ namespace A
             return normal;
         }
 
+        // the names the singer text dialog (AK) uses
+        internal static Color String2Color(string value) { return ParseColor(value); }
+
+        internal static FontWeight String2FontWeight(string value) { return ParseFontWeight(value); }
+
+        internal static FontStyle String2FontStyle(string value) { return ParseFontStyle(value); }
+
         internal static Color ParseColor(string value)
         {
             Color yellow = Colors.Yellow;

@@ -39,7 +39,7 @@ namespace MelveDex
             mainwindow = (MW)Application.Current.MainWindow;
 
             //----check vip to see if enable the update button
-            if (mainwindow.Monitor_Modal.IsVIP == true)
+            if (mainwindow.Monitor_Modal.IsVIP == 1)
                 this.btnUpdate.IsEnabled = true;
 
             switch (mainwindow.Monitor_Modal.Language)

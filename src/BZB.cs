@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class BZB
+{
+    internal static string AB(string[] a)
+    {
+        return string.Concat(a);
+    }
+}

@@ -1,0 +1,27 @@
+namespace A;
+using MelveDex;
+
+// The song helpers the remote commands (3.Student/BG.cs) are written with, on A.NL.
+internal static class BasicFunctions
+{
+    internal static int GetSongNoBySong(NL song)
+    {
+        return QGB.AB(song);
+    }
+
+    internal static string GetShortSongName(NL song)
+    {
+        return PGB.AB(song);
+    }
+
+    // the kind of request a phone gave the song (the last field of its command)
+    internal static void SetIs_Plus_Type(NL song, string type)
+    {
+        song.UB = type;
+    }
+
+    internal static MyLabel getnewmylable()
+    {
+        return new MyLabel();
+    }
+}

@@ -1,0 +1,14 @@
+namespace A;
+
+// A web-remote client as the remote commands (RC) know it: its address and how many songs it has requested.
+internal sealed class ClientInfo
+{
+    internal string Address;
+
+    internal int SongCount;
+
+    internal ClientInfo(string address)
+    {
+        Address = address;
+    }
+}

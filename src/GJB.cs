@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class GJB
+{
+    internal static void AB(GM a)
+    {
+        a.Dispose();
+    }
+}

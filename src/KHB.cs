@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class KHB
+{
+    internal static IWebSocketConnectionInfo AB(CN a)
+    {
+        return a.ConnectionInfo;
+    }
+}

@@ -1,0 +1,10 @@
+namespace A;
+using MelveDex.EVRPlayer;
+
+internal sealed class PY
+{
+    internal static void CB(VIPplayer a)
+    {
+        a.RemoveAudiocallback();
+    }
+}

@@ -1,0 +1,17 @@
+namespace A;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+// The row a mouse event in a DataGrid came from, or null when it came from the header or the scroll bars.
+internal sealed class QBC
+{
+    internal static DependencyObject AB(DependencyObject a)
+    {
+        while (a != null && !(a is DataGridRow))
+        {
+            a = a is Visual ? VisualTreeHelper.GetParent(a) : LogicalTreeHelper.GetParent(a);
+        }
+        return a;
+    }
+}

@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class QSB
+{
+    internal static int AB(byte[] a)
+    {
+        return a.Length;
+    }
+}
