@@ -1,8 +1,41 @@
 namespace A;
+using System.Collections.Generic;
+using System.IO;
+using Seltator;
+using YN = Seltator.ReadLrcData;
 
 // Song file reader: AB reads the tags (ASF for .wmv) that give a scanned video file its catalogue entry.
+// An instance is the song as the player window plays it: its audio file and its lyric lines bnk, read from the
+// song's lyric file (the .lrc format of Seltator.Lrc) and laid out for the window's AO engine (NB / CB(long)):
+// every word takes two entries, the word at the time it starts and the word that follows it at the time it ends.
 internal sealed partial class AO
 {
+    internal FileInfo DefaultAudio;
+    internal List<YN> bnk = new List<YN>();
+
+    internal AO(string audioPath, string lyricPath)
+    {
+        DefaultAudio = new FileInfo(audioPath);
+        if (!File.Exists(lyricPath))
+        {
+            return;
+        }
+        foreach (YN line in new Lrc(lyricPath).axf)
+        {
+            YN pairs = new YN { TimeList = new List<long>(), WorldList = new List<string>(), bng = line.bng };
+            int count = line.bnf.Count;
+            for (int i = 0; i < count; i++)
+            {
+                long end = i + 1 < count ? line.AB[i + 1] : line.AB[i] + (count > 1 ? line.AB[i] - line.AB[i - 1] : 0);
+                pairs.bnf.Add(line.bnf[i]);
+                pairs.AB.Add(line.AB[i]);
+                pairs.bnf.Add(i + 1 < count ? line.bnf[i + 1] : string.Empty);
+                pairs.AB.Add(end);
+            }
+            bnk.Add(pairs);
+        }
+    }
+
     internal static ZN AB(string path)
     {
         using (TagLib.File file = TagLib.File.Create(path))

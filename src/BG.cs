@@ -281,5 +281,66 @@ namespace A
                 afc.Height = 45 * newscaleratio;
             }
         }
+
+        // the names the song catalogue (MelveDex.MainWindow, its PlayerWindow) uses for the player's own members
+        internal MelveDex.Config Settings { get { return yp; } }
+        internal GM MusicState { get { return xz; } }
+        internal LL PlaybackInfo { get { return yj; } }
+        internal VIPplayer VideoPlayer { get { return wz; } }
+        internal void PlaySong(NL song) { if (CB(song) < 0) { WB(); } }
+        internal void RefreshReservedList(bool is_manualopen) { CB(is_manualopen); }
+        internal void ToggleWindowState() { UB(); }
+        internal void ToggleSoundChannel() { TD(); }
+        internal void SendMessageText(string text) { FB(text); }
+        internal void NextSong() { WB(); }
+        internal bool IsMuted { get { return xn; } set { xn = value; UpdateMuteButtonForeground(); } }
+        internal double SavedVolume { get; set; }
+        internal bool AutoVolume { get { return wz.AutoVolume; } set { wz.AutoVolume = value; } }
+        internal bool VolumeChangedByUser { get { return zt; } set { zt = value; } }
+        internal double SongLength { get { return yc / 1000.0; } }
+        internal bool IsPlayingFromReserved { get { return xr; } set { xr = value; } }
+        internal JK SongCountText { get { return aaw; } }
+        internal List<NL> SongQueue { get { return xz.bfn; } }
+        internal ImageBrush BackgroundImageBrush { get { return yy; } }
+        internal object BackgroundVideo { get { return zb; } }
+        internal ContextMenu MainContextMenu { get { return abt; } }
+        internal ImageSource ServiceImage { get { return uy; } }
+        internal ImageSource ScoreImage { get { return uz; } }
+        internal string AudioChannelName { get { return zk; } }
+        internal AO Lyrics { get { return xo; } }
+        internal int LyricLineIndex { get { return ws; } set { ws = value; } }
+        internal bool LyricUpdated { get { return yv; } set { yv = value; } }
+        internal bool LyricRedraw { get { return yw; } set { yw = value; } }
+        internal bool ResetLyrics { get { return wr; } set { wr = value; } }
+        // the player's keys are off while its window is not active (un); the catalogue's search box takes them too
+        internal bool IsSearchBoxFocused { get { return !un; } set { un = !value; } }
+        internal int ActivePlayer { get; set; }
+        internal void ShowEqualizer() { Effect_Click(this, null); }
+        internal void ShowSettings() { LocationSetting_Click(this, null); }
+        internal void VideoLocation(object sender, RoutedEventArgs e) { LocationSetting_Click(sender, e); }
+        internal void AddCurrentToFavorites() { xz.EB(yi.SongNum); }
+
+        // the song played before this one (GM.bff: the songs played, the last one first)
+        internal void PreviousSong()
+        {
+            if (xz.bff.Count > 1)
+            {
+                yi = xz.AB(xz.bff[1]);
+                PlaySong(yi);
+            }
+        }
+
+        // karaoke mode = a background picture behind the lyrics, video mode = a background video
+        internal void SwitchPlayerMode()
+        {
+            if (xa == BackGround.Video)
+            {
+                ImageRotateTime_Tick(this, EventArgs.Empty);
+            }
+            else if (xz.bfq.Count > 0)
+            {
+                BeginOpenFile(xz.bfq[vb.Next(xz.bfq.Count)]);
+            }
+        }
     }
 }

@@ -10,6 +10,14 @@ using System.Windows.Markup;
 using System.Windows.Media;
 using MelveDex;
 using MediaFoundation.EVR;
+using MelveDex.EVRPlayer;
+using System.Collections.Generic;
+using System.Windows.Threading;
+using SongInfo = A.NL;
+using DvdAudio = A.AO;
+using GkSong = Seltator.Lrc;
+using NaturalSingingMic = A.KK;
+using MusicInfo = A.ClientInfo;
 
 
 namespace A
@@ -28,37 +36,36 @@ namespace A
             {
                 return -1;
             }
-            PlaySongList.Clear();
-            loopplay = false;
-            PlayRetryCount = 0;
+            xj.Clear();
+            xo = null;
+            xp = null;
             string queueText = QueueListPrefix;
             CurrentSong = PlaySong;
-            InitSongList(CurrentSong);
+            RemoveReservedSong(CurrentSong);
             int i = 0;
             while (i < SongInfoList.Count)
             {
-                queueText = queueText + SongInfoList[i].SongNumber.ToString() + "(" + (SongInfoList[i].RequesterName).Replace("'", "\'") + ")";
+                queueText = queueText + SongInfoList[i].SongNum.ToString() + "(" + (SongInfoList[i].Requester).Replace("'", "\'") + ")";
                 i += 1;
             }
             if (MyMusic != null)
             {
-                MyMusic.ToList().ForEach(item => MarkQueued(item, queueText));
+                MyMusic.ToList().ForEach(item => Insert_the_Requested_Time_Of_A_Person_Into_The_Queue(item, queueText));
             }
-            EvrPlayer.CurrentSong = CurrentSong;
             int CurrentSongIndex = 0;
-            while (CurrentSongIndex < MyMusic.Count)
+            while (MyMusic != null && CurrentSongIndex < MyMusic.Count)
             {
-                if (MyMusic[CurrentSongIndex].Info.FileName == PlaySong.FileName)
+                if (MyMusic[CurrentSongIndex].Info.Address == PlaySong.Requester)
                 {
                     MusicInfo info = MyMusic[CurrentSongIndex].Info;
-                    info.RequestCount = info.RequestCount - 1;
+                    info.SongCount = info.SongCount - 1;
                     break;
                 }
                 CurrentSongIndex++;
             }
-            tbarea.Visibility = System.Windows.Visibility.Hidden;
-            currentPosition = currentPosition1 = currentPosition2 = SelectedNthPosition = 0;
-            if (PlaySong.SongType != "WMV")
+            afj.Visibility = System.Windows.Visibility.Hidden;
+            ys = yq = yr = uo = 0;
+            if (PlaySong.SongType != SongTypeWMV)
             {
                 if (PlaySong.SongType != "denon")
                 {
@@ -67,7 +74,7 @@ namespace A
                         IsFileMissing = true;
                         lblStatus.Text = string.Empty;
                         CurrentPathfromDB = string.Empty;
-                        EvrPlayer.CurrentSong = CurrentSong = null;
+                        CurrentSong = null;
                         Canvas.SetLeft(lblMessage, -500);
                         lblMessage.Text = FileNotFoundPrefix + PlaySong.FullPath + FileNotFoundSuffix;
                         lblMessage.Visibility = System.Windows.Visibility.Visible;
@@ -79,23 +86,23 @@ namespace A
             }
             IsFileMissing = false;
             CurrentSong = PlaySong;
-            CurrentKey = PlaySong.Key.Trim();
+            vp = PlaySong.Key.Trim();
             IsSong4Skip = false;
-            EvrPlayer.w = vidwidth;
-            EvrPlayer.h = vidheight;
+            EvrPlayer.w = vj;
+            EvrPlayer.h = vk;
             EvrPlayer.Tone = PlaySong.Key;
             EvrPlayer.Tempo = PlaySong.BPM;
-            if (PlaySong.SongType == "DVD" || (PlaySong.SongType == "VCD" || (PlaySong.SongType == "WMA" || PlaySong.SongType == "WMV")))
+            if (PlaySong.SongType == SongTypeDVD || (PlaySong.SongType == SongTypeVCD || (PlaySong.SongType == SongTypeWMA || PlaySong.SongType == SongTypeWMV)))
             {
                 try
                 {
-                    player.Visibility = System.Windows.Visibility.Hidden;
-                    LvcDVD = false;
-                    IsScoring = false;
-                    if (PlaySong.SongType == "DVD")
+                    EvrPlayer.Visibility = System.Windows.Visibility.Hidden;
+                    yv = yw = true;
+                    we = false;
+                    if (PlaySong.SongType == SongTypeDVD)
                     {
-                        MyPlayer = new DvdAudio(PlaySong.FullPath, DvdTrackMode);
-                        CurrentPathfromDB = MyPlayer.DefaultAudio.FullPath;
+                        MyPlayer = new DvdAudio(PlaySong.FullPath, LyricFile(PlaySong));
+                        CurrentPathfromDB = MyPlayer.DefaultAudio.FullName;
                         EvrPlayer.SongPath = CurrentPathfromDB;
                         EvrPlayer.SongType = PlaySong.SongType;
                         fileinfo1 = new FileInfo(CurrentPathfromDB);
@@ -104,7 +111,7 @@ namespace A
                             IsFileMissing = true;
                             lblStatus.Text = string.Empty;
                             CurrentPathfromDB = string.Empty;
-                            EvrPlayer.CurrentSong = CurrentSong = null;
+                            CurrentSong = null;
                             Canvas.SetLeft(lblMessage, -500);
                             lblMessage.Text = FileNotFoundPrefix + PlaySong.FullPath + FileNotFoundSuffix;
                             lblMessage.Visibility = System.Windows.Visibility.Visible;
@@ -114,9 +121,9 @@ namespace A
                         }
                         iRet = EvrPlayer.OpenMedia();
                     }
-                    else if (PlaySong.SongType == "VCD")
+                    else if (PlaySong.SongType == SongTypeVCD)
                     {
-                        MyGKPlayer = new GkSong(PlaySong.FullPath);
+                        xp = new GkSong(LyricFile(PlaySong));
                         CurrentPathfromDB = PlaySong.FullPath;
                         EvrPlayer.SongPath = CurrentPathfromDB;
                         EvrPlayer.SongType = CurrentPathfromDB.Substring(CurrentPathfromDB.Length - 3, 3);
@@ -124,24 +131,24 @@ namespace A
                         iRet = EvrPlayer.OpenMedia();
                         searchGKList();
                     }
-                    else if (PlaySong.SongType == "WMV")
+                    else if (PlaySong.SongType == SongTypeWMV)
                     {
                         string serverPath = string.Empty;
                         if (PlaySong.Source == SourcePrimary && Config.mp3server == ServerOn)
                         {
-                            serverPath = PrimaryServer + PlaySong.FullPath.Replace("WMA", ServerFolder);
+                            serverPath = abe + PlaySong.FullPath.Replace("WMA", ServerFolder);
                         }
                         else if (PlaySong.Source == SourceSecondary && Config.mp3server == ServerOn)
                         {
-                            serverPath = SecondaryServer + PlaySong.FullPath.Replace("WMA", ServerFolder);
+                            serverPath = abf + PlaySong.FullPath.Replace("WMA", ServerFolder);
                         }
                         if (Config.IsVIP == 1)
                         {
-                            serverPath = VipServer + PlaySong.FullPath;
+                            serverPath = abg + PlaySong.FullPath;
                         }
-                        string lyricsPath = PlaySong.FullPath.Replace(LyricsSource, LyricsTarget);
+                        string lyricsPath = LyricFile(PlaySong);
                         CurrentPathfromDB = serverPath;
-                        if (RemoteFileExists(CurrentPathfromDB))
+                        if (checkValidUri(CurrentPathfromDB))
                         {
                             EvrPlayer.SongPath = CurrentPathfromDB;
                             EvrPlayer.SongType = PlaySong.SongType;
@@ -153,18 +160,18 @@ namespace A
                         {
                             if (PlaySong.Source == SourceSecondary && Config.mp3server == ServerOn)
                             {
-                                serverPath = PrimaryServer + PlaySong.FullPath.Replace("WMA", ServerFolder);
+                                serverPath = abe + PlaySong.FullPath.Replace("WMA", ServerFolder);
                             }
                             else if (PlaySong.Source == SourcePrimary && Config.mp3server == ServerOn)
                             {
-                                serverPath = SecondaryServer + PlaySong.FullPath.Replace("WMA", ServerFolder);
+                                serverPath = abf + PlaySong.FullPath.Replace("WMA", ServerFolder);
                             }
                             if (Config.IsVIP == 1)
                             {
-                                serverPath = VipBackupServer + PlaySong.FullPath;
+                                serverPath = abh + PlaySong.FullPath;
                             }
                             CurrentPathfromDB = serverPath;
-                            if (!RemoteFileExists(CurrentPathfromDB))
+                            if (!checkValidUri(CurrentPathfromDB))
                             {
                                 CurrentPathfromDB = null;
                                 return -1;
@@ -176,7 +183,7 @@ namespace A
                             iRet = EvrPlayer.OpenMedia();
                         }
                     }
-                    else if (PlaySong.SongType == "WMA")
+                    else if (PlaySong.SongType == SongTypeWMA)
                     {
                         CurrentPathfromDB = PlaySong.FullPath;
                         EvrPlayer.SongPath = CurrentPathfromDB;
@@ -187,7 +194,7 @@ namespace A
                             IsFileMissing = true;
                             lblStatus.Text = string.Empty;
                             CurrentPathfromDB = string.Empty;
-                            EvrPlayer.CurrentSong = CurrentSong = null;
+                            CurrentSong = null;
                             Canvas.SetLeft(lblMessage, -500);
                             lblMessage.Text = FileNotFoundPrefix + PlaySong.FullPath + FileNotFoundSuffix;
                             lblMessage.Visibility = System.Windows.Visibility.Visible;
@@ -195,13 +202,13 @@ namespace A
                             MessageTimer.Start();
                             return -1;
                         }
-                        MyPlayer = new DvdAudio(PlaySong.FullPath.Replace("WMA", CompanionType), AudioTrackMode);
+                        MyPlayer = new DvdAudio(PlaySong.FullPath, LyricFile(PlaySong));
                         iRet = EvrPlayer.OpenMedia();
                     }
                     if (BgEffectBrush != null && !usebgimage)
                     {
                         MainGrid.Background = BgEffectBrush;
-                        StopWatch.Position = TimeSpan.FromMilliseconds((double)BgVideoStart);
+                        StopWatch.Position = TimeSpan.FromMilliseconds((double)yf);
                         StopWatch.Play();
                         StartWatch.Start();
                         usebgimage = true;
@@ -213,16 +220,16 @@ namespace A
                     MessageBoxResult messageBoxResult = MessageBox.Show(ex.ToString());
                 }
             }
-            else if (CurrentPathfromDB == string.Empty || ForceReload)
+            else if (CurrentPathfromDB == string.Empty || yh)
             {
                 try
                 {
-                    if (KaraokeDrawTimer.IsEnabled)
+                    if (ua.IsEnabled)
                     {
-                        KaraokeDrawTimer.Stop();
+                        ua.Stop();
                     }
                     StartWatch.Stop();
-                    player.Visibility = System.Windows.Visibility.Visible;
+                    EvrPlayer.Visibility = System.Windows.Visibility.Visible;
                     string pathEnding = PlaySong.FullPath.Substring(PlaySong.FullPath.Length - 6, 6).ToLower();
                     if (PlaySong.SongType == "denon" && pathEnding != "dv.mpg")
                     {
@@ -233,7 +240,7 @@ namespace A
                     else if (PlaySong.SongType == "denon" && pathEnding == "dv.mpg")
                     {
                         CurrentPathfromDB = PlaySong.FullPath;
-                        EvrPlayer.SongPath = DenonRoot + PlaySong.FullPath;
+                        EvrPlayer.SongPath = PlaySong.FullPath;
                     }
                     else
                     {
@@ -241,13 +248,13 @@ namespace A
                         EvrPlayer.SongPath = (PlaySong.FullPath);
                     }
                     EvrPlayer.SongType = (PlaySong.SongType);
-                    EvrPlayer.IsSwap = (SongNeedSwap(CurrentSong));
+                    EvrPlayer.IsSwap = (CurrentSong.Swapped);
                     EvrPlayer.DefaultTrack = Config.AudioTrack;
                     EvrPlayer.EnableSmallVideo = Config.EnableSmallVideo;
-                    ForceReload = false;
+                    yh = false;
                     if (EvrPlayer.WC_IsRunning)
                     {
-                        MediaControl.CloseMedia(EvrPlayer);
+                        TY.CB(EvrPlayer);
                     }
                     while (EvrPlayer.WC_IsRunning)
                     {
@@ -266,20 +273,24 @@ namespace A
                 }
             }
             Config.SongPlayedNum += 1;
-            NowPlayingTitle = PlaySong.NewFilename + TitleSeparator + PlaySong.Singer;
+            ux = PlaySong.NewFilename + TitleSeparator + PlaySong.Singer;
             Thread.Sleep(500);
             if (MyMusic != null)
             {
-                MyMusic.ToList().ForEach(SetIsPlayingToFalse);
+                MyMusic.ToList().ForEach(GB);
             }
             Thread.Sleep(500);
             if (MyMusic != null)
             {
-                MyMusic.ToList().ForEach(CurrentSongIdx);
+                MyMusic.ToList().ForEach(FB);
             }
-            if (SongLibrary.GetSong(CurrentSong.Index) != null)
+            if (SongLibrary.AB(CurrentSong.Index) != null)
             {
-                SongLibrary.MarkPlayed(CurrentSong.Index);
+                SongLibrary.GB(CurrentSong.Index);
+            }
+            if (iRet == 0)
+            {
+                PD();
             }
             return iRet;
         }
@@ -295,21 +306,21 @@ namespace A
                         ProgressTimer.Stop();
                     }
                     EvrPlayer.StopMedia();
-                    if (CurrentSong.SongType == "WMV" || (CurrentSong.SongType == "DVD" || (CurrentSong.SongType == "WMA" || CurrentSong.SongType == "VCD")))
+                    if (CurrentSong.SongType == SongTypeWMV || (CurrentSong.SongType == SongTypeDVD || (CurrentSong.SongType == SongTypeWMA || CurrentSong.SongType == SongTypeVCD)))
                     {
-                        iskaraokeplayback = iskaraokerecording = false;
-                        foreach (NaturalSingingMic Mic in karaoke1.Children)
+                        xr = false;
+                        foreach (NaturalSingingMic Mic in afu.Children)
                         {
-                            Mic.Stop_Sample();
+                            CB(Mic);
                         }
-                        karaoke1.Children.Clear();
-                        foreach (NaturalSingingMic Mic in karaoke2.Children)
+                        afu.Children.Clear();
+                        foreach (NaturalSingingMic Mic in afv.Children)
                         {
-                            Mic.Stop_Sample();
+                            CB(Mic);
                         }
-                        karaoke2.Children.Clear();
-                        LScore = RScore = MyTimerCounter = KTimerCounter = 0;
-                        IsScoring = false;
+                        afv.Children.Clear();
+                        vz = wa = vr = uw = 0;
+                        we = false;
                     }
                     CurrentPathfromDB = string.Empty;
                     if (lblStatus.Text != Status_Idle)
@@ -329,22 +340,22 @@ namespace A
             if (CurrentSong != null && !IsSong4Skip)
             {
                 CurrentSong.MaxVolume = EvrPlayer.SongMaxVolume;
-                SongLibrary.SaveVolume(CurrentSong.Index, EvrPlayer.SongMaxVolume);
+                SongLibrary.AB(CurrentSong.Index, EvrPlayer.SongMaxVolume);
             }
             if (MyMusic != null)
             {
-                MyMusic.ToList().ForEach(ClearPlayingMark);
+                MyMusic.ToList().ForEach(FB);
             }
         }
 
         public void StartBackgroundTask()
         {
-            Task.Factory.StartNew(new Action(RunBackgroundTask), CancellationToken.None, TaskCreationOptions.None, MyContext);
+            Task.Factory.StartNew(new Action(QC), CancellationToken.None, TaskCreationOptions.None, MyContext);
         }
 
         private void ToggleAudio_Click(object sender, RoutedEventArgs e)
         {
-            this.Dispatcher.BeginInvoke(new Action(SwitchAudioTrack));
+            this.Dispatcher.BeginInvoke(new Action(TD));
         }
 
         private void AddSongs(object sender, RoutedEventArgs e)
@@ -404,13 +415,13 @@ namespace A
             if (WindowState == WindowState.Normal)
             {
                 WindowState = WindowState.Maximized;
-                lblInfo.FontSize = 16 * ratio;
+                xk.FontSize = 16 * ratio;
                 return;
             }
             if (WindowState == WindowState.Maximized)
             {
                 WindowState = WindowState.Normal;
-                lblInfo.FontSize = 16;
+                xk.FontSize = 16;
             }
         }
 
@@ -424,7 +435,7 @@ namespace A
                     lblStatus.Text = Status_Paused;
                     if (MyMusic != null)
                     {
-                        MyMusic.ToList().ForEach(MarkPaused);
+                        MyMusic.ToList().ForEach(FB);
                     }
                 }
                 else if (lblStatus.Text == Status_Paused)
@@ -437,7 +448,7 @@ namespace A
                     lblStatus.Text = Status_Playing;
                     if (MyMusic != null)
                     {
-                        MyMusic.ToList().ForEach(MarkResumed);
+                        MyMusic.ToList().ForEach(FB);
                     }
                 }
                 else if (lblStatus.Text == Status_Stopped)
@@ -446,20 +457,20 @@ namespace A
                     {
                         ProgressTimer.Start();
                     }
-                    if (CurrentSong.SongType != "DVD" && CurrentSong.SongType != "VCD" && CurrentSong.SongType != "WMA" && CurrentSong.SongType != "WMV")
+                    if (CurrentSong.SongType != SongTypeDVD && CurrentSong.SongType != SongTypeVCD && CurrentSong.SongType != SongTypeWMA && CurrentSong.SongType != SongTypeWMV)
                     {
                         EvrPlayer.Visibility = System.Windows.Visibility.Visible;
                         if (Config.EnableSmallVideo)
                         {
                             SelectOpenFile(GetBackgroundSong(BackGround.SmallVideo));
-                            CurrentBackground = BackGround.Video;
+                            xa = BackGround.Video;
                         }
                     }
                     EvrPlayer.PlayMedia();
                     lblStatus.Text = Status_Playing;
                     if (MyMusic != null)
                     {
-                        MyMusic.ToList().ForEach(MarkPlaying);
+                        MyMusic.ToList().ForEach(FB);
                     }
                 }
                 else if (lblStatus.Text == Status_Idle || lblStatus.Text == string.Empty)
@@ -476,7 +487,7 @@ namespace A
             {
                 try
                 {
-                    SongInfo next = SongLibrary.Queue[0];
+                    SongInfo next = SongLibrary.bfn[0];
                     CurrentSong = next;
                     if (SelectOpenFile(next) == 0)
                     {
@@ -484,7 +495,7 @@ namespace A
                     }
                     if (MyMusic != null)
                     {
-                        MyMusic.ToList().ForEach(MarkStarted);
+                        MyMusic.ToList().ForEach(FB);
                     }
                 }
                 catch (Exception ex)
@@ -516,7 +527,7 @@ namespace A
                 }
                 CurrentPathfromDB = string.Empty;
                 this.Cursor = Cursors.Wait;
-                if (lblStatus.Text == Status_Playing)
+                if (lblStatus.Text == Status_Playing || lblStatus.Text == Status_Ended)
                 {
                     EvrPlayer.StopMedia();
                 }
@@ -526,18 +537,18 @@ namespace A
                     {
                         ProgressTimer.Stop();
                     }
-                    if (LicenseKeys[0] != Config.Password)
+                    if (va[0] != Config.Password)
                     {
                         Config.IsVIP = 0;
                     }
-                    if (RegisteredMachines.Contains(MachineId))
+                    if (aat.Contains(aau))
                     {
-                        if (LicenseKeys[1] == Config.Password)
+                        if (va[1] == Config.Password)
                         {
                             Config.IsVIP = 1;
                         }
                     }
-                    this.Dispatcher.BeginInvoke(new Action(CallBackPlayNext));
+                    this.Dispatcher.BeginInvoke(new Action(WD));
                 }
             }
         }
@@ -551,10 +562,10 @@ namespace A
                     ProgressTimer.Stop();
                 }
             }
-            if (SongLibrary.Queue.Count > 0)
+            if (SongLibrary.bfn.Count > 0)
             {
-                SongInfo next = SongLibrary.Queue[0];
-                LastVolume = UnsetVolume;
+                SongInfo next = SongLibrary.bfn[0];
+                wf = UnsetVolume;
                 CurrentSong = next;
                 ShowSongInfo();
                 if (SelectOpenFile(CurrentSong) < 0)
@@ -562,25 +573,25 @@ namespace A
                     SkipSong();
                 }
             }
-            else if (SongLibrary.BackgroundCount > 0 && !NoAutoBackground)
+            else if (SongLibrary.get_AB() > 0 && !ue)
             {
                 PlayRandomBackground();
             }
             else if (BgEffectBrush != null && !usebgimage)
             {
                 MainGrid.Background = BgEffectBrush;
-                StopWatch.Position = TimeSpan.FromMilliseconds((double)BgVideoStart);
+                StopWatch.Position = TimeSpan.FromMilliseconds((double)yf);
                 StopWatch.Play();
                 StartWatch.Start();
                 usebgimage = true;
             }
-            else if (BgImageBrush != null)
+            else if (yy != null)
             {
-                MainGrid.Background = BgImageBrush;
+                MainGrid.Background = yy;
             }
-            else if (DefaultBgBrush != null)
+            else if (yx != null)
             {
-                MainGrid.Background = DefaultBgBrush;
+                MainGrid.Background = yx;
             }
         }
 
@@ -640,7 +651,7 @@ namespace A
         {
             string memberText;
             float volume;
-            lock (infoLock)
+            lock (wy)
             {
                 if (Config.IsVIP == 1)
                 {
@@ -659,9 +670,9 @@ namespace A
                     }
                     lblMessage.FontSize = Config.DisplayFontSize * ratio;
                     lblMessage.Text = CurrentSong.NewFilename + InfoSeparator;
-                    lblMessage.Text = lblMessage.Text + CurrentSong.Category + CodeSeparator + CurrentSong.Code.TrimStart()
-                        + Lang.DurationText(Config.Language) + TimeSpan.FromMilliseconds((double)SongLengthMs).ToString().Substring(0, 8);
-                    lblMessage.Text = lblMessage.Text + Lang.CountText(Config.Language) + PlayCount.ToString();
+                    lblMessage.Text = lblMessage.Text + CurrentSong.Classified + CodeSeparator + CurrentSong.Code.TrimStart()
+                        + Lang.DurationText(Config.Language) + TimeSpan.FromMilliseconds((double)yc).ToString().Substring(0, 8);
+                    lblMessage.Text = lblMessage.Text + Lang.CountText(Config.Language) + CurrentSong.bfd.ToString();
                     lblMessage.Text = lblMessage.Text + Lang.TrackText(Config.Language) + EvrPlayer.AudioTrackName;
                     lblMessage.Text = lblMessage.Text + memberText;
                     lblMessage.Text = lblMessage.Text + VolumeLabel + (volume * 100f) + VolumeUnit;
@@ -682,7 +693,7 @@ namespace A
         {
             lblMessage.Text = string.Empty;
             lblMessage.Visibility = System.Windows.Visibility.Hidden;
-            tbarea.Visibility = System.Windows.Visibility.Hidden;
+            afj.Visibility = System.Windows.Visibility.Hidden;
             MessageTimer.Stop();
         }
 
@@ -695,19 +706,19 @@ namespace A
             string filter5 = FilterName5;
             if (EvrPlayer != null)
             {
-                Filter1Exists = EvrPlayer.HasFilter(filter1);
+                vf = EvrPlayer.HasFilter(filter1);
                 if (EvrPlayer.HasFilter(filter2))
                 {
-                    Ac3FilterExists = true;
-                    EvrPlayer.AC3FilterExist = Ac3FilterExists;
+                    vd = true;
+                    EvrPlayer.AC3FilterExist = vd;
                 }
                 else
                 {
-                    Ac3FilterExists = false;
+                    vd = false;
                 }
-                Filter3Exists = EvrPlayer.HasFilter(filter3);
-                Filter4Exists = EvrPlayer.HasFilter(filter4);
-                Filter5Exists = EvrPlayer.HasFilter(filter5);
+                ve = EvrPlayer.HasFilter(filter3);
+                vh = EvrPlayer.HasFilter(filter4);
+                vi = EvrPlayer.HasFilter(filter5);
             }
         }
 
@@ -734,7 +745,7 @@ namespace A
 
         public void PlayRandomBackground()
         {
-            if (SongLibrary.Backgrounds.Count == 0)
+            if (SongLibrary.get_AB() == 0)
             {
                 MessageBox.Show(NoBackgroundMessage);
                 return;
@@ -745,15 +756,15 @@ namespace A
                 {
                     if (Config.ShuffleBG == 0)
                     {
-                        int index = random.Next(SongLibrary.BackgroundCount - 1);
+                        int index = random.Next(SongLibrary.get_AB() - 1);
                         if (CurrentSong != null)
                         {
                             while (index == CurrentSong.Index)
                             {
-                                index = random.Next(SongLibrary.BackgroundCount - 1);
+                                index = random.Next(SongLibrary.get_AB() - 1);
                             }
                         }
-                        nextBackground = SongLibrary.GetBackgroundSong(index);
+                        nextBackground = SongLibrary.deg(index);
                         if (!File.Exists(nextBackground.FullPath))
                         {
                             nextBackground = null;
@@ -761,14 +772,14 @@ namespace A
                     }
                     else
                     {
-                        int fileIndex = random.Next(SongLibrary.BackgroundFiles.Count - 1);
-                        if (!File.Exists(SongLibrary.BackgroundFiles[fileIndex]))
+                        int fileIndex = random.Next(SongLibrary.bfq.Count - 1);
+                        if (!File.Exists(SongLibrary.bfq[fileIndex]))
                         {
                             nextBackground = null;
                         }
                         else
                         {
-                            string file = SongLibrary.BackgroundFiles[fileIndex];
+                            string file = SongLibrary.bfq[fileIndex];
                             string extension = file.Substring(file.Length - 3, 3);
                             nextBackground = new SongInfo(fileIndex, file, "", "", "", "", file, extension, "", "", 0, SourcePrimary, 0, false, 0, ")", ")", UnsetVolume, ")");
                         }
@@ -786,6 +797,174 @@ namespace A
             {
                 MessageBox.Show(ex.ToString());
             }
+        }
+
+        // The window's members under the names the code above calls them by, and the values it names.
+        internal int CB(NL song) { return SelectOpenFile(song); }
+        internal void QB() { StopSong(); }
+        internal void WB() { SkipSong(); }
+        internal void XB() { PlayNextFromQueue(); }
+        internal void HC() { PlayRandomBackground(); }
+        private VIPplayer EvrPlayer { get { return wz; } }
+        private MelveDex.Config Config { get { return yp; } }
+        private GM SongLibrary { get { return xz; } }
+        internal NL CurrentSong { get { return yi; } set { yi = value; } }
+        private TextBlock lblMessage { get { return afl; } }
+        private LL lblStatus { get { return yj; } }
+        private DispatcherTimer MessageTimer { get { return xs; } }
+        private DispatcherTimer ProgressTimer { get { return xv; } }
+        private List<CN> MyMusic { get { return vo; } }
+        private List<NL> SongInfoList { get { return xz.bfn; } }
+        private AO MyPlayer { get { return xo; } set { xo = value; } }
+        private double ratio { get { return xi; } }
+        private Grid MainGrid { get { return aet; } }
+        private MediaElement StopWatch { get { return zb; } }
+        private DispatcherTimer StartWatch { get { return xy; } }
+        private VisualBrush BgEffectBrush { get { return yz; } }
+        private bool usebgimage { get { return ze; } set { ze = value; } }
+        private string CurrentPathfromDB { get { return zf; } set { zf = value; } }
+        private bool IsFileMissing { get { return yg; } set { yg = value; } }
+        private bool IsSong4Skip { get { return wm; } set { wm = value; } }
+        private Random random { get { return vb; } }
+        private NL nextBackground { get { return vc; } set { vc = value; } }
+        private bool IsClosing { get { return xv == null; } }
+        private string Status_Playing { get { return VO.AB(14203); } }
+        private string Status_Ended { get { return VO.AB(15099); } }
+        private const string Status_Paused = edc.bam;
+        private const string Status_Stopped = "Stopped";
+        private const string Status_Idle = "Idle";
+        // the song types (NL.Type) whose lyrics the window draws: the AO ones (audio, online) and the GK one
+        private string SongTypeDVD { get { return VO.AB(10100); } }
+        private string SongTypeWMA { get { return VO.AB(10078); } }
+        private string SongTypeWMV { get { return VO.AB(10087); } }
+        private string SongTypeVCD { get { return VO.AB(14330); } }
+        private string SourcePrimary { get { return VO.AB(15573); } }
+        private const string SourceSecondary = "zzzz";
+        private const string ServerOn = "on";
+        private const string ServerFolder = "wma";
+        private const float UnsetVolume = 0f;
+        private const double MessageSeconds = 5.0;
+        private const double InfoSeconds = 8.0;
+        private const string FileNotFoundPrefix = "File not found: ";
+        private const string FileNotFoundSuffix = "";
+        private const string QueueListPrefix = "Queue=";
+        private const string NowPlayingPrefix = "Now playing: ";
+        private const string NoBackgroundMessage = "The song catalogue is empty: no song to play at random.";
+        private const string TitleSeparator = " - ";
+        private const string InfoSeparator = " - ";
+        private const string CodeSeparator = "  #";
+        private const string VolumeLabel = "  Volume: ";
+        private const string VolumeUnit = "%";
+        private const string LatencyLabel = "  Latency: ";
+        private const string LatencyUnit = " ms";
+        private const string KeyLabel = "  Key: ";
+        private const string TempoLabel = "  Tempo: ";
+        private const string DesiredToneLabel = "  Singer's key: ";
+        private const string FilterName1 = "ffdshow Audio Decoder";
+        private const string Ac3FilterName = "AC3Filter";
+        private const string FilterName3 = "LAV Audio Decoder";
+        private const string FilterName4 = "Haali Media Splitter";
+        private const string FilterName5 = "LAV Splitter Source";
+
+        // the lyric file of a song: the one the catalogue names, else the .lrc file beside the song
+        private string LyricFile(NL song)
+        {
+            if (!string.IsNullOrEmpty(song.Lyric) && File.Exists(song.Lyric))
+            {
+                return song.Lyric;
+            }
+            return Path.ChangeExtension(song.SongPath, ".lrc");
+        }
+
+        // the cursor follows the player's state (busy while it opens, starts or pauses)
+        private void Finished()
+        {
+            CB(xc, wz.m_state);
+        }
+
+        // the GK lyrics of the song just opened: its first two lines wait on the screen (a song with fewer has none)
+        private void searchGKList()
+        {
+            yv = yw = true;
+            ys = yq = yr = 0;
+            if (xp.axf.Count < 2)
+            {
+                xp = null;
+                return;
+            }
+            DisplayText();
+        }
+
+        // before the wait for a song (PD): what is coming
+        private void AC()
+        {
+            ShowSongInfo();
+        }
+
+        // a song starts (OD): its length, tracks, the playing state and the recording
+        private void AD()
+        {
+            InitializePlayback();
+        }
+
+        // a song of the catalogue starts: the notes heard in it and its tempo are taken afresh, for the beat timer
+        private void BC()
+        {
+            wd.Clear();
+            we = false;
+            wb = wz.Tempo;
+            zx.Start();
+        }
+
+        // the song has started: in the key the singer chose
+        private void PC()
+        {
+            KZ.CB(wz);
+        }
+
+        // the song after an applause is open (PD in random mode): the random mode ends and it waits as any song
+        private void JC()
+        {
+            uh = false;
+            PD();
+        }
+
+        // random mode (OD after the score): an applause plays and the score is commented
+        private void MC()
+        {
+            PlayRandomSong();
+            ShowScore();
+        }
+
+        // applause after a song sung to its end: the score counts up (XD), then MC
+        private void IC()
+        {
+            QueueDisplayUpdate();
+        }
+
+        // the message and the score leave the screen (the info timer xs)
+        private void EC()
+        {
+            HideMessage();
+            afk.Visibility = System.Windows.Visibility.Hidden;
+        }
+
+        // the video that stands in for a song's own picture: one of the background videos, at random
+        private NL GetBackgroundSong(BackGround kind)
+        {
+            if (xz.bfq.Count == 0)
+            {
+                return null;
+            }
+            int index = vb.Next(xz.bfq.Count);
+            string file = xz.bfq[index];
+            return new NL(index, file, string.Empty, string.Empty, string.Empty, string.Empty, file, Path.GetExtension(file), kind.ToString(), string.Empty, 0, SourcePrimary, 0, false, 0, string.Empty, string.Empty, UnsetVolume, string.Empty);
+        }
+
+        // a song of type "denon" keeps its picture in the "dv.mpg" file beside it
+        private string ResolveDenonPath(string path)
+        {
+            return Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path) + "dv.mpg");
         }
     }
 }

@@ -152,6 +152,7 @@ namespace A
                     break;
             }
             wz.oo = yp.AspectRatio;
+            CB(new StretchEventArgs { stretch = yp.AspectRatio == MFVideoAspectRatioMode.PreservePixel ? System.Windows.Media.Stretch.None : yp.AspectRatio == MFVideoAspectRatioMode.NonLinearStretch ? System.Windows.Media.Stretch.UniformToFill : System.Windows.Media.Stretch.Uniform });
             foreach (MenuItem children1 in aea.Items)
                 if (children1.Name == source.Name)
                     children1.IsChecked = true;
@@ -304,6 +305,7 @@ namespace A
                 yp.BackGroundFile = ss1.Header.ToString() + edc.Ke;
                 xa = BackGround.WebCam;
                 wz.BG_IsWebCam = true;
+                wz.Visibility = Visibility.Visible;
 
                 tz.Start();
             }
@@ -419,13 +421,13 @@ namespace A
         internal void DefaultAudioTrack(object sender, RoutedEventArgs e)
         {
             var ss1 = sender as MenuItem;
-            yp.AudioTrack = ss1.Name;
+            yp.AudioTrack = ss1.Name == cdc.Right ? VO.AB(9899) : VO.AB(7203);
             if (ss1.Name == cdc.Right)
             {
                 ael.IsChecked = true;
                 if (yj.Source.ToString() == edc.Xe)
                 {
-                    zk = cdc.Right;
+                    zk = VO.AB(9899);
                     IZ.CB(wz, zk);
                 }
             }
@@ -434,7 +436,7 @@ namespace A
                 aek.IsChecked = true;
                 if (yj.Source.ToString() == edc.Xe)
                 {
-                    zk = cdc.Left;
+                    zk = VO.AB(7203);
                     IZ.CB(wz, zk);
                 }
             }
@@ -561,7 +563,7 @@ namespace A
         {
             if (yj.Source.ToString() == edc.Xe)
             {
-                zk = zm.IY(wz);
+                zk = SGB.AB(wz);
                 wz.IsSwap = xz.def(xz.bff[0]);
                 if (wz.IsSwap == true)
                 {
@@ -589,9 +591,10 @@ namespace A
         internal void ResolutionsTimer_Tick(object sender, EventArgs e)
         {
 
-            if (wz.MediaTypeStrings != null)
+            if (wz.MediaTypeStrings != null && wz.MediaTypeStrings.Count > 0)
             {
                 tz.Stop();
+                ady.Items.Clear();
                 foreach (var item in wz.MediaTypeStrings)
                 {
                     MenuItem menuitem = new MenuItem();
@@ -612,15 +615,7 @@ namespace A
         {
             var menuitem2 = sender as MenuItem;
             e.Handled = true;
-            var Dispatcher2 = this.Dispatcher.BeginInvoke(new Action(() =>
-            {
-                wz.PreferMediaType = int.Parse(menuitem2.Name.ToString().Last().ToString()) - 1;
-                if (wz.OpenUri != null)
-                {
-                    TY.CB(wz);
-                    OpenFile.Invoke(wz.OpenUri);
-                }
-            }), new object[] { });
+            var Dispatcher2 = this.Dispatcher.BeginInvoke(new Action(new DF { bpi = this, bpj = menuitem2 }.AB), new object[] { });
         }
 
         internal void RestartWebCamTimer_Tick(object sender, EventArgs e)
@@ -735,7 +730,7 @@ namespace A
                     i = vb.Next(xz.bfq.Count);
                     bph = xz.bfq[i];
                     zb.Source = new Uri(bph);
-                    zb.LoadedBehavior = System.Windows.Controls.MediaState.Play;
+                    zb.LoadedBehavior = System.Windows.Controls.MediaState.Manual;
                     zb.Play();
                     zb.Volume = 0.01;
                 }
@@ -747,6 +742,97 @@ namespace A
                     xy.Interval = TimeSpan.FromMilliseconds(yd);
                     xy.Start();
                 }
+            }
+        }
+
+        // full screen on the window's screen, or back to its size; the video follows the new size (WM_SIZE sets vj/vk)
+        internal void UB()
+        {
+            if (WindowState == WindowState.Normal)
+            {
+                WindowState = WindowState.Maximized;
+            }
+            else if (WindowState == WindowState.Maximized)
+            {
+                WindowState = WindowState.Normal;
+            }
+            PB(vj, vk);
+        }
+
+        private Action<string> OpenFile { get { return dcm; } }
+
+        // opens a background: a webcam kept by name (SelectWebcam stores it with edc.Ke), else the file CF shows
+        private void dcm(string bph)
+        {
+            if (bph.EndsWith(edc.Ke))
+            {
+                SelectWebCam(bph.Substring(0, bph.Length - edc.Ke.Length));
+                return;
+            }
+            new CF { bpg = this, bph = bph }.AB();
+        }
+
+        // a VCD track chosen as background: the disc folder (MPEGAV) of the .dat file, looped behind the lyrics as a background video
+        private void dcp(string folder)
+        {
+            foreach (System.IO.DriveInfo drive in System.IO.DriveInfo.GetDrives())
+            {
+                string path = System.IO.Path.Combine(drive.Name, folder);
+                if (!drive.IsReady || !System.IO.Directory.Exists(path))
+                {
+                    continue;
+                }
+                string[] tracks = System.IO.Directory.GetFiles(path, "*.dat");
+                if (tracks.Length == 0)
+                {
+                    continue;
+                }
+                if (yz == null)
+                {
+                    yz = new System.Windows.Media.VisualBrush();
+                }
+                zb.Source = new Uri(tracks[0]);
+                zb.LoadedBehavior = MediaState.Manual;
+                zb.Play();
+                zb.Volume = 0.0;
+                yz.Visual = zb;
+                ze = false;
+                aet.Background = yz;
+                xa = BackGround.Video;
+                CB(MGB.AB(BackGround.Video));
+                xb = xa;
+                wz.BG_IsWebCam = false;
+                return;
+            }
+        }
+
+        // the decoders and splitters the player finds: Loaded adds a menu item for each, CreatePlayer's flags follow
+        private void FC()
+        {
+            vd = wz.HasFilter("AC3Filter");
+            vf = wz.HasFilter("ffdshow Audio Decoder");
+            ve = wz.HasFilter("LAV Audio Decoder");
+            vh = wz.HasFilter("Haali Media Splitter");
+            vi = wz.HasFilter("LAV Splitter");
+            wz.AC3FilterExist = vd;
+            wz.FFdshowAudioExist = vf;
+            wz.LAVAudioDecoderExist = ve;
+        }
+
+        // the rotate-time items: Header = seconds between background images, 0 = no rotation
+        private void RotateTime_Click(object sender, RoutedEventArgs e)
+        {
+            MenuItem item = sender as MenuItem;
+            yp.RotateTime = int.Parse(item.Header.ToString());
+            foreach (MenuItem children1 in acx.Items)
+            {
+                children1.IsChecked = children1 == item;
+            }
+            ua.Stop();
+            if (yp.RotateTime > 0)
+            {
+                ua.Interval = TimeSpan.FromSeconds(yp.RotateTime);
+                ua.Start();
             }
         }
 

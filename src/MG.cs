@@ -1,11 +1,10 @@
 namespace A;
-using System;
 using System.IO;
 using System.Windows.Input;
 
 // The key map: the keys that give the player's commands (set them to a remote keyboard's keys). The window
-// turns each into the command key its dispatcher knows. Kept as "Command=Key" lines in keymap.txt in the
-// settings folder; a line that is missing or unreadable leaves the default.
+// turns each into the command key its dispatcher knows. Kept as "Command=key number" lines (the numbers of
+// System.Windows.Input.Key) in keymap.txt in the settings folder; a line missing or unreadable leaves the default.
 internal sealed class MG
 {
     private const string FileName = "keymap.txt";
@@ -30,22 +29,22 @@ internal sealed class MG
         foreach (string line in File.ReadAllLines(path))
         {
             string[] parts = line.Split('=');
-            Key key;
-            if (parts.Length != 2 || !Enum.TryParse(parts[1].Trim(), out key))
+            int key;
+            if (parts.Length != 2 || !int.TryParse(parts[1].Trim(), out key))
             {
                 continue;
             }
             switch (parts[0].Trim())
             {
-                case "VolumeUp": FB = (int)key; break;
-                case "VolumeDown": EB = (int)key; break;
-                case "Enter": aif = (int)key; break;
-                case "ToneUp": aig = (int)key; break;
-                case "ToneDown": DB = (int)key; break;
-                case "PreviousReserved": GB = (int)key; break;
-                case "NextReserved": HB = (int)key; break;
-                case "NextSong": IB = (int)key; break;
-                case "SwapChannel": JB = (int)key; break;
+                case "VolumeUp": FB = key; break;
+                case "VolumeDown": EB = key; break;
+                case "Enter": aif = key; break;
+                case "ToneUp": aig = key; break;
+                case "ToneDown": DB = key; break;
+                case "PreviousReserved": GB = key; break;
+                case "NextReserved": HB = key; break;
+                case "NextSong": IB = key; break;
+                case "SwapChannel": JB = key; break;
             }
         }
     }
@@ -54,9 +53,8 @@ internal sealed class MG
     {
         File.WriteAllLines(Path.Combine(folder, FileName), new string[]
         {
-            "VolumeUp=" + (Key)FB, "VolumeDown=" + (Key)EB, "Enter=" + (Key)aif, "ToneUp=" + (Key)aig,
-            "ToneDown=" + (Key)DB, "PreviousReserved=" + (Key)GB, "NextReserved=" + (Key)HB,
-            "NextSong=" + (Key)IB, "SwapChannel=" + (Key)JB
+            "VolumeUp=" + FB, "VolumeDown=" + EB, "Enter=" + aif, "ToneUp=" + aig, "ToneDown=" + DB,
+            "PreviousReserved=" + GB, "NextReserved=" + HB, "NextSong=" + IB, "SwapChannel=" + JB
         });
     }
 }

@@ -318,19 +318,19 @@ namespace A
             if (language == VO.AB(7259))
             {
                 this.abu.Header = XJ.WQ;
-                (((MenuItem) this.Resources[VO.AB(14049)]).Items[0] as MenuItem).Header = XJ.ZE;
-                (((MenuItem) this.Resources[VO.AB(14049)]).Items[1] as MenuItem).Header = XJ.HF;
-                (((MenuItem) this.Resources[VO.AB(14049)]).Items[2] as MenuItem).Header = XJ.LF;
-                (((MenuItem) this.Resources[VO.AB(14049)]).Items[3] as MenuItem).Header = XJ.QF;
-                (((MenuItem) this.Resources[VO.AB(14049)]).Items[4] as MenuItem).Header = XJ.UF;
-                (((MenuItem) this.Resources[VO.AB(14049)]).Items[5] as MenuItem).Header = XJ.YF;
-                (((MenuItem) this.Resources[VO.AB(14049)]).Items[6] as MenuItem).Header = XJ.CG;
+                (((MenuItem) this.Resources[VO.AB(14049)]).Items[1] as MenuItem).Header = XJ.ZE;
+                (((MenuItem) this.Resources[VO.AB(14049)]).Items[2] as MenuItem).Header = XJ.HF;
+                (((MenuItem) this.Resources[VO.AB(14049)]).Items[3] as MenuItem).Header = XJ.LF;
+                (((MenuItem) this.Resources[VO.AB(14049)]).Items[4] as MenuItem).Header = XJ.QF;
+                (((MenuItem) this.Resources[VO.AB(14049)]).Items[5] as MenuItem).Header = XJ.UF;
+                (((MenuItem) this.Resources[VO.AB(14049)]).Items[6] as MenuItem).Header = XJ.YF;
+                (((MenuItem) this.Resources[VO.AB(14049)]).Items[7] as MenuItem).Header = XJ.CG;
                 (((MenuItem) this.Resources[VO.AB(14049)]).Items[8] as MenuItem).Header = XJ.CB(VO.AB(7259));
-                (((MenuItem) this.Resources[VO.AB(14049)]).Items[9] as MenuItem).Header = XJ.VE;
+                (((MenuItem) this.Resources[VO.AB(14049)]).Items[0] as MenuItem).Header = XJ.VE;
                 this.afr.Columns[0].Header = XJ.BE;
                 this.afr.Columns[1].Header = XJ.FE;
                 this.afr.Columns[2].Header = XJ.NE;
-                if (this.ace.Items.Count >= 6)
+                if (this.ace.Items.Count >= 7)
                 {
                     (this.ace.Items[4] as MenuItem).Header = XJ.PD;
                     (this.ace.Items[6] as MenuItem).Header = XJ.TD;
@@ -388,7 +388,7 @@ namespace A
                 this.afr.Columns[0].Header = XJ.CE;
                 this.afr.Columns[1].Header = XJ.GE;
                 this.afr.Columns[2].Header = XJ.OE;
-                if (this.ace.Items.Count >= 6)
+                if (this.ace.Items.Count >= 7)
                 {
                     (this.ace.Items[4] as MenuItem).Header = XJ.QD;
                     (this.ace.Items[6] as MenuItem).Header = XJ.UD;
@@ -446,7 +446,7 @@ namespace A
                 this.afr.Columns[0].Header = XJ.DE;
                 this.afr.Columns[1].Header = XJ.HE;
                 this.afr.Columns[2].Header = XJ.PE;
-                if (this.ace.Items.Count >= 6)
+                if (this.ace.Items.Count >= 7)
                 {
                     (this.ace.Items[4] as MenuItem).Header = XJ.RD;
                     (this.ace.Items[6] as MenuItem).Header = XJ.VD;
@@ -505,7 +505,7 @@ namespace A
                 this.afr.Columns[0].Header = XJ.EE;
                 this.afr.Columns[1].Header = XJ.IE;
                 this.afr.Columns[2].Header = XJ.QE;
-                if (this.ace.Items.Count >= 6)
+                if (this.ace.Items.Count >= 7)
                 {
                     (this.ace.Items[4] as MenuItem).Header = XJ.SD;
                     (this.ace.Items[6] as MenuItem).Header = XJ.WD;

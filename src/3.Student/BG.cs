@@ -811,7 +811,7 @@ namespace A
             clients.ForEach(new Action<CN>(this.QB));
         }
 
-        // 22: the recording switched by a phone, as the menu's record item does it
+        // 22: the recording switched by a phone, as the REC button does it (which finds the setting not yet flipped)
         private void smallneedoff_UserChanged()
         {
             if (this.yp.EnableAudioRecord == 1)
@@ -820,6 +820,7 @@ namespace A
             }
             else
             {
+                this.yp.EnableAudioRecord = 1;
                 this.DisableRecording();
             }
         }

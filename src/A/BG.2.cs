@@ -484,6 +484,8 @@ namespace A
             else
             {
                 this.aac.Visibility = (Visibility)WO.AB(24092);
+                this.aad.Interval = TimeSpan.FromSeconds(WO.dao(24084));
+                this.aad.Start();
             }
         }
         private void SearchLabelTimeout_Tick(object sender, EventArgs e)
@@ -784,6 +786,7 @@ namespace A
                 LIB.AB(songData, this.afj.Text);
                 this.wv = WO.AB(24368);
                 this.afj.Visibility = (Visibility)WO.AB(24372);
+                this.CB(true);
             }
         }
         internal void RemoveReservedSong(NL song)
@@ -806,19 +809,19 @@ namespace A
         // the song number typed, volume, tone, the reserved strip, full screen, channel swap and next song.
         internal void CB(Key key)
         {
+            // the number typed so far is the one shown, until the entry times out (Timeout_Tick hides xk)
+            this.wo = this.xk.Visibility == Visibility.Visible ? Convert.ToString(this.xk.Content) : string.Empty;
             if ((key >= Key.D0 && key <= Key.D9) || (key >= Key.NumPad0 && key <= Key.NumPad9))
             {
-                this.wo += (key >= Key.NumPad0 ? key - Key.NumPad0 : key - Key.D0).ToString();
-                this.xk.Content = this.wo;
+                this.xk.Content = this.wo + (key >= Key.NumPad0 ? key - Key.NumPad0 : key - Key.D0).ToString();
                 return;
             }
             switch (key)
             {
                 case Key.Back:
-                    if (!string.IsNullOrEmpty(this.wo))
+                    if (this.wo.Length > 0)
                     {
-                        this.wo = this.wo.Substring(0, this.wo.Length - 1);
-                        this.xk.Content = this.wo;
+                        this.xk.Content = this.wo.Substring(0, this.wo.Length - 1);
                     }
                     break;
                 case Key.Return:
@@ -864,18 +867,12 @@ namespace A
             {
                 return;
             }
-            this.wo = string.Empty;
             this.xu.Stop();
             this.xk.Visibility = Visibility.Hidden;
             NL songData = this.xz.AB(number);
             if (songData == null)
             {
-                this.afl.FontSize = this.yp.DisplayFontSize * this.xi;
-                this.afl.Text = XJ.DB(this.yp.Language) + " " + number;
-                Canvas.SetLeft(this.afl, (this.vj - this.afl.ActualWidth) / 2.0);
-                this.afl.Visibility = Visibility.Visible;
-                this.xs.Interval = TimeSpan.FromSeconds(3.0);
-                this.xs.Start();
+                this.ShowNotice(XJ.DB(this.yp.Language) + " " + number);
                 return;
             }
             if (RTB.AB(JGB.AB(this.yj), VO.AB(14203)))
@@ -1004,11 +1001,11 @@ namespace A
                 {
                     if (owner.yp.EnableAudioRecord == 1)
                     {
-                        owner.DisableRecording();
+                        owner.RecordOption_Unchecked(this.bqz, new RoutedEventArgs());
                     }
                     else
                     {
-                        owner.EnableRecording();
+                        owner.RecordOption_Checked(this.bqz, new RoutedEventArgs());
                     }
                 }
                 else if (this.bqz == owner.agc)

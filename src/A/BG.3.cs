@@ -8,6 +8,7 @@ namespace A {
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Markup;
+    using E = MelveDex.EVRPlayer.VIPplayer.PlayerState;
     
     
     internal sealed partial class BG : System.Windows.Window, GraphEventCallback {
@@ -131,7 +132,6 @@ namespace A {
                 zb.Play();
                 xy.Interval = TimeSpan.FromMilliseconds(yd);
                 xy.Start();
-                ze = false;
             }
         }
         

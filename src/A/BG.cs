@@ -328,6 +328,7 @@ namespace A
                 vl.KeyDown += new EventHandler<RemoteControl.RemoteKeyEventArgs>(remote_ButtonDown);
                 vl.Connected += new EventHandler<EventArgs>(remote_Connected);
                 vl.Disconnected += new EventHandler<EventArgs>(remote_Disconnected);
+                vl.LevelChanged += new EventHandler<EventArgs>(remote_BatteryLifeChanged);
                 vl.Start();
             }
             catch (Exception)
@@ -336,6 +337,7 @@ namespace A
         }
         private void remote_BatteryLifeChanged(object sender, EventArgs e)
         {
+            Dispatcher.BeginInvoke(new Action(() => ShowNotice("Remote control battery: " + vl.Level + " %")));
         }
         private void remote_ButtonDown(object sender, RemoteControl.RemoteKeyEventArgs e)
         {
@@ -351,9 +353,22 @@ namespace A
         private void remote_Connected(object sender, EventArgs e)
         {
             vg = WO.AB(22312) != 0;
+            Dispatcher.BeginInvoke(new Action(() => ShowNotice("Remote control connected")));
         }
         private void remote_Disconnected(object sender, EventArgs e)
         {
+            vg = false;
+            Dispatcher.BeginInvoke(new Action(() => ShowNotice("Remote control disconnected")));
+        }
+        // a short message on the screen, hidden by the info timer xs
+        internal void ShowNotice(string text)
+        {
+            afl.FontSize = yp.DisplayFontSize * xi;
+            afl.Text = text;
+            Canvas.SetLeft(afl, WO.dao(22348));
+            afl.Visibility = Visibility.Visible;
+            xs.Interval = TimeSpan.FromSeconds(WO.dao(22360));
+            xs.Start();
         }
         private void CB(IntPtr handle, MelveDex.EVRPlayer.VIPplayer.PlayerState state)
         {

@@ -135,7 +135,7 @@ namespace A {
                         yq += 1;
                         word.DB();
                         if ((yq == this.afu.Children.Count)) {
-                            this.yv = false;
+                            this.yv = true;
                             if ((xp.axf.Count > ys)) {
                                 this.yt = xp.axf[ys++];
                             }
@@ -228,7 +228,7 @@ namespace A {
                             if ((xp.axf.Count > ys)) {
                                 this.yu = xp.axf[ys++];
                             }
-                            this.yw = false;
+                            this.yw = true;
                         }
                     }
                 }
@@ -308,6 +308,16 @@ namespace A {
             }
         }
 
+        // a word leaves the screen: its animation and text go
+        private void CB(KK word) {
+            XGB.AB(word);
+        }
+
+        // the GK lyrics are shown while the song has them (searchGKList keeps xp only for a song with two lines or more)
+        private bool DoingNotes() {
+            return xp != null;
+        }
+
         private void Window_Closing(object sender, System.EventArgs e) {
             DispatcherOperation op = this.Dispatcher.BeginInvoke(new Action(this.SD), (DispatcherPriority)Convert.ToInt32(1));
         }
@@ -327,7 +337,7 @@ namespace A {
 
         private void PB(short CodecNumber, short DelNumber) {
             if ((this.wz != null)) {
-                if ((yj.key != string.Empty)) {
+                if ((yj.Source != string.Empty)) {
                     this.wz.SC(CodecNumber, DelNumber);
                 }
             }
@@ -580,7 +590,7 @@ namespace A {
                         if ((this.aac.Content == null)) {
                             this.aac.Content = string.Empty;
                         }
-                        this.xz.DB(this.aac.Content.ToString(), 0, 1, 0, 1, 0, "you");
+                        this.xz.DB(this.aac.Content.ToString(), 0, 1, 0, 1, 0, "+");
                     }
                     else {
                         this.aac.Content = (this.aac.Content + kb.Content.ToString().ToLower());

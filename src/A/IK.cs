@@ -43,7 +43,7 @@ namespace A
                     label2.Content = XJ.WP;
                     this.label2_Copy.Content = XJ.YP;
                     break;
-                case "de-DE":
+                case "vi-VN":
                     label1.Content = XJ.TP;
                     btnCancel.Content = XJ.DG;
                     btnOk.Content = XJ.BL;
@@ -51,7 +51,7 @@ namespace A
                     this.label2_Copy.Content = XJ.ZP;
                     break;
 
-                case "fa-ir":
+                case "de-DE":
                     
                     label1.Content = XJ.UP;
                     btnCancel.Content = XJ.EG;
@@ -59,7 +59,7 @@ namespace A
                     label2.Content = XJ.XP;
                     this.label2_Copy.Content = XJ.AQ;
                     break;
-                case "ar-EG":
+                case "fr-FR":
                     label1.Content = XJ.VP;
                     btnCancel.Content = XJ.FG;
                     btnOk.Content = XJ.DL;

@@ -178,6 +178,15 @@ namespace A
             return firstString;
         }
 
+        // the names the player window's lyric engines use
+        internal bool ayb { get { return lyricLock; } }
+        internal List<long> ayc { get { return lyricDurations; } }
+        internal List<long> ayd { get { return lyricTimes; } }
+        internal int aye { get { return nextLine; } set { nextLine = value; } }
+        internal JK ayg { get { return tb; } }
+        internal void CB() { ResetSize(); }
+        internal void DB() { StartLyrics(); }
+
         /// <summary>
         /// Disposes everything
         /// </summary>

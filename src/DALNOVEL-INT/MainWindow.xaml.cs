@@ -22,7 +22,7 @@ namespace MelveDex
     using System.Net.Sockets;
     using DirectShowLib;
 
-    internal sealed partial class MainWindow : Window, GraphEventCallback
+    internal sealed partial class MainWindow : Window
     {
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using NAudio.Wave;
+using NAudio.Wave.SampleProviders;
 
 namespace MelveDex.EVRPlayer
 {
@@ -28,6 +29,7 @@ namespace MelveDex.EVRPlayer
         readonly object sync = new object();
         float volume = 1f;
         float[] micBlock = new float[0];
+        readonly SmbPitchShiftingSampleProvider pitch;
 
         public AudioMixer(int sampleRate)
         {
@@ -35,6 +37,14 @@ namespace MelveDex.EVRPlayer
             music = new SampleQueue(sampleRate * 4);
             mic = new SampleQueue(sampleRate * 4);
             micToRecord = new SampleQueue(sampleRate * 4);
+            pitch = new SmbPitchShiftingSampleProvider(new MusicSource(this));
+        }
+
+        // the song transposed by this frequency factor (1 = as recorded; a semitone is 2^(1/12)); the microphones are not
+        public float PitchFactor
+        {
+            get { return pitch.PitchFactor; }
+            set { pitch.PitchFactor = value; }
         }
 
         public WaveFormat WaveFormat { get; }
@@ -107,7 +117,14 @@ namespace MelveDex.EVRPlayer
             Array.Clear(micBlock, 0, count);
             lock (sync)
             {
-                music.Read(buffer, offset, count);
+                if (pitch.PitchFactor == 1f)
+                {
+                    music.Read(buffer, offset, count);
+                }
+                else
+                {
+                    pitch.Read(buffer, offset, count);
+                }
                 mic.Read(micBlock, 0, count);
             }
             Level(buffer, offset, count);
@@ -143,6 +160,28 @@ namespace MelveDex.EVRPlayer
                 float kept = samples[i + balance];
                 samples[i] = kept;
                 samples[i + 1] = kept;
+            }
+        }
+
+        // the song's samples as they wait in the mixer, read through the pitch shifter
+        sealed class MusicSource : ISampleProvider
+        {
+            readonly AudioMixer mixer;
+
+            public MusicSource(AudioMixer mixer)
+            {
+                this.mixer = mixer;
+            }
+
+            public WaveFormat WaveFormat
+            {
+                get { return mixer.WaveFormat; }
+            }
+
+            public int Read(float[] buffer, int offset, int count)
+            {
+                mixer.music.Read(buffer, offset, count);
+                return count;
             }
         }
 

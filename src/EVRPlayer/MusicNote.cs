@@ -37,6 +37,21 @@ namespace MelveDex.EVRPlayer
         }
 
         /// <summary>
+        /// The frequency factor that takes a song from its key to another by the nearest way up or down (at most 6
+        /// semitones); 1 when a key is not a note name. Minor keys count by their root ("Am" as A).
+        /// </summary>
+        public static float KeyFactor(string songKey, string singerKey)
+        {
+            int from = Array.IndexOf(SharpNames, (songKey ?? string.Empty).Trim().TrimEnd('m'));
+            int to = Array.IndexOf(SharpNames, (singerKey ?? string.Empty).Trim().TrimEnd('m'));
+            if (from < 0 || to < 0)
+            {
+                return 1f;
+            }
+            return (float)Math.Pow(2.0, ((to - from + 18) % 12 - 6) / 12.0);
+        }
+
+        /// <summary>
         /// A sung note against the song's note (both "69 A4 " from FromModelFreq, cut before '('): 1 point and a hit
         /// when they match, else 0 and a miss (the player's score at the stop is hits * 15 / (hits + misses))
         /// </summary>

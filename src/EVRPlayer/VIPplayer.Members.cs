@@ -877,6 +877,12 @@ namespace MelveDex.EVRPlayer
             DB = (float)CurrentAudioLevel * NM;
         }
 
+        // the song (key Tone) in the key the singer chose (pi.MyDesiredTone) while pitch shifting is on
+        internal void ApplyTone()
+        {
+            _out.PitchFactor = pi.EnablePitchShift ? MusicNote.KeyFactor(Tone, pi.MyDesiredTone) : 1f;
+        }
+
         public double GetVolume()
         {
             return Volume;
@@ -1148,6 +1154,15 @@ namespace MelveDex.EVRPlayer
             }
             player.OpenUri = player.SongPath;
             player.WC_IsRunning = hr >= 0;
+        }
+
+        // the webcam again, in the media type now chosen, while a webcam song's graph runs (else its next song opens it)
+        internal void RestartWebCam()
+        {
+            if (BG_IsWebCam && !WC_IsRunning && m_pGraph != null)
+            {
+                CheckWebCam(this);
+            }
         }
 
         internal static void StopMultipleCamera(VIPplayer player)

@@ -402,6 +402,20 @@ namespace A
                 peakVolume = value;
             }
         }
+        // the names the catalogue window (MelveDex.MainWindow, its NotifySong) uses; PlayerCount = the player the song was reserved for
+        public int SongNumber { get { return SongNum; } }
+        public string SongSinger { get { return Singer; } set { Singer = value; } }
+        public string SongAuthor { get { return Author; } set { Author = value; } }
+        public int PlayerCount { get; set; }
+        // the names the player window's readable code (src/BG.xaml.cs) uses; Source = the language the song servers are chosen by
+        internal string FullPath { get { return SongPath; } }
+        internal string SongType { get { return Type; } }
+        internal string Key { get { return Tone; } }
+        internal string NewFilename { get { return SongTitle; } }
+        internal int Index { get { return SongNum; } }
+        internal string Code { get { return SongNum.ToString(); } }
+        internal string Source { get { return Language; } }
+        internal float MaxVolume { get { return PeakVolume; } set { PeakVolume = value; } }
         #endregion
 
         #region 事件

@@ -183,7 +183,7 @@ namespace A
 			this.xs.Interval = TimeSpan.FromSeconds(WO.dao(20944));
 			this.xs.Start();
 		}
-		private void ShowSongInfo()
+		internal void NC()
 		{
 			if (xz.bfn.Count > WO.AB(20952))
 			{
@@ -349,6 +349,7 @@ namespace A
 			CIB.AB(wz, new EventHandler<VolumeEventArgs>(k_player_LineInVolumeChanged));
 			BIB.AB(wz, new PlayerEventHandler(k_player_PlayStarted));
 			AIB.AB(wz);
+			Dispatcher.BeginInvoke(yp.EnablePitchShift ? new Action(AE) : new Action(BE));
 			if (RTB.AB(yp.AudioDriver, VO.AB(8613)))
 			{
 				ZHB.AB(wz);

@@ -114,7 +114,7 @@ namespace A
                 {
                     this.wz.Visibility = Visibility.Visible;
                 }
-                if (this.uh || this.yp.ClapOff != 0 || JGB.AB(this.yj) != "OFF")
+                if (this.uh || this.yp.ClapOff != 0 || JGB.AB(this.yj) != VO.AB(15099))
                 {
                     this.XB();
                 }
@@ -496,17 +496,17 @@ namespace A
 
         private void NE()
         {
-            if (JGB.AB(this.yj) == "PATTERN_ONCE")
+            if (!this.yp.PlayNextSong)
             {
                 this.agf.Text = "单调/一遍";
                 this.age.UpdateLayout();
             }
-            if (JGB.AB(this.yj) == "ALL_LOOP")
+            if (this.yp.PlayNextSong)
             {
                 this.agf.Text = "II/列";
                 this.age.UpdateLayout();
             }
-            else if (JGB.AB(this.yj) != "ALL_LOOP")
+            else if (!this.yp.PlayNextSong)
             {
                 this.agf.Text = "单调/一遍";
                 this.age.UpdateLayout();

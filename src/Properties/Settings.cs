@@ -71,4 +71,12 @@ internal sealed class Settings : ApplicationSettingsBase
     {
         get { return (string)this["PublicIPService"]; }
     }
+
+    // the updater's (IM) version file: the newest version on its first line, its setup's address on the second
+    [UserScopedSetting]
+    [DefaultSettingValue("http://localhost/update.txt")]
+    public string UpdateServer
+    {
+        get { return (string)this["UpdateServer"]; }
+    }
 }

@@ -25,7 +25,8 @@ namespace A
 		private NL[] sortBuffer;
 		private string expandedListPath;
 		public string bfv;
-		private List<NL> songList;
+		public List<NL> songList;
+		public List<int> bff = new List<int>();
 		private ObservableCollection<NL> outList;
 		private ObservableCollection<NL> reservedOutList;
 		private object syncRoot = new object();
@@ -42,6 +43,27 @@ namespace A
                 songList = value;
             }
         }
+        // the queue and the song lookups under the names the web remote's commands (RC) use
+        public List<NL> songlist { get { return bfn; } }
+        public NL ExecuteOneRetSong(int id) { return AB(id); }
+        public NL ExecuteOneRetSong(int id, string tag) { return AB(id, tag); }
+        // the names the catalogue window (MelveDex.MainWindow, its MusicState) and the online lists (shore) use
+        public ObservableCollection<NL> songCollectionList { get { return outList; } }
+        public ObservableCollection<NL> reservedSongList { get { return reservedOutList; } }
+        public List<NL> reservedList { get { return bfn; } }
+        public List<NL> shore { get { return songList; } }
+        public Version Version { get { return typeof(GM).Assembly.GetName().Version; } }
+        public void DoSearch(string text, int field1, int field2, int field3, int field4, int field5, string fileType) { DB(text, field1, field2, field3, field4, field5, fileType); }
+        public void SortSongs(ListSortDirection direction, DataGridColumn column) { AB(direction, column); }
+        public void ReverseSongs() { HB(); }
+        public void SaveCatalog() { JB(); }
+        public void RemoveSongs(List<int> ids) { AB(ids); }
+        public void AddFavorite(int id) { EB(id); }
+        public void ShowFavoriteList() { AB(); }
+        public void LoadAllSongs() { DB(string.Empty, 0, 0, 0, 0, 0, string.Empty); }
+        public void ShowNewSongs() { DB("new", 0, 0, 0, 0, 0, string.Empty); }
+        public void ShowTopSongs() { FB(songList.Count); }
+        public void SpawnRefreshReservedThreadIfEnabled() { IB(); }
         public ObservableCollection<NL> Outlists
         {
             get
@@ -1303,6 +1325,51 @@ namespace A
 		{
 			int index = this.IndexOfSong(id);
 			A.RHB.CB(this)[index].bfd++;
+			bff.Remove(id);
+			bff.Insert(0, id);
+		}
+
+		// the songs played, the last one first (bff[0] is the song now playing)
+		public void ShowHistory()
+		{
+			outList.Clear();
+			foreach (int id in bff)
+			{
+				NL song = this.AB(id);
+				if (song != null)
+				{
+					outList.Add(song);
+				}
+			}
+		}
+
+		public void ShowRandomSongs()
+		{
+			Random random = new Random();
+			List<NL> songs = new List<NL>(songList);
+			outList.Clear();
+			while (songs.Count > 0)
+			{
+				int index = random.Next(songs.Count);
+				outList.Add(songs[index]);
+				songs.RemoveAt(index);
+			}
+		}
+
+		// letter 1 = the titles that start with "a", 2 = "b", ...
+		public void SearchAndShowSongsOfLetter(int letter)
+		{
+			this.DB(((char)('a' + letter - 1)).ToString(), 0, 0, 0, 0, 0, string.Empty);
+		}
+
+		// the opposite of CB(List<int>): the songs leave the favourites, which are then shown
+		public void RemoveFavorites(List<int> ids)
+		{
+			for (int i = 0; i < ids.Count; i++)
+			{
+				A.VIB.AB(A.RHB.CB(this)[this.IndexOfSong(ids[i])], 0);
+			}
+			this.AB();
 		}
 
 		public bool def(int id)

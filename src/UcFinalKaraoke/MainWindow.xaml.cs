@@ -219,72 +219,18 @@ namespace A
 
         private void k_player_Mic1VolumeChanged(object sender, VolumeEventArgs e)
         {
-            if (afx.IsVisible || yp.EnableNotes)
-            {   
-                Task taskkkk = Task.Factory.StartNew(() =>
-                {
-                    if (ExtraCanvas.IsVisible)
-                    {
-                        this.Dispatcher.Invoke(new Action(() =>
-                        {
-                            this.NF();
-                            Vector3D vd = new Vector3D();
-                            vd = this.Vec;
-
-                            Vector3D vd10 = (Vector3D)vd.MultiplyScaler(WO.dao(15228) - e.Left);
-                            foreach (WinVST.VSTPlugin a in muL)
-                            {
-                                if (0 < (int)ASIO_Output_Volume)
-                                {
-                                    var benu = 0.001f * e.Left * (ASIO_Output_Volume + WO.dao(15236));
-                                    if (System.Math.Abs((float)a.Parameters[WO.AB(16775)].Value - benu) > WO.dao(15244))
-                                    {
-                                        a.Parameters[WO.AB(16779)].Value = benu;
-                                    }
-                                }
-
-
-                            }
-
-                        }), DispatcherPriority.Normal);
-
-                    }
-                    GridBackGroundEventArgs e2 = new GridBackGroundEventArgs();
-                    e2.Mic1Left = e.Left;
-                    this.CB(e2);
-
-                }, CancellationToken.None, (TaskCreationOptions)WO.AB(18400), MyContext);
-            }
+            EF level = new EF();
+            level.bpk = this;
+            level.bpl = e;
+            Task taskkkk = Task.Factory.StartNew(new Action(level.AB), CancellationToken.None, (TaskCreationOptions)WO.AB(18400), MyContext);
         }
 
         private void k_player_LineInVolumeChanged(object sender, VolumeEventArgs e)
         {
-            if (afx.IsVisible)
-            {
-                Task taskkkkless = Task.Factory.StartNew(() =>
-                {
-                    this.Dispatcher.Invoke(new Action(() =>
-                    {
-                        this.DF();
-                        Vector3D vd2 = new Vector3D();
-                        vd2 = this.Vec;
-
-                        Vector3D vd20 = (Vector3D)vd2.MultiplyScaler(WO.dao(15284) - e.Left);
-                        foreach (WinVST.VSTPlugin a2 in muR)
-                        {
-                            if (0 < (int)ASIO_Output_Volume)
-                            {
-                                FF5489999(0.001f * e.Left * (float)(ASIO_Output_Volume));
-
-
-                            }
-
-
-                        }
-
-                    }), DispatcherPriority.Normal);
-                }, CancellationToken.None, (TaskCreationOptions)WO.AB(18404), MyContext);
-            }
+            FF level = new FF();
+            level.bpm = this;
+            level.bpn = e;
+            Task taskkkkless = Task.Factory.StartNew(new Action(level.AB), CancellationToken.None, (TaskCreationOptions)WO.AB(18404), MyContext);
         }
 
         private void CB(GridBackGroundEventArgs a)
@@ -570,6 +516,8 @@ namespace A
             else
             {
                 xk.Visibility = (System.Windows.Visibility)WO.AB(18648);
+                xu.Interval = TimeSpan.FromSeconds(WO.dao(18640));
+                xu.Start();
             }
         }
         #endregion

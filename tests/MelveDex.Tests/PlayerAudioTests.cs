@@ -33,6 +33,33 @@ namespace MelveDex.Tests
         }
 
         [Fact]
+        public void KeyFactorTakesTheSongToTheSingersKeyTheNearestWay()
+        {
+            Assert.Equal(Math.Pow(2, 2 / 12.0), MusicNote.KeyFactor("C", "D"), 5);
+            Assert.Equal(Math.Pow(2, -1 / 12.0), MusicNote.KeyFactor("C", "Bm"), 5);
+            Assert.Equal(Math.Pow(2, -6 / 12.0), MusicNote.KeyFactor("A#", "E"), 5);
+            Assert.Equal(1f, MusicNote.KeyFactor("Am", "A"));
+            Assert.Equal(1f, MusicNote.KeyFactor(string.Empty, "D"));
+        }
+
+        [Fact]
+        public void MixerTransposesTheSongButNotTheMicrophone()
+        {
+            var mixer = new AudioMixer(8000) { PitchFactor = 2f };
+            mixer.WriteMic(new[] { 0.25f, 0.25f }, 2);
+            float[] output = new float[2];
+            mixer.Read(output, 0, 2);
+            Assert.Equal(new[] { 0.25f, 0.25f }, output);
+            mixer.Write(0, new[] { 0.5f, 0.5f }, 2);
+            mixer.Read(output, 0, 2);
+            Assert.NotEqual(new[] { 0.5f, 0.5f }, output);
+            mixer.PitchFactor = 1f;
+            mixer.Write(0, new[] { 0.5f, 0.5f }, 2);
+            mixer.Read(output, 0, 2);
+            Assert.Equal(new[] { 0.5f, 0.5f }, output);
+        }
+
+        [Fact]
         public void MixerPlaysTheSelectedTrackWithTheMicrophone()
         {
             var mixer = new AudioMixer(8000) { AudioTrackCount = 2, AudioTrack = 1, Mic1Multiplier = 2f };

@@ -7,8 +7,6 @@ namespace A
 {
     sealed internal partial class BG : System.Windows.Window, MelveDex.EVRPlayer.GraphEventCallback
     {
-        [System.Runtime.InteropServices.DllImportAttribute("user32.dll", EntryPoint = "PostMessage", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
-        internal extern static System.Int32 CB(System.IntPtr p0, System.Int32 p1, System.Int32 p2, System.Int32 p3);
         internal void NB()
         {
             aao = ACC.AB;
@@ -254,7 +252,7 @@ namespace A
             e.Handled = true;
             double line_height_factor = ActualHeight / aay;
             uo = 0;
-            int line1w = (int)(((TextBlock)sender).ActualWidth);
+            int line1w = (int)(((FrameworkElement)sender).ActualWidth);
             if (line1w > 30)
             {
                 switch (yp.FirstTextAllign)
@@ -289,7 +287,7 @@ namespace A
         void line2_Sizechanged(object sender, RoutedEventArgs e)
         {
             e.Handled = true;
-            int line2w = (int)(((TextBlock)sender).ActualWidth);
+            int line2w = (int)(((FrameworkElement)sender).ActualWidth);
             if (line2w > 30)
             {
                 switch (yp.SecondTextAllign)

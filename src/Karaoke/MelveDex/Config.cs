@@ -180,7 +180,7 @@ namespace MelveDex
             fontstyle = FontStyles.Normal;
             fontweight = FontWeights.Bold;
             this.Font = "Arial";
-            Language = "English";
+            Language = "en-US";
             this.RecordingLocation = string.Empty;
             BackGroundImageLocation = string.Empty;
             BackGroundVideoLocation = string.Empty;

@@ -260,15 +260,15 @@ namespace MelveDex
 
         private void CheckLanguage()
         {
-            if (mainwindow.Monitor_Modal.Language == "ChineseS")
+            if (mainwindow.Monitor_Modal.Language == "vi-VN")
             {
                 ScreenMenu.Header = MenuNames.MChinese;
             }
-            else if(mainwindow.Monitor_Modal.Language == "ChineseT")
+            else if(mainwindow.Monitor_Modal.Language == "de-DE")
             {
                 ScreenMenu.Header = MenuNames.TChinese;
             }
-            else if (mainwindow.Monitor_Modal.Language == "Japanese")
+            else if (mainwindow.Monitor_Modal.Language == "fr-FR")
             {
                 ScreenMenu.Header = MenuNames.JapaneseText;
             }

@@ -219,23 +219,23 @@ namespace A
         {
             switch (main.yp.Language)
             {
-                case "0":
+                case "en-US":
                     NoteLabel.Text = XJ.KQ;	
                     labelMaleAllign.Text = XJ.OQ;	
                     labelFemaleAllign.Text = XJ.WH;
                     labelSecondLineAllign.Text = XJ.SQ;
                     break;
-                case "1":
+                case "vi-VN":
                     NoteLabel.Text = XJ.LQ;	
                     labelMaleAllign.Text = XJ.PQ;	
                     labelFemaleAllign.Text = XJ.XH;
                     break;
-                case "2":
+                case "de-DE":
                     NoteLabel.Text = XJ.MQ;
                     labelMaleAllign.Text = XJ.QQ;	
                     labelFemaleAllign.Text = XJ.YH;
                     break;
-                case "3":
+                case "fr-FR":
                     NoteLabel.Text = XJ.NQ;
                     labelMaleAllign.Text = XJ.RQ;
                     labelFemaleAllign.Text = XJ.ZH;

@@ -26,6 +26,8 @@ namespace A
     using System.Windows.Media.Animation;
     using System.Windows.Media.Effects;
     using System.Windows.Threading;
+    using GK = Seltator.Lrc;
+    using YN = Seltator.ReadLrcData;
 
     internal sealed partial class BG : System.Windows.Window, MelveDex.EVRPlayer.GraphEventCallback, System.ComponentModel.INotifyPropertyChanged
     {

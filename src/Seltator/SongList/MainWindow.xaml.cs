@@ -24,6 +24,13 @@ using System.Windows.Media.Effects;
 using System.Windows.Threading;
 using System.Windows.Xps;
 using PlayerWindow = A.BG;
+using ColorHelper = A.FontSettings;
+using MusicState = A.GM;
+using NotifySong = A.NL;
+using OutlinedText = A.JK;
+using PaginatorWrapper = Seltator.Printer;
+using PlayState = MelveDex.EVRPlayer.VIPplayer.PlayerState;
+using LyricLine = Seltator.ReadLrcData;
 
 namespace MelveDex
 {
@@ -39,7 +46,7 @@ namespace MelveDex
 
         public VisualBrush brush;
 
-        internal bool IsCatalogShown;
+        internal bool IsCatalogShown = true;
 
         private MusicState state;
 
@@ -111,7 +118,7 @@ namespace MelveDex
 
         public static readonly DependencyProperty MyTitleProperty = DependencyProperty.Register("MyTitle", typeof(string), typeof(MainWindow));
 
-        internal NotifySong DraggedItem
+        public NotifySong DraggedItem
         {
             get
             {
@@ -197,23 +204,23 @@ namespace MelveDex
         {
             if (this.mainWindow.VideoPlayer.Duration > 0)
             {
-                this.mainWindow.VideoPlayer.Position = (long)(newValue * this.mainWindow.SongLength * 100000.0);
+                this.mainWindow.VideoPlayer.Position = (long)(newValue * this.mainWindow.SongLength);
             }
-            double seconds = newValue * this.mainWindow.SongLength / 100.0;
-            if (this.mainWindow.CurrentSong.FileType == "KAR" || this.mainWindow.CurrentSong.FileType == "MID")
+            double seconds = newValue * this.mainWindow.SongLength / 1000.0;
+            if (this.mainWindow.CurrentSong.Type == ".kar" || this.mainWindow.CurrentSong.Type == ".mid")
             {
-                for (int i = this.mainWindow.Lyrics.Lines.Count - 1; i > 0; i--)
+                for (int i = this.mainWindow.Lyrics.bnk.Count - 1; i > 0; i--)
                 {
-                    LyricLine line = this.mainWindow.Lyrics.Lines[i];
-                    if (seconds >= line.Times[0])
+                    LyricLine line = this.mainWindow.Lyrics.bnk[i];
+                    if (seconds >= line.AB[0] / 1000.0)
                     {
                         this.mainWindow.ResetLyrics = true;
                         this.mainWindow.LyricUpdated = (this.mainWindow.LyricRedraw = true);
                         this.mainWindow.LyricLineIndex = i;
                         return;
                     }
-                    LyricLine firstLine = this.mainWindow.Lyrics.Lines[0];
-                    if (seconds < firstLine.Times[0])
+                    LyricLine firstLine = this.mainWindow.Lyrics.bnk[0];
+                    if (seconds < firstLine.AB[0] / 1000.0)
                     {
                         this.mainWindow.LyricUpdated = (this.mainWindow.LyricRedraw = true);
                         this.mainWindow.LyricLineIndex = 0;
@@ -349,7 +356,7 @@ namespace MelveDex
                 return;
             }
             NotifySong notifySong = (NotifySong)this.ReservedData.SelectedItem;
-            if (notifySong == null || !object.ReferenceEquals(this.DraggedItem, notifySong))
+            if (notifySong != null && !object.ReferenceEquals(this.DraggedItem, notifySong))
             {
                 this.mainWindow.MusicState.reservedList.Remove(this.DraggedItem);
                 int num = this.mainWindow.MusicState.reservedSongList.IndexOf(notifySong);
@@ -491,13 +498,13 @@ namespace MelveDex
             {
                 return;
             }
-            this.state.DoSearch(strSearch, Convert.ToInt32(evSearch), Convert.ToInt32(titleSearch), Convert.ToInt32(singerSearch), Convert.ToInt32(authorSearch), Convert.ToInt32(lyricSearch), startFromLetter);
-            this.IsCatalogShown = false;
+            this.state.DoSearch(strSearch, Convert.ToInt32(titleSearch), Convert.ToInt32(singerSearch), Convert.ToInt32(authorSearch), Convert.ToInt32(evSearch), Convert.ToInt32(lyricSearch), "+");
+            this.IsCatalogShown = true;
         }
 
         public void LoadAllSong()
         {
-            this.IsCatalogShown = false;
+            this.IsCatalogShown = true;
             this.mainWindow.MusicState.LoadAllSongs();
         }
 
@@ -577,8 +584,8 @@ namespace MelveDex
                     TableRow tableRow2 = new TableRow();
                     tableRow2.Background = Brushes.AliceBlue;
                     TableCell tableCell = new TableCell(new Paragraph(new Run("NR.")));
-                    TableCell tableCell2 = new TableCell(new Paragraph(new Run("Interpret")));
-                    TableCell tableCell3 = new TableCell(new Paragraph(new Run("Titel")));
+                    TableCell tableCell2 = new TableCell(new Paragraph(new Run("Titel")));
+                    TableCell tableCell3 = new TableCell(new Paragraph(new Run("Interpret")));
                     tableCell.FontSize = 15.0;
                     tableCell.FontStyle = FontStyles.Oblique;
                     tableCell.BorderBrush = Brushes.Black;
@@ -657,7 +664,7 @@ namespace MelveDex
                 tableRow.Cells.Add(tableCell5);
                 tableRow.Cells.Add(tableCell6);
                 table.RowGroups[0].Rows.Add(tableRow);
-                num += 2;
+                num++;
             }
             return table;
         }
@@ -738,7 +745,7 @@ namespace MelveDex
             {
                 base.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(delegate
                 {
-                    this.mainWindow.MusicState.ScanFolder(selectedPath, this.mainWindow.MediaExtensions, this.mainWindow.Settings.ScanPattern);
+                    this.mainWindow.MusicState.CB(selectedPath, this.mainWindow.yo, this.mainWindow.Settings.ScanPattern);
                     this.Search("", false, false, false, false, false, string.Empty);
                 }));
             }
@@ -1091,9 +1098,9 @@ namespace MelveDex
         private void PlayWithExternalPlayer(object sender, RoutedEventArgs e)
         {
             NotifySong notifySong = (NotifySong)this.ListData.SelectedItem;
-            if (notifySong.FileType != "KAR")
+            if (notifySong.Type != ".kar")
             {
-                Process.Start("explorer.exe", "\"" + notifySong.FilePath + "\"");
+                Process.Start("explorer.exe", "\"" + notifySong.SongPath + "\"");
                 return;
             }
             MessageBox.Show("This file type can not be opened outside the player.");
@@ -1102,9 +1109,9 @@ namespace MelveDex
         private void GotoFileLocation(object sender, RoutedEventArgs e)
         {
             NotifySong notifySong = (NotifySong)this.ListData.SelectedItem;
-            if (notifySong.FileType != "KAR")
+            if (notifySong.Type != ".kar")
             {
-                FileInfo fileInfo = new FileInfo(notifySong.FilePath);
+                FileInfo fileInfo = new FileInfo(notifySong.SongPath);
                 Process.Start("explorer.exe", "\"" + fileInfo.DirectoryName + "\"");
                 return;
             }
@@ -1128,8 +1135,8 @@ namespace MelveDex
         private void Window_SourceInitialized(object sender, EventArgs e)
         {
             this.scoreText = new OutlinedText();
-            this.scoreText.Fill = Brushes.Blue;
-            this.scoreText.Stroke = Brushes.Cyan;
+            this.scoreText.Foreground = Brushes.Blue;
+            this.scoreText.Border = Brushes.Cyan;
             this.scoreText.FontSize = 40.0;
             this.scoreText.FontStyle = FontStyles.Normal;
             this.scoreText.FontWeight = FontWeights.Black;
@@ -1145,6 +1152,12 @@ namespace MelveDex
         private void Window_Closed(object sender, EventArgs e)
         {
             this.mainWindow.BackGroundChanged -= this.mainWindow_BackGroundChanged;
+            this.mainWindow.AspectRatioChanged -= this.mainWindow_AspectRatioChanged;
+            if (this.smallVideoPlayer != null)
+            {
+                // the player's one small player: free it for the catalogue's next opening
+                this.gridVideo.Children.Remove(this.smallVideoPlayer);
+            }
             this.SaveColumnWidths();
             this.mainWindow.Settings.SongListHeight = (int)base.ActualHeight;
             this.mainWindow.Settings.SongListWidth = (int)base.ActualWidth;
@@ -1287,7 +1300,7 @@ namespace MelveDex
         {
             if (this.mainWindow.PlaybackInfo.MediaType == "MIDI")
             {
-                if (this.mainWindow.CurrentSong.IsFavorite)
+                if (this.mainWindow.CurrentSong.Favorite == 1)
                 {
                     this.addFavoriteSong.ToolTip = "Remove Current Song from Favorite list";
                     return;
@@ -1515,9 +1528,9 @@ namespace MelveDex
                 {
                     if (e.Column.Header.ToString() != this.DisplayTitle.Header.ToString())
                     {
-                        if (e.Column.Header.ToString() != "CLASS")
+                        if (e.Column.Header.ToString() != this.DisplayClass.Header.ToString())
                         {
-                            if (e.Column.Header.ToString() != "Nr.")
+                            if (e.Column.Header.ToString() != this.IndexShow.Header.ToString())
                             {
                                 e.Cancel = true;
                                 return;
@@ -1538,7 +1551,7 @@ namespace MelveDex
                 NotifySong notifySong = (NotifySong)this.ListData.SelectedItem;
                 TextBox textBox = (TextBox)e.EditingElement;
                 int index = this.mainWindow.MusicState.songList.IndexOf(notifySong);
-                this.mainWindow.MusicState.songList[index].SongLanguage = textBox.Text;
+                this.mainWindow.MusicState.songList[index].Language = textBox.Text;
             }
             else if (header == XLanguage.AuthorHeaderAr.ToUpper(cultureInfo) || header == XLanguage.AuthorHeaderEn.ToUpper(cultureInfo) || header == XLanguage.AuthorHeaderTw.ToUpper(cultureInfo) || header == XLanguage.AuthorHeaderCn.ToUpper(cultureInfo))
             {
@@ -1554,19 +1567,19 @@ namespace MelveDex
                 int index3 = this.mainWindow.MusicState.songList.IndexOf(notifySong3);
                 this.mainWindow.MusicState.songList[index3].SongTitle = textBox3.Text;
             }
-            else if (header == "CLASS")
+            else if (header == this.DisplayClass.Header.ToString())
             {
                 NotifySong notifySong4 = (NotifySong)this.ListData.SelectedItem;
                 TextBox textBox4 = (TextBox)e.EditingElement;
                 int index4 = this.mainWindow.MusicState.songList.IndexOf(notifySong4);
-                this.mainWindow.MusicState.songList[index4].SongClass = textBox4.Text;
+                this.mainWindow.MusicState.songList[index4].Classified = textBox4.Text;
             }
-            else if (header == "Nr.")
+            else if (header == this.IndexShow.Header.ToString())
             {
                 NotifySong notifySong5 = (NotifySong)this.ListData.SelectedItem;
                 TextBox textBox5 = (TextBox)e.EditingElement;
                 int index5 = this.mainWindow.MusicState.songList.IndexOf(notifySong5);
-                this.mainWindow.MusicState.songList[index5].SongCode = textBox5.Text;
+                this.mainWindow.MusicState.songList[index5].SongNum = int.TryParse(textBox5.Text, out int number) ? number : notifySong5.SongNum;
             }
             this.IsEditing = false;
         }
@@ -1578,14 +1591,14 @@ namespace MelveDex
                 NotifySong notifySong = (NotifySong)this.ReservedData.SelectedItem;
                 TextBox textBox = (TextBox)e.EditingElement;
                 int index = this.mainWindow.MusicState.reservedList.IndexOf(notifySong);
-                this.mainWindow.MusicState.reservedList[index].StrRequestBy = textBox.Text;
+                this.mainWindow.MusicState.reservedList[index].Requester = textBox.Text;
             }
             this.IsEditing = false;
         }
 
         public void ChooseWebcam()
         {
-            MainWindow owner = (MainWindow)Application.Current.Windows[0];
+            Window owner = Application.Current.Windows[0];
             if (this.mainWindow.Settings.EnableSmallVideo)
             {
                 Thread thread = new Thread(delegate()
@@ -1617,7 +1630,7 @@ namespace MelveDex
             {
                 return;
             }
-            if (language == "الغة")
+            if (language == "fr-FR")
             {
                 this.AddReservedSong.Header = XLanguage.AddReservedAr;
                 this.InsertReservedSong.Header = XLanguage.InsertReservedAr;
@@ -1645,7 +1658,7 @@ namespace MelveDex
             if (language == "en-US")
             {
                 this.AddReservedSong.Header = XLanguage.AddReservedEn;
-                this.InsertReservedSong.Header = XLanguage.InsertReservedAr;
+                this.InsertReservedSong.Header = XLanguage.InsertReservedEn;
                 this.AddToFavorites.Header = XLanguage.AddFavoritesEn;
                 this.FileLocation.Header = XLanguage.FileLocationEn;
                 this.ExternalPlayer.Header = XLanguage.ExternalPlayerEn;
@@ -1667,7 +1680,7 @@ namespace MelveDex
                 this.sortByAuthor.Content = XLanguage.AuthorButtonEn;
                 return;
             }
-            if (language == "zh-TW")
+            if (language == "de-DE")
             {
                 this.AddReservedSong.Header = XLanguage.AddReservedTw;
                 this.InsertReservedSong.Header = XLanguage.InsertReservedTw;
@@ -1692,7 +1705,7 @@ namespace MelveDex
                 this.sortByAuthor.Content = XLanguage.AuthorButtonTw;
                 return;
             }
-            if (language == "zh-CN")
+            if (language == "vi-VN")
             {
                 this.AddReservedSong.Header = XLanguage.AddReservedCn;
                 this.InsertReservedSong.Header = XLanguage.InsertReservedCn;
@@ -1872,7 +1885,7 @@ namespace MelveDex
             NotifySong notifySong = (NotifySong)this.ReservedData.SelectedItem;
             if (notifySong != null)
             {
-                notifySong.StrRequestBy = ((MenuItem)sender).Header.ToString();
+                notifySong.Requester = ((MenuItem)sender).Header.ToString();
             }
         }
 
@@ -1982,7 +1995,7 @@ namespace MelveDex
                 Grid.SetRowSpan(this.smallVideoPlayer, 16);
                 Panel.SetZIndex(this.smallVideoPlayer, 1);
             }
-            switch (this.mainWindow.GridBackground)
+            switch (this.mainWindow.MainGridBackGround)
             {
                 case BackGround.Webcam:
                 case BackGround.SmallVideo:
@@ -2019,6 +2032,7 @@ namespace MelveDex
             this.imageBrushScore.ImageSource = this.mainWindow.ScoreImage;
             this.headerPanel.Background = this.imageBrushScore;
             this.mainWindow.BackGroundChanged += this.mainWindow_BackGroundChanged;
+            this.mainWindow.AspectRatioChanged += this.mainWindow_AspectRatioChanged;
             this.borderDetail.Background = this.imageBrushService;
             this.UpdateColorsIfSongCatalog();
             this.ChangeDataGridColumnWidth();
@@ -2032,8 +2046,8 @@ namespace MelveDex
 
         private void RestartSong()
         {
-            string fileType = this.mainWindow.CurrentSong.FileType;
-            if (fileType == "KAR" || fileType == "MID" || fileType == "CDG")
+            string fileType = this.mainWindow.CurrentSong.Type;
+            if (fileType == ".kar" || fileType == ".mid" || fileType == ".cdg")
             {
                 this.mainWindow.LyricUpdated = true;
                 this.mainWindow.LyricRedraw = true;

@@ -71,6 +71,9 @@ namespace A
 
         internal static FontStyle String2FontStyle(string value) { return ParseFontStyle(value); }
 
+        // the name the catalogue window (its ColorHelper) uses
+        internal static Color ToColor(string value) { return ParseColor(value); }
+
         internal static Color ParseColor(string value)
         {
             Color yellow = Colors.Yellow;

@@ -44,19 +44,19 @@ namespace MelveDex
 
             switch (mainwindow.Monitor_Modal.Language)
             {
-                case "ChineseS":
+                case "vi-VN":
                     this.lblConfirm.Content = CN_Strings.lblConfirm;
                     this.btnUpdate.Content = CN_Strings.btnUpdate;
                     this.btnCancel.Content = CN_Strings.btnCancel;
                     break;
 
-                case "ChineseT":
+                case "de-DE":
                     this.lblConfirm.Content = MN_Strings.lblConfirm;
                     this.btnUpdate.Content = MN_Strings.btnUpdate;
                     this.btnCancel.Content = MN_Strings.btnCancel;
                     break;
 
-                case "Japanese":
+                case "fr-FR":
                     this.lblConfirm.Content = JP_Strings.lblConfirm;
                     this.btnUpdate.Content = JP_Strings.btnUpdate;
                     this.btnCancel.Content = JP_Strings.btnCancel;

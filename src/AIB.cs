@@ -1,0 +1,18 @@
+namespace A;
+using MelveDex.EVRPlayer;
+
+// the new player takes the inputs the settings select: the microphone and the line-in
+internal sealed class AIB
+{
+    internal static void AB(VIPplayer a)
+    {
+        if (a.pi.MicSelected)
+        {
+            a.MicStart();
+        }
+        if (a.pi.LineinSelected)
+        {
+            a.LineInStart();
+        }
+    }
+}

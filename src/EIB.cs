@@ -1,0 +1,10 @@
+namespace A;
+using MelveDex.EVRPlayer;
+
+internal sealed class EIB
+{
+    internal static VIPplayer AB()
+    {
+        return new VIPplayer();
+    }
+}

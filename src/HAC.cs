@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class HAC
+{
+    internal static KK AB(object a)
+    {
+        return (KK)a;
+    }
+}

@@ -1,0 +1,7 @@
+namespace A;
+
+// no song (the "not found yet" value of the next-song search)
+internal sealed class VBC
+{
+    internal static NL AB;
+}

@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class VHB
+{
+    internal static void AB(NL a, string b)
+    {
+        a.Tone = b;
+    }
+}

@@ -1,0 +1,46 @@
+namespace A;
+
+// The names CCG's menu switches compare MenuItem.Name with: an item's Name is its x:Name in BG.xaml (the field
+// name) or the Name the code gives it. The *Str scan patterns are the GM naming modes stored in yp.ScanPattern.
+internal sealed class cdc
+{
+    internal const string Letter = "aeb";
+    internal const string Pillar = "aec";
+    internal const string Full = "aed";
+    internal const string Left = "aek";
+    internal const string Right = "ael";
+    // the audio decoder items Loaded adds when FC() finds the decoder
+    internal const string Auto = "FLACv2";
+    internal const string H264 = "LSDecoder";
+    internal const string H265 = "lavsplitter_source";
+    internal const string ProgressiveScan = "acj";
+    internal const string ProgressiveTopLine = "ack";
+    internal const string ProgressiveBottomLine = "acl";
+    internal const string ProgressiveOddLines = "acm";
+    internal const string ProgressiveEvenLines = "acn";
+    internal const string InterlacedScan = "aco";
+    internal const string InterlacedTopLine = "acp";
+    internal const string InterlacedBottomLine = "acq";
+    internal const string InterlacedOddLines = "acr";
+    internal const string InterlacedEvenLines = "acs";
+    internal const string FieldedScan = "act";
+    internal const string FieldedTopLine = "acu";
+    internal const string FieldedBottomLine = "FieldedBottomLine";
+    internal const string FieldedOddLines = "FieldedOddLines";
+    internal const string FieldedEvenLines = "FieldedEvenLines";
+    internal const int ProgressiveScanStr = 1;
+    internal const int ProgressiveTopLineStr = 2;
+    internal const int ProgressiveBottomLineStr = 3;
+    internal const int ProgressiveOddLinesStr = 4;
+    internal const int ProgressiveEvenLinesStr = 5;
+    internal const int InterlacedScanStr = 6;
+    internal const int InterlacedTopLineStr = 7;
+    internal const int InterlacedBottomLineStr = 8;
+    internal const int InterlacedOddLinesStr = 9;
+    internal const int InterlacedEvenLinesStr = 10;
+    internal const int FieldedScanStr = 11;
+    internal const int FieldedTopLineStr = 0;
+    internal const int FieldedBottomLineStr = 12;
+    internal const int FieldedOddLinesStr = 13;
+    internal const int FieldedEvenLinesStr = 14;
+}
