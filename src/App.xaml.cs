@@ -8,7 +8,6 @@ namespace MelveDex
     {
         internal A.GM Config;
         internal string userFolder = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos);
-        internal const string UserFolderName = "\\MelveDex\\";
         internal const string FirstFileName = "\\firstSetting.txt";
         internal const string SecondFileName = "\\secondSetting.txt";
 

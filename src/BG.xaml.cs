@@ -205,6 +205,21 @@ namespace A
                         MyPlayer = new DvdAudio(PlaySong.FullPath, LyricFile(PlaySong));
                         iRet = EvrPlayer.OpenMedia();
                     }
+                    if (xo != null && xo.bnk.Count < 2)
+                    {
+                        // NB draws two lines: a song with fewer has no lyrics, and the words of the song before go
+                        xo = null;
+                        foreach (NaturalSingingMic Mic in afu.Children)
+                        {
+                            CB(Mic);
+                        }
+                        afu.Children.Clear();
+                        foreach (NaturalSingingMic Mic in afv.Children)
+                        {
+                            CB(Mic);
+                        }
+                        afv.Children.Clear();
+                    }
                     if (BgEffectBrush != null && !usebgimage)
                     {
                         MainGrid.Background = BgEffectBrush;

@@ -238,7 +238,7 @@ namespace A
 
         private void OpenSongLists()
         {
-            var adg = this.Dispatcher.BeginInvoke(new ThreadStart(JD), DispatcherPriority.Normal, new object[] { null });
+            var adg = this.Dispatcher.BeginInvoke(new ThreadStart(JD), DispatcherPriority.Normal, new object[] { });
         }
 
         private void Exit(object sender, RoutedEventArgs e)
@@ -745,17 +745,10 @@ namespace A
             }
         }
 
-        // full screen on the window's screen, or back to its size; the video follows the new size (WM_SIZE sets vj/vk)
+        // full screen on the window's screen, or back to its size (ToggleFullScreen); the video follows the new size (WM_SIZE sets vj/vk)
         internal void UB()
         {
-            if (WindowState == WindowState.Normal)
-            {
-                WindowState = WindowState.Maximized;
-            }
-            else if (WindowState == WindowState.Maximized)
-            {
-                WindowState = WindowState.Normal;
-            }
+            ToggleFullScreen();
             PB(vj, vk);
         }
 
@@ -809,12 +802,7 @@ namespace A
         // the decoders and splitters the player finds: Loaded adds a menu item for each, CreatePlayer's flags follow
         private void FC()
         {
-            vd = wz.HasFilter("AC3Filter");
-            vf = wz.HasFilter("ffdshow Audio Decoder");
-            ve = wz.HasFilter("LAV Audio Decoder");
-            vh = wz.HasFilter("Haali Media Splitter");
-            vi = wz.HasFilter("LAV Splitter");
-            wz.AC3FilterExist = vd;
+            CheckFilters();
             wz.FFdshowAudioExist = vf;
             wz.LAVAudioDecoderExist = ve;
         }

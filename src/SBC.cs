@@ -5,6 +5,6 @@ internal sealed class SBC
 {
     internal static int AB(IntPtr a)
     {
-        return a.ToInt32();
+        return unchecked((int)a.ToInt64());
     }
 }

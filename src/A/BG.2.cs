@@ -1039,9 +1039,7 @@ namespace A
                 }
                 else if (this.bqz == owner.agk)
                 {
-                    owner.xn = !owner.xn;
-                    owner.wz.SetVolume(owner.xn ? 0.0 : owner.agn.Value);
-                    owner.UpdateMuteButtonForeground();
+                    owner.DataProcess1();
                 }
             }
         }

@@ -125,11 +125,6 @@ namespace A
         }
         public void VC()
         {
-            if (this.yp.IsVIP != 1)
-            {
-                MessageBoxResult result = MessageBox.Show("您还不是VIP账户用户！");
-                return;
-            }
             DispatcherOperation operation = this.Dispatcher.BeginInvoke(new Action(this.HE), ATB.AB(WO.AB(22100)));
         }
         private string DistinctChars(string text)

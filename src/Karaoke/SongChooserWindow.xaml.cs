@@ -36,9 +36,9 @@ namespace A
                 return playingState;
             }
         }
-        // the catalogue window's name: it takes "MIDI" for a song playing now (VO 14203, set when playback starts)
         // the name the player window's readable code (src/BG.xaml.cs lblStatus) uses
         public string Text { get { return PlayingState; } set { PlayingState = value; } }
+        // the catalogue window's name: it takes "MIDI" for a song playing now (VO 14203, set when playback starts)
         public string MediaType { get { return playingState == VO.AB(14203) ? "MIDI" : playingState; } }
         #endregion
 

@@ -358,7 +358,7 @@ namespace A
                 {
                     this.wj = true;
                 }
-                if (!this.wj)
+                if (!this.wj && this.yp.IsVIP == 1)
                 {
                     string emailAdress = this.yp.EmailAdress;
                     string password = this.yp.Password;

@@ -62,12 +62,14 @@ public class CatalogueWindowTests
     [InlineData("en-US")]
     [InlineData("vi-VN")]
     [InlineData("de-DE")]
+    [InlineData("fr-FR")]
     public void SortsByTheColumnHeadersOfEachLanguage(string language)
     {
         GM gm = Load(Row(3, "Banana", "Cid", "Abe"), Row(1, "Cherry", "Abe", "Cid"), Row(2, "Apple", "Bo", "Bo"));
         string[] headers = language == "en-US" ? new[] { XLanguage.TitleHeaderEn, XLanguage.SingerHeaderEn, XLanguage.AuthorHeaderEn, XLanguage.NumberHeaderEn }
             : language == "vi-VN" ? new[] { XLanguage.TitleHeaderCn, XLanguage.SingerHeaderCn, XLanguage.AuthorHeaderCn, "Nr." }
-            : new[] { XLanguage.TitleHeaderTw, XLanguage.SingerHeaderTw, XLanguage.AuthorHeaderTw, XLanguage.NumberHeaderTw };
+            : language == "de-DE" ? new[] { XLanguage.TitleHeaderTw, XLanguage.SingerHeaderTw, XLanguage.AuthorHeaderTw, XLanguage.NumberHeaderTw }
+            : new[] { XLanguage.TitleHeaderAr, XLanguage.SingerHeaderAr, XLanguage.AuthorHeaderAr, XLanguage.NumberHeaderAr };
         List<int> Sort(string header)
         {
             gm.SortSongs(ListSortDirection.Ascending, new Column { Header = header.ToUpper(new CultureInfo("en-US")) });

@@ -38,6 +38,7 @@ public class LrcTests
         {
             File.Delete(path);
         }
+        Assert.Empty(new Lrc(path).axf);
     }
 
     [Fact]

@@ -4,10 +4,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using A;
-using Seltator;
 using Xunit;
 
-// The player window's lyric data: the .lrc lines as the GK engine reads them (Lrc.axf), the same lines laid out
+// The player window's lyric data: the .lrc lines (Lrc, see LrcTests) laid out
 // for the AO engine (AO.bnk), and the key worked out from the notes heard in a song (BF).
 public class LyricTests
 {
@@ -49,25 +48,6 @@ public class LyricTests
     {
         AO song = new AO("song.wma", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".lrc"));
         Assert.Empty(song.bnk);
-    }
-
-    [Fact]
-    public void GkLinesAreTheLrcLinesAndNoneWhenTheFileIsMissing()
-    {
-        string lyric = Write(Song);
-        try
-        {
-            Lrc gk = new Lrc(lyric);
-            Assert.Same(gk.LrcDataList, gk.axf);
-            Assert.Equal(new[] { "Second", "line" }, gk.axf[1].bnf);
-            Assert.Equal(new long[] { 62003, 62050 }, gk.axf[1].AB);
-            Assert.Null(gk.axf[1].bng);
-        }
-        finally
-        {
-            File.Delete(lyric);
-        }
-        Assert.Empty(new Lrc(lyric).axf);
     }
 
     [Fact]

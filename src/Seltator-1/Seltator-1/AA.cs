@@ -265,6 +265,7 @@ namespace A
             this.vp = string.Empty;
             this.wc = System.Runtime.InteropServices.Marshal.AllocHGlobal((IntPtr)8);
             this.wd = new List<string>();
+            this.vo = new List<CN>();
             this.wp = 125.0;
             this.wu = 30;
             this.ww = (App)System.Windows.Application.Current;
