@@ -1,5 +1,6 @@
 namespace MelveDex.Tests;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Seltator;
@@ -60,5 +61,42 @@ public class LrcTests
         {
             File.Delete(path);
         }
+    }
+
+    // the same lines laid out for the player's AO lyric engine (AO.bnk), and the key found from the sung notes (BF)
+    [Fact]
+    public void AoLaysEveryWordOutWithItsStartAndItsEnd()
+    {
+        string lyric = Write(Song);
+        try
+        {
+            A.AO song = new A.AO("song.mp3", lyric);
+            Assert.Equal("song.mp3", song.DefaultAudio.Name);
+            Assert.Equal(2, song.bnk.Count);
+            Assert.Equal(new[] { "↓", "Hel", "Hel", "lo", "lo", "world", "world", "" }, song.bnk[0].bnf);
+            Assert.Equal(new long[] { 12034, 12050, 12050, 12060, 12060, 13010, 13010, 13960 }, song.bnk[0].AB);
+            Assert.Equal(new[] { "Second", "line", "line", "" }, song.bnk[1].bnf);
+            Assert.Equal(new long[] { 62003, 62050, 62050, 62097 }, song.bnk[1].AB);
+        }
+        finally
+        {
+            File.Delete(lyric);
+        }
+    }
+
+    [Fact]
+    public void AoOfASongWithoutLyricFileHasNoLines()
+    {
+        A.AO song = new A.AO("song.wma", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".lrc"));
+        Assert.Empty(song.bnk);
+    }
+
+    [Fact]
+    public void BfFindsTheMajorKeyThatHoldsTheSungNotes()
+    {
+        Assert.Equal("G", A.BF.AB(new List<string> { "G3", "A3", "B3", "C4", "D4", "E4", "F#4", "G4", "D5", "B4" }));
+        Assert.Equal("F", A.BF.AB(new List<string> { "F4", "A#4", "C5", "A4", "F5", "C-1" }));
+        Assert.Equal(string.Empty, A.BF.AB(new List<string> { "X1" }));
+        Assert.Equal(string.Empty, A.BF.AB(new List<string>()));
     }
 }
