@@ -5,6 +5,13 @@ internal sealed class RW
 {
     internal static void CB(VIPplayer a)
     {
-        a.MicEffect.Clear();
+        lock (a.MicEffect)
+        {
+            a.MicEffect.Clear();
+        }
+        lock (a.MusicEffect)
+        {
+            a.MusicEffect.Clear();
+        }
     }
 }

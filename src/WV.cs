@@ -6,6 +6,13 @@ internal sealed class WV
 {
     internal static void CB(VIPplayer a)
     {
-        a.MicEffect.AddRange(a.pl.FindAll(effect => effect.Type == EffectType.MicEffect).ConvertAll(effect => effect.Effect));
+        lock (a.MicEffect)
+        {
+            a.MicEffect.AddRange(a.pl.FindAll(effect => effect.Type == EffectType.MicEffect).ConvertAll(effect => effect.Effect));
+        }
+        lock (a.MusicEffect)
+        {
+            a.MusicEffect.AddRange(a.pl.FindAll(effect => effect.Type == EffectType.MusicEffect).ConvertAll(effect => effect.Effect));
+        }
     }
 }

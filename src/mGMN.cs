@@ -159,6 +159,7 @@ namespace Seltator
                             win.EffectList.RemoveAt(i);
                             result = win.LxConfig.MicEffect.Remove(item1.Name);
                             win.LxConfig.SaveConfig(win.yo);
+                            lock (win.wz.MicEffect) win.wz.MicEffect.Remove(item1.Effect);
                             int er = item1.Effect.PluginCommandStub.StopProcess();
                             item1.Effect.PluginCommandStub.MainsChanged(false);
                             EffectInfo effectInfo2 = new EffectInfo();
@@ -243,6 +244,7 @@ namespace Seltator
                             win.EffectList.RemoveAt(i);
                             result = win.LxConfig.MusicEffect.Remove(item1.Name);
                             win.LxConfig.SaveConfig(win.yo);
+                            lock (win.wz.MusicEffect) win.wz.MusicEffect.Remove(item1.Effect);
                             int er = item1.Effect.PluginCommandStub.StopProcess();
                             item1.Effect.PluginCommandStub.MainsChanged(false);
                             item1.Effect.Dispose();

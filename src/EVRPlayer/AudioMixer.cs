@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Jacobi.Vst.Interop.Host;
 using NAudio.Wave;
 using NAudio.Wave.SampleProviders;
 
@@ -22,6 +24,7 @@ namespace MelveDex.EVRPlayer
         public AACWriter Recorder;
         public int Tempo;                   // the song's beats per minute, as the player was given it
         public float Peak;                  // level of the last block of the song written (1 = full scale)
+        public readonly List<VstPluginContext> MusicEffect = new List<VstPluginContext>();  // the VST effects on the song, in order
 
         readonly SampleQueue music;
         readonly SampleQueue mic;
@@ -30,6 +33,7 @@ namespace MelveDex.EVRPlayer
         float volume = 1f;
         float[] micBlock = new float[0];
         readonly SmbPitchShiftingSampleProvider pitch;
+        readonly VSTBufferInfo musicBuffers = VSTBufferInfo.ForProcessing(2, 2);
 
         public AudioMixer(int sampleRate)
         {
@@ -127,6 +131,7 @@ namespace MelveDex.EVRPlayer
                 }
                 mic.Read(micBlock, 0, count);
             }
+            musicBuffers.Process(MusicEffect, buffer, offset, count);
             Level(buffer, offset, count);
             for (int i = 0; i < count; i++)
             {

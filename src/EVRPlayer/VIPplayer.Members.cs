@@ -291,6 +291,8 @@ namespace MelveDex.EVRPlayer
         readonly Pitch.PitchTracker musicPitchTracker = new Pitch.PitchTracker();
         byte[] hthss = new byte[4];
         internal List<VstPluginContext> MicEffect = new List<VstPluginContext>();
+        internal List<VstPluginContext> MusicEffect => _out.MusicEffect;
+        readonly VSTBufferInfo micBuffers = VSTBufferInfo.ForProcessing(2, 2);
         VstEvent[] vstEvents = new VstEvent[] { new VstEvent() };
         // the VST effects the effect window loads for the player, and the host side they are created with
         public List<LoadedEffect> pl = new List<LoadedEffect>();
@@ -404,7 +406,8 @@ namespace MelveDex.EVRPlayer
             }
             try
             {
-                output = Asiodriver != null ? (IWavePlayer)new AsioOut(Asiodriver.DriverName) : new WasapiOut();
+                MMDevice playback = NamedDevice(DataFlow.Render, pi.Playback);
+                output = Asiodriver != null ? new AsioOut(Asiodriver.DriverName) : playback != null ? new WasapiOut(playback, AudioClientShareMode.Shared, true, 200) : new WasapiOut();
                 output.Init(_out);
                 output.Play();
             }
@@ -961,7 +964,12 @@ namespace MelveDex.EVRPlayer
         // starts the microphone capture: levels (left = mic 1, right = mic 2), pitch, the mic recording
         void ManageMic()
         {
-            micCapture = new WasapiCapture();
+            if (micCapture != null)
+            {
+                return;
+            }
+            MMDevice mic = NamedDevice(DataFlow.Capture, pi.Mic1);
+            micCapture = mic != null ? new WasapiCapture(mic) : new WasapiCapture();
             // in the mixer's format (WASAPI converts): at the device's own rate the microphone would fall behind the output
             micCapture.WaveFormat = _out.WaveFormat;
             micWaveFormat = micCapture.WaveFormat;
@@ -971,6 +979,10 @@ namespace MelveDex.EVRPlayer
 
         void manageLineIn()
         {
+            if (lineInCapture != null)
+            {
+                return;
+            }
             MMDevice lineIn = null;
             foreach (MMDevice device in new MMDeviceEnumerator().EnumerateAudioEndPoints(DataFlow.Capture, DeviceState.Active))
             {
@@ -979,11 +991,29 @@ namespace MelveDex.EVRPlayer
                     lineIn = device;
                 }
             }
+            // the device the audio-devices dialog named, else the last one named as a line-in
+            lineIn = NamedDevice(DataFlow.Capture, pi.LineIn) ?? lineIn;
             lineInCapture = lineIn != null ? new WasapiCapture(lineIn) : new WasapiCapture();
             lineInCapture.WaveFormat = _out.WaveFormat;
             lineInWaveFormat = lineInCapture.WaveFormat;
             lineInCapture.DataAvailable += LineInDataAvailable;
             lineInCapture.StartRecording();
+        }
+
+        // the active endpoint the audio-devices dialog saved under this name (as it lists them), null when none or gone
+        static MMDevice NamedDevice(DataFlow flow, string name)
+        {
+            if (!string.IsNullOrEmpty(name))
+            {
+                foreach (MMDevice device in new MMDeviceEnumerator().EnumerateAudioEndPoints(flow, DeviceState.Active))
+                {
+                    if (A.AV.AB(device) + " (" + device.FriendlyName == name)
+                    {
+                        return device;
+                    }
+                }
+            }
+            return null;
         }
 
         void Wave1EnableAsyn()
@@ -1022,7 +1052,9 @@ namespace MelveDex.EVRPlayer
             float[] samples = ToFloat(e.Buffer, e.BytesRecorded, micWaveFormat);
             int channels = micWaveFormat.Channels;
             Mic1VolumeEvent?.Invoke(this, new VolumeEventArgs { Left = Peak(samples, 0, channels) });
-            float[] stereo = channels == 2 ? samples : Stereo(samples, channels);
+            float[] stereo = channels == 2 ? (float[])samples.Clone() : Stereo(samples, channels);
+            // the voice through the microphone's VST effects, for the mixer and the files; the pitch keeps the dry voice
+            micBuffers.Process(MicEffect, stereo, 0, stereo.Length);
             _out.WriteMic(stereo, stereo.Length);
             Mic2VolumeChanged?.Invoke(this, new VolumeEventArgs { Left = Peak(samples, channels > 1 ? 1 : 0, channels) });
             float[] mono = FirstChannel(samples, channels);
@@ -1035,7 +1067,7 @@ namespace MelveDex.EVRPlayer
             if (recording && writer != null)
             {
                 // in the file's own format: StartRecord may have opened it before the capture started
-                float[] data = writer.WaveFormat.Channels == 1 ? mono : stereo;
+                float[] data = writer.WaveFormat.Channels == 1 ? FirstChannel(stereo, 2) : stereo;
                 writer.WriteSamples(data, 0, data.Length);
             }
         }
@@ -1285,10 +1317,13 @@ namespace MelveDex.EVRPlayer
         // the VST effects on microphone 1, one per call
         void RemoveMicEffect(int index)
         {
-            if (index < MicEffect.Count && MicEffect[index] != null)
+            lock (MicEffect)
             {
-                MicEffect[index].Dispose();
-                MicEffect[index] = null;
+                if (index < MicEffect.Count && MicEffect[index] != null)
+                {
+                    MicEffect[index].Dispose();
+                    MicEffect[index] = null;
+                }
             }
         }
 
@@ -1310,7 +1345,10 @@ namespace MelveDex.EVRPlayer
         void RemoveAudiocallbackM1C4()
         {
             RemoveMicEffect(3);
-            MicEffect.RemoveAll(effect => effect == null);
+            lock (MicEffect)
+            {
+                MicEffect.RemoveAll(effect => effect == null);
+            }
         }
 
         void RemoveMic1Volumecallback()

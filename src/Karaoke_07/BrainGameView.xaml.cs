@@ -349,6 +349,8 @@ namespace A
 			CIB.AB(wz, new EventHandler<VolumeEventArgs>(k_player_LineInVolumeChanged));
 			BIB.AB(wz, new PlayerEventHandler(k_player_PlayStarted));
 			AIB.AB(wz);
+			agp.IsChecked = yp.MicSelected;
+			agt.IsChecked = yp.LineinSelected;
 			Dispatcher.BeginInvoke(yp.EnablePitchShift ? new Action(AE) : new Action(BE));
 			if (RTB.AB(yp.AudioDriver, VO.AB(8613)))
 			{
