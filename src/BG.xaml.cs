@@ -801,6 +801,7 @@ namespace A
                     }
                 }
                 CurrentSong = nextBackground;
+                CurrentPathfromDB = string.Empty;
                 ShowSongInfo();
                 if (SelectOpenFile(nextBackground) == 0)
                 {

@@ -834,7 +834,7 @@ internal sealed class WO
         [22252] = 8, // licence: date digits
         [22256] = 0, // licence: the field that must equal the password
         [22260] = -1, // licence: wrong password -> a date a year ago
-        [22264] = 32, // Decrypt: AES key bytes
+        [22264] = 16, // Decrypt: AES key bytes (EncryptString in IK takes 16, then the 16 IV bytes)
         [22268] = 16, // Decrypt: AES IV bytes
         [22276] = 1024, // Decrypt: read buffer
         [22280] = 0, // Decrypt: read offset

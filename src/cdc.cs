@@ -5,8 +5,9 @@ namespace A;
 internal sealed class cdc
 {
     internal const string Letter = "aeb";
-    internal const string Pillar = "aec";
-    internal const string Full = "aed";
+    // CreatePlayer ticks aec for PreservePicture (Full's case) and aed for NonLinearStretch (Pillar's case)
+    internal const string Pillar = "aed";
+    internal const string Full = "aec";
     internal const string Left = "aek";
     internal const string Right = "ael";
     // the audio decoder items Loaded adds when FC() finds the decoder

@@ -1010,7 +1010,7 @@ namespace A
                 }
                 else if (this.bqz == owner.agc)
                 {
-                    owner.Play_resered(this.bqz, new RoutedEventArgs());
+                    owner.PlayPause();
                 }
                 else if (this.bqz == owner.agd)
                 {

@@ -437,7 +437,7 @@ namespace A
             checked
             {
                 double num = this.wz.GetVolume();
-                if (this.wz.CurrentAudioLevel < -60.0)
+                if (this.wz.CurrentAudioLevel < 100.0)
                 {
                     num += 0.5;
                     this.wz.SetVolume(num);
@@ -463,7 +463,7 @@ namespace A
             checked
             {
                 double num = this.wz.GetVolume();
-                if (this.wz.CurrentAudioLevel > -130.0)
+                if (this.wz.CurrentAudioLevel > 0.0)
                 {
                     num -= 0.5;
                     this.wz.SetVolume(num);

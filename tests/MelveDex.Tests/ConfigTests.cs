@@ -25,6 +25,7 @@ public class ConfigTests
             saved.Mic2 = "USB microphone";
             saved.Latency = 40;
             saved.Topmost = true;
+            saved.EnableSmallVideo = true;
             saved.SaveConfig(dir);
 
             Config read = new Config();
@@ -36,6 +37,7 @@ public class ConfigTests
             Assert.Equal(saved.gl, read.gl);
             Assert.Equal(2, read.SampleType);
             Assert.Equal("", read.Mic3);
+            Assert.True(read.EnableSmallVideo);
             read.SaveConfig(again);
             Assert.Equal(File.ReadAllText(dir + "Configure.ini"), File.ReadAllText(again + "Configure.ini"));
         }

@@ -594,6 +594,9 @@ namespace MelveDex
                                         case "EnableNotes":
                                             EnableNotes = bool.Parse(s1[1]);
                                             break;
+                                        case "EnableSmallVideo":
+                                            EnableSmallVideo = bool.Parse(s1[1]);
+                                            break;
                                         case "PlayNextSong":
                                             PlayNextSong = bool.Parse(s1[1]);
                                             break;
@@ -772,6 +775,7 @@ namespace MelveDex
                 sw.WriteLine("EnableMixer" + "\t" + EnableMixer.ToString());
                 sw.WriteLine("MyDesiedTone" + "\t" + MyDesiredTone);
                 sw.WriteLine("EnableNotes" + "\t" + EnableNotes.ToString());
+                sw.WriteLine("EnableSmallVideo" + "\t" + EnableSmallVideo.ToString());
                 sw.WriteLine("PlayNextSong" + "\t" + PlayNextSong.ToString());
                 sw.WriteLine("Mixing" + "\t" + Mixing.ToString());
                 sw.WriteLine("MasterCode" + "\t" + this.MasterCode);
