@@ -31,6 +31,9 @@ namespace MelveDex.EVRPlayer
                 }
             }
         }
+        // the song's sung notes that were its note and those that were not, as Scoring counts them (the window's score)
+        internal int Hits { get { return son; } }
+        internal int Misses { get { return sof; } }
         private void pitchTracker_PitchDetected2(Pitch.PitchTracker sender, Pitch.PitchTracker.PitchRecord record)
         {
             Music1Note = MusicNote.FromModelFreq(record.Pitch, true, true);

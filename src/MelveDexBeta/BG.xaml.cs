@@ -129,6 +129,8 @@ namespace A
         {
             checked
             {
+                this.vz = this.wz.Hits;
+                this.wa = this.wz.Misses;
                 if (this.vz == 0)
                 {
                     this.vq = this.vb.Next(10, 100);
