@@ -129,6 +129,8 @@ namespace A
         {
             checked
             {
+                this.vz = this.wz.Hits;
+                this.wa = this.wz.Misses;
                 if (this.vz == 0)
                 {
                     this.vq = this.vb.Next(10, 100);
@@ -437,7 +439,7 @@ namespace A
             checked
             {
                 double num = this.wz.GetVolume();
-                if (this.wz.CurrentAudioLevel < -60.0)
+                if (this.wz.CurrentAudioLevel < 100.0)
                 {
                     num += 0.5;
                     this.wz.SetVolume(num);
@@ -463,7 +465,7 @@ namespace A
             checked
             {
                 double num = this.wz.GetVolume();
-                if (this.wz.CurrentAudioLevel > -130.0)
+                if (this.wz.CurrentAudioLevel > 0.0)
                 {
                     num -= 0.5;
                     this.wz.SetVolume(num);
