@@ -131,7 +131,7 @@ namespace A
             {
                 this.vz = this.wz.Hits;
                 this.wa = this.wz.Misses;
-                if (this.vz == 0)
+                if (this.vz + this.wa == 0)
                 {
                     this.vq = this.vb.Next(10, 100);
                 }
