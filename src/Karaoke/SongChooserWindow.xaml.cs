@@ -38,8 +38,15 @@ namespace A
         }
         // the name the player window's readable code (src/BG.xaml.cs lblStatus) uses
         public string Text { get { return PlayingState; } set { PlayingState = value; } }
-        // the catalogue window's name: it takes "MIDI" for a song playing now (VO 14203, set when playback starts)
-        public string MediaType { get { return playingState == VO.AB(14203) ? "MIDI" : playingState; } }
+        // the player's song (A.BG.yi): its type (NL.Type) is the kind of the song playing
+        internal System.Func<NL> Song;
+        // the catalogue window's name for a song playing now (VO 14203, set when playback starts): "MIDI" for the MIDI/KAR types, "AUDIO" for the audio ones, else "VIDEO"
+        public string MediaType { get { return playingState != VO.AB(14203) ? playingState : MediaKind(Song == null || Song() == null ? string.Empty : Song().Type); } }
+        private static string MediaKind(string type)
+        {
+            type = (type ?? string.Empty).ToLowerInvariant();
+            return type == ".kar" || type == ".mid" ? "MIDI" : System.Array.IndexOf(new[] { ".mp3", ".wav", ".wma", ".ogg", ".aif", ".m4a", ".aac", "online" }, type) >= 0 ? "AUDIO" : "VIDEO";
+        }
         #endregion
 
         #region INotifyPropertyChanged接口

@@ -94,4 +94,23 @@ public class CatalogueWindowTests
         Assert.Equal(new List<int> { 1, 2 }, gm.bff);
         Assert.Equal((2, 1), (gm.AB(1).bfd, gm.AB(2).bfd));
     }
+
+    // PlaybackInfo.MediaType names the kind of the song playing (NL.Type): the window's Next/Previous are off and its
+    // Play only queues for "MIDI", so a playing video or audio song must not answer it; nothing playing keeps the state.
+    [Fact]
+    public void NamesTheKindOfTheSongPlaying()
+    {
+        NL song = Load(Row(1, "One", "A", "X")).AB(1);
+        LL info = new LL { Song = () => song };
+        string Kind(string type)
+        {
+            song.Type = type;
+            return info.MediaType;
+        }
+
+        info.PlayingState = "Ended";
+        Assert.Equal("Ended", Kind(".kar"));
+        info.PlayingState = "Playing";
+        Assert.Equal(new[] { "MIDI", "MIDI", "AUDIO", "AUDIO", "VIDEO", "VIDEO" }, new[] { ".kar", ".MID", ".mp3", "online", ".mpg", ".wmv" }.Select(Kind));
+    }
 }

@@ -281,7 +281,7 @@ namespace A
             this.xx = new DispatcherTimer();
             this.xy = new DispatcherTimer();
             this.yb = 1f;
-            this.yj = new LL();
+            this.yj = new LL { Song = () => this.yi };
             this.yk = string.Empty;
             this.ym = string.Empty;
             this.yo = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos);
