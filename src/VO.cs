@@ -177,8 +177,8 @@ internal sealed class VO
         [17750] = "sp_UpdateRemoteIP",  // QC: stored procedure storing the remote's address for the member
         [17785] = "@address",  // QC: SQL parameter of the remote's address
         [10014] = ":",  // QC: between host and port
-        [20695] = "CurrentVolume=",  // EB/QB/RB/SB: the volume sent to a web-remote client
-        [20724] = "FeedBack",  // FB(CN): the last message of a phone (ux) to a client, as JF's "FeedBack="
+        [20695] = "Volume=",  // EB/QB/RB/SB: the volume sent to a web-remote client
+        [20724] = "FeedBack=",  // FB(CN): the last message of a phone (ux) to a client, as JF's "FeedBack="
         [20741] = "Chan=",  // GB/KB/LB/MB: the audio channel (track) to a client
         [20752] = "Play=",  // HB: the track of the song that plays now, to a client
         [20763] = "Vocal=",  // IB: the track after the channel was switched (TD)

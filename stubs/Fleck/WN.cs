@@ -1,11 +1,17 @@
 // Stand-in for Fleck's WebSocketServer (merged into the obfuscated build as A.WN): a web-socket
-// server on .NET's HttpListener. It listens on every address of the port; the location only gives
-// the scheme: "wss" needs a Certificate, and HttpListener serves https with the certificate bound
-// to the port in Windows (netsh http add sslcert ipport=0.0.0.0:PORT certhash=THUMBPRINT ...).
+// server on .NET's TcpListener. It listens on every address of the port; the location only gives
+// the scheme: "wss" needs a Certificate, which authenticates each client's SslStream.
 namespace A;
 using System;
+using System.IO;
 using System.Net;
+using System.Net.Security;
+using System.Net.Sockets;
+using System.Net.WebSockets;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
 internal sealed class WN
@@ -31,43 +37,54 @@ internal sealed class WN
             RM.Write(QM.Error, "Scheme cannot be 'wss' without a Certificate");
             return;
         }
-        var starting = new HttpListener();
-        starting.Prefixes.Add((secure ? "https" : "http") + "://+:" + port + "/");
+        var starting = TcpListener.Create(port);
         starting.Start();
         RM.Write(QM.Info, "Server started on port " + port);
         Task.Run(() => AcceptClients(starting, config));
     }
 
-    private static async Task AcceptClients(HttpListener listener, Action<CN> config)
+    private async Task AcceptClients(TcpListener listener, Action<CN> config)
     {
-        while (listener.IsListening)
+        while (true)
         {
-            HttpListenerContext context;
+            TcpClient client;
             try
             {
-                context = await listener.GetContextAsync();
+                client = await listener.AcceptTcpClientAsync();
             }
-            catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException)
+            catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
             {
                 RM.Write(QM.Error, "Listener failed", e);
                 return;
             }
-            _ = Task.Run(() => Serve(context, config));
+            _ = Task.Run(() => Serve(client, config));
         }
     }
 
-    private static async Task Serve(HttpListenerContext context, Action<CN> config)
+    // Reads the client's upgrade request and answers it; a request that is no web-socket upgrade gets 400.
+    private async Task Serve(TcpClient client, Action<CN> config)
     {
-        if (!context.Request.IsWebSocketRequest)
-        {
-            context.Response.StatusCode = 400;
-            context.Response.Close();
-            return;
-        }
         try
         {
-            var socketContext = await context.AcceptWebSocketAsync(null);
-            var connection = new CN(socketContext.WebSocket, context.Request.RemoteEndPoint.Address.ToString());
+            var address = ((IPEndPoint)client.Client.RemoteEndPoint).Address;
+            Stream stream = client.GetStream();
+            if (secure)
+            {
+                var ssl = new SslStream(stream);
+                await ssl.AuthenticateAsServerAsync(Certificate);
+                stream = ssl;
+            }
+            string head = await ReadHead(stream);
+            var key = Regex.Match(head, @"^Sec-WebSocket-Key:[ \t]*(\S+)", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+            if (!key.Success || !Regex.IsMatch(head, @"^Upgrade:[ \t]*websocket", RegexOptions.IgnoreCase | RegexOptions.Multiline))
+            {
+                await Answer(stream, "HTTP/1.1 400 Bad Request\r\nConnection: close\r\nContent-Length: 0\r\n\r\n");
+                return;
+            }
+            byte[] hash = SHA1.HashData(Encoding.ASCII.GetBytes(key.Groups[1].Value + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11"));
+            await Answer(stream, "HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\nConnection: Upgrade\r\nSec-WebSocket-Accept: " + Convert.ToBase64String(hash) + "\r\n\r\n");
+            var socket = WebSocket.CreateFromStream(stream, true, null, TimeSpan.FromSeconds(30));
+            var connection = new CN(socket, (address.IsIPv4MappedToIPv6 ? address.MapToIPv4() : address).ToString());
             config(connection);
             await connection.Run();
         }
@@ -75,5 +92,28 @@ internal sealed class WN
         {
             RM.Write(QM.Warn, "Client failed", e);
         }
+        finally
+        {
+            client.Dispose();
+        }
+    }
+
+    // The request head, up to its empty line, read byte by byte so that nothing of the frames after it is taken.
+    private static async Task<string> ReadHead(Stream stream)
+    {
+        var head = new StringBuilder();
+        var one = new byte[1];
+        while (head.Length < 8192 && !(one[0] == '\n' && head.ToString().EndsWith("\r\n\r\n", StringComparison.Ordinal)) && await stream.ReadAsync(one, 0, 1) == 1)
+        {
+            head.Append((char)one[0]);
+        }
+        return head.ToString();
+    }
+
+    private static async Task Answer(Stream stream, string text)
+    {
+        byte[] data = Encoding.ASCII.GetBytes(text);
+        await stream.WriteAsync(data, 0, data.Length);
+        await stream.FlushAsync();
     }
 }
