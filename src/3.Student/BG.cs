@@ -67,8 +67,7 @@ namespace A
                         {
                             reply.text = "type__list__fornofy";
                         }
-                        List<SocketClient> source = this.Udpserver.ToList<SocketClient>();
-                        source.ForEach(new Action<SocketClient>(reply.AB));
+                        reply.AB(this.Udpserver[num]);
                         return;
                     }
                 case "19":

@@ -255,7 +255,7 @@ namespace A
                     string emailAdress = this.yp.EmailAdress;
                     string password = this.yp.Password;
                     int num = 0;
-                    SqlConnection sqlConnection = new SqlConnection("Data Source=karaoke-db.example;Initial Catalog=Karaoke4;Persist Security Info=True;User ID=sa;password=<password>");
+                    SqlConnection sqlConnection = new SqlConnection(MelveDex.CryptHelper.LoginConnectionString);
                     sqlConnection.Open();
                     SqlCommand sqlCommand = new SqlCommand("SELECT * FROM user_info WHERE emailaddress =@email and passwords=@password", sqlConnection);
                     sqlCommand.CommandType = CommandType.Text;
@@ -364,7 +364,7 @@ namespace A
                 {
                     string emailAdress = this.yp.EmailAdress;
                     string password = this.yp.Password;
-                    SqlConnection sqlConnection = new SqlConnection("Data Source=karaoke-db.example;Initial Catalog=Karaoke4;Persist Security Info=True;User ID=sa;password=<password>");
+                    SqlConnection sqlConnection = new SqlConnection(MelveDex.CryptHelper.LoginConnectionString);
                     sqlConnection.Open();
                     SqlCommand sqlCommand = new SqlCommand("SELECT * FROM user_info WHERE emailaddress =@email and passwords=@password", sqlConnection);
                     sqlCommand.CommandType = CommandType.Text;
@@ -407,7 +407,7 @@ namespace A
                                 while (sqlDataReader.Read())
                                 {
                                     object value6 = sqlDataReader.GetValue(14);
-                                    if (value6 != null)
+                                    if (value6 != DBNull.Value)
                                     {
                                         x = value6.ToString();
                                         this.xz.shore.Add(new NL(sqlDataReader.GetInt32(8), sqlDataReader.GetString(9), sqlDataReader.GetString(10), string.Empty, sqlDataReader.GetString(11), VO.AB(21140), sqlDataReader.GetString(13), sqlDataReader.GetString(15), sqlDataReader.GetString(14), sqlDataReader.GetString(16), sqlDataReader.GetInt32(18), sqlDataReader.GetString(19), sqlDataReader.GetInt32(20), WO.AB(25476) != 0, sqlDataReader.GetInt32(22), x, x, float.Parse(sqlDataReader.GetString(25)), string.Empty));

@@ -165,9 +165,9 @@ namespace A
                 string text2 = string.Empty;
                 string username = this.bqd.yp.EmailAdress;
                 string password = this.bqd.yp.Password;
-                SqlConnection sqlConnection = new SqlConnection("Data Source=" + MelveDex.Properties.Settings.Default.LoginServer + ";Initial Catalog=Karaoke;Persist Security Info=True;User ID=<db-user>;Password=<db-password>");
+                SqlConnection sqlConnection = new SqlConnection(MelveDex.CryptHelper.LoginConnectionString);
                 sqlConnection.Open();
-                SqlCommand sqlCommand = new SqlCommand("SELECT ConnectionDir, Password FROM ConnectionTable WHERE UserName=@username AND Password=@password", sqlConnection);
+                SqlCommand sqlCommand = new SqlCommand("SELECT ConnectionDir, Password, UserName FROM ConnectionTable WHERE UserName=@username AND Password=@password", sqlConnection);
                 sqlCommand.CommandType = CommandType.Text;
                 SqlParameter sqlParameter = sqlCommand.Parameters.AddWithValue("@username", username);
                 SqlParameter sqlParameter2 = sqlCommand.Parameters.AddWithValue("@password", password);
@@ -179,7 +179,7 @@ namespace A
                     text = sqlDataReader.GetString(0);
                     text2 = sqlDataReader.GetString(1);
                     text3 = "Data Source=" + text + ";Initial Catalog=karaoke;Persist Security Info=True;User ID=login;Password=" + text2;
-                    text = sqlDataReader.GetString(0);
+                    text = sqlDataReader.GetString(2);
                     text2 = sqlDataReader.GetString(1);
                     sqlDataReader.Close();
                     sqlCommand.Dispose();

@@ -208,15 +208,19 @@ namespace MelveDex
         /// </summary>
         private void UpdateSongTable()
         {
+            SqlConnection kc = null;
+
             Action action = () =>
             {
                 SqlBulkCopy bulkCopy = null;
+
+                bool uploaded = false;
 
                 string name = mainwindow.Monitor_Modal.EmailAdress;
 
                 string passwd = mainwindow.Monitor_Modal.Password;
 
-                SqlConnection kc = new SqlConnection(CryptHelper.LoginConnectionString);
+                kc = new SqlConnection(CryptHelper.LoginConnectionString);
 
                 kc.Open();
 
@@ -298,6 +302,7 @@ namespace MelveDex
 
                         bulkCopy.WriteToServer(dtSongs);
 
+                        uploaded = true;
 
                     }
                 }
@@ -307,13 +312,19 @@ namespace MelveDex
                 }
                 finally
                 {
-                    bulkCopy.Close();
-                    bulkCopy.SqlRowsCopied -= new SqlRowsCopiedEventHandler(bulkCopy_SqlRowsCopied);
+                    if (bulkCopy != null)
+                    {
+                        bulkCopy.Close();
+                        bulkCopy.SqlRowsCopied -= new SqlRowsCopiedEventHandler(bulkCopy_SqlRowsCopied);
+                    }
                     bulkCopy = null;
 
-                    MessageBoxResult result = System.Windows.MessageBox.Show(songrows + CryptHelper.SongsUploadedText);
+                    if (uploaded)
+                    {
+                        MessageBoxResult result = System.Windows.MessageBox.Show(songrows + CryptHelper.SongsUploadedText);
+                    }
 
-                    if (dtLyrics.Rows.Count > 0)
+                    if (uploaded && dtLyrics.Rows.Count > 0)
                     {
                         bulkCopy = new SqlBulkCopy(kc, SqlBulkCopyOptions.KeepIdentity, null);
 
@@ -331,12 +342,12 @@ namespace MelveDex
 
                     bulkCopy = null;
 
-                    dtSongs.Clear();
+                    dtSongs?.Clear();
 
-                    dtSongs.Dispose();
+                    dtSongs?.Dispose();
 
-                    dtLyrics.Clear();
-                    dtLyrics.Dispose();
+                    dtLyrics?.Clear();
+                    dtLyrics?.Dispose();
 
                     songrows = 0;
 
@@ -355,8 +366,11 @@ namespace MelveDex
             {
                 action();
             }
-            catch (Exception)
+            catch (Exception error)
             {
+                kc?.Dispose();
+                System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show(CryptHelper.UploadErrorText + error.Message);
+                this.Dispatcher.Invoke(new Action(CloseWindow));
             }
 
         }
