@@ -42,7 +42,7 @@ namespace Seltator
 
         private void OK_Click(object sender, RoutedEventArgs e)
         {
-            if (!changed)
+            if (!changed && porttext.Text == mainwin.settings.WssPort.ToString())
             {
                 this.Close();
                 return;
@@ -81,7 +81,10 @@ namespace Seltator
             {
                 mainwin.settings.RecordingLocation = recordingpath;
             }
-            mainwin.settings.WssPort = int.Parse(porttext.Text);
+            if (int.TryParse(porttext.Text, out int port))
+                mainwin.settings.WssPort = port;
+            else
+                porttext.Text = mainwin.settings.WssPort.ToString();
             mainwin.settings.SaveConfig(mainwin.yo);
 
             changed = false;
@@ -92,7 +95,8 @@ namespace Seltator
         private void clapsbutton_Click(object sender, RoutedEventArgs e)
         {
             OpenFile of = new OpenFile();
-            DialogResult r = of.DB();
+            if (of.DB() != System.Windows.Forms.DialogResult.OK)
+                return;
             clapspath = of.ddy();
             if (clapspath[clapspath.Length-1] != '\\')
             {
@@ -106,7 +110,8 @@ namespace Seltator
         private void imagesbutton_Click(object sender, RoutedEventArgs e)
         {
             OpenFile of = new OpenFile();
-             of.DB();
+            if (of.DB() != System.Windows.Forms.DialogResult.OK)
+                return;
              imagepath = of.ddy();
              if (imagepath[imagepath.Length - 1] != '\\')
              {
@@ -121,7 +126,8 @@ namespace Seltator
         private void recordbutton_Click(object sender, RoutedEventArgs e)
         {
             OpenFile of = new OpenFile();
-            DialogResult r = of.DB();
+            if (of.DB() != System.Windows.Forms.DialogResult.OK)
+                return;
             recordingpath = of.ddy();
             if (recordingpath[recordingpath.Length - 1] != '\\')
             {
@@ -136,7 +142,8 @@ namespace Seltator
         private void videobutton_Click(object sender, RoutedEventArgs e)
         {
             OpenFile of = new OpenFile();
-            DialogResult r = of.DB();
+            if (of.DB() != System.Windows.Forms.DialogResult.OK)
+                return;
             videopath = of.ddy();
             if (videopath[videopath.Length - 1] != '\\')
             {

@@ -31,6 +31,9 @@ namespace A
         FontWeight FW;
         int TF;  //FontSize
         int DTF; //DisplayFontSize
+        double BT; //BorderThickness
+        Color SM, SF, SD;	// Shadow Color Male, Female, Duet
+        string FA, SA;	// First and Second Line Alignment
 
         public AK()
         {
@@ -53,6 +56,12 @@ namespace A
             DTF = main.yp.DisplayFontSize;
             FS = main.yp.fontstyle;
             FW = main.yp.fontweight;
+            BT = main.yp.BorderThickness;
+            SM = main.yp.XMLShadowColorM;
+            SF = main.yp.XMLShadowColorF;
+            SD = main.yp.XMLShadowColorD;
+            FA = main.yp.FirstTextAllign;
+            SA = main.yp.SecondTextAllign;
         }
 
         private void OK_Click(object sender, RoutedEventArgs e)
@@ -87,6 +96,12 @@ namespace A
 
             main.yp.fontstyle = FS;
             main.yp.fontweight = FW;
+            main.yp.BorderThickness = BT;
+            main.yp.XMLShadowColorM = SM;
+            main.yp.XMLShadowColorF = SF;
+            main.yp.XMLShadowColorD = SD;
+            main.yp.FirstTextAllign = FA;
+            main.yp.SecondTextAllign = SA;
             main.CurrentSinger.FontSize = main.yp.DisplayFontSize = DTF;
             
             main.yp.SaveConfig(main.yo);
@@ -158,25 +173,25 @@ namespace A
         private void BorderColorThickness_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBoxItem cbi = (ComboBoxItem)BorderColorThickness.SelectedItem;
-            main.yp.BorderThickness = System.Double.Parse(cbi.Content.ToString());
+            BT = System.Double.Parse(cbi.Content.ToString());
         }
 
         private void ShadowColorM_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBoxItem cbi = (ComboBoxItem)ShadowColorM.SelectedItem;
-            main.yp.XMLShadowColorM = ColorUtility.String2Color(cbi.Content.ToString());
+            SM = ColorUtility.String2Color(cbi.Content.ToString());
         }
         
         private void ShadowColorF_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBoxItem cbi = (ComboBoxItem)ShadowColorF.SelectedItem;
-            main.yp.XMLShadowColorF = ColorUtility.String2Color(cbi.Content.ToString());
+            SF = ColorUtility.String2Color(cbi.Content.ToString());
         }
 
         private void ShadowColorD_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBoxItem cbi = (ComboBoxItem)ShadowColorD.SelectedItem;
-            main.yp.XMLShadowColorD = ColorUtility.String2Color(cbi.Content.ToString());
+            SD = ColorUtility.String2Color(cbi.Content.ToString());
         }
     
         //OTHERS
@@ -406,7 +421,7 @@ namespace A
         private void FirstLinePosition_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (main != null) {
-                main.yp.FirstTextAllign = ((ComboBoxItem)FirstLinePosition.SelectedItem)
+                FA = ((ComboBoxItem)FirstLinePosition.SelectedItem)
                     .Content.ToString();
             }
         }
@@ -414,7 +429,7 @@ namespace A
         private void SecondLinePosition_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (main != null) {
-                main.yp.SecondTextAllign = ((ComboBoxItem)SecondLinePosition.SelectedItem)
+                SA = ((ComboBoxItem)SecondLinePosition.SelectedItem)
                     .Content.ToString();
             }
         }
