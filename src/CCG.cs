@@ -478,6 +478,8 @@ namespace A
         {
             NK bfz = new NK();
             System.Windows.Forms.DialogResult r = bfz.DB();
+            if (r != System.Windows.Forms.DialogResult.OK)
+                return;
             var su1 = bfz.ddy();
             var RecordingFolder = su1 + edc.Ke;
             yp.RecordingLocation = RecordingFolder;

@@ -173,7 +173,7 @@ namespace A
         private void BorderColorThickness_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBoxItem cbi = (ComboBoxItem)BorderColorThickness.SelectedItem;
-            BT = System.Double.Parse(cbi.Content.ToString());
+            BT = System.Double.Parse(cbi.Content.ToString(), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void ShadowColorM_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -316,7 +316,7 @@ namespace A
                 foreach (var item in BorderColorThickness.Items)
                 {
                     ComboBoxItem bct = (ComboBoxItem)item;
-                    if (System.Double.Parse(bct.Content.ToString()) == main.yp.BorderThickness)
+                    if (System.Double.Parse(bct.Content.ToString(), System.Globalization.CultureInfo.InvariantCulture) == main.yp.BorderThickness)
                         bct.IsSelected = true;
                 }
 
