@@ -223,7 +223,7 @@ namespace A
                 }
                 else
                 {
-                    wt = wt + aex.Children.Count - 3;
+                    wt = wt + aex.Children.Count - 2;
                 }
                 CB(true);
                 return;

@@ -760,7 +760,9 @@ namespace A
 
         public void PlayRandomBackground()
         {
-            if (SongLibrary.get_AB() == 0)
+            if (SongLibrary.get_AB() == 0 || nextBackground == null && (Config.ShuffleBG == 0
+                ? !Enumerable.Range(0, SongLibrary.get_AB()).Any(i => (CurrentSong == null || i != CurrentSong.Index) && File.Exists(SongLibrary.deg(i).FullPath))
+                : !SongLibrary.bfq.Exists(File.Exists)))
             {
                 MessageBox.Show(NoBackgroundMessage);
                 return;
@@ -771,12 +773,12 @@ namespace A
                 {
                     if (Config.ShuffleBG == 0)
                     {
-                        int index = random.Next(SongLibrary.get_AB() - 1);
+                        int index = random.Next(SongLibrary.get_AB());
                         if (CurrentSong != null)
                         {
                             while (index == CurrentSong.Index)
                             {
-                                index = random.Next(SongLibrary.get_AB() - 1);
+                                index = random.Next(SongLibrary.get_AB());
                             }
                         }
                         nextBackground = SongLibrary.deg(index);
@@ -787,7 +789,7 @@ namespace A
                     }
                     else
                     {
-                        int fileIndex = random.Next(SongLibrary.bfq.Count - 1);
+                        int fileIndex = random.Next(SongLibrary.bfq.Count);
                         if (!File.Exists(SongLibrary.bfq[fileIndex]))
                         {
                             nextBackground = null;
@@ -865,7 +867,7 @@ namespace A
         private const string FileNotFoundSuffix = "";
         private const string QueueListPrefix = "Queue=";
         private const string NowPlayingPrefix = "Now playing: ";
-        private const string NoBackgroundMessage = "The song catalogue is empty: no song to play at random.";
+        private const string NoBackgroundMessage = "No song or background file to play at random.";
         private const string TitleSeparator = " - ";
         private const string InfoSeparator = " - ";
         private const string CodeSeparator = "  #";

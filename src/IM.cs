@@ -6,7 +6,8 @@ using System.Net;
 using System.Reflection;
 
 // The updater of UpdateTimer_Tick: AB() asks the update server (Settings.UpdateServer) whether a newer version
-// than this program is there, dej() fetches that version's setup and starts it.
+// than this program is there, dej() fetches that version's setup and starts it; it takes the setup only over https
+// from the update server's own host, so no address the version file names elsewhere hands in a program to run.
 internal sealed class IM
 {
     private string setup;
@@ -30,7 +31,12 @@ internal sealed class IM
 
     internal void dej()
     {
-        string file = Path.Combine(Path.GetTempPath(), Path.GetFileName(new Uri(setup).LocalPath));
+        Uri address = new Uri(setup);
+        if (address.Scheme != Uri.UriSchemeHttps || address.Host != new Uri(MelveDex.Properties.Settings.Default.UpdateServer).Host)
+        {
+            return;
+        }
+        string file = Path.Combine(Path.GetTempPath(), Path.GetFileName(address.LocalPath));
         using (WebClient client = new WebClient())
         {
             client.DownloadFile(setup, file);

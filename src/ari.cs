@@ -10,6 +10,8 @@ namespace Seltator
 		private bool m_bDisposed;
 		private const int ERROR_CLASS_ALREADY_EXISTS = 0x582;
 		private IntPtr m_hWnd;
+		// the window class keeps calling this procedure after the constructor returns, so the delegate stays referenced
+		private static readonly WNDPROC s_wndProc = new WNDPROC(WndProc);
 
 
 		public Win32Interop(string className)
@@ -25,7 +27,7 @@ namespace Seltator
 			//构造窗口类的结构
 			WNDCLASSW ws = new WNDCLASSW();
 			ws.clsName = className;
-			ws.wndProc = new WNDPROC(WndProc);
+			ws.wndProc = s_wndProc;
 			ushort atomClass = RegisterClassW(ref ws);
 			int hr = Marshal.GetLastWin32Error();
 			if (atomClass == 0 && hr != 0x582) 

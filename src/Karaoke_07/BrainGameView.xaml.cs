@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Management;
 using System.Windows;
 using System.Windows.Controls;
@@ -189,7 +190,7 @@ namespace A
 			{
 				vc = xz.bfn[WO.AB(20956)];
 			}
-			else
+			else if (yp.ShuffleBG == 0 ? Enumerable.Range(0, xz.get_AB()).Any(i => (yi == null || i != QGB.AB(yi)) && File.Exists(FHB.AB(xz.deg(i)))) : xz.bfq.Exists(File.Exists))
 			{
 				while (vc == null)
 				{

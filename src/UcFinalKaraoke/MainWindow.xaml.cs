@@ -735,9 +735,9 @@ namespace A
                 this.Width = vj = (short)WO.AB(18784);
                 this.Height = vk = (short)WO.AB(18788);
 
-                wndpos.X = (scrsize.Width - WO.AB(18792)) / WO.AB(18796);
+                wndpos.X += (scrsize.Width - WO.AB(18792)) / WO.AB(18796);
 
-                wndpos.Y = (scrsize.Height - WO.AB(18800)) / WO.AB(18804);
+                wndpos.Y += (scrsize.Height - WO.AB(18800)) / WO.AB(18804);
             }
             else if (itemName == VO.AB(15168))
             {
@@ -752,9 +752,9 @@ namespace A
                     this.Width = this.vj = (short)WO.AB(18820);
                     this.Height = this.vk = (short)WO.AB(18824);
 
-                    wndpos.X = (scrsize.Width - WO.AB(18828)) / WO.AB(18832);
+                    wndpos.X += (scrsize.Width - WO.AB(18828)) / WO.AB(18832);
 
-                    wndpos.Y = (scrsize.Height - WO.AB(18836)) / WO.AB(18840);
+                    wndpos.Y += (scrsize.Height - WO.AB(18836)) / WO.AB(18840);
 
                 }
 
@@ -776,9 +776,9 @@ namespace A
                     this.Width = this.vj = (short)WO.AB(18860);
                     this.Height = this.vk = (short)WO.AB(18864);
 
-                    wndpos.X = (scrsize.Width - WO.AB(18868)) / WO.AB(18872);
+                    wndpos.X += (scrsize.Width - WO.AB(18868)) / WO.AB(18872);
 
-                    wndpos.Y = (scrsize.Height - WO.AB(18876)) / WO.AB(18880);
+                    wndpos.Y += (scrsize.Height - WO.AB(18876)) / WO.AB(18880);
 
                 }
 
@@ -791,9 +791,9 @@ namespace A
             {
                 WindowState = (System.Windows.WindowState)WO.AB(18888);
 
-                this.Width = vj = (short)Screen.AllScreens[tx].Bounds.Right;
+                this.Width = vj = (short)Screen.AllScreens[tx].Bounds.Width;
 
-                this.Height = vk = (short)Screen.AllScreens[tx].Bounds.Bottom;
+                this.Height = vk = (short)Screen.AllScreens[tx].Bounds.Height;
             }
 
             foreach (var entry in this.aee.Items)

@@ -238,11 +238,11 @@ namespace MelveDex
             {
                 this.WindowStyle = WindowStyle.None;
 
-                this.WindowState = WindowState.Maximized;
-
                 this.Left = newlocation.X;
 
                 this.Top = newlocation.Y;
+
+                this.WindowState = WindowState.Maximized;
 
                 this.current_monitor_number = monitor;
             }
