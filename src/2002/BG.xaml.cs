@@ -37,8 +37,8 @@ namespace A
 
         public static string CB()
         {
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(VO.AB(13861)).OpenSubKey(VO.AB(13878));
-            if (key != null)
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(VO.AB(13861))?.OpenSubKey(VO.AB(13878));
+            if (key != null && key.GetValue(VO.AB(13885)) != null)
             {
                 return key.GetValue(VO.AB(13885)).ToString();
             }

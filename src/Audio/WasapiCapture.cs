@@ -144,13 +144,14 @@ namespace NAudio.Wave
                 *vp++ = (byte)((int)f >> 24);
             }
         }
+        // 32-bit output is IEEE float: Init picks 32 bits only as float (WaveFormatExtensible at 32 bits is float too)
         private unsafe void map32bitsFloatToInt(float* srcleft, float* srcright, IntPtr waveBuffer, int bufferFrameCount)
         {
-            int* pcmbuffer = (int*)waveBuffer.ToPointer();
-            for (int n = 0; n < bufferFrameCount / 2; n++)
+            float* pcmbuffer = (float*)waveBuffer.ToPointer();
+            for (int n = 0; n < bufferFrameCount; n++)
             {
-                *pcmbuffer++ = (int)(srcleft[n] * int.MaxValue);
-                *pcmbuffer++ = (int)(srcright[n] * int.MaxValue);
+                *pcmbuffer++ = srcleft[n];
+                *pcmbuffer++ = srcright[n];
             }
         }
         private unsafe void map16bitsFloatToInt(float* srcleft, float* srcright, IntPtr waveBuffer, int bufferFrameCount)
@@ -228,8 +229,8 @@ namespace NAudio.Wave
             frameSize = waveFormat2.Channels * (waveFormat2.BitsPerSample / 8);
             if (BitDeep == 0)
             {
-                outputFormat = new WaveFormatExtensible(waveFormat2.SampleRate, BitDeep, waveFormat2.Channels);
-                outputFormat2 = new WaveFormatExtensible(waveFormat2.SampleRate, BitDeep, waveFormat2.Channels);
+                outputFormat = new WaveFormatExtensible(waveFormat2.SampleRate, 16, waveFormat2.Channels);
+                outputFormat2 = new WaveFormatExtensible(waveFormat2.SampleRate, 16, waveFormat2.Channels);
             }
             else
             {
@@ -292,9 +293,9 @@ namespace NAudio.Wave
                 }
 
             }
-            audioBuffer = new byte[BufferSize * (frameSize / 2)];
+            audioBuffer = new byte[BufferSize * frameSize];
         
-            for (int i = 0; i < BufferSize * (frameSize / 2); i += 2) audioBuffer[i] = 0;
+            for (int i = 0; i < BufferSize * frameSize; i += 2) audioBuffer[i] = 0;
             buffers = VSTBufferInfo.ForProcessing(2,2); //left, right , inputs and outputs
             buffers2 = VSTBufferInfo.ForProcessing(2,2); //left, right , inputs and outputs
             buffers3 = VSTBufferInfo.ForProcessing(2,2); //left, right , inputs and outputs
@@ -320,7 +321,9 @@ namespace NAudio.Wave
                 }
                 while (playbackState != PlaybackState.Stopped)
                 {
-                    int index = WaitHandle.WaitAny(waitHandles, 2 * this.refTimesPerMillisec, true);
+                    if (isUsingEventSync)
+                        WaitHandle.WaitAny(waitHandles, 2 * this.refTimesPerMillisec, true);
+                    else Thread.Sleep(latencyMilliseconds / 2);
                     if (playbackState == PlaybackState.Playing)
                     {
                         int numFramesAvailable=0;
@@ -446,7 +449,7 @@ namespace NAudio.Wave
                                         for (int i = 0; i < frameCount && i < numFramesAvailable; i += 1)
                                         {
                                             buffers.Input[0].Buffer[TotalFrameCount] = ClampValueToRegion((*ptr++) * Mic1Multiplier * SHORT_TO_FLOAT);
-                                            buffers.Input[1].Buffer[TotalFrameCount] = ClampValueToRegion((*ptr++) * Mic1Multiplier * SHORT_TO_FLOAT);
+                                            buffers.Input[1].Buffer[TotalFrameCount] = buffers.Input[0].Buffer[TotalFrameCount];
                                             if (Math.Abs(buffers.Input[0].Buffer[i]) > max)
                                                 max = Math.Abs(buffers.Input[0].Buffer[i]);
                                             TotalFrameCount += 1;
@@ -459,7 +462,7 @@ namespace NAudio.Wave
                                     for (int i = 0; i < frameCount && i < numFramesAvailable; i += 1)
                                     {
                                         float sample = ClampValueToRegion((*ptr++) * Mic1Multiplier * SHORT_TO_FLOAT);
-                                        buffers.Input[1].Buffer[TotalFrameCount] = sample;
+                                        buffers.Input[1].Buffer[TotalFrameCount] = ClampValueToRegion((*ptr++) * Mic1Multiplier * SHORT_TO_FLOAT);
                                         buffers.Input[0].Buffer[TotalFrameCount] = sample;
                                         if (Math.Abs(buffers.Input[0].Buffer[i]) > max)
                                             max = Math.Abs(buffers.Input[0].Buffer[i]);
@@ -476,7 +479,7 @@ namespace NAudio.Wave
                                     TotalFrameCount += 1;
                                 }
                             }
-                            MicClient.ReleaseBuffer(Math.Min(SampleRate / 1000, frameCount));
+                            MicClient.ReleaseBuffer(frameCount);
                             Mic1Vol = max;
                         }                            
                         if (MicEffect != null && MicEffect.Count > 0)
@@ -512,7 +515,7 @@ namespace NAudio.Wave
                                 map32bitsFloatToInt(micBufferL, micBufferR, waveBuffer, TotalFrameCount);
                             else if (waveFormat2.BitsPerSample == 16)
                                 map16bitsFloatToInt(micBufferL, micBufferR, waveBuffer, TotalFrameCount);
-                            renderClient.ReleaseBuffer(numFramesAvailable, AudioClientBufferFlags.None);
+                            renderClient.ReleaseBuffer(TotalFrameCount, AudioClientBufferFlags.None);
                         }
 
                         if (config.EnableNotes)
@@ -543,10 +546,10 @@ namespace NAudio.Wave
                                         if (waveFormat.BitsPerSample == 16)
                                         {
                                             short* ptr = (short*)pData.ToPointer();
-                                            for (int i = 0; i < frameCount && i < numFramesAvailable; i += 1)
+                                            for (int i = 0; i < frameCount && TotalFrameCount < numFramesAvailable; i += 1)
                                             {
                                                 buffers2.Input[0].Buffer[TotalFrameCount] = ClampValueToRegion((*ptr++) * Mic1Multiplier * SHORT_TO_FLOAT);
-                                                buffers2.Input[1].Buffer[TotalFrameCount] = ClampValueToRegion((*ptr++) * Mic1Multiplier * SHORT_TO_FLOAT);
+                                                buffers2.Input[1].Buffer[TotalFrameCount] = buffers2.Input[0].Buffer[TotalFrameCount];
                                                 if (Math.Abs(buffers2.Input[0].Buffer[TotalFrameCount]) > max)
                                                     max = Math.Abs(buffers2.Input[0].Buffer[TotalFrameCount]);
                                                 TotalFrameCount += 1;
@@ -556,10 +559,10 @@ namespace NAudio.Wave
                                     else if (waveFormat.BitsPerSample == 16)
                                     {
                                         short* ptr = (short*)pData.ToPointer();
-                                        for (int i = 0; i < frameCount && i < numFramesAvailable; i += 1)
+                                        for (int i = 0; i < frameCount && TotalFrameCount < numFramesAvailable; i += 1)
                                         {
                                             float sample = ClampValueToRegion((*ptr++) * Mic1Multiplier * SHORT_TO_FLOAT);
-                                            buffers2.Input[1].Buffer[TotalFrameCount] = sample;
+                                            buffers2.Input[1].Buffer[TotalFrameCount] = ClampValueToRegion((*ptr++) * Mic1Multiplier * SHORT_TO_FLOAT);
                                             buffers2.Input[0].Buffer[TotalFrameCount] = sample;
                                             if (Math.Abs(buffers2.Input[0].Buffer[TotalFrameCount]) > max)
                                                 max = Math.Abs(buffers2.Input[0].Buffer[TotalFrameCount]);
@@ -569,7 +572,7 @@ namespace NAudio.Wave
                                 }
                                 else
                                 {
-                                    for (int i = 0; i < frameCount && i < numFramesAvailable; i += 1)
+                                    for (int i = 0; i < frameCount && TotalFrameCount < numFramesAvailable; i += 1)
                                     {
                                         buffers2.Input[1].Buffer[TotalFrameCount] = 0;
                                         buffers2.Input[0].Buffer[TotalFrameCount] = 0;
@@ -615,7 +618,7 @@ namespace NAudio.Wave
                             else if (waveFormat2.BitsPerSample == 16)
                                 map16bitsFloatToInt(micBufferL, micBufferR, waveBuffer, TotalFrameCount);
                             
-                            renderClient.ReleaseBuffer(numFramesAvailable, AudioClientBufferFlags.None);
+                            renderClient.ReleaseBuffer(TotalFrameCount, AudioClientBufferFlags.None);
                         }
 
                         if (config.EnableNotes)
@@ -644,10 +647,10 @@ namespace NAudio.Wave
                                         if (waveFormat.BitsPerSample == 16)
                                         {
                                             short* ptr = (short*)pData.ToPointer();
-                                            for (int i = 0; i < frameCount && i < numFramesAvailable; i += 1)
+                                            for (int i = 0; i < frameCount && TotalFrameCount < numFramesAvailable; i += 1)
                                             {
                                                 buffers3.Input[0].Buffer[TotalFrameCount] = ClampValueToRegion((*ptr++) * Mic1Multiplier * SHORT_TO_FLOAT);
-                                                buffers3.Input[1].Buffer[TotalFrameCount] = ClampValueToRegion((*ptr++) * Mic1Multiplier * SHORT_TO_FLOAT);
+                                                buffers3.Input[1].Buffer[TotalFrameCount] = buffers3.Input[0].Buffer[TotalFrameCount];
                                                 if (Math.Abs(buffers3.Input[0].Buffer[TotalFrameCount]) > max)
                                                     max = Math.Abs(buffers3.Input[0].Buffer[TotalFrameCount]);
                                                 TotalFrameCount += 1;
@@ -657,10 +660,10 @@ namespace NAudio.Wave
                                     else if (waveFormat.BitsPerSample == 16)
                                     {
                                         short* ptr = (short*)pData.ToPointer();
-                                        for (int i = 0; i < frameCount && i < numFramesAvailable; i += 1)
+                                        for (int i = 0; i < frameCount && TotalFrameCount < numFramesAvailable; i += 1)
                                         {
                                             float sample = ClampValueToRegion((*ptr++) * Mic1Multiplier * SHORT_TO_FLOAT);
-                                            buffers3.Input[1].Buffer[TotalFrameCount] = sample;
+                                            buffers3.Input[1].Buffer[TotalFrameCount] = ClampValueToRegion((*ptr++) * Mic1Multiplier * SHORT_TO_FLOAT);
                                             buffers3.Input[0].Buffer[TotalFrameCount] = sample;
                                             if (Math.Abs(buffers3.Input[0].Buffer[TotalFrameCount]) > max)
                                                 max = Math.Abs(buffers3.Input[0].Buffer[TotalFrameCount]);
@@ -670,7 +673,7 @@ namespace NAudio.Wave
                                 }
                                 else
                                 {
-                                    for (int i = 0; i < frameCount && i < numFramesAvailable; i += 1)
+                                    for (int i = 0; i < frameCount && TotalFrameCount < numFramesAvailable; i += 1)
                                     {
                                         buffers3.Input[1].Buffer[TotalFrameCount] = 0;
                                         buffers3.Input[0].Buffer[TotalFrameCount] = 0;
@@ -715,7 +718,7 @@ namespace NAudio.Wave
                                 map32bitsFloatToInt(micBufferL, micBufferR, waveBuffer, TotalFrameCount);
                             else if (waveFormat2.BitsPerSample == 16)
                                 map16bitsFloatToInt(micBufferL, micBufferR, waveBuffer, TotalFrameCount);
-                             renderClient.ReleaseBuffer(numFramesAvailable, AudioClientBufferFlags.None);
+                             renderClient.ReleaseBuffer(TotalFrameCount, AudioClientBufferFlags.None);
                         }
                         if (config.EnableNotes)
                         {

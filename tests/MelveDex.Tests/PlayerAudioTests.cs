@@ -135,5 +135,17 @@ namespace MelveDex.Tests
             mixer.Read(heard, 0, 2);
             Assert.Equal(new[] { 0f, 0f }, heard);
         }
+
+        [Fact]
+        public void MicrophoneOutputWritesEveryFrameAsFloatToA32BitBuffer()
+        {
+            var output = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(NAudio.Wave.WasapiMicOut));
+            var map = typeof(NAudio.Wave.WasapiMicOut).GetMethod("map32bitsFloatToInt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, new[] { typeof(float).MakePointerType(), typeof(float).MakePointerType(), typeof(IntPtr), typeof(int) });
+            float[] left = { 0.5f, -0.25f }, right = { 0.125f, 1f }, written = new float[4];
+            GCHandle[] pins = { GCHandle.Alloc(left, GCHandleType.Pinned), GCHandle.Alloc(right, GCHandleType.Pinned), GCHandle.Alloc(written, GCHandleType.Pinned) };
+            map.Invoke(output, new object[] { pins[0].AddrOfPinnedObject(), pins[1].AddrOfPinnedObject(), pins[2].AddrOfPinnedObject(), 2 });
+            Array.ForEach(pins, pin => pin.Free());
+            Assert.Equal(new[] { 0.5f, 0.125f, -0.25f, 1f }, written);
+        }
     }
 }
