@@ -50,7 +50,7 @@ namespace Seltator
                             {
                                 readLine = reader.ReadLine();
                                 vs = readLine.Split(charSplit);
-                                if (vs[1] == "Opening")
+                                if (vs.Length > 1 && vs[1] == "Opening")
                                 {
                                     isBegin = true;
                                 }
@@ -78,6 +78,7 @@ namespace Seltator
                                             {
                                                 for (int i = 1; i < vs3.Length; i++)
                                                 {
+                                                    if (vs3[i].Length == 0) continue;
                                                     string vs4 = vs3[i].Substring(0, vs3[i].IndexOf('，'));
                                                     long vs2 = int.Parse(vs4.Substring(0, 2)) * 60000 + int.Parse(vs4.Substring(2, 2)) * 1000 + int.Parse(vs4.Substring(4, 2));
                                                     model.TimeList.Add(vs2);
@@ -112,7 +113,7 @@ namespace Seltator
 
         public void Dispose()
         {
-            LrcDataList.Clear();
+            LrcDataList?.Clear();
             LrcDataList = null;
         }
 
@@ -134,6 +135,7 @@ namespace Seltator
                         readLine = reader.ReadLine();
 
                         vs = readLine.Split(charSplit1);
+                        if (vs.Length < 2) continue;
                         switch (vs[1])
                         { 
                             case "al":

@@ -18,6 +18,7 @@ namespace A {
                     yw = false;
                     yq = 0;
                     yr = 0;
+                    this.aao = null;
                     for (Int32 i = 0; i < this.afu.Children.Count; i++) {
                         KK word = ((KK)(this.afu.Children[i]));
                         this.CB(word);
@@ -101,6 +102,7 @@ namespace A {
                                 if ((yt.bnf[(i + 1)].Contains("&") == false)) {
                                     this.aao.ayg.Text = (aao.aye + "");
                                     this.afu.Children.Add(this.aao);
+                                    this.aao = null;
                                 }
                             }
                             else {
@@ -109,7 +111,7 @@ namespace A {
                             }
                         }
                         else {
-                            KK word = new KK(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[i] - yt.AB[(i - 1)]), textcolor, clr, shadowcolor);
+                            KK word = new KK(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yt.AB[i] - yt.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
                             this.afu.Children.Add(word);
                         }
                     }
@@ -119,7 +121,7 @@ namespace A {
                             this.afv.Children.Add(word);
                         }
                         else {
-                            KK word = new KK(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yu.AB[i] - yu.AB[(i - 1)]), textcolor, clr, shadowcolor);
+                            KK word = new KK(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yu.AB[i] - yu.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
                             this.afv.Children.Add(word);
                         }
                     }
@@ -209,7 +211,7 @@ namespace A {
                                     this.afu.Children.Add(word);
                                 }
                                 else {
-                                    KK word = new KK(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[i] - yt.AB[(i - 1)]), textcolor, clr, shadowcolor);
+                                    KK word = new KK(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yt.AB[i] - yt.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
                                     this.afu.Children.Add(word);
                                 }
                             }
@@ -296,7 +298,7 @@ namespace A {
                             this.afv.Children.Add(word);
                         }
                         else {
-                            KK word = new KK(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yu.AB[i] - yu.AB[(i - 1)]), textcolor, clr, shadowcolor);
+                            KK word = new KK(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yu.AB[i] - yu.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
                             this.afv.Children.Add(word);
                         }
                     }

@@ -122,11 +122,11 @@ namespace A
         {
             get
             {
-                return double.Parse((string)GetValue(BorderThickNessProperty));
+                return double.Parse((string)GetValue(BorderThickNessProperty), System.Globalization.CultureInfo.InvariantCulture);
             }
             set
             {
-                SetValue(BorderThickNessProperty, value.ToString());
+                SetValue(BorderThickNessProperty, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 

@@ -27,11 +27,11 @@ namespace A
         /// <param name="font">Font Family</param>
         /// <param name="fontWeight">Weight of the font</param>
         /// <param name="style">Font Style</param>
-        /// <param name="p_fontSize">Font Size of the text</param>
-        /// <param name="p_outlineSize">Size used for the outline thickness and the shadow depth</param>
+        /// <param name="p_outlineSize">Size used for the outline thickness</param>
+        /// <param name="p_fontSize">Font Size of the text, and from it the shadow depth</param>
         /// <param name="duration">Duration in miliseconds</param>
         public KK(string text, long lyricTime, System.Windows.Media.Brush foreground,
-            FontFamily font, FontWeight fontWeight, FontStyle style, double p_fontSize, double p_outlineSize, long duration, Color MC, Color SC, Color DSC)
+            FontFamily font, FontWeight fontWeight, FontStyle style, double p_outlineSize, double p_fontSize, long duration, Color MC, Color SC, Color DSC)
         {
             lyricDurations = new List<long>();
             lyricTimes = new List<long>();
@@ -49,9 +49,9 @@ namespace A
             tb.Font = font;
             tb.FontStyle = style;
             tb.FontWeight = fontWeight;
-            tb.Thickness = p_fontSize;
+            tb.Thickness = p_outlineSize;
             tb.Text = text;
-            this.FontSize = p_outlineSize;
+            this.FontSize = p_fontSize;
             tb.FontSize = this.FontSize;
             // Initialize duration of the animation
             lyricsAnimation.Duration = new Duration(TimeSpan.FromMilliseconds((double)currentLyricDuration));
@@ -59,7 +59,7 @@ namespace A
             loopStop.Color = MC;
             loopStop2.Color = SC;
             lyricLock = false;
-            dse.ShadowDepth = 1 + 1  * p_outlineSize / 20;
+            dse.ShadowDepth = 1 + 1  * p_fontSize / 20;
             dse.Color = DSC;
             lyricsBeginStoryboard.Storyboard.Completed += Storyboard_Completed;
         }
@@ -144,8 +144,9 @@ namespace A
                 lyricLock = false;
                 if (nextLine > 0)
                 {
-                    // Takes this control back to the initial position
-                    tb.Text = (nextLine - 1).ToString() + "0";
+                    // Takes this control back to the initial position (a marker shows the beats still to come)
+                    if (nextLine > 1)
+                        tb.Text = (nextLine - 1).ToString();
                     if (lyricDurations.Count > 0)
                         lyricDurations.RemoveAt(0);
                     if (lyricTimes.Count > 0)

@@ -43,6 +43,31 @@ public class LrcTests
     }
 
     [Fact]
+    public void ReadLrcAndLoadLrcPassOverEmptyLinesAndEmptyPieces()
+    {
+        string path = Write(Song.Replace("[ar:", "\r\n[ar:").Replace("，world", "，world>"));
+        try
+        {
+            Lrc lrc = new Lrc(path);
+            Assert.Equal(2, lrc.LrcDataList.Count);
+            Assert.Equal(new[] { "↓", "Hel", "lo", "world" }, lrc.LrcDataList[0].WorldList);
+            Assert.Equal("邓丽君", Lrc.LoadLrc(path).Artist);
+        }
+        finally
+        {
+            File.Delete(path);
+        }
+    }
+
+    [Fact]
+    public void DisposeOfAnLrcWithoutLinesOrTwiceDoesNotThrow()
+    {
+        Lrc lrc = new Lrc();
+        lrc.Dispose();
+        lrc.Dispose();
+    }
+
+    [Fact]
     public void LoadLrcReadsTheHeaderAndDetectsChinese()
     {
         string path = Write(Song);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -112,6 +113,7 @@ namespace A
                                 {
                                     QFB.AB(aao.ayg, BTB.AB(aao.aye.ToString(), "Как вам эта мелодия?"));
                                     afu.Children.Add(aao);
+                                    aao = ACC.AB;
                                 }
                             }
                             else
@@ -211,6 +213,7 @@ namespace A
                                 {
                                     QFB.AB(aap.ayg, BTB.AB(aap.aye.ToString(), "Как вам эта мелодия?"));
                                     afv.Children.Add(aap);
+                                    aap = ACC.AB;
                                 }
                             }
                             else
@@ -312,7 +315,7 @@ namespace A
                 {
                     ys = ws;
                     NB();
-                    ys = ws + 1; wr = false;
+                    wr = false;
                 }
                 else
                 {
@@ -338,7 +341,7 @@ namespace A
                                     }
                                     else
                                     {
-                                        yt.bnf.Clear();
+                                        yt = new Seltator.ReadLrcData { TimeList = new List<long>(), WorldList = new List<string>() };
                                     }
                                     yw = false;
                                 }
@@ -429,6 +432,7 @@ namespace A
                                         {
                                             QFB.AB(aao.ayg, BTB.AB(aao.aye.ToString(), "Как вам эта мелодия?"));
                                             afu.Children.Add(aao);
+                                            aao = ACC.AB;
                                         }
                                     }
                                     else
@@ -489,7 +493,7 @@ namespace A
                                         }
                                         else
                                         {
-                                            yu.bnf.Clear();
+                                            yu = new Seltator.ReadLrcData { TimeList = new List<long>(), WorldList = new List<string>() };
                                         }
                                         yv = false;
                                     }
@@ -582,6 +586,7 @@ namespace A
                                         {
                                             QFB.AB(aap.ayg, BTB.AB(aap.aye.ToString(), "Как вам эта мелодия?"));
                                             afv.Children.Add(aap);
+                                            aap = ACC.AB;
                                         }
                                     }
                                     else
