@@ -239,6 +239,7 @@ namespace MelveDex.EVRPlayer
                 data[i] = (int)(*(buf + j) * volume);
                 i++; j++;
             }
+            System.Runtime.InteropServices.Marshal.Copy(data, 0, (IntPtr)buf, count);
         }
 
         private void Current_Exit(object sender, ExitEventArgs e)
@@ -618,7 +619,7 @@ namespace MelveDex.EVRPlayer
                         CheckWebCam(this);
                     }
                     CurrentBalance = 2;
-                    audioPlay(pUrl);
+                    hr = audioPlay(pUrl);
                     break;
                 case "nhacvang":
                 case "publicmixer":

@@ -414,6 +414,7 @@ namespace MelveDex.EVRPlayer
             catch (Exception e) when (e is COMException || e is InvalidOperationException || e is ArgumentException)
             {
                 // no usable sound card: the song still runs (position, events, recording)
+                output?.Dispose();
                 output = null;
             }
         }
@@ -589,12 +590,18 @@ namespace MelveDex.EVRPlayer
                 else if (IsMpegProgramStream(pUrl))
                 {
                     PreferAudioDecoder = ChooseDecoder(AudioDecoder.DMO, AudioDecoder.ACM, AudioDecoder.MEDIAFOUNDATION);
-                    BuildMpegAudioGraph(pUrl);
+                    if (!BuildMpegAudioGraph(pUrl))
+                    {
+                        return E_FAIL;
+                    }
                 }
                 else
                 {
                     PreferAudioDecoder = ChooseDecoder(LAVAudioDecoderExist || !(FFdshowAudioExist || AC3FilterExist) ? AudioDecoder.LAV : (FFdshowAudioExist ? AudioDecoder.FFDShow : AudioDecoder.MediaPortal), AudioDecoder.FFDShow, AudioDecoder.MediaPortal);
-                    AddAudiostreamsFromVideo(pUrl);
+                    if (!AddAudiostreamsFromVideo(pUrl))
+                    {
+                        return E_FAIL;
+                    }
                 }
             }
             catch (COMException e)
@@ -609,7 +616,7 @@ namespace MelveDex.EVRPlayer
         }
 
         // audio-only songs (MPEG audio file under a webcam or picture background)
-        void audioPlay(string pUrl)
+        int audioPlay(string pUrl)
         {
             AudioDecoder preferred = PreferAudioDecoder;
             PreferAudioDecoder = ChooseDecoder(AudioDecoder.MediaPortal, AudioDecoder.FFDShow, AudioDecoder.None);
@@ -620,12 +627,13 @@ namespace MelveDex.EVRPlayer
             catch (COMException e)
             {
                 // the file could not be loaded: the owner hears of it as of any failed open
-                SetBasicGraph(m_hwndEvent, 3, new IntPtr(e.ErrorCode), IntPtr.Zero);
+                return e.ErrorCode;
             }
             finally
             {
                 PreferAudioDecoder = preferred;
             }
+            return AudioTrackCount > 0 ? 0 : E_FAIL;
         }
 
         // the decoder the builder can create: the preferred one when the builder knows it, else the first one given
@@ -819,9 +827,16 @@ namespace MelveDex.EVRPlayer
         bool DetectSwap(string fileName)
         {
             MpegStreamParser parser = new MpegStreamParser(fileName);
-            parser.Parse();
-            A.MpegStreamReader.StreamInfo[] streams = parser.AudioStreams;
-            parser.Close();
+            A.MpegStreamReader.StreamInfo[] streams;
+            try
+            {
+                parser.Parse();
+                streams = parser.AudioStreams;
+            }
+            finally
+            {
+                parser.Close();
+            }
             return streams.Length > 1 && streams[0].StreamId > streams[1].StreamId;
         }
 
@@ -846,11 +861,15 @@ namespace MelveDex.EVRPlayer
                 int hr = pin.EnumMediaTypes(out types);
                 while (types != null && types.Next(1, mt, IntPtr.Zero) == 0)
                 {
+                    DsUtils.FreeAMMediaType(mt[0]);
                     if (mt[0].subType == subType)
                     {
+                        SafeRelease(types);
                         return pin;
                     }
                 }
+                SafeRelease(types);
+                SafeRelease(pin);
             }
         }
         #endregion

@@ -98,7 +98,7 @@ namespace MelveDex.EVRPlayer
 						if (streamId1 >= 160 && streamId1 < 177) {
 							result = streamMap1.MapStreamId(160, MPEG2Program.ElementaryStream, streamId1, 0);
 						} else if (streamId1 >= 178 && streamId1 < 193) {
-							result = streamMap1.MapStreamId(1280, MPEG2Program.ElementaryStream, 160, 0);
+							result = streamMap1.MapStreamId(streamId1, MPEG2Program.ElementaryStream, 160, 0);
 						} else {
 							result = streamMap1.MapStreamId(160, MPEG2Program.ElementaryStream, streamId1, 0);
 						}
@@ -112,7 +112,7 @@ namespace MelveDex.EVRPlayer
 						if (streamId1 >= 160 && streamId1 < 177) {
 							result = streamMap1.MapStreamId(160, MPEG2Program.ElementaryStream, streamId1, 0);
 						} else if (streamId1 >= 178 && streamId1 < 193) {
-							result = streamMap1.MapStreamId(1280, MPEG2Program.ElementaryStream, 160, 0);
+							result = streamMap1.MapStreamId(streamId1, MPEG2Program.ElementaryStream, 160, 0);
 						} else {
 							result = streamMap1.MapStreamId(160, MPEG2Program.ElementaryStream, streamId1, 0);
 						}
@@ -137,7 +137,7 @@ namespace MelveDex.EVRPlayer
 						if (streamId1 >= 160 && streamId1 < 177) {
 							result = streamMap1.MapStreamId(160, MPEG2Program.ElementaryStream, streamId1, 0);
 						} else if (streamId1 >= 178 && streamId1 < 193) {
-							result = streamMap1.MapStreamId(1280, MPEG2Program.ElementaryStream, 160, 0);
+							result = streamMap1.MapStreamId(streamId1, MPEG2Program.ElementaryStream, 160, 0);
 						} else {
 							result = streamMap1.MapStreamId(160, MPEG2Program.ElementaryStream, streamId1, 0);
 						}
@@ -152,6 +152,18 @@ namespace MelveDex.EVRPlayer
 						} else {
 							result = streamMap2.MapStreamId(161, MPEG2Program.ElementaryStream, streamId2, 0);
 						}
+						result = demux.CreateOutputPin(mediaType3, pinName3, out audioPin3);
+						DsUtils.FreeAMMediaType(mediaType3);
+						DsUtils.FreeAMMediaType(mediaType4);
+						CheckHr(result, "Unable to create pin c");
+						streamMap3 = (IMPEG2StreamIdMap)audioPin3;
+						if (streamId3 >= 160 && streamId3 < 177) {
+							result = streamMap3.MapStreamId(162, MPEG2Program.ElementaryStream, streamId3, 0);
+						} else if (streamId3 >= 178 && streamId3 < 193) {
+							result = streamMap3.MapStreamId(streamId3, MPEG2Program.ElementaryStream, 162, 0);
+						} else {
+							result = streamMap3.MapStreamId(162, MPEG2Program.ElementaryStream, streamId3, 0);
+						}
 						break;
 					}
 				case 4: {
@@ -162,7 +174,7 @@ namespace MelveDex.EVRPlayer
 						if (streamId1 >= 160 && streamId1 < 177) {
 							result = streamMap1.MapStreamId(160, MPEG2Program.ElementaryStream, streamId1, 0);
 						} else if (streamId1 >= 178 && streamId1 < 193) {
-							result = streamMap1.MapStreamId(1280, MPEG2Program.ElementaryStream, 160, 0);
+							result = streamMap1.MapStreamId(streamId1, MPEG2Program.ElementaryStream, 160, 0);
 						} else {
 							result = streamMap1.MapStreamId(160, MPEG2Program.ElementaryStream, streamId1, 0);
 						}
@@ -543,6 +555,7 @@ namespace MelveDex.EVRPlayer
 							SafeRelease(unconnectedPin4);
 						}
 					}
+					success = true;
 				} catch (Exception) {
 				}
 			}

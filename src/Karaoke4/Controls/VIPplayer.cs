@@ -168,8 +168,10 @@ namespace MelveDex.EVRPlayer
                 typeof(IMFVideoDisplayControl).GUID,
                 out o
                 );
-            while (o == null)
+            int tries = 0;
+            while (o == null && tries++ < 5)
             {
+                Thread.Sleep(200);
                 hs = pGetService.GetService(
                 MFServices.MR_VIDEO_RENDER_SERVICE,
                 typeof(IMFVideoDisplayControl).GUID,
@@ -292,7 +294,7 @@ namespace MelveDex.EVRPlayer
                             AudioStream au;
                             au.id = i;
                             au.language = 0;
-                            au.Name = "VIP";
+                            au.Name = pszName;
                             _audioTracks.Insert(0, au);
                         }
                     }
@@ -557,8 +559,9 @@ namespace MelveDex.EVRPlayer
 
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                ExitOnError(e.HResult, e.Message);
             }
         }
 
@@ -870,7 +873,6 @@ namespace MelveDex.EVRPlayer
         }
         private void put_Balance(int lBalance)
         {
-            CurrentAudioTrack = 1;
             CurrentBalance = lBalance;
             if (_out != null)
             {
@@ -1034,7 +1036,6 @@ namespace MelveDex.EVRPlayer
                         mt = pmt[0];
                     }
                 }
-                pEnum.Reset();
                 v = pEnum.Next(1, pmt, IntPtr.Zero);
                 if (pmt != null)
                 {

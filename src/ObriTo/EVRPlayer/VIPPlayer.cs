@@ -572,6 +572,7 @@ namespace MelveDex.EVRPlayer
                     else
                         CurrentAudioTrack = 1;
 
+                    AudioAdded = true;
                 }
                 catch (Exception)
                 {
