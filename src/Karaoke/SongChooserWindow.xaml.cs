@@ -25,7 +25,7 @@ namespace A
             set
             {
                 playingState = value;
-                OnPropertyChanged(playingState);
+                OnPropertyChanged("PlayingState");
             }
         }
         // the name CCG reads the state under

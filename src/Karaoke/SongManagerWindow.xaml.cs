@@ -154,6 +154,7 @@ namespace A
             author = other.author;
             IB = other.IB;
             producer = other.producer;
+            KB = other.KB;
             songPath = other.songPath;
             type = other.type;
             classified = other.classified;

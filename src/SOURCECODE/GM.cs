@@ -162,10 +162,10 @@ namespace A
 						text = streamReader.ReadLine();
 						if (text != null)
 						{
-							string[] array = text.Split(separatorChars);
+							string[] array = Array.ConvertAll(text.Split(separatorChars), field => field.Replace("&#44;", ","));
 							if (array.Length == 19)
 							{
-								NL item = new NL(int.Parse(array[0]), array[1], array[2], array[3], array[4], array[5], array[6], array[7], array[8], array[9], int.Parse(array[10]), array[11], int.Parse(array[12]), bool.Parse(array[13]), int.Parse(array[14]), array[15], array[16], float.Parse(array[17]), array[18]);
+								NL item = new NL(int.Parse(array[0]), array[1], array[2], array[3], array[4], array[5], array[6], array[7], array[8], array[9], int.Parse(array[10]), array[11], int.Parse(array[12]), bool.Parse(array[13]), int.Parse(array[14]), array[15], array[16], float.Parse(array[17], CultureInfo.InvariantCulture), array[18]);
 								A.RHB.CB(this).Add(item);
                                 if (A.RTB.AB(bfv, string.Empty))
                                 {
@@ -208,7 +208,7 @@ namespace A
                                 {
                                     flag = false;
                                 }
-                                NL item2 = new NL(int.Parse(array[0]), array[1], array[2], string.Empty, array[3], array[4], array[5], array[6], string.Empty, string.Empty, -1, array[8], int.Parse(array[9]), flag, int.Parse(array[10]), array[11], array[12], float.Parse(array[13]), string.Empty);
+                                NL item2 = new NL(int.Parse(array[0]), array[1], array[2], string.Empty, array[3], array[4], array[5], array[6], string.Empty, string.Empty, -1, array[8], int.Parse(array[9]), flag, int.Parse(array[10]), array[11], array[12], float.Parse(array[13], CultureInfo.InvariantCulture), string.Empty);
                                 A.RHB.CB(this).Add(item2);
                             }
                         }
@@ -241,10 +241,10 @@ namespace A
 						text = streamReader.ReadLine();
 						if (text != null)
 						{
-							string[] array = text.Split(separatorChars);
+							string[] array = Array.ConvertAll(text.Split(separatorChars), field => field.Replace("&#44;", ","));
 							if (array.Length == 19)
 							{
-								NL item = new NL(int.Parse(array[0]), array[1], array[2], array[3], array[4], array[5], array[6], array[7], array[8], array[9], int.Parse(array[10]), array[11], int.Parse(array[12]), bool.Parse(array[13]), int.Parse(array[14]), array[15], array[16], float.Parse(array[17]), array[18]);
+								NL item = new NL(int.Parse(array[0]), array[1], array[2], array[3], array[4], array[5], array[6], array[7], array[8], array[9], int.Parse(array[10]), array[11], int.Parse(array[12]), bool.Parse(array[13]), int.Parse(array[14]), array[15], array[16], float.Parse(array[17], CultureInfo.InvariantCulture), array[18]);
 								bfn.Add(item);
 							}
 						}
@@ -487,7 +487,7 @@ namespace A
 				{
 					language = "nonlatin";
 				}
-				return NewSong(id, file.Name.Split(new char[] { '.' })[2], string.Empty, string.Empty, string.Empty, file.FullName, file.Extension, string.Empty, string.Empty, 0, language);
+				return NewSong(id, file.Name.Split(new char[] { '.' })[0], string.Empty, string.Empty, string.Empty, file.FullName, file.Extension, string.Empty, string.Empty, 0, language);
 			}
 			if (file.Length > 0L || A.RTB.AB(file.Extension, ".wmv"))
 			{
@@ -554,7 +554,7 @@ namespace A
 				case 0:
 					return NewSong(id, parts[0].Split(sub)[0], string.Empty, string.Empty, string.Empty, path, type, string.Empty, parts[1], int.Parse(parts[2].Split(sub)[0]), language);
 				case 3:
-					return NewSong(id, parts[0].Split(sub)[0], parts[1], parts[2], string.Empty, path, type, string.Empty, parts[3], parseShortTempo ? int.Parse(parts[3]) : 0, language);
+					return NewSong(id, parts[0].Split(sub)[0], parts[1], parts[2], string.Empty, path, type, string.Empty, parts[3], parseShortTempo ? int.Parse(parts[3].Split(new char[] { '.' })[0]) : 0, language);
 				case 4:
 					return NewSong(id, parts[0], parts[1].Split(sub)[0], parts[2], string.Empty, path, type, string.Empty, string.Empty, 0, language);
 				case 5:
@@ -571,7 +571,7 @@ namespace A
 				case 0:
 					return NewSong(id, parts[0], parts[1].Split(sub)[0], string.Empty, string.Empty, path, type, string.Empty, parts[2], int.Parse(parts[3].Split(sub)[0]), language);
 				case 1:
-					return NewSong(id, parts[0], parts[1].Split(sub)[0], parts[2], string.Empty, path, type, string.Empty, parts[3], int.Parse(parts[4].Split(sub)[0]), language);
+					return NewSong(id, parts[0], parts[1].Split(sub)[0], parts[2], string.Empty, path, type, string.Empty, parts[3], int.Parse(parts[4].Split(new char[] { '.' })[0]), language);
 				case 6:
 				case 7:
 					return NewSong(id, parts[0].Split(sub)[0], parts[1], parts[2], parts[3], path, type, string.Empty, string.Empty, 0, language);
@@ -1016,7 +1016,10 @@ namespace A
 				{
 					for (int i = 0; i < A.RHB.CB(this).Count; i++)
 					{
-						A.BHB.CB(this).Add(A.RHB.CB(this)[i]);
+						if (A.RTB.AB(A.GHB.AB(A.RHB.CB(this)[i]).Trim().ToLower(), "nonlatin"))
+						{
+							A.BHB.CB(this).Add(A.RHB.CB(this)[i]);
+						}
 					}
 				}
 				else if (text[0] == '#')
@@ -1403,6 +1406,17 @@ namespace A
 			return result;
 		}
 
+		// one row of the catalogue or queue file: the fields (the even places) with a comma in them written as "&#44;",
+		// which the readers turn back, so that the comma stays inside its field
+		private static string CatalogueRow(object[] parts)
+		{
+			for (int i = 0; i < parts.Length; i += 2)
+			{
+				parts[i] = Convert.ToString(parts[i]).Replace(",", "&#44;");
+			}
+			return string.Concat(parts);
+		}
+
 		public void JB()
 		{
 			string text = expandedListPath + "_backup.txt";
@@ -1414,7 +1428,7 @@ namespace A
 			StreamWriter streamWriter = new StreamWriter(fileStream, Encoding.Unicode);
 			for (int i = 0; i < A.RHB.CB(this).Count; i++)
 			{
-				streamWriter.WriteLine(string.Concat(new object[]
+				streamWriter.WriteLine(CatalogueRow(new object[]
 				{
 					A.QGB.AB(A.RHB.CB(this)[i]).ToString(),
 					",",
@@ -1450,7 +1464,7 @@ namespace A
 					",",
 					A.TIB.AB(A.RHB.CB(this)[i]),
 					",",
-					A.EX.AB(A.RHB.CB(this)[i]).ToString(),
+					A.EX.AB(A.RHB.CB(this)[i]).ToString(CultureInfo.InvariantCulture),
 					A.VO.AB(60874)
 				}));
 			}
@@ -1474,7 +1488,7 @@ namespace A
 			StreamWriter streamWriter = new StreamWriter(fileStream, Encoding.Unicode);
 			for (int i = 0; i < bfn.Count; i++)
 			{
-				streamWriter.WriteLine(string.Concat(new object[]
+				streamWriter.WriteLine(CatalogueRow(new object[]
 				{
 					A.QGB.AB(bfn[i]).ToString(),
 					",",
@@ -1510,7 +1524,7 @@ namespace A
 					",",
 					A.TIB.AB(bfn[i]),
 					",",
-					A.EX.AB(bfn[i]).ToString(),
+					A.EX.AB(bfn[i]).ToString(CultureInfo.InvariantCulture),
 					",",
 					A.CHB.AB(bfn[i])
 					}));

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.ComponentModel;
+using System.Globalization;
 using System.Text;
 using System.Windows.Controls;
 using A;
@@ -76,6 +77,48 @@ public class CatalogueTests
         Assert.Equal((2, "Second", "Anna"), (again.bfn[0].SongNum, again.bfn[0].SongTitle, again.bfn[0].Requester));
     }
 
+    // Under a culture with a decimal comma, and with a comma in a title, each saved row keeps its 19 fields.
+    [Fact]
+    public void SavesCommasInFieldsAndDecimalsUnderADecimalCommaCulture()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            string folder = NewFolder();
+            GM gm = Load(folder, Row(1, "Hello World", "Ann", "/s/h.mp3"), "7,Old Song,Old Singer,Old Author,Old Producer,/s/o.cdg,.cdg,CDG,zzzz,1,4,,,0.25");
+            gm.deg(0).SongTitle = "Hello, World";
+            gm.bfn.Add(gm.deg(0));
+            gm.JB();
+            gm.HB(folder);
+            GM again = new GM(folder, string.Empty, string.Empty);
+            Assert.Equal(("Hello, World", 0.5f, 0.25f), (again.AB(1).SongTitle, again.AB(1).PeakVolume, again.AB(7).PeakVolume));
+            Assert.Equal(("Hello, World", 0.5f), (again.bfn[0].SongTitle, again.bfn[0].PeakVolume));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+    }
+
+    // RecordStore keeps the score records in a.recs in the working folder, one "Key value" line per field.
+    [Fact]
+    public void SavesScoreRecordsAndReadsThemBackClosingATruncatedFile()
+    {
+        RecordStore store = new RecordStore();
+        store.records.Add(new SongRecord { Name = "My Song", FolderPath = "C:/My Songs", PlayerScore = 7 });
+        store.records.Add(new SongRecord { Name = "Other", PlayerScore = 9 });
+        store.Save();
+        RecordStore loaded = new RecordStore();
+        loaded.Load();
+        Assert.Equal(new[] { ("My Song", "C:/My Songs", 7), ("Other", string.Empty, 9) }, loaded.records.Select(record => (record.Name, record.FolderPath, record.PlayerScore)));
+
+        File.WriteAllText("a.recs", "FileSize 1" + Environment.NewLine, Encoding.Unicode);
+        new RecordStore().Load();
+        new FileStream("a.recs", FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+        File.Delete("a.recs");
+    }
+
     [Fact]
     public void ScansAFolderAndAddsChosenFilesNumberingTheNewSongs()
     {
@@ -108,6 +151,20 @@ public class CatalogueTests
         Assert.Equal(new List<int> { 5, 6, 7, 8, 9, 10 }, Numbers(gm.lists));
         Assert.Equal(("Blue Sky", "Bea", ".mp3"), (gm.deg(4).SongTitle, gm.deg(4).Singer, gm.deg(4).Type));
         Assert.Equal(("Video Song", "Vic", "Val", "Pop"), (gm.deg(5).SongTitle, gm.deg(5).Singer, gm.deg(5).Author, gm.deg(5).Classified));
+    }
+
+    // Naming mode 1 titles a scanned file by its name up to the dot; the tempo in an added file's last part is read without the extension.
+    [Fact]
+    public void TakesTitlesAndTemposFromTheNamesOfScannedAndAddedFiles()
+    {
+        string folder = NewFolder();
+        Directory.CreateDirectory(folder + "songs");
+        File.WriteAllText(folder + "songs/Song Title.mp3", "x");
+        GM gm = Load(folder);
+        gm.CB(folder + "songs", folder, 1);
+        gm.AB(new List<string> { "C:\\songs\\Blue Sky-Bea-Ann-120.mp3" }, 3);
+        gm.AB(new List<string> { "C:\\songs\\Rain-Dee-Eve-C-96.mp3" }, 1);
+        Assert.Equal(new[] { ("Song Title", 0), ("Blue Sky", 120), ("Rain", 96) }, gm.lists.Select(song => (song.SongTitle, song.BPM)));
     }
 
     [Fact]
@@ -144,7 +201,8 @@ public class CatalogueTests
         Assert.Equal(new List<int> { 2 }, Search("world", 1, 0, ".mp3"));
         Assert.Equal(new List<int> { 4 }, Search("z", 0, 0, string.Empty));
         Assert.Equal(5, Search(string.Empty, 0, 0, string.Empty).Count);
-        Assert.Equal(5, Search("nonlatin", 0, 0, string.Empty).Count);
+        gm.AB(3).Language = "nonlatin";
+        Assert.Equal(new List<int> { 3 }, Search("nonlatin", 0, 0, string.Empty));
         Assert.Equal(new List<int> { 5 }, Search("cdg", 0, 0, string.Empty));
         Assert.Equal(new List<int> { 0 }, Search("new", 0, 0, string.Empty));
         Assert.Equal(new List<int> { 2, 3, 4, 5 }, Search("old", 0, 0, string.Empty));

@@ -108,8 +108,11 @@ public class CatalogueWindowTests
             return info.MediaType;
         }
 
-        info.PlayingState = "Ended";
+        List<string> changed = new List<string>();
+        info.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+        info.Text = "Ended";
         Assert.Equal("Ended", Kind(".kar"));
+        Assert.Equal(new List<string> { "PlayingState" }, changed);
         info.PlayingState = "Playing";
         Assert.Equal(new[] { "MIDI", "MIDI", "AUDIO", "AUDIO", "VIDEO", "VIDEO" }, new[] { ".kar", ".MID", ".mp3", "online", ".mpg", ".wmv" }.Select(Kind));
     }

@@ -209,7 +209,7 @@ namespace MelveDex
             double seconds = newValue * this.mainWindow.SongLength / 1000.0;
             if (this.mainWindow.CurrentSong.Type == ".kar" || this.mainWindow.CurrentSong.Type == ".mid")
             {
-                for (int i = this.mainWindow.Lyrics.bnk.Count - 1; i > 0; i--)
+                for (int i = this.mainWindow.Lyrics.bnk.Count - 1; i >= 0; i--)
                 {
                     LyricLine line = this.mainWindow.Lyrics.bnk[i];
                     if (seconds >= line.AB[0] / 1000.0)
@@ -760,7 +760,7 @@ namespace MelveDex
         {
             try
             {
-                base.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(delegate
+                base.Dispatcher.Invoke(new Action(delegate
                 {
                     this.mainWindow.MusicState.SaveCatalog();
                 }));

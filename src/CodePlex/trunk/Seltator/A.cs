@@ -28,9 +28,9 @@ namespace A
                 try
                 {
                     
-                    FileStream fs = new System.IO.FileStream("a.recs",FileMode.Open);
+                    using FileStream fs = new System.IO.FileStream("a.recs",FileMode.Open);
 
-                    StreamReader sr =
+                    using StreamReader sr =
                                    new StreamReader(fs, Encoding.Unicode);
                     string s;
                     int rc,ps;
@@ -44,7 +44,7 @@ namespace A
                         {
                             s = sr.ReadLine();
 
-                            words = s.Split(delimiterChars);
+                            words = s.Split(delimiterChars, 2);
 
                             if (words.Length == 2)
                             {
