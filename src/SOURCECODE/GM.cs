@@ -487,7 +487,7 @@ namespace A
 				{
 					language = "nonlatin";
 				}
-				return NewSong(id, file.Name.Split(new char[] { '.' })[0], string.Empty, string.Empty, string.Empty, file.FullName, file.Extension, string.Empty, string.Empty, 0, language);
+				return NewSong(id, Path.GetFileNameWithoutExtension(file.Name), string.Empty, string.Empty, string.Empty, file.FullName, file.Extension, string.Empty, string.Empty, 0, language);
 			}
 			if (file.Length > 0L || A.RTB.AB(file.Extension, ".wmv"))
 			{

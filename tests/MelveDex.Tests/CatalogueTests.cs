@@ -153,18 +153,18 @@ public class CatalogueTests
         Assert.Equal(("Video Song", "Vic", "Val", "Pop"), (gm.deg(5).SongTitle, gm.deg(5).Singer, gm.deg(5).Author, gm.deg(5).Classified));
     }
 
-    // Naming mode 1 titles a scanned file by its name up to the dot; the tempo in an added file's last part is read without the extension.
+    // Naming mode 1 titles a scanned file by its name without the extension; the tempo in an added file's last part is read without the extension.
     [Fact]
     public void TakesTitlesAndTemposFromTheNamesOfScannedAndAddedFiles()
     {
         string folder = NewFolder();
         Directory.CreateDirectory(folder + "songs");
-        File.WriteAllText(folder + "songs/Song Title.mp3", "x");
+        File.WriteAllText(folder + "songs/Mr. Song Title.mp3", "x");
         GM gm = Load(folder);
         gm.CB(folder + "songs", folder, 1);
         gm.AB(new List<string> { "C:\\songs\\Blue Sky-Bea-Ann-120.mp3" }, 3);
         gm.AB(new List<string> { "C:\\songs\\Rain-Dee-Eve-C-96.mp3" }, 1);
-        Assert.Equal(new[] { ("Song Title", 0), ("Blue Sky", 120), ("Rain", 96) }, gm.lists.Select(song => (song.SongTitle, song.BPM)));
+        Assert.Equal(new[] { ("Mr. Song Title", 0), ("Blue Sky", 120), ("Rain", 96) }, gm.lists.Select(song => (song.SongTitle, song.BPM)));
     }
 
     [Fact]
