@@ -29,6 +29,21 @@ namespace A
 			this.frameRateTable = frameRates;
 			int[,] bitRates = new int[4, 16];
 			this.bitRateTable = bitRates;
+			// frame rate codes 1-8: 23.976, 24, 25, 29.97, 30, 50, 59.94 and 60 frames a second, rounded to whole frames;
+			// bit rate codes 1-14: the MPEG-1 audio layer II rates in kbit/s; the other codes stay 0 and are refused
+			int[] rates = new int[] { 0, 24, 24, 25, 30, 30, 50, 60, 60 };
+			int[] kbits = new int[] { 0, 32, 48, 56, 64, 80, 96, 112, 128, 160, 192, 224, 256, 320, 384, 0 };
+			for (int row = 0; row < 4; row++)
+			{
+				for (int code = 0; code < 16; code++)
+				{
+					bitRates[row, code] = kbits[code];
+					for (int system = 0; system < 4 && code < rates.Length; system++)
+					{
+						frameRates[row, system, code] = rates[code];
+					}
+				}
+			}
 			this.aspectRatios = new double[]
 			{
 				0.0,
@@ -156,7 +171,7 @@ namespace A
 		private bool FindStartCode(out int position, byte code)
 		{
 			position = 0;
-			for (int i = 0; i < this.fileLength - 3; i += 4)
+			for (int i = 0; i < this.fileLength - 3; i += 1)
 			{
 				if (this.ReadForward(i) == 0)
 				{
@@ -178,7 +193,7 @@ namespace A
 
 		private int FindStartCodeBackward(int position, byte code)
 		{
-			for (int i = position; i > 0; i -= 4)
+			for (int i = position; i > 0; i -= 1)
 			{
 				if (this.ReadBackward(i) == 0)
 				{
@@ -200,7 +215,7 @@ namespace A
 		private bool FindStartCode(out int position, byte code, int start)
 		{
 			position = 0;
-			for (int i = start; i < this.fileLength - 3; i += 4)
+			for (int i = start; i < this.fileLength - 3; i += 1)
 			{
 				if (this.ReadForward(i) == 0)
 				{
@@ -234,6 +249,7 @@ namespace A
 				{
 					return found;
 				}
+				break; // FindStartCode has searched on to the end of the file
 			}
 			return -1;
 		}
@@ -251,7 +267,7 @@ namespace A
 
 		private int FindPrefix(int position)
 		{
-			for (int i = position; i < this.fileLength - 6; i += 4)
+			for (int i = position; i < this.fileLength - 6; i += 1)
 			{
 				if (this.ReadForward(i) == 0)
 				{
@@ -343,7 +359,7 @@ namespace A
 					}
 				}
 			}
-			int endPosition = this.FindStartCodeBackward((int)this.fileLength - 100, 185);
+			int endPosition = this.FindStartCodeBackward((int)this.fileLength - 4, 185);
 			double endTime;
 			if ((this.ReadForward(endPosition + 4) & 3) == 3)
 			{
@@ -351,10 +367,10 @@ namespace A
 			}
 			else
 			{
-				endPosition = this.FindStartCodeBackward((int)this.fileLength - 50, 185);
+				endPosition = this.FindStartCodeBackward((int)this.fileLength - 4, 185);
 				if ((this.ReadForward(endPosition + 4) & 252) == 20 || this.hasExtendedTimestamps)
 				{
-					endPosition = this.FindStartCodeBackward((int)this.fileLength - 50, 185);
+					endPosition = this.FindStartCodeBackward((int)this.fileLength - 4, 185);
 					endTime = this.ReadExtendedTimestamp(endPosition + 5);
 				}
 				else
@@ -457,8 +473,8 @@ namespace A
 						if (!hasVideoA)
 						{
 							hasVideoA = true;
-							this.Streams[this.StreamIndex++].StreamType = 2;
 							this.ReadVideoHeader(position);
+							this.Streams[this.StreamIndex++].StreamType = 2;
 							this.StreamCount += 1;
 						}
 					}
@@ -467,8 +483,8 @@ namespace A
 						if (!hasVideoB)
 						{
 							hasVideoB = true;
-							this.Streams[this.StreamIndex++].StreamType = 3;
 							this.ReadVideoHeader(position);
+							this.Streams[this.StreamIndex++].StreamType = 3;
 							this.StreamCount += 1;
 						}
 					}
@@ -477,8 +493,8 @@ namespace A
 						if (!hasVideoC)
 						{
 							hasVideoC = true;
-							this.Streams[this.StreamIndex++].StreamType = 4;
 							this.ReadVideoHeader(position);
+							this.Streams[this.StreamIndex++].StreamType = 4;
 							this.StreamCount += 1;
 						}
 					}
@@ -538,7 +554,6 @@ namespace A
 				{
 					if (!hasHeaderA)
 					{
-						this.Streams[this.StreamIndex++].StreamType = 181;
 						scan = position;
 						if (!this.ReadSequenceHeader(scan))
 						{
@@ -557,6 +572,7 @@ namespace A
 								}
 							}
 						}
+						this.Streams[this.StreamIndex++].StreamType = 181;
 						hasHeaderA = true;
 						this.StreamCount += 1;
 					}
@@ -565,7 +581,6 @@ namespace A
 				{
 					if (!hasHeaderB)
 					{
-						this.Streams[this.StreamIndex++].StreamType = 182;
 						scan = position;
 						if (!this.ReadSequenceHeader(scan))
 						{
@@ -584,6 +599,7 @@ namespace A
 								}
 							}
 						}
+						this.Streams[this.StreamIndex++].StreamType = 182;
 						hasHeaderB = true;
 						this.StreamCount += 1;
 					}
@@ -592,7 +608,6 @@ namespace A
 				{
 					if (!hasHeaderC)
 					{
-						this.Streams[this.StreamIndex++].StreamType = 183;
 						scan = position;
 						if (!this.ReadSequenceHeader(scan))
 						{
@@ -611,6 +626,7 @@ namespace A
 								}
 							}
 						}
+						this.Streams[this.StreamIndex++].StreamType = 183;
 						hasHeaderC = true;
 						this.StreamCount += 1;
 					}

@@ -32,6 +32,8 @@ namespace Seltator.Utilitaire {
             System.Collections.Generic.List<string> codecs = new System.Collections.Generic.List<string> ();
             int firstOffset = 14;
             int secondOffset = 18;
+            if (this.reader == null)
+                return codecs;
 
             long firstPosition = this.reader.BaseStream.Seek ((long)firstOffset, System.IO.SeekOrigin.Begin);
             int firstCount     = this.reader.Read (this.buffer, 0, this.fieldSize);
