@@ -598,7 +598,7 @@ namespace A
             menu.Items.Insert(menu.Items.IndexOf(this.adu) + 1, item);
         }
 
-        // the names the dialogs (IK, AK, ZJ, EffectBplugin) and the second screen (Monitor) use for the player's members
+        // the names the dialogs (IK, SingerSetupWindow, SettingsWindow, EffectBplugin) and the second screen (Monitor) use for the player's members
         internal Config CurrentLanguage { get { return yp; } }
         internal Config LxConfig { get { return yp; } }
         internal Config settings { get { return yp; } }

@@ -79,7 +79,7 @@ namespace A
 
         internal void TextSetting_Click(object sender, RoutedEventArgs e)
         {
-            uc = new AK(); 
+            uc = new SingerSetupWindow(); 
             if(xq != null)
             {
                 uc.Owner = xq;

@@ -41,7 +41,7 @@ namespace A
         private DispatcherTimer tz;
         private DispatcherTimer ua;
         private IK ub;
-        private AK uc;
+        private SingerSetupWindow uc;
         private Seltator.SettingsWindow ud;
         private bool ue;
         private bool uf;

@@ -64,7 +64,7 @@ namespace A
             return normal;
         }
 
-        // the names the singer text dialog (AK) uses
+        // the names the singer text dialog (SingerSetupWindow) uses
         internal static Color String2Color(string value) { return ParseColor(value); }
 
         internal static FontWeight String2FontWeight(string value) { return ParseFontWeight(value); }

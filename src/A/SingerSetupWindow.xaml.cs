@@ -9,9 +9,9 @@ using ColorUtility = A.FontSettings;
 namespace A
 {
     /// <summary>
-    /// Interaction logic for BE.xaml
+    /// Interaction logic for SingerSetupWindow.xaml
     /// </summary>
-    internal sealed partial class AK : System.Windows.Window
+    internal sealed partial class SingerSetupWindow : System.Windows.Window
     {
         internal string TheNewSinger = string.Empty;
         Boolean DoneSingerSetup;
@@ -35,7 +35,7 @@ namespace A
         Color SM, SF, SD;	// Shadow Color Male, Female, Duet
         string FA, SA;	// First and Second Line Alignment
 
-        public AK()
+        public SingerSetupWindow()
         {
             this.InitializeComponent();
 
