@@ -218,39 +218,39 @@ namespace A
                                     this.xx.Stop();
                                 }
                                 this.xx.Start();
-                                if ((int)key == this.abd.FB)
+                                if ((int)key == this.abd.VolumeUp)
                                 {
                                     this.CB((Key)WO.AB(23844));
                                 }
-                                else if ((int)key == this.abd.EB)
+                                else if ((int)key == this.abd.VolumeDown)
                                 {
                                     this.CB((Key)WO.AB(23848));
                                 }
-                                else if ((int)key == this.abd.aif)
+                                else if ((int)key == this.abd.Enter)
                                 {
                                     this.KB();
                                 }
-                                else if ((int)key == this.abd.aig)
+                                else if ((int)key == this.abd.ToneUp)
                                 {
                                     this.CB((Key)WO.AB(23852));
                                 }
-                                else if ((int)key == this.abd.DB)
+                                else if ((int)key == this.abd.ToneDown)
                                 {
                                     this.CB((Key)WO.AB(23856));
                                 }
-                                else if ((int)key == this.abd.GB)
+                                else if ((int)key == this.abd.PreviousReserved)
                                 {
                                     this.CB((Key)WO.AB(23860));
                                 }
-                                else if ((int)key == this.abd.HB)
+                                else if ((int)key == this.abd.NextReserved)
                                 {
                                     this.CB((Key)WO.AB(23864));
                                 }
-                                else if ((int)key == this.abd.IB)
+                                else if ((int)key == this.abd.NextSong)
                                 {
                                     this.CB((Key)WO.AB(23868));
                                 }
-                                else if ((int)key == this.abd.JB)
+                                else if ((int)key == this.abd.SwapChannel)
                                 {
                                     this.CB((Key)WO.AB(23872));
                                 }

@@ -243,7 +243,7 @@ namespace A {
                 xq.Close();
             }
             OGB.AB(yp, yo);
-            abd.CB(yo);
+            abd.Save(yo);
             ui = false;
             xz.HB(yo);
             Thread.Sleep(3000);

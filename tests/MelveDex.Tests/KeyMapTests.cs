@@ -17,28 +17,28 @@ public class KeyMapTests
     public void KeyMapIsSavedAndLoadedBack()
     {
         string folder = NewFolder();
-        MG saved = new MG();
-        saved.FB = 19; // Key.PageUp
-        saved.aif = 18; // Key.Space
-        saved.JB = 101; // Key.F12
-        saved.CB(folder);
+        KeyMap saved = new KeyMap();
+        saved.VolumeUp = 19; // Key.PageUp
+        saved.Enter = 18; // Key.Space
+        saved.SwapChannel = 101; // Key.F12
+        saved.Save(folder);
 
-        MG loaded = new MG();
-        loaded.AB(folder);
-        Assert.Equal(19, loaded.FB);
-        Assert.Equal(18, loaded.aif);
-        Assert.Equal(101, loaded.JB);
-        Assert.Equal(new MG().EB, loaded.EB);
+        KeyMap loaded = new KeyMap();
+        loaded.Load(folder);
+        Assert.Equal(19, loaded.VolumeUp);
+        Assert.Equal(18, loaded.Enter);
+        Assert.Equal(101, loaded.SwapChannel);
+        Assert.Equal(new KeyMap().VolumeDown, loaded.VolumeDown);
     }
 
     [Fact]
     public void WithoutAFileTheDefaultKeysStay()
     {
-        MG map = new MG();
-        map.AB(NewFolder());
-        Assert.Equal(85, map.FB); // Key.Add
-        Assert.Equal(87, map.EB); // Key.Subtract
-        Assert.Equal(6, map.aif); // Key.Return
+        KeyMap map = new KeyMap();
+        map.Load(NewFolder());
+        Assert.Equal(85, map.VolumeUp); // Key.Add
+        Assert.Equal(87, map.VolumeDown); // Key.Subtract
+        Assert.Equal(6, map.Enter); // Key.Return
     }
 
     [Fact]
@@ -46,10 +46,10 @@ public class KeyMapTests
     {
         string folder = NewFolder();
         File.WriteAllLines(Path.Combine(folder, "keymap.txt"), new[] { "VolumeUp=Add", "ToneUp", "NextSong=85", "Unknown=90" });
-        MG map = new MG();
-        map.AB(folder);
-        Assert.Equal(85, map.FB); // the default, Key.Add
-        Assert.Equal(84, map.aig); // the default, Key.Multiply
-        Assert.Equal(85, map.IB);
+        KeyMap map = new KeyMap();
+        map.Load(folder);
+        Assert.Equal(85, map.VolumeUp); // the default, Key.Add
+        Assert.Equal(84, map.ToneUp); // the default, Key.Multiply
+        Assert.Equal(85, map.NextSong);
     }
 }

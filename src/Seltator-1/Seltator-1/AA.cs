@@ -229,7 +229,7 @@ namespace A
         private int aba;
         private DropShadowEffect abb;
         private DropShadowEffect abc;
-        internal MG abd;
+        internal KeyMap abd;
         private string abe;
         private string abf;
         private string abg;
@@ -313,7 +313,7 @@ namespace A
             WO.AB(buffer, 25732);
             this.aar = buffer;
             this.aau = string.Empty;
-            this.abd = new MG();
+            this.abd = new KeyMap();
             this.abe = VO.AB(21437);
             this.abf = VO.AB(21540);
             this.abg = VO.AB(21643);
@@ -376,7 +376,7 @@ namespace A
             {
             }
             this.yp.UpdateConfigXML(this.yo);
-            this.abd.AB(this.yo);
+            this.abd.Load(this.yo);
             this.InitializeComponent();
             ZFB.AB(this.afy, WO.AB(25737) != 0);
             this.afy.Style = (Style)base.FindResource(VO.AB(22128));
