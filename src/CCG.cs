@@ -410,7 +410,7 @@ namespace A
 
         private void SongCatalog_Closed(object sender, EventArgs e)
         {
-            yp.xzz(yo);
+            yp.SaveConfig(yo);
             xq = null;
             if (this.Visibility == Visibility.Hidden)
             {
@@ -483,7 +483,7 @@ namespace A
             var su1 = bfz.ddy();
             var RecordingFolder = su1 + edc.Ke;
             yp.RecordingLocation = RecordingFolder;
-            yp.xzz(yo);
+            yp.SaveConfig(yo);
         }
 
         internal void LoginMySQL(string username)
@@ -632,15 +632,15 @@ namespace A
             switch (ss1.Name.ToString())
             {
                 case cdc.Auto:
-                    yp.gl = AudioDecoder.Auto;
+                    yp.PreferAudioDecoder = AudioDecoder.Auto;
                     wz.PreferAudioDecoder = AudioDecoder.Auto;
                     break;
                 case cdc.H264:
-                    yp.gl = AudioDecoder.H264;
+                    yp.PreferAudioDecoder = AudioDecoder.H264;
                     wz.PreferAudioDecoder = AudioDecoder.H264;
                     break;
                 case cdc.H265:
-                    yp.gl = AudioDecoder.H265;
+                    yp.PreferAudioDecoder = AudioDecoder.H265;
                     wz.PreferAudioDecoder = AudioDecoder.H265;
                     break;
             }

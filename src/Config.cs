@@ -21,7 +21,7 @@ namespace MelveDex
         public bool PlayNextSong;
         public string BackGroundFile;
         public MediaFoundation.EVR.MFVideoAspectRatioMode AspectRatio;
-        internal EVRPlayer.FilterTech AB;
+        internal EVRPlayer.FilterTech EVRVideoMode;
         public string PostProcessing;
         public string AudioTrack;
         public string VideoSize;
@@ -70,7 +70,7 @@ namespace MelveDex
         public Color XMLShadowColorD;
         public int RotateTime;
         public int WaitTime;
-        internal EVRPlayer.AudioDecoder gl;
+        internal EVRPlayer.AudioDecoder PreferAudioDecoder;
         public int XMLFontSize;
         public int ScoreFontSize;
         public int DisplayFontSize;
@@ -110,7 +110,7 @@ namespace MelveDex
             int inputSelected = 0; MicSelected = 0 != inputSelected; LineinSelected = 0 != inputSelected; EnableMixer = 0 != 0;
             BackGroundFile = string.Empty;
             AspectRatio = MediaFoundation.EVR.MFVideoAspectRatioMode.MFVideoARMode_PreservePicture;
-            AB = EVRPlayer.FilterTech.DirectShow;
+            EVRVideoMode = EVRPlayer.FilterTech.DirectShow;
             PostProcessing = "none";
             AudioTrack = "aac";
             VideoSize = "720x480";
@@ -162,7 +162,7 @@ namespace MelveDex
             SongListHeight = 100;
             SongListWidth = 100;
             this.ClapOff = 0;
-            this.gl = EVRPlayer.AudioDecoder.None;
+            this.PreferAudioDecoder = EVRPlayer.AudioDecoder.None;
             this.RotateTime = 10;
             WaitTime = 0;
             this.XMLFontSize = 15;
@@ -297,14 +297,14 @@ namespace MelveDex
                                             switch (s1[1].Trim())
                                             {
                                                 case "DirectShow":
-                                                    AB = EVRPlayer.FilterTech.DirectShow;
+                                                    EVRVideoMode = EVRPlayer.FilterTech.DirectShow;
                                                     break;
                                                 case "MediaFoundation":
-                                                    AB = EVRPlayer.FilterTech.MediaFoundation;
+                                                    EVRVideoMode = EVRPlayer.FilterTech.MediaFoundation;
                                                     break;
                                                 case "VideoMixingRenderer9":
                                                 case "VMR9":
-                                                    AB = EVRPlayer.FilterTech.VMR9;
+                                                    EVRVideoMode = EVRPlayer.FilterTech.VMR9;
                                                     break;
                                             }
                                             break;
@@ -542,13 +542,13 @@ namespace MelveDex
                                             switch (s1[1].Trim())
                                             {
                                                 case "Disabled":
-                                                    gl = EVRPlayer.AudioDecoder.None;
+                                                    PreferAudioDecoder = EVRPlayer.AudioDecoder.None;
                                                     break;
                                                 case "VST":
-                                                    this.gl = EVRPlayer.AudioDecoder.VST;
+                                                    this.PreferAudioDecoder = EVRPlayer.AudioDecoder.VST;
                                                     break;
                                                 case "AudioUnit":
-                                                    gl = EVRPlayer.AudioDecoder.AudioUnit;
+                                                    PreferAudioDecoder = EVRPlayer.AudioDecoder.AudioUnit;
                                                     break;
                                             }
                                             break;
@@ -675,7 +675,7 @@ namespace MelveDex
                 sw.WriteLine("FirstTextAllign" + "\t" + FirstTextAllign);
                 sw.WriteLine("SecondTextAllign" + "\t" + SecondTextAllign);
                 sw.WriteLine("BackgroundFile" + "\t" + this.BackGroundFile);
-                sw.WriteLine("EVRVideoMode" + "\t" + this.AB.ToString());
+                sw.WriteLine("EVRVideoMode" + "\t" + this.EVRVideoMode.ToString());
                 sw.WriteLine("AspectRatio" + "\t" + (this.AspectRatio switch
                 {
                     MediaFoundation.EVR.MFVideoAspectRatioMode.MFVideoARMode_PanScan => "Mode_PanAndScan",
@@ -750,7 +750,7 @@ namespace MelveDex
                 sw.WriteLine("TextBorderColorF" + "\t" + TextBorderColorF.Color.ToString());
                 sw.WriteLine("TextBorderColorD" + "\t" + TextBorderColorD.Color.ToString());
                 sw.WriteLine("ClapOff" + "\t" + ClapOff.ToString());
-                sw.WriteLine("pitchshift#State" + "\t" + this.gl.ToString());
+                sw.WriteLine("pitchshift#State" + "\t" + this.PreferAudioDecoder.ToString());
                 sw.WriteLine("RotateTime" + "\t" + RotateTime.ToString());
                 sw.WriteLine("XMLFont" + "\t" + XMLFontSize.ToString());
                 sw.WriteLine("ScoreFontSize" + "\t" + DisplayFontSize.ToString());
@@ -794,10 +794,5 @@ namespace MelveDex
                 MessageBoxResult xxx = MessageBox.Show(exx.ToString());
             }
         }
-
-        // the names the player window reads and saves its settings by (Dir ends with the separator)
-        public void UpdateConfigXML(String Dir) { ReadConfig(Dir); }
-
-        public void xzz(String Dir) { SaveConfig(Dir); }
     }
 }

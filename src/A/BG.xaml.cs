@@ -392,7 +392,7 @@ namespace A {
                 flacItem.Checked += this.ChooseAudioDecoder;
                 // continue to display menu after the click
                 flacItem.StaysOpenOnClick = true;
-                if ((((int)(yp.gl)) == 0)) {
+                if ((((int)(yp.PreferAudioDecoder)) == 0)) {
                     flacItem.IsChecked = true;
                 }
                 aem.Items.Add(flacItem);
@@ -405,7 +405,7 @@ namespace A {
                 lsDecoderItem.Checked += this.ChooseAudioDecoder;
                 // continue to display menu after the click
                 lsDecoderItem.StaysOpenOnClick = true;
-                if ((((int)(yp.gl)) == 0)) {
+                if ((((int)(yp.PreferAudioDecoder)) == 0)) {
                     lsDecoderItem.IsChecked = true;
                 }
                 aem.Items.Add(lsDecoderItem);
@@ -418,7 +418,7 @@ namespace A {
                 lavSourceItem.Checked += this.ChooseAudioDecoder;
                 // continue to display menu after the click
                 lavSourceItem.StaysOpenOnClick = true;
-                if ((((int)(yp.gl)) == 0)) {
+                if ((((int)(yp.PreferAudioDecoder)) == 0)) {
                     lavSourceItem.IsChecked = true;
                 }
                 aem.Items.Add(lavSourceItem);

@@ -320,14 +320,14 @@ namespace A
 			wz.pi = yp;
 			wz.m_hwndEvent = xc;
 			wz.m_EventMsg = WO.AB(21084);
-			wz._filter = yp.AB;
+			wz._filter = yp.EVRVideoMode;
 			wz.CurrentAudioLevel = agn.Value;
 			wz.oo = yp.AspectRatio;
 			wz.DefaultTrack = yp.AudioTrack;
 			wz.AC3FilterExist = vd;
 			wz.FFdshowAudioExist = vf;
 			wz.LAVAudioDecoderExist = ve;
-			wz.PreferAudioDecoder = yp.gl;
+			wz.PreferAudioDecoder = yp.PreferAudioDecoder;
 			wz.w = (int)Width;
 			wz.h = (int)Height;
 			switch (yp.AspectRatio)

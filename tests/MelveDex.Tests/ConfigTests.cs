@@ -19,8 +19,8 @@ public class ConfigTests
             saved.MusicEffect = new List<string> { "reverb.dll", "echo.dll" };
             saved.MicEffect = new List<string> { "pitch.dll", "delay.dll" };
             saved.AspectRatio = MFVideoAspectRatioMode.MFVideoARMode_PanScan;
-            saved.AB = FilterTech.VMR9;
-            saved.gl = AudioDecoder.VST;
+            saved.EVRVideoMode = FilterTech.VMR9;
+            saved.PreferAudioDecoder = AudioDecoder.VST;
             saved.SampleType = 2;
             saved.Mic2 = "USB microphone";
             saved.Latency = 40;
@@ -33,8 +33,8 @@ public class ConfigTests
             Assert.Equal(saved.MusicEffect, read.MusicEffect);
             Assert.Equal(saved.MicEffect, read.MicEffect);
             Assert.Equal(saved.AspectRatio, read.AspectRatio);
-            Assert.Equal(saved.AB, read.AB);
-            Assert.Equal(saved.gl, read.gl);
+            Assert.Equal(saved.EVRVideoMode, read.EVRVideoMode);
+            Assert.Equal(saved.PreferAudioDecoder, read.PreferAudioDecoder);
             Assert.Equal(2, read.SampleType);
             Assert.Equal("", read.Mic3);
             Assert.True(read.EnableSmallVideo);

@@ -375,7 +375,7 @@ namespace A
             catch (DirectoryNotFoundException)
             {
             }
-            this.yp.UpdateConfigXML(this.yo);
+            this.yp.ReadConfig(this.yo);
             this.abd.Load(this.yo);
             this.InitializeComponent();
             ZFB.AB(this.afy, WO.AB(25737) != 0);
