@@ -98,16 +98,16 @@ namespace MelveDex
 
         public Config()
         {
-            EnableNotes = 0 != 0;
+            EnableNotes = false;
             IsVIP = 0;
             SongPlayedNum = 0;
             ScanPattern = 0;
             Mixing = 4;
-            PlayNextSong = 1 != 0;
+            PlayNextSong = true;
             BitDeep = 16;
             SampleRate = 44100;
-            EnableSmallVideo = 0 != 0;
-            int inputSelected = 0; MicSelected = 0 != inputSelected; LineinSelected = 0 != inputSelected; EnableMixer = 0 != 0;
+            EnableSmallVideo = false;
+            MicSelected = false; LineinSelected = false; EnableMixer = false;
             BackGroundFile = string.Empty;
             AspectRatio = MediaFoundation.EVR.MFVideoAspectRatioMode.MFVideoARMode_PreservePicture;
             EVRVideoMode = EVRPlayer.FilterTech.DirectShow;
@@ -186,16 +186,16 @@ namespace MelveDex
             BackGroundVideoLocation = string.Empty;
             ClapsLocation = string.Empty;
             WssPort = 0;
-            Topmost = 0 != 0;
+            Topmost = false;
             FirstTextAllign = "Right";
             SecondTextAllign = "Left";
-            wss = 0 != 0;
+            wss = false;
             mp3server = "http://203.0.113.10:8000/stream";
-            WSonStartup = 0 != 0;
+            WSonStartup = false;
             Latency = 0;
             MyDesiredTone = "original";
             MasterCode = string.Empty;
-            EnablePitchShift = 0 != 0;
+            EnablePitchShift = false;
             VOBSPLITTER = "Non-filter";
             MKVSPLITTER = "Non-filter";
             DeleteFolder = string.Empty;
@@ -629,7 +629,7 @@ namespace MelveDex
                         }
                         catch (Exception eee)
                         {
-                            MessageBoxResult xxx = MessageBox.Show(eee.ToString());
+                            MessageBox.Show(eee.ToString());
                         }
                     }
                 }
@@ -791,7 +791,7 @@ namespace MelveDex
             }
             catch (Exception exx)
             {
-                MessageBoxResult xxx = MessageBox.Show(exx.ToString());
+                MessageBox.Show(exx.ToString());
             }
         }
     }
