@@ -37,20 +37,20 @@ namespace A
 
         #region Load
 
-        public void Load(string str)
+        public void Load(string folder)
         {
-            if (File.Exists((str + VO.AB(24254))))
+            if (File.Exists(folder + VO.AB(24254)))
             {
                 try
                 {
-                    FileStream oB = new FileStream((str + VO.AB(24254)), FileMode.Open);
-                    StreamReader pB = new StreamReader(oB, Encoding.Unicode);
+                    FileStream fs = new FileStream(folder + VO.AB(24254), FileMode.Open);
+                    StreamReader sr = new StreamReader(fs, Encoding.Unicode);
                     char[] separator = new char[WO.AB(55717)];
                     separator[WO.AB(55721)] = (char)WO.AB(55725);
                    
                     do
                     {
-                        string line = pB.ReadLine();
+                        string line = sr.ReadLine();
                         if (line == null)
                         {
                             break;
@@ -95,17 +95,17 @@ namespace A
                             }
                         }
 
-                    } while (pB.Peek() != WO.AB(55813));
+                    } while (sr.Peek() != WO.AB(55813));
 
-                    pB.Close();
-                    oB.Close();
+                    sr.Close();
+                    fs.Close();
 
-                    pB.Dispose();
-                    oB.Dispose();
+                    sr.Dispose();
+                    fs.Dispose();
                 }
                 catch (Exception ex)
                 {
-                   MessageBoxResult result = MessageBox.Show(ex.ToString());
+                   MessageBox.Show(ex.ToString());
                 }
 
             }
@@ -116,32 +116,32 @@ namespace A
 
         #region Save
 
-        public void Save(string str)
+        public void Save(string folder)
         {
-            FileStream oB = new FileStream((str + VO.AB(24254)), FileMode.Create);
-            StreamWriter qB = new StreamWriter(oB, Encoding.Unicode);
+            FileStream fs = new FileStream(folder + VO.AB(24254), FileMode.Create);
+            StreamWriter sw = new StreamWriter(fs, Encoding.Unicode);
             try
             {
-                qB.WriteLine((VO.AB(24434) + this.GryPrior.ToString()));
-                qB.WriteLine((VO.AB(24445) + this.WavCapture.ToString()));
-                qB.WriteLine((VO.AB(24470) + this.GryOutput.ToString()));
-                qB.WriteLine((VO.AB(24505) + this.VersionBackup.ToString()));
-                qB.WriteLine((VO.AB(24520) + this.Oscillator1Volume.ToString()));
-                qB.WriteLine((VO.AB(24531) + this.Oscillator2Volume.ToString()));
-                qB.WriteLine((VO.AB(24550) + this.Oscillator1Status.ToString()));
-                qB.WriteLine((VO.AB(24565) + this.Oscillator2Status.ToString()));
-                qB.WriteLine((VO.AB(24580) + this.MmfVolume.ToString()));
+                sw.WriteLine(VO.AB(24434) + this.GryPrior.ToString());
+                sw.WriteLine(VO.AB(24445) + this.WavCapture.ToString());
+                sw.WriteLine(VO.AB(24470) + this.GryOutput.ToString());
+                sw.WriteLine(VO.AB(24505) + this.VersionBackup.ToString());
+                sw.WriteLine(VO.AB(24520) + this.Oscillator1Volume.ToString());
+                sw.WriteLine(VO.AB(24531) + this.Oscillator2Volume.ToString());
+                sw.WriteLine(VO.AB(24550) + this.Oscillator1Status.ToString());
+                sw.WriteLine(VO.AB(24565) + this.Oscillator2Status.ToString());
+                sw.WriteLine(VO.AB(24580) + this.MmfVolume.ToString());
 
-                qB.Close();
-                oB.Close();
+                sw.Close();
+                fs.Close();
 
-                qB.Dispose();
-                oB.Dispose();
+                sw.Dispose();
+                fs.Dispose();
             }
 
             catch (Exception ex)
             {
-               MessageBoxResult result = MessageBox.Show(ex.ToString());
+               MessageBox.Show(ex.ToString());
             }
 
         }
