@@ -3,5 +3,5 @@ namespace A;
 // a word control that is not there yet (the lyric engines' "no group word" value)
 internal sealed class ACC
 {
-    internal static KK AB;
+    internal static LyricWord AB;
 }

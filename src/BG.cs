@@ -299,7 +299,7 @@ namespace A
         internal bool VolumeChangedByUser { get { return zt; } set { zt = value; } }
         internal double SongLength { get { return yc / 1000.0; } }
         internal bool IsPlayingFromReserved { get { return xr; } set { xr = value; } }
-        internal JK SongCountText { get { return aaw; } }
+        internal OutlinedText SongCountText { get { return aaw; } }
         internal List<NL> SongQueue { get { return xz.bfn; } }
         internal ImageBrush BackgroundImageBrush { get { return yy; } }
         internal object BackgroundVideo { get { return zb; } }

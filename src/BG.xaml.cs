@@ -16,7 +16,7 @@ using System.Windows.Threading;
 using SongInfo = A.NL;
 using DvdAudio = A.AO;
 using GkSong = Seltator.Lrc;
-using NaturalSingingMic = A.KK;
+using NaturalSingingMic = A.LyricWord;
 using MusicInfo = A.ClientInfo;
 
 

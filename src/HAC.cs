@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class HAC
 {
-    internal static KK AB(object a)
+    internal static LyricWord AB(object a)
     {
-        return (KK)a;
+        return (LyricWord)a;
     }
 }

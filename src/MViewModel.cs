@@ -8,7 +8,7 @@ internal sealed class MViewModel
         return a;
     }
 
-    internal static void FreeResources(JK a)
+    internal static void FreeResources(OutlinedText a)
     {
         a.Dispose();
     }

@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class QFB
 {
-    internal static void AB(JK a, string b)
+    internal static void AB(OutlinedText a, string b)
     {
         a.Text = b;
     }

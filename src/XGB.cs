@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class XGB
 {
-    internal static void AB(KK a)
+    internal static void AB(LyricWord a)
     {
         a.Dispose();
     }

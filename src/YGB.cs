@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class YGB
 {
-    internal static long AB(KK a)
+    internal static long AB(LyricWord a)
     {
         return a.Time;
     }

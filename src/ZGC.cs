@@ -5,6 +5,6 @@ internal sealed class ZGC
 {
     internal static RuntimeTypeHandle AB()
     {
-        return typeof(JK).TypeHandle;
+        return typeof(OutlinedText).TypeHandle;
     }
 }

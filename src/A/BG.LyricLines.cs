@@ -19,14 +19,14 @@ namespace A
                     uo = 0;
                     foreach (Control control in afu.Children)
                     {
-                        KK textblock = HAC.AB(control);
+                        LyricWord textblock = HAC.AB(control);
                         XGB.AB(textblock);
                     }
                     aao = ACC.AB;
                     afu.Children.Clear();
                     foreach (Control control in afv.Children)
                     {
-                        KK textblock = HAC.AB(control);
+                        LyricWord textblock = HAC.AB(control);
                         XGB.AB(textblock);
                     }
                     aap = ACC.AB;
@@ -101,7 +101,7 @@ namespace A
                             {
                                 if (aao == null)
                                 {
-                                    aao = new KK("...", yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
+                                    aao = new LyricWord("...", yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
                                 }
                                 else
                                 {
@@ -118,7 +118,7 @@ namespace A
                             }
                             else
                             {
-                                var kt = new KK(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
+                                var kt = new LyricWord(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
                                 afu.Children.Add(kt);
                             }
                         }
@@ -126,7 +126,7 @@ namespace A
                         {
                             if (yt.bnf.Count == 1)
                             {
-                                var kt = new KK(yt.bnf[0], yt.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
+                                var kt = new LyricWord(yt.bnf[0], yt.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
                                 afu.Children.Add(kt);
                             }
                             else
@@ -136,7 +136,7 @@ namespace A
                                     if (yt.bnf.Count > 1)
                                     {
 
-                                        var kt = new KK(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j] - yt.AB[j - 1], pcolor, fcolor, shadowcolor);
+                                        var kt = new LyricWord(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j] - yt.AB[j - 1], pcolor, fcolor, shadowcolor);
                                         afu.Children.Add(kt);
                                     }
                                 }
@@ -201,7 +201,7 @@ namespace A
                             {
                                 if (aap == null)
                                 {
-                                    aap = new KK("...", yu.AB[l], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[l + 1] - yu.AB[l], pcolor, fcolor, shadowcolor);
+                                    aap = new LyricWord("...", yu.AB[l], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[l + 1] - yu.AB[l], pcolor, fcolor, shadowcolor);
                                 }
                                 else
                                 {
@@ -218,7 +218,7 @@ namespace A
                             }
                             else
                             {
-                                var ktr = new KK(yu.bnf[l], yu.AB[l], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[l + 1] - yu.AB[l], pcolor, fcolor, shadowcolor);
+                                var ktr = new LyricWord(yu.bnf[l], yu.AB[l], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[l + 1] - yu.AB[l], pcolor, fcolor, shadowcolor);
                                 afv.Children.Add(ktr);
                             }
                         }
@@ -226,7 +226,7 @@ namespace A
                         {
                             if (yu.bnf.Count == 1)
                             {
-                                var kts = new KK(yu.bnf[0], yu.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
+                                var kts = new LyricWord(yu.bnf[0], yu.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
                                 afv.Children.Add(kts);
                             }
                             else
@@ -236,7 +236,7 @@ namespace A
 
                                     if (yu.bnf.Count > 1)
                                     {
-                                        var ktf = new KK(yu.bnf[l], yu.AB[l], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[l] - yu.AB[l - 1], pcolor, fcolor, shadowcolor);
+                                        var ktf = new LyricWord(yu.bnf[l], yu.AB[l], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[l] - yu.AB[l - 1], pcolor, fcolor, shadowcolor);
                                         afv.Children.Add(ktf);
                                     }
                                 }
@@ -273,7 +273,7 @@ namespace A
             }
             foreach (Control control in afu.Children)
             {
-                KK nl1 = HAC.AB(control);
+                LyricWord nl1 = HAC.AB(control);
                 uo += (int)(nl1.ActualWidth);
             }
             if (uo > line1w)
@@ -355,7 +355,7 @@ namespace A
                         {
                             foreach (Control control in afu.Children)
                             {
-                                KK textblock = HAC.AB(control);
+                                LyricWord textblock = HAC.AB(control);
                                 XGB.AB(textblock);
                             }
                             aao = ACC.AB;
@@ -418,7 +418,7 @@ namespace A
                                     {
                                         if (aao == null)
                                         {
-                                            aao = new KK("...", yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
+                                            aao = new LyricWord("...", yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
                                         }
                                         else
                                         {
@@ -437,7 +437,7 @@ namespace A
                                     }
                                     else
                                     {
-                                        var kt = new KK(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
+                                        var kt = new LyricWord(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
                                         afu.Children.Add(kt);
                                     }
                                 }
@@ -445,7 +445,7 @@ namespace A
                                 {
                                     if (yt.bnf.Count == 1)
                                     {
-                                        var kt = new KK(yt.bnf[0], yt.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
+                                        var kt = new LyricWord(yt.bnf[0], yt.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
                                         afu.Children.Add(kt);
                                     }
                                     else
@@ -455,7 +455,7 @@ namespace A
                                             if (yt.bnf.Count > 1)
                                             {
 
-                                                var kt = new KK(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j] - yt.AB[j - 1], pcolor, fcolor, shadowcolor);
+                                                var kt = new LyricWord(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j] - yt.AB[j - 1], pcolor, fcolor, shadowcolor);
                                                 afu.Children.Add(kt);
                                             }
                                         }
@@ -507,7 +507,7 @@ namespace A
                         {
                             foreach (Control control in afv.Children)
                             {
-                                KK textblock = HAC.AB(control);
+                                LyricWord textblock = HAC.AB(control);
                                 XGB.AB(textblock);
                             }
                             afv.Children.Clear();
@@ -572,7 +572,7 @@ namespace A
                                     {
                                         if (aap == null)
                                         {
-                                            aap = new KK("...", yu.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[j + 1] - yu.AB[j], pcolor, fcolor, shadowcolor);
+                                            aap = new LyricWord("...", yu.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[j + 1] - yu.AB[j], pcolor, fcolor, shadowcolor);
                                         }
                                         else
                                         {
@@ -591,7 +591,7 @@ namespace A
                                     }
                                     else
                                     {
-                                        var ktr = new KK(yu.bnf[j], yu.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[j + 1] - yu.AB[j], pcolor, fcolor, shadowcolor);
+                                        var ktr = new LyricWord(yu.bnf[j], yu.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[j + 1] - yu.AB[j], pcolor, fcolor, shadowcolor);
                                         afv.Children.Add(ktr);
                                     }
                                 }
@@ -599,7 +599,7 @@ namespace A
                                 {
                                     if (yu.bnf.Count == 1)
                                     {
-                                        var kts = new KK(yu.bnf[0], yu.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
+                                        var kts = new LyricWord(yu.bnf[0], yu.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
                                         afv.Children.Add(kts);
                                     }
                                     else
@@ -609,7 +609,7 @@ namespace A
 
                                             if (yu.bnf.Count > 1)
                                             {
-                                                var ktf = new KK(yu.bnf[j], yu.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[j] - yu.AB[j - 1], pcolor, fcolor, shadowcolor);
+                                                var ktf = new LyricWord(yu.bnf[j], yu.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[j] - yu.AB[j - 1], pcolor, fcolor, shadowcolor);
                                                 afv.Children.Add(ktf);
                                             }
                                         }

@@ -476,12 +476,12 @@ namespace A
                     aft.Width = ActualWidth;
                     aft.Height = WO.dao(22444) * heightScale;
                     afv.Height = afu.Height = WO.dao(22452) * heightScale;
-                    foreach (KK item in afu.Children)
+                    foreach (LyricWord item in afu.Children)
                     {
                         item.FontSize = yp.XMLFontSize * heightScale;
                         item.CB();
                     }
-                    foreach (KK item in afv.Children)
+                    foreach (LyricWord item in afv.Children)
                     {
                         item.FontSize = yp.XMLFontSize * heightScale;
                         item.CB();

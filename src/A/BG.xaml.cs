@@ -20,12 +20,12 @@ namespace A {
                     yr = 0;
                     this.aao = null;
                     for (Int32 i = 0; i < this.afu.Children.Count; i++) {
-                        KK word = ((KK)(this.afu.Children[i]));
+                        LyricWord word = ((LyricWord)(this.afu.Children[i]));
                         this.CB(word);
                     }
                     this.afu.Children.Clear();
                     for (Int32 i = 0; i < this.afv.Children.Count; i++) {
-                        KK word = ((KK)(this.afv.Children[i]));
+                        LyricWord word = ((LyricWord)(this.afv.Children[i]));
                         this.CB(word);
                     }
                     this.afv.Children.Clear();
@@ -92,7 +92,7 @@ namespace A {
                         if ((i < (yt.bnf.Count - 1))) {
                             if (yt.bnf[i].Contains("&")) {
                                 if ((aao == null)) {
-                                    this.aao = new KK("&", yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[(i + 1)] - yt.AB[i]), textcolor, clr, shadowcolor);
+                                    this.aao = new LyricWord("&", yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[(i + 1)] - yt.AB[i]), textcolor, clr, shadowcolor);
                                 }
                                 else {
                                     aao.aye += 1;
@@ -106,22 +106,22 @@ namespace A {
                                 }
                             }
                             else {
-                                KK word = new KK(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[(i + 1)] - yt.AB[i]), textcolor, clr, shadowcolor);
+                                LyricWord word = new LyricWord(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[(i + 1)] - yt.AB[i]), textcolor, clr, shadowcolor);
                                 this.afu.Children.Add(word);
                             }
                         }
                         else {
-                            KK word = new KK(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yt.AB[i] - yt.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
+                            LyricWord word = new LyricWord(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yt.AB[i] - yt.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
                             this.afu.Children.Add(word);
                         }
                     }
                     for (Int32 i = 0; i < yu.bnf.Count; i++) {
                         if ((i < (yu.bnf.Count - 1))) {
-                            KK word = new KK(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yu.AB[(i + 1)] - yu.AB[i]), textcolor, clr, shadowcolor);
+                            LyricWord word = new LyricWord(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yu.AB[(i + 1)] - yu.AB[i]), textcolor, clr, shadowcolor);
                             this.afv.Children.Add(word);
                         }
                         else {
-                            KK word = new KK(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yu.AB[i] - yu.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
+                            LyricWord word = new LyricWord(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yu.AB[i] - yu.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
                             this.afv.Children.Add(word);
                         }
                     }
@@ -133,7 +133,7 @@ namespace A {
             if (this.DoingNotes()) {
                 if ((yq < this.afu.Children.Count) && (yq < yt.AB.Count)) {
                     if ((a >= yt.AB[yq]) && (yv == false)) {
-                        KK word = ((KK)(this.afu.Children[yq]));
+                        LyricWord word = ((LyricWord)(this.afu.Children[yq]));
                         yq += 1;
                         word.DB();
                         if ((yq == this.afu.Children.Count)) {
@@ -148,7 +148,7 @@ namespace A {
                 else {
                     if ((yv && (yr == 0))) {
                         if ((xp.axf.Count > ys)) {
-                            foreach (KK k in this.afu.Children) {
+                            foreach (LyricWord k in this.afu.Children) {
                                 this.CB(k);
                             }
                             this.afu.Children.Clear();
@@ -207,11 +207,11 @@ namespace A {
                             }
                             for (Int32 i = 0; i < yt.bnf.Count; i++) {
                                 if ((i < (yt.bnf.Count - 1))) {
-                                    KK word = new KK(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[(i + 1)] - yt.AB[i]), textcolor, clr, shadowcolor);
+                                    LyricWord word = new LyricWord(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[(i + 1)] - yt.AB[i]), textcolor, clr, shadowcolor);
                                     this.afu.Children.Add(word);
                                 }
                                 else {
-                                    KK word = new KK(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yt.AB[i] - yt.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
+                                    LyricWord word = new LyricWord(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yt.AB[i] - yt.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
                                     this.afu.Children.Add(word);
                                 }
                             }
@@ -221,7 +221,7 @@ namespace A {
                 }
                 if ((yr < this.afv.Children.Count) && (yw == false)) {
                     if ((a >= yu.AB[yr])) {
-                        KK word = ((KK)(this.afv.Children[yr]));
+                        LyricWord word = ((LyricWord)(this.afv.Children[yr]));
                         yr += 1;
                         word.DB();
                         if ((yr == this.afv.Children.Count)) {
@@ -235,7 +235,7 @@ namespace A {
                     }
                 }
                 if ((yw && (yq == 0))) {
-                    foreach (KK k in this.afv.Children) {
+                    foreach (LyricWord k in this.afv.Children) {
                         this.CB(k);
                     }
                     this.afv.Children.Clear();
@@ -294,11 +294,11 @@ namespace A {
                     }
                     for (Int32 i = 0; i < yu.bnf.Count; i++) {
                         if ((i < (yu.bnf.Count - 1))) {
-                            KK word = new KK(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yu.AB[(i + 1)] - yu.AB[i]), textcolor, clr, shadowcolor);
+                            LyricWord word = new LyricWord(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yu.AB[(i + 1)] - yu.AB[i]), textcolor, clr, shadowcolor);
                             this.afv.Children.Add(word);
                         }
                         else {
-                            KK word = new KK(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yu.AB[i] - yu.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
+                            LyricWord word = new LyricWord(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yu.AB[i] - yu.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
                             this.afv.Children.Add(word);
                         }
                     }
@@ -311,7 +311,7 @@ namespace A {
         }
 
         // a word leaves the screen: its animation and text go
-        private void CB(KK word) {
+        private void CB(LyricWord word) {
             XGB.AB(word);
         }
 

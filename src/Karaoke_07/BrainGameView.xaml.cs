@@ -26,14 +26,14 @@ namespace A
 			yq = (this.yr = WO.AB(20796));
 			foreach (object obj in this.afu.Children)
 			{
-				KK button = HAC.AB(obj);
+				LyricWord button = HAC.AB(obj);
 				XGB.AB(button);
 			}
 			this.aao = ACC.AB;
 			this.afu.Children.Clear();
 			foreach (object obj2 in this.afv.Children)
 			{
-				KK button2 = HAC.AB(obj2);
+				LyricWord button2 = HAC.AB(obj2);
 				XGB.AB(button2);
 			}
 			this.aap = ACC.AB;

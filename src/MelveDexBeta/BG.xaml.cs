@@ -61,12 +61,12 @@ namespace A
                         this.yv = (this.yw = true);
                         foreach (object obj in this.afu.Children)
                         {
-                            KK item = (KK)obj;
+                            LyricWord item = (LyricWord)obj;
                             XGB.AB(item);
                         }
                         foreach (object obj2 in this.afv.Children)
                         {
-                            KK item2 = (KK)obj2;
+                            LyricWord item2 = (LyricWord)obj2;
                             XGB.AB(item2);
                         }
                         this.afu.Children.Clear();

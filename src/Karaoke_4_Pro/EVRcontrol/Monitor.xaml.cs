@@ -10,7 +10,7 @@ using System.Threading;
 
 using Screen = System.Windows.Forms.Screen;
 using MW = A.BG;
-using CanvasControl = A.JK;
+using CanvasControl = A.OutlinedText;
 
 #endregion
 

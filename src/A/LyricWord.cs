@@ -10,7 +10,7 @@ using System.Threading;
 
 namespace A
 {
-    internal sealed partial class KK : ContentControl, IDisposable
+    internal sealed partial class LyricWord : ContentControl, IDisposable
     {
         object lockObject = new object();
         public bool lyricLock;
@@ -30,7 +30,7 @@ namespace A
         /// <param name="p_outlineSize">Size used for the outline thickness</param>
         /// <param name="p_fontSize">Font Size of the text, and from it the shadow depth</param>
         /// <param name="duration">Duration in miliseconds</param>
-        public KK(string text, long lyricTime, System.Windows.Media.Brush foreground,
+        public LyricWord(string text, long lyricTime, System.Windows.Media.Brush foreground,
             FontFamily font, FontWeight fontWeight, FontStyle style, double p_outlineSize, double p_fontSize, long duration, Color MC, Color SC, Color DSC)
         {
             lyricDurations = new List<long>();
@@ -184,7 +184,7 @@ namespace A
         internal List<long> ayc { get { return lyricDurations; } }
         internal List<long> ayd { get { return lyricTimes; } }
         internal int aye { get { return nextLine; } set { nextLine = value; } }
-        internal JK ayg { get { return tb; } }
+        internal OutlinedText ayg { get { return tb; } }
         internal void CB() { ResetSize(); }
         internal void DB() { StartLyrics(); }
 

@@ -5,7 +5,7 @@ using System.Windows.Media.Effects;
 using System.Windows.Media.Animation;
 namespace A
 {
-	internal sealed  class JK:FrameworkElement,IDisposable
+	internal sealed  class OutlinedText:FrameworkElement,IDisposable
 	{
 		internal static readonly DependencyProperty TextProperty;
 		internal static readonly DependencyProperty ForeGroundProperty;
@@ -20,17 +20,17 @@ namespace A
 		private FormattedText formatedText;
 		private Geometry TextGeometry;
 		
-		static JK()
+		static OutlinedText()
 		{
-		    TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(JK), new FrameworkPropertyMetadata("", FrameworkPropertyMetadataOptions.AffectsRender));
-			ForeGroundProperty = DependencyProperty.Register("Foreground", typeof(Brush), typeof(JK), new FrameworkPropertyMetadata(Brushes.WhiteSmoke, FrameworkPropertyMetadataOptions.AffectsRender));
-			BorderProperty = DependencyProperty.Register("Border", typeof(Brush), typeof(JK), new FrameworkPropertyMetadata(Brushes.Black, FrameworkPropertyMetadataOptions.AffectsRender));
-		    FontSizeProperty = DependencyProperty.Register("FontSize", typeof(string), typeof(JK), new FrameworkPropertyMetadata("50", FrameworkPropertyMetadataOptions.AffectsRender));
-            FontStylesProperty = DependencyProperty.Register("FontStyle", typeof(FontStyle), typeof(JK), new FrameworkPropertyMetadata(FontStyles.Oblique, FrameworkPropertyMetadataOptions.AffectsRender));
+		    TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(OutlinedText), new FrameworkPropertyMetadata("", FrameworkPropertyMetadataOptions.AffectsRender));
+			ForeGroundProperty = DependencyProperty.Register("Foreground", typeof(Brush), typeof(OutlinedText), new FrameworkPropertyMetadata(Brushes.WhiteSmoke, FrameworkPropertyMetadataOptions.AffectsRender));
+			BorderProperty = DependencyProperty.Register("Border", typeof(Brush), typeof(OutlinedText), new FrameworkPropertyMetadata(Brushes.Black, FrameworkPropertyMetadataOptions.AffectsRender));
+		    FontSizeProperty = DependencyProperty.Register("FontSize", typeof(string), typeof(OutlinedText), new FrameworkPropertyMetadata("50", FrameworkPropertyMetadataOptions.AffectsRender));
+            FontStylesProperty = DependencyProperty.Register("FontStyle", typeof(FontStyle), typeof(OutlinedText), new FrameworkPropertyMetadata(FontStyles.Oblique, FrameworkPropertyMetadataOptions.AffectsRender));
 
-            BorderThickNessProperty = DependencyProperty.Register("Thickness", typeof(string), typeof(JK), new FrameworkPropertyMetadata("7.0", FrameworkPropertyMetadataOptions.AffectsRender));
-            FontProperty = DependencyProperty.Register("Font", typeof(FontFamily), typeof(JK), new FrameworkPropertyMetadata(new FontFamily("Segoe UI"), FrameworkPropertyMetadataOptions.AffectsRender));
-            FontWeightProperty = DependencyProperty.Register("FontWeight", typeof(FontWeight), typeof(JK), new FrameworkPropertyMetadata(FontWeights.Bold, FrameworkPropertyMetadataOptions.AffectsRender));
+            BorderThickNessProperty = DependencyProperty.Register("Thickness", typeof(string), typeof(OutlinedText), new FrameworkPropertyMetadata("7.0", FrameworkPropertyMetadataOptions.AffectsRender));
+            FontProperty = DependencyProperty.Register("Font", typeof(FontFamily), typeof(OutlinedText), new FrameworkPropertyMetadata(new FontFamily("Segoe UI"), FrameworkPropertyMetadataOptions.AffectsRender));
+            FontWeightProperty = DependencyProperty.Register("FontWeight", typeof(FontWeight), typeof(OutlinedText), new FrameworkPropertyMetadata(FontWeights.Bold, FrameworkPropertyMetadataOptions.AffectsRender));
 
         }
 		
