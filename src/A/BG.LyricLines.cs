@@ -105,13 +105,13 @@ namespace A
                                 }
                                 else
                                 {
-                                    aao.aye++; 
-                                    aao.ayc.Add(yt.AB[j + 1] - yt.AB[j]);
-                                    aao.ayd.Add(yt.AB[j]);
+                                    aao.nextLine++; 
+                                    aao.lyricDurations.Add(yt.AB[j + 1] - yt.AB[j]);
+                                    aao.lyricTimes.Add(yt.AB[j]);
                                 }
                                 if (!yt.bnf[j + 1].Contains("..."))
                                 {
-                                    QFB.AB(aao.ayg, BTB.AB(aao.aye.ToString(), "Как вам эта мелодия?"));
+                                    QFB.AB(aao.tb, BTB.AB(aao.nextLine.ToString(), "Как вам эта мелодия?"));
                                     afu.Children.Add(aao);
                                     aao = ACC.AB;
                                 }
@@ -205,13 +205,13 @@ namespace A
                                 }
                                 else
                                 {
-                                    aap.aye++;
-                                    aap.ayc.Add(yu.AB[l + 1] - yu.AB[l]);
-                                    aap.ayd.Add(yu.AB[l]);
+                                    aap.nextLine++;
+                                    aap.lyricDurations.Add(yu.AB[l + 1] - yu.AB[l]);
+                                    aap.lyricTimes.Add(yu.AB[l]);
                                 }
                                 if (!yu.bnf[l + 1].Contains("..."))
                                 {
-                                    QFB.AB(aap.ayg, BTB.AB(aap.aye.ToString(), "Как вам эта мелодия?"));
+                                    QFB.AB(aap.tb, BTB.AB(aap.nextLine.ToString(), "Как вам эта мелодия?"));
                                     afv.Children.Add(aap);
                                     aap = ACC.AB;
                                 }
@@ -325,12 +325,12 @@ namespace A
                         {
                             uq = HAC.AB(afu.Children[yq]);
                         }
-                        if (!uq.ayb)
+                        if (!uq.lyricLock)
                         {
                             uq = HAC.AB(afu.Children[yq]);
                             if (a >= YGB.AB(uq))
                             {
-                                uq.DB();
+                                uq.StartLyrics();
                                 yq++;
                                 if (yq == afu.Children.Count)
                                 {
@@ -423,14 +423,14 @@ namespace A
                                         else
                                         {
                                             if (j == (int)0)
-                                            { aao.aye = 1; }
-                                            aao.aye++;
-                                            aao.ayc.Add(yt.AB[j + 1] - yt.AB[j]);
-                                            aao.ayd.Add(yt.AB[j]);
+                                            { aao.nextLine = 1; }
+                                            aao.nextLine++;
+                                            aao.lyricDurations.Add(yt.AB[j + 1] - yt.AB[j]);
+                                            aao.lyricTimes.Add(yt.AB[j]);
                                         }
                                         if (!yt.bnf[j + 1].Contains("..."))
                                         {
-                                            QFB.AB(aao.ayg, BTB.AB(aao.aye.ToString(), "Как вам эта мелодия?"));
+                                            QFB.AB(aao.tb, BTB.AB(aao.nextLine.ToString(), "Как вам эта мелодия?"));
                                             afu.Children.Add(aao);
                                             aao = ACC.AB;
                                         }
@@ -475,14 +475,14 @@ namespace A
                         {
                             uq = HAC.AB(afv.Children[0]);
                         }
-                        if (!uq.ayb)
+                        if (!uq.lyricLock)
                         {
                             uq = HAC.AB(afv.Children[yr]);
                             if (a >= YGB.AB(uq))
                             {
-                                if (!uq.ayb)
+                                if (!uq.lyricLock)
                                 {
-                                    uq.DB();
+                                    uq.StartLyrics();
                                     yr++;
                                     if (yr == afv.Children.Count)
                                     {
@@ -577,14 +577,14 @@ namespace A
                                         else
                                         {
                                             if (j == (int)0)
-                                            { aap.aye = 1; }
-                                            aap.aye++;
-                                            aap.ayc.Add(yu.AB[j + 1] - yu.AB[j]);
-                                            aap.ayd.Add(yu.AB[j]);
+                                            { aap.nextLine = 1; }
+                                            aap.nextLine++;
+                                            aap.lyricDurations.Add(yu.AB[j + 1] - yu.AB[j]);
+                                            aap.lyricTimes.Add(yu.AB[j]);
                                         }
                                         if (!yu.bnf[j + 1].Contains("..."))
                                         {
-                                            QFB.AB(aap.ayg, BTB.AB(aap.aye.ToString(), "Как вам эта мелодия?"));
+                                            QFB.AB(aap.tb, BTB.AB(aap.nextLine.ToString(), "Как вам эта мелодия?"));
                                             afv.Children.Add(aap);
                                             aap = ACC.AB;
                                         }

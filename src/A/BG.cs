@@ -479,12 +479,12 @@ namespace A
                     foreach (LyricWord item in afu.Children)
                     {
                         item.FontSize = yp.XMLFontSize * heightScale;
-                        item.CB();
+                        item.ResetSize();
                     }
                     foreach (LyricWord item in afv.Children)
                     {
                         item.FontSize = yp.XMLFontSize * heightScale;
-                        item.CB();
+                        item.ResetSize();
                     }
                     afr.Height = vk - WO.dao(22460) * heightScale;
                     aft.UpdateLayout();

@@ -95,12 +95,12 @@ namespace A {
                                     this.aao = new LyricWord("&", yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[(i + 1)] - yt.AB[i]), textcolor, clr, shadowcolor);
                                 }
                                 else {
-                                    aao.aye += 1;
-                                    aao.ayc.Add((yt.AB[(i + 1)] - yt.AB[i]));
-                                    aao.ayd.Add(yt.AB[i]);
+                                    aao.nextLine += 1;
+                                    aao.lyricDurations.Add((yt.AB[(i + 1)] - yt.AB[i]));
+                                    aao.lyricTimes.Add(yt.AB[i]);
                                 }
                                 if ((yt.bnf[(i + 1)].Contains("&") == false)) {
-                                    this.aao.ayg.Text = (aao.aye + "");
+                                    this.aao.tb.Text = (aao.nextLine + "");
                                     this.afu.Children.Add(this.aao);
                                     this.aao = null;
                                 }
@@ -135,7 +135,7 @@ namespace A {
                     if ((a >= yt.AB[yq]) && (yv == false)) {
                         LyricWord word = ((LyricWord)(this.afu.Children[yq]));
                         yq += 1;
-                        word.DB();
+                        word.StartLyrics();
                         if ((yq == this.afu.Children.Count)) {
                             this.yv = true;
                             if ((xp.axf.Count > ys)) {
@@ -223,7 +223,7 @@ namespace A {
                     if ((a >= yu.AB[yr])) {
                         LyricWord word = ((LyricWord)(this.afv.Children[yr]));
                         yr += 1;
-                        word.DB();
+                        word.StartLyrics();
                         if ((yr == this.afv.Children.Count)) {
                             yr = 0;
                             this.yv = false;

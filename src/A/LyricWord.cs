@@ -31,7 +31,7 @@ namespace A
         /// <param name="p_fontSize">Font Size of the text, and from it the shadow depth</param>
         /// <param name="duration">Duration in miliseconds</param>
         public LyricWord(string text, long lyricTime, System.Windows.Media.Brush foreground,
-            FontFamily font, FontWeight fontWeight, FontStyle style, double p_outlineSize, double p_fontSize, long duration, Color MC, Color SC, Color DSC)
+            FontFamily font, FontWeight fontWeight, FontStyle style, double p_outlineSize, double p_fontSize, long duration, Color firstStopColor, Color secondStopColor, Color shadowColor)
         {
             lyricDurations = new List<long>();
             lyricTimes = new List<long>();
@@ -56,25 +56,25 @@ namespace A
             // Initialize duration of the animation
             lyricsAnimation.Duration = new Duration(TimeSpan.FromMilliseconds((double)currentLyricDuration));
             // Initalize gradient stops of the control
-            loopStop.Color = MC;
-            loopStop2.Color = SC;
+            loopStop.Color = firstStopColor;
+            loopStop2.Color = secondStopColor;
             lyricLock = false;
-            dse.ShadowDepth = 1 + 1  * p_fontSize / 20;
-            dse.Color = DSC;
+            dropShadow.ShadowDepth = 1 + 1  * p_fontSize / 20;
+            dropShadow.Color = shadowColor;
             lyricsBeginStoryboard.Storyboard.Completed += Storyboard_Completed;
         }
 
         /// <summary>
         /// returns the ending time of this lyric
         /// </summary>
-        public long EndTine
+        public long EndTime
         {
             get
             {
-                long im_a_iron_man = 0;
+                long endTime = 0;
                 if (lyricTimes.Count > 0)
-                    im_a_iron_man = lyricTimes[0] + lyricDurations[0];
-                return im_a_iron_man;
+                    endTime = lyricTimes[0] + lyricDurations[0];
+                return endTime;
             }
         }
 
@@ -106,7 +106,7 @@ namespace A
         public void ResetSize()
         {
             tb.FontSize = FontSize;
-            dse.ShadowDepth = 1 + 1 * this.FontSize / 20;
+            dropShadow.ShadowDepth = 1 + 1 * this.FontSize / 20;
             this.UpdateLayout();
         }
         
@@ -178,15 +178,6 @@ namespace A
             firstString += lyric.Substring(2, lyric.Length - 2).ToLowerInvariant();
             return firstString;
         }
-
-        // the names the player window's lyric engines use
-        internal bool ayb { get { return lyricLock; } }
-        internal List<long> ayc { get { return lyricDurations; } }
-        internal List<long> ayd { get { return lyricTimes; } }
-        internal int aye { get { return nextLine; } set { nextLine = value; } }
-        internal OutlinedText ayg { get { return tb; } }
-        internal void CB() { ResetSize(); }
-        internal void DB() { StartLyrics(); }
 
         /// <summary>
         /// Disposes everything
