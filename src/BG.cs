@@ -307,7 +307,7 @@ namespace A
         internal ImageSource ServiceImage { get { return uy; } }
         internal ImageSource ScoreImage { get { return uz; } }
         internal string AudioChannelName { get { return zk; } }
-        internal AO Lyrics { get { return xo; } }
+        internal SongFile Lyrics { get { return xo; } }
         internal int LyricLineIndex { get { return ws; } set { ws = value; } }
         internal bool LyricUpdated { get { return yv; } set { yv = value; } }
         internal bool LyricRedraw { get { return yw; } set { yw = value; } }

@@ -14,7 +14,7 @@ using MelveDex.EVRPlayer;
 using System.Collections.Generic;
 using System.Windows.Threading;
 using SongInfo = A.NL;
-using DvdAudio = A.AO;
+using DvdAudio = A.SongFile;
 using GkSong = Seltator.Lrc;
 using NaturalSingingMic = A.LyricWord;
 using MusicInfo = A.ClientInfo;
@@ -205,18 +205,18 @@ namespace A
                         MyPlayer = new DvdAudio(PlaySong.FullPath, LyricFile(PlaySong));
                         iRet = EvrPlayer.OpenMedia();
                     }
-                    if (xo != null && xo.bnk.Count < 2)
+                    if (xo != null && xo.Lines.Count < 2)
                     {
-                        // NB draws two lines: a song with fewer has no lyrics, and the words of the song before go
+                        // DisplaySongFileLines draws two lines: a song with fewer has no lyrics, and the words of the song before go
                         xo = null;
                         foreach (NaturalSingingMic Mic in afu.Children)
                         {
-                            CB(Mic);
+                            ReleaseWord(Mic);
                         }
                         afu.Children.Clear();
                         foreach (NaturalSingingMic Mic in afv.Children)
                         {
-                            CB(Mic);
+                            ReleaseWord(Mic);
                         }
                         afv.Children.Clear();
                     }
@@ -326,12 +326,12 @@ namespace A
                         xr = false;
                         foreach (NaturalSingingMic Mic in afu.Children)
                         {
-                            CB(Mic);
+                            ReleaseWord(Mic);
                         }
                         afu.Children.Clear();
                         foreach (NaturalSingingMic Mic in afv.Children)
                         {
-                            CB(Mic);
+                            ReleaseWord(Mic);
                         }
                         afv.Children.Clear();
                         vz = wa = vr = uw = 0;
@@ -833,7 +833,7 @@ namespace A
         private DispatcherTimer ProgressTimer { get { return xv; } }
         private List<CN> MyMusic { get { return vo; } }
         private List<NL> SongInfoList { get { return xz.bfn; } }
-        private AO MyPlayer { get { return xo; } set { xo = value; } }
+        private SongFile MyPlayer { get { return xo; } set { xo = value; } }
         private double ratio { get { return xi; } }
         private Grid MainGrid { get { return aet; } }
         private MediaElement StopWatch { get { return zb; } }

@@ -1,6 +1,6 @@
 namespace A;
 
-// The song information AO.AB reads from the tags of a video file: number, title, author, singer, class.
+// The song information SongFile.ReadTags reads from the tags of a video file: number, title, author, singer, class.
 internal sealed class ZN
 {
     internal int bnh;

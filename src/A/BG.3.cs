@@ -82,7 +82,7 @@ namespace A {
                         xy.Start();
                         ze = true;
                     }
-                    NB();
+                    DisplaySongFileLines();
                 }
             }
             else {
@@ -144,11 +144,11 @@ namespace A {
                         if (((RTB.AB(NGB.AB(yi), VO.AB(10078)) == true) 
                                     || ((RTB.AB(NGB.AB(yi), VO.AB(10100)) == true) 
                                     || (RTB.AB(NGB.AB(yi), VO.AB(10087)) == true)))) {
-                            this.CB(uj);
+                            this.UpdateSongFileLines(uj);
                         }
                         else {
                             if ((RTB.AB(NGB.AB(yi), VO.AB(14330)) == true)) {
-                                this.DB(uj);
+                                this.UpdateText(uj);
                             }
                         }
                     }

@@ -8,7 +8,7 @@ namespace A
 {
     sealed internal partial class BG : System.Windows.Window, MelveDex.EVRPlayer.GraphEventCallback
     {
-        internal void NB()
+        internal void DisplaySongFileLines()
         {
             aao = ACC.AB;
             aap = ACC.AB;
@@ -31,20 +31,20 @@ namespace A
                     }
                     aap = ACC.AB;
                     afv.Children.Clear();
-                    if (xo.bnk.Count > 0)
+                    if (xo.Lines.Count > 0)
                     {
-                        yt = xo.bnk[ys++];
+                        yt = xo.Lines[ys++];
                     }
-                    if (xo.bnk.Count > 1)
+                    if (xo.Lines.Count > 1)
                     {
-                        if (ys < xo.bnk.Count)
+                        if (ys < xo.Lines.Count)
                         {
-                            yu = xo.bnk[ys++];
+                            yu = xo.Lines[ys++];
                         }
                     }
                     System.Windows.Media.Color fcolor, pcolor, shadowcolor;
                     System.Windows.Media.Brush borderbrush;
-                    switch ((string)yt.bng)
+                    switch (yt.SingerStyle)
                     {
                         case "NotesHasltTextFrComment":
                         case "NotesHasltTextFr":
@@ -144,7 +144,7 @@ namespace A
                         }
                         j += 2;
                     }
-                    switch ((string)yu.bng)
+                    switch (yu.SingerStyle)
                     {
                         case "NotesHasltTextFrComment":
                         case "NotesHasltTextFr":
@@ -307,14 +307,14 @@ namespace A
                 }
             }
         }
-        void CB(System.Int64 a)
+        void UpdateSongFileLines(System.Int64 a)
         {
             lock (wy)
             {
                 if (wr)
                 {
                     ys = ws;
-                    NB();
+                    DisplaySongFileLines();
                     wr = false;
                 }
                 else
@@ -335,9 +335,9 @@ namespace A
                                 if (yq == afu.Children.Count)
                                 {
                                     yv = true;
-                                    if (xo.bnk.Count > ys)
+                                    if (xo.Lines.Count > ys)
                                     {
-                                        yt = xo.bnk[ys++];
+                                        yt = xo.Lines[ys++];
                                     }
                                     else
                                     {
@@ -362,7 +362,7 @@ namespace A
                             afu.Children.Clear();
                             System.Windows.Media.Color fcolor, pcolor, shadowcolor;
                             System.Windows.Media.Brush borderbrush;
-                            switch ((string)yt.bng)
+                            switch (yt.SingerStyle)
                             {
                                 case "NotesHasltTextFrComment":
                                 case "NotesHasltTextFr":
@@ -487,9 +487,9 @@ namespace A
                                     if (yr == afv.Children.Count)
                                     {
                                         yw = true;
-                                        if (xo.bnk.Count > ys)
+                                        if (xo.Lines.Count > ys)
                                         {
-                                            yu = xo.bnk[ys++];
+                                            yu = xo.Lines[ys++];
                                         }
                                         else
                                         {
@@ -515,7 +515,7 @@ namespace A
 
                             System.Windows.Media.Color fcolor, pcolor, shadowcolor;
                             System.Windows.Media.Brush borderbrush;
-                            switch ((string)yu.bng)
+                            switch (yu.SingerStyle)
                             {
                                 case "NotesHasltTextFrComment":
                                 case "NotesHasltTextFr":

@@ -21,12 +21,12 @@ namespace A {
                     this.aao = null;
                     for (Int32 i = 0; i < this.afu.Children.Count; i++) {
                         LyricWord word = ((LyricWord)(this.afu.Children[i]));
-                        this.CB(word);
+                        this.ReleaseWord(word);
                     }
                     this.afu.Children.Clear();
                     for (Int32 i = 0; i < this.afv.Children.Count; i++) {
                         LyricWord word = ((LyricWord)(this.afv.Children[i]));
-                        this.CB(word);
+                        this.ReleaseWord(word);
                     }
                     this.afv.Children.Clear();
                     if (xp.axf.Count > 0) {
@@ -39,7 +39,7 @@ namespace A {
                     Color clr;
                     Color shadowcolor;
                     Brush borderbrush;
-                    switch (yt.bng) {
+                    switch (yt.SingerStyle) {
                         case "white":
                         case "blue":
                             shadowcolor = yp.XMLShadowColorM;
@@ -129,7 +129,7 @@ namespace A {
             }
         }
 
-        private void DB(Int64 a) {
+        private void UpdateText(Int64 a) {
             if (this.DoingNotes()) {
                 if ((yq < this.afu.Children.Count) && (yq < yt.AB.Count)) {
                     if ((a >= yt.AB[yq]) && (yv == false)) {
@@ -149,14 +149,14 @@ namespace A {
                     if ((yv && (yr == 0))) {
                         if ((xp.axf.Count > ys)) {
                             foreach (LyricWord k in this.afu.Children) {
-                                this.CB(k);
+                                this.ReleaseWord(k);
                             }
                             this.afu.Children.Clear();
                             Color textcolor;
                             Color clr;
                             Color shadowcolor;
                             Brush borderbrush;
-                            switch (yt.bng) {
+                            switch (yt.SingerStyle) {
                                 case "white":
                                 case "blue":
                                     shadowcolor = yp.XMLShadowColorM;
@@ -236,14 +236,14 @@ namespace A {
                 }
                 if ((yw && (yq == 0))) {
                     foreach (LyricWord k in this.afv.Children) {
-                        this.CB(k);
+                        this.ReleaseWord(k);
                     }
                     this.afv.Children.Clear();
                     Color textcolor;
                     Color clr;
                     Color shadowcolor;
                     Brush borderbrush;
-                    switch (yu.bng) {
+                    switch (yu.SingerStyle) {
                         case "white":
                         case "blue":
                             shadowcolor = yp.XMLShadowColorM;
@@ -311,11 +311,11 @@ namespace A {
         }
 
         // a word leaves the screen: its animation and text go
-        private void CB(LyricWord word) {
+        private void ReleaseWord(LyricWord word) {
             XGB.AB(word);
         }
 
-        // the GK lyrics are shown while the song has them (searchGKList keeps xp only for a song with two lines or more)
+        // the .lrc lyrics (xp) are shown while the song has them (searchGKList keeps xp only for a song with two lines or more)
         private bool DoingNotes() {
             return xp != null;
         }

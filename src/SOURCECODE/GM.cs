@@ -501,7 +501,7 @@ namespace A
 					}
 					if (A.RTB.AB(file.Extension.ToLower(), ".wmv"))
 					{
-						ZN info = AO.AB(file.FullName);
+						ZN info = SongFile.ReadTags(file.FullName);
 						return NewSong(info.bnh, info.AB, info.DB, info.CB, ".MPG", file.FullName, file.Extension, info.EB, string.Empty, 1, "nonlatin");
 					}
 					string text = "zzzz";
@@ -675,7 +675,7 @@ namespace A
 						{
 							if (RTB.AB(text, ".wmv"))
 							{
-								ZN info = AO.AB(paths[j]);
+								ZN info = SongFile.ReadTags(paths[j]);
 								array[j] = NewSong(info.bnh, info.AB, info.DB, info.CB, ".MPG", paths[j], text, info.EB, string.Empty, 1, "nonlatin");
 							}
 							else

@@ -12,7 +12,7 @@ namespace Seltator
     {
         public List<ReadLrcData> LrcDataList;
 
-        // the lines as the player window's GK lyrics read them (none when the file could not be read)
+        // the lines as the player window's .lrc lyric engine reads them (none when the file could not be read)
         public List<ReadLrcData> axf { get { return LrcDataList ?? (LrcDataList = new List<ReadLrcData>()); } }
 
         internal Lrc()

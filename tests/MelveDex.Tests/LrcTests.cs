@@ -88,20 +88,20 @@ public class LrcTests
         }
     }
 
-    // the same lines laid out for the player's AO lyric engine (AO.bnk), and the key found from the sung notes (BF)
+    // the same lines laid out for the player's lyric engine (SongFile.Lines), and the key found from the sung notes (BF)
     [Fact]
-    public void AoLaysEveryWordOutWithItsStartAndItsEnd()
+    public void SongFileLaysEveryWordOutWithItsStartAndItsEnd()
     {
         string lyric = Write(Song);
         try
         {
-            A.AO song = new A.AO("song.mp3", lyric);
+            A.SongFile song = new A.SongFile("song.mp3", lyric);
             Assert.Equal("song.mp3", song.DefaultAudio.Name);
-            Assert.Equal(2, song.bnk.Count);
-            Assert.Equal(new[] { "↓", "Hel", "Hel", "lo", "lo", "world", "world", "" }, song.bnk[0].bnf);
-            Assert.Equal(new long[] { 12034, 12050, 12050, 12060, 12060, 13010, 13010, 13960 }, song.bnk[0].AB);
-            Assert.Equal(new[] { "Second", "line", "line", "" }, song.bnk[1].bnf);
-            Assert.Equal(new long[] { 62003, 62050, 62050, 62097 }, song.bnk[1].AB);
+            Assert.Equal(2, song.Lines.Count);
+            Assert.Equal(new[] { "↓", "Hel", "Hel", "lo", "lo", "world", "world", "" }, song.Lines[0].bnf);
+            Assert.Equal(new long[] { 12034, 12050, 12050, 12060, 12060, 13010, 13010, 13960 }, song.Lines[0].AB);
+            Assert.Equal(new[] { "Second", "line", "line", "" }, song.Lines[1].bnf);
+            Assert.Equal(new long[] { 62003, 62050, 62050, 62097 }, song.Lines[1].AB);
         }
         finally
         {
@@ -110,10 +110,10 @@ public class LrcTests
     }
 
     [Fact]
-    public void AoOfASongWithoutLyricFileHasNoLines()
+    public void SongFileOfASongWithoutLyricFileHasNoLines()
     {
-        A.AO song = new A.AO("song.wma", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".lrc"));
-        Assert.Empty(song.bnk);
+        A.SongFile song = new A.SongFile("song.wma", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".lrc"));
+        Assert.Empty(song.Lines);
     }
 
     [Fact]

@@ -26,8 +26,6 @@ namespace A
     using System.Windows.Media.Animation;
     using System.Windows.Media.Effects;
     using System.Windows.Threading;
-    using GK = Seltator.Lrc;
-    using YN = Seltator.ReadLrcData;
 
     internal sealed partial class BG : System.Windows.Window, MelveDex.EVRPlayer.GraphEventCallback, System.ComponentModel.INotifyPropertyChanged
     {
@@ -135,8 +133,8 @@ namespace A
         internal MelveDex.MyLabel xl;
         internal MelveDex.MyLabel xm;
         internal bool xn;
-        internal AO xo;
-        internal GK xp;
+        internal SongFile xo;
+        internal Seltator.Lrc xp;
         internal MelveDex.MainWindow xq;
         internal bool xr;
         internal DispatcherTimer xs;
@@ -166,8 +164,8 @@ namespace A
         private int yq;
         private int yr;
         internal int ys;
-        internal YN yt;
-        internal YN yu;
+        internal Seltator.ReadLrcData yt;
+        internal Seltator.ReadLrcData yu;
         internal bool yv;
         internal bool yw;
         internal ImageBrush yx;

@@ -209,9 +209,9 @@ namespace MelveDex
             double seconds = newValue * this.mainWindow.SongLength / 1000.0;
             if (this.mainWindow.CurrentSong.Type == ".kar" || this.mainWindow.CurrentSong.Type == ".mid")
             {
-                for (int i = this.mainWindow.Lyrics.bnk.Count - 1; i >= 0; i--)
+                for (int i = this.mainWindow.Lyrics.Lines.Count - 1; i >= 0; i--)
                 {
-                    LyricLine line = this.mainWindow.Lyrics.bnk[i];
+                    LyricLine line = this.mainWindow.Lyrics.Lines[i];
                     if (seconds >= line.AB[0] / 1000.0)
                     {
                         this.mainWindow.ResetLyrics = true;
@@ -219,7 +219,7 @@ namespace MelveDex
                         this.mainWindow.LyricLineIndex = i;
                         return;
                     }
-                    LyricLine firstLine = this.mainWindow.Lyrics.bnk[0];
+                    LyricLine firstLine = this.mainWindow.Lyrics.Lines[0];
                     if (seconds < firstLine.AB[0] / 1000.0)
                     {
                         this.mainWindow.LyricUpdated = (this.mainWindow.LyricRedraw = true);

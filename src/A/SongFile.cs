@@ -2,27 +2,27 @@ namespace A;
 using System.Collections.Generic;
 using System.IO;
 using Seltator;
-using YN = Seltator.ReadLrcData;
 
-// Song file reader: AB reads the tags (ASF for .wmv) that give a scanned video file its catalogue entry.
-// An instance is the song as the player window plays it: its audio file and its lyric lines bnk, read from the
-// song's lyric file (the .lrc format of Seltator.Lrc) and laid out for the window's AO engine (NB / CB(long)):
+// Song file reader: ReadTags reads the tags (ASF for .wmv) that give a scanned video file its catalogue entry.
+// An instance is the song as the player window plays it: its audio file and its lyric Lines, read from the
+// song's lyric file (the .lrc format of Seltator.Lrc) and laid out for the window's lyric engine
+// (DisplaySongFileLines / UpdateSongFileLines):
 // every word takes two entries, the word at the time it starts and the word that follows it at the time it ends.
-internal sealed partial class AO
+internal sealed partial class SongFile
 {
     internal FileInfo DefaultAudio;
-    internal List<YN> bnk = new List<YN>();
+    internal List<ReadLrcData> Lines = new List<ReadLrcData>();
 
-    internal AO(string audioPath, string lyricPath)
+    internal SongFile(string audioPath, string lyricPath)
     {
         DefaultAudio = new FileInfo(audioPath);
         if (!File.Exists(lyricPath))
         {
             return;
         }
-        foreach (YN line in new Lrc(lyricPath).axf)
+        foreach (ReadLrcData line in new Lrc(lyricPath).axf)
         {
-            YN pairs = new YN { TimeList = new List<long>(), WorldList = new List<string>(), bng = line.bng };
+            ReadLrcData pairs = new ReadLrcData { TimeList = new List<long>(), WorldList = new List<string>(), SingerStyle = line.SingerStyle };
             int count = line.bnf.Count;
             for (int i = 0; i < count; i++)
             {
@@ -32,11 +32,11 @@ internal sealed partial class AO
                 pairs.bnf.Add(i + 1 < count ? line.bnf[i + 1] : string.Empty);
                 pairs.AB.Add(end);
             }
-            bnk.Add(pairs);
+            Lines.Add(pairs);
         }
     }
 
-    internal static ZN AB(string path)
+    internal static ZN ReadTags(string path)
     {
         using (TagLib.File file = TagLib.File.Create(path))
         {
