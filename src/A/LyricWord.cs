@@ -27,11 +27,11 @@ namespace A
         /// <param name="font">Font Family</param>
         /// <param name="fontWeight">Weight of the font</param>
         /// <param name="style">Font Style</param>
-        /// <param name="p_outlineSize">Size used for the outline thickness</param>
-        /// <param name="p_fontSize">Font Size of the text, and from it the shadow depth</param>
+        /// <param name="outlineSize">Size used for the outline thickness</param>
+        /// <param name="fontSize">Font Size of the text, and from it the shadow depth</param>
         /// <param name="duration">Duration in miliseconds</param>
         public LyricWord(string text, long lyricTime, System.Windows.Media.Brush foreground,
-            FontFamily font, FontWeight fontWeight, FontStyle style, double p_outlineSize, double p_fontSize, long duration, Color firstStopColor, Color secondStopColor, Color shadowColor)
+            FontFamily font, FontWeight fontWeight, FontStyle style, double outlineSize, double fontSize, long duration, Color firstStopColor, Color secondStopColor, Color shadowColor)
         {
             lyricDurations = new List<long>();
             lyricTimes = new List<long>();
@@ -49,9 +49,9 @@ namespace A
             tb.Font = font;
             tb.FontStyle = style;
             tb.FontWeight = fontWeight;
-            tb.Thickness = p_outlineSize;
+            tb.Thickness = outlineSize;
             tb.Text = text;
-            this.FontSize = p_fontSize;
+            this.FontSize = fontSize;
             tb.FontSize = this.FontSize;
             // Initialize duration of the animation
             lyricsAnimation.Duration = new Duration(TimeSpan.FromMilliseconds((double)currentLyricDuration));
@@ -59,7 +59,7 @@ namespace A
             loopStop.Color = firstStopColor;
             loopStop2.Color = secondStopColor;
             lyricLock = false;
-            dropShadow.ShadowDepth = 1 + 1  * p_fontSize / 20;
+            dropShadow.ShadowDepth = 1 + 1  * fontSize / 20;
             dropShadow.Color = shadowColor;
             lyricsBeginStoryboard.Storyboard.Completed += Storyboard_Completed;
         }

@@ -154,14 +154,8 @@ namespace A
 		    drawingContext.DrawGeometry(Foreground, new System.Windows.Media.Pen(Border, Thickness * FontSize / 10), TextGeometry);
 		}
 
-        // the names the second screen (Monitor's CanvasControl) and the player's labels use
+        // the name the second screen (Monitor's CanvasControl) and the player's labels use
         public FontFamily FontFamily { get { return Font; } set { Font = value; } }
-
-        public Brush Fill { get { return Border; } set { Border = value; } }
-
-        public Brush ForegroundMouseOver { get { return Border; } set { Border = value; } }
-
-        public double Offset { get { return Thickness; } set { Thickness = value; } }
 
         public void Dispose()
         {

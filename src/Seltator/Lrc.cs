@@ -167,11 +167,11 @@ namespace Seltator
                 }
                 if (IsAllChinese(lrcNew.Artist))
                 {
-                    lrcNew.codeString = "zhCN";
+                    lrcNew.LanguageCode = "zhCN";
                 }
                 else
                 {
-                    lrcNew.codeString = "En";
+                    lrcNew.LanguageCode = "En";
                 }
             }
             return lrcNew;

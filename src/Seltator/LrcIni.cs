@@ -8,5 +8,5 @@ internal sealed class LrcIni
     public string Title;
     public string Editor;
     public string Filename;
-    public string codeString;
+    public string LanguageCode;
 }

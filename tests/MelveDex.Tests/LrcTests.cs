@@ -79,7 +79,7 @@ public class LrcTests
             Assert.Equal("Album", header.Album);
             Assert.Equal("Editor", header.Editor);
             Assert.Equal(Path.GetFullPath(path), header.Filename);
-            Assert.Equal("zhCN", header.codeString);
+            Assert.Equal("zhCN", header.LanguageCode);
             Assert.False(Lrc.IsAllChinese("Album"));
         }
         finally

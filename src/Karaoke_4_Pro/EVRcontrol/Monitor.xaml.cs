@@ -148,7 +148,7 @@ namespace MelveDex
             this.playercontrol = new CanvasControl();
 
             this.playercontrol.Foreground = System.Windows.Media.Brushes.Blue;
-            this.playercontrol.Fill = System.Windows.Media.Brushes.Cyan;
+            this.playercontrol.Border = System.Windows.Media.Brushes.Cyan;
             this.playercontrol.FontSize = 300;
             this.playercontrol.FontStyle = System.Windows.FontStyles.Normal;
             this.playercontrol.FontWeight = System.Windows.FontWeights.Black;
