@@ -299,7 +299,7 @@ namespace A
         internal bool VolumeChangedByUser { get { return zt; } set { zt = value; } }
         internal double SongLength { get { return yc / 1000.0; } }
         internal bool IsPlayingFromReserved { get { return xr; } set { xr = value; } }
-        internal JK SongCountText { get { return aaw; } }
+        internal OutlinedText SongCountText { get { return aaw; } }
         internal List<NL> SongQueue { get { return xz.bfn; } }
         internal ImageBrush BackgroundImageBrush { get { return yy; } }
         internal object BackgroundVideo { get { return zb; } }
@@ -307,7 +307,7 @@ namespace A
         internal ImageSource ServiceImage { get { return uy; } }
         internal ImageSource ScoreImage { get { return uz; } }
         internal string AudioChannelName { get { return zk; } }
-        internal AO Lyrics { get { return xo; } }
+        internal SongFile Lyrics { get { return xo; } }
         internal int LyricLineIndex { get { return ws; } set { ws = value; } }
         internal bool LyricUpdated { get { return yv; } set { yv = value; } }
         internal bool LyricRedraw { get { return yw; } set { yw = value; } }

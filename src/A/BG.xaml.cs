@@ -20,13 +20,13 @@ namespace A {
                     yr = 0;
                     this.aao = null;
                     for (Int32 i = 0; i < this.afu.Children.Count; i++) {
-                        KK word = ((KK)(this.afu.Children[i]));
-                        this.CB(word);
+                        LyricWord word = ((LyricWord)(this.afu.Children[i]));
+                        this.ReleaseWord(word);
                     }
                     this.afu.Children.Clear();
                     for (Int32 i = 0; i < this.afv.Children.Count; i++) {
-                        KK word = ((KK)(this.afv.Children[i]));
-                        this.CB(word);
+                        LyricWord word = ((LyricWord)(this.afv.Children[i]));
+                        this.ReleaseWord(word);
                     }
                     this.afv.Children.Clear();
                     if (xp.axf.Count > 0) {
@@ -39,7 +39,7 @@ namespace A {
                     Color clr;
                     Color shadowcolor;
                     Brush borderbrush;
-                    switch (yt.bng) {
+                    switch (yt.SingerStyle) {
                         case "white":
                         case "blue":
                             shadowcolor = yp.XMLShadowColorM;
@@ -92,36 +92,36 @@ namespace A {
                         if ((i < (yt.bnf.Count - 1))) {
                             if (yt.bnf[i].Contains("&")) {
                                 if ((aao == null)) {
-                                    this.aao = new KK("&", yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[(i + 1)] - yt.AB[i]), textcolor, clr, shadowcolor);
+                                    this.aao = new LyricWord("&", yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[(i + 1)] - yt.AB[i]), textcolor, clr, shadowcolor);
                                 }
                                 else {
-                                    aao.aye += 1;
-                                    aao.ayc.Add((yt.AB[(i + 1)] - yt.AB[i]));
-                                    aao.ayd.Add(yt.AB[i]);
+                                    aao.nextLine += 1;
+                                    aao.lyricDurations.Add((yt.AB[(i + 1)] - yt.AB[i]));
+                                    aao.lyricTimes.Add(yt.AB[i]);
                                 }
                                 if ((yt.bnf[(i + 1)].Contains("&") == false)) {
-                                    this.aao.ayg.Text = (aao.aye + "");
+                                    this.aao.tb.Text = (aao.nextLine + "");
                                     this.afu.Children.Add(this.aao);
                                     this.aao = null;
                                 }
                             }
                             else {
-                                KK word = new KK(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[(i + 1)] - yt.AB[i]), textcolor, clr, shadowcolor);
+                                LyricWord word = new LyricWord(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[(i + 1)] - yt.AB[i]), textcolor, clr, shadowcolor);
                                 this.afu.Children.Add(word);
                             }
                         }
                         else {
-                            KK word = new KK(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yt.AB[i] - yt.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
+                            LyricWord word = new LyricWord(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yt.AB[i] - yt.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
                             this.afu.Children.Add(word);
                         }
                     }
                     for (Int32 i = 0; i < yu.bnf.Count; i++) {
                         if ((i < (yu.bnf.Count - 1))) {
-                            KK word = new KK(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yu.AB[(i + 1)] - yu.AB[i]), textcolor, clr, shadowcolor);
+                            LyricWord word = new LyricWord(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yu.AB[(i + 1)] - yu.AB[i]), textcolor, clr, shadowcolor);
                             this.afv.Children.Add(word);
                         }
                         else {
-                            KK word = new KK(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yu.AB[i] - yu.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
+                            LyricWord word = new LyricWord(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yu.AB[i] - yu.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
                             this.afv.Children.Add(word);
                         }
                     }
@@ -129,13 +129,13 @@ namespace A {
             }
         }
 
-        private void DB(Int64 a) {
+        private void UpdateText(Int64 a) {
             if (this.DoingNotes()) {
                 if ((yq < this.afu.Children.Count) && (yq < yt.AB.Count)) {
                     if ((a >= yt.AB[yq]) && (yv == false)) {
-                        KK word = ((KK)(this.afu.Children[yq]));
+                        LyricWord word = ((LyricWord)(this.afu.Children[yq]));
                         yq += 1;
-                        word.DB();
+                        word.StartLyrics();
                         if ((yq == this.afu.Children.Count)) {
                             this.yv = true;
                             if ((xp.axf.Count > ys)) {
@@ -148,15 +148,15 @@ namespace A {
                 else {
                     if ((yv && (yr == 0))) {
                         if ((xp.axf.Count > ys)) {
-                            foreach (KK k in this.afu.Children) {
-                                this.CB(k);
+                            foreach (LyricWord k in this.afu.Children) {
+                                this.ReleaseWord(k);
                             }
                             this.afu.Children.Clear();
                             Color textcolor;
                             Color clr;
                             Color shadowcolor;
                             Brush borderbrush;
-                            switch (yt.bng) {
+                            switch (yt.SingerStyle) {
                                 case "white":
                                 case "blue":
                                     shadowcolor = yp.XMLShadowColorM;
@@ -207,11 +207,11 @@ namespace A {
                             }
                             for (Int32 i = 0; i < yt.bnf.Count; i++) {
                                 if ((i < (yt.bnf.Count - 1))) {
-                                    KK word = new KK(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[(i + 1)] - yt.AB[i]), textcolor, clr, shadowcolor);
+                                    LyricWord word = new LyricWord(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yt.AB[(i + 1)] - yt.AB[i]), textcolor, clr, shadowcolor);
                                     this.afu.Children.Add(word);
                                 }
                                 else {
-                                    KK word = new KK(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yt.AB[i] - yt.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
+                                    LyricWord word = new LyricWord(yt.bnf[i], yt.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yt.AB[i] - yt.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
                                     this.afu.Children.Add(word);
                                 }
                             }
@@ -221,9 +221,9 @@ namespace A {
                 }
                 if ((yr < this.afv.Children.Count) && (yw == false)) {
                     if ((a >= yu.AB[yr])) {
-                        KK word = ((KK)(this.afv.Children[yr]));
+                        LyricWord word = ((LyricWord)(this.afv.Children[yr]));
                         yr += 1;
-                        word.DB();
+                        word.StartLyrics();
                         if ((yr == this.afv.Children.Count)) {
                             yr = 0;
                             this.yv = false;
@@ -235,15 +235,15 @@ namespace A {
                     }
                 }
                 if ((yw && (yq == 0))) {
-                    foreach (KK k in this.afv.Children) {
-                        this.CB(k);
+                    foreach (LyricWord k in this.afv.Children) {
+                        this.ReleaseWord(k);
                     }
                     this.afv.Children.Clear();
                     Color textcolor;
                     Color clr;
                     Color shadowcolor;
                     Brush borderbrush;
-                    switch (yu.bng) {
+                    switch (yu.SingerStyle) {
                         case "white":
                         case "blue":
                             shadowcolor = yp.XMLShadowColorM;
@@ -294,11 +294,11 @@ namespace A {
                     }
                     for (Int32 i = 0; i < yu.bnf.Count; i++) {
                         if ((i < (yu.bnf.Count - 1))) {
-                            KK word = new KK(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yu.AB[(i + 1)] - yu.AB[i]), textcolor, clr, shadowcolor);
+                            LyricWord word = new LyricWord(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), (yu.AB[(i + 1)] - yu.AB[i]), textcolor, clr, shadowcolor);
                             this.afv.Children.Add(word);
                         }
                         else {
-                            KK word = new KK(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yu.AB[i] - yu.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
+                            LyricWord word = new LyricWord(yu.bnf[i], yu.AB[i], borderbrush, this.ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, (yp.XMLFontSize * this.xi), ((i > 0) ? (yu.AB[i] - yu.AB[(i - 1)]) : 0), textcolor, clr, shadowcolor);
                             this.afv.Children.Add(word);
                         }
                     }
@@ -311,11 +311,11 @@ namespace A {
         }
 
         // a word leaves the screen: its animation and text go
-        private void CB(KK word) {
+        private void ReleaseWord(LyricWord word) {
             XGB.AB(word);
         }
 
-        // the GK lyrics are shown while the song has them (searchGKList keeps xp only for a song with two lines or more)
+        // the .lrc lyrics (xp) are shown while the song has them (searchGKList keeps xp only for a song with two lines or more)
         private bool DoingNotes() {
             return xp != null;
         }

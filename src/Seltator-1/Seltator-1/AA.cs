@@ -26,8 +26,6 @@ namespace A
     using System.Windows.Media.Animation;
     using System.Windows.Media.Effects;
     using System.Windows.Threading;
-    using GK = Seltator.Lrc;
-    using YN = Seltator.ReadLrcData;
 
     internal sealed partial class BG : System.Windows.Window, MelveDex.EVRPlayer.GraphEventCallback, System.ComponentModel.INotifyPropertyChanged
     {
@@ -55,7 +53,7 @@ namespace A
         public bool un;
         private int uo;
         private int up;
-        private KK uq;
+        private LyricWord uq;
         private LinearGradientBrush ur;
         private LinearGradientBrush us;
         private LinearGradientBrush ut;
@@ -135,8 +133,8 @@ namespace A
         internal MelveDex.MyLabel xl;
         internal MelveDex.MyLabel xm;
         internal bool xn;
-        internal AO xo;
-        internal GK xp;
+        internal SongFile xo;
+        internal Seltator.Lrc xp;
         internal MelveDex.MainWindow xq;
         internal bool xr;
         internal DispatcherTimer xs;
@@ -166,8 +164,8 @@ namespace A
         private int yq;
         private int yr;
         internal int ys;
-        internal YN yt;
-        internal YN yu;
+        internal Seltator.ReadLrcData yt;
+        internal Seltator.ReadLrcData yu;
         internal bool yv;
         internal bool yw;
         internal ImageBrush yx;
@@ -214,15 +212,15 @@ namespace A
         private string aal;
         private string aam;
         private string aan;
-        private KK aao;
-        private KK aap;
+        private LyricWord aao;
+        private LyricWord aap;
         private System.Drawing.Point aaq;
         private byte[] aar;
-        private JK aas;
+        private OutlinedText aas;
         private List<string> aat;
         internal string aau;
-        internal JK aav;
-        internal JK aaw;
+        internal OutlinedText aav;
+        internal OutlinedText aaw;
         private int aax;
         private int aay;
         internal string aaz;
@@ -495,27 +493,27 @@ namespace A
             this.ua.Interval = TimeSpan.FromSeconds((double)this.yp.RotateTime);
             this.afl.FontSize = this.yp.DisplayFontSize;
             this.afl.Effect = this.abb;
-            this.aas = new JK();
+            this.aas = new OutlinedText();
             this.aas.Effect = this.abb;
             this.aas.Foreground = new System.Windows.Media.SolidColorBrush(this.yp.ScoreColor);
-            this.aas.ForegroundMouseOver = this.yp.ScoreBorder;
-            this.aas.Offset = 1.0;
+            this.aas.Border = this.yp.ScoreBorder;
+            this.aas.Thickness = 1.0;
             this.aas.FontSize = this.yp.ScoreFontSize;
             this.aas.FontWeight = FontWeights.Black;
-            this.aav = new JK();
+            this.aav = new OutlinedText();
             this.aav.Foreground = System.Windows.Media.Brushes.Blue;
-            this.aav.ForegroundMouseOver = System.Windows.Media.Brushes.WhiteSmoke;
-            this.aav.Offset = 1.0;
+            this.aav.Border = System.Windows.Media.Brushes.WhiteSmoke;
+            this.aav.Thickness = 1.0;
             this.aav.FontStyle = FontStyles.Normal;
             this.aav.FontWeight = FontWeights.Black;
             this.aav.FontFamily = new FontFamily(VO.AB(22186));
             this.afa.Child = this.aav;
             this.aav.Effect = this.abb;
-            this.aaw = new JK();
+            this.aaw = new OutlinedText();
             this.aaw.Effect = this.abb;
             this.aaw.Foreground = System.Windows.Media.Brushes.Blue;
-            this.aaw.ForegroundMouseOver = System.Windows.Media.Brushes.WhiteSmoke;
-            this.aaw.Offset = 1.0;
+            this.aaw.Border = System.Windows.Media.Brushes.WhiteSmoke;
+            this.aaw.Thickness = 1.0;
             this.aaw.FontStyle = FontStyles.Normal;
             this.aaw.FontWeight = FontWeights.Black;
             this.aaw.FontFamily = new FontFamily(VO.AB(19849));

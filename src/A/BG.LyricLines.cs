@@ -8,7 +8,7 @@ namespace A
 {
     sealed internal partial class BG : System.Windows.Window, MelveDex.EVRPlayer.GraphEventCallback
     {
-        internal void NB()
+        internal void DisplaySongFileLines()
         {
             aao = ACC.AB;
             aap = ACC.AB;
@@ -19,32 +19,32 @@ namespace A
                     uo = 0;
                     foreach (Control control in afu.Children)
                     {
-                        KK textblock = HAC.AB(control);
+                        LyricWord textblock = HAC.AB(control);
                         XGB.AB(textblock);
                     }
                     aao = ACC.AB;
                     afu.Children.Clear();
                     foreach (Control control in afv.Children)
                     {
-                        KK textblock = HAC.AB(control);
+                        LyricWord textblock = HAC.AB(control);
                         XGB.AB(textblock);
                     }
                     aap = ACC.AB;
                     afv.Children.Clear();
-                    if (xo.bnk.Count > 0)
+                    if (xo.Lines.Count > 0)
                     {
-                        yt = xo.bnk[ys++];
+                        yt = xo.Lines[ys++];
                     }
-                    if (xo.bnk.Count > 1)
+                    if (xo.Lines.Count > 1)
                     {
-                        if (ys < xo.bnk.Count)
+                        if (ys < xo.Lines.Count)
                         {
-                            yu = xo.bnk[ys++];
+                            yu = xo.Lines[ys++];
                         }
                     }
                     System.Windows.Media.Color fcolor, pcolor, shadowcolor;
                     System.Windows.Media.Brush borderbrush;
-                    switch ((string)yt.bng)
+                    switch (yt.SingerStyle)
                     {
                         case "NotesHasltTextFrComment":
                         case "NotesHasltTextFr":
@@ -101,24 +101,24 @@ namespace A
                             {
                                 if (aao == null)
                                 {
-                                    aao = new KK("...", yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
+                                    aao = new LyricWord("...", yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
                                 }
                                 else
                                 {
-                                    aao.aye++; 
-                                    aao.ayc.Add(yt.AB[j + 1] - yt.AB[j]);
-                                    aao.ayd.Add(yt.AB[j]);
+                                    aao.nextLine++; 
+                                    aao.lyricDurations.Add(yt.AB[j + 1] - yt.AB[j]);
+                                    aao.lyricTimes.Add(yt.AB[j]);
                                 }
                                 if (!yt.bnf[j + 1].Contains("..."))
                                 {
-                                    QFB.AB(aao.ayg, BTB.AB(aao.aye.ToString(), "Как вам эта мелодия?"));
+                                    QFB.AB(aao.tb, BTB.AB(aao.nextLine.ToString(), "Как вам эта мелодия?"));
                                     afu.Children.Add(aao);
                                     aao = ACC.AB;
                                 }
                             }
                             else
                             {
-                                var kt = new KK(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
+                                var kt = new LyricWord(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
                                 afu.Children.Add(kt);
                             }
                         }
@@ -126,7 +126,7 @@ namespace A
                         {
                             if (yt.bnf.Count == 1)
                             {
-                                var kt = new KK(yt.bnf[0], yt.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
+                                var kt = new LyricWord(yt.bnf[0], yt.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
                                 afu.Children.Add(kt);
                             }
                             else
@@ -136,7 +136,7 @@ namespace A
                                     if (yt.bnf.Count > 1)
                                     {
 
-                                        var kt = new KK(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j] - yt.AB[j - 1], pcolor, fcolor, shadowcolor);
+                                        var kt = new LyricWord(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j] - yt.AB[j - 1], pcolor, fcolor, shadowcolor);
                                         afu.Children.Add(kt);
                                     }
                                 }
@@ -144,7 +144,7 @@ namespace A
                         }
                         j += 2;
                     }
-                    switch ((string)yu.bng)
+                    switch (yu.SingerStyle)
                     {
                         case "NotesHasltTextFrComment":
                         case "NotesHasltTextFr":
@@ -201,24 +201,24 @@ namespace A
                             {
                                 if (aap == null)
                                 {
-                                    aap = new KK("...", yu.AB[l], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[l + 1] - yu.AB[l], pcolor, fcolor, shadowcolor);
+                                    aap = new LyricWord("...", yu.AB[l], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[l + 1] - yu.AB[l], pcolor, fcolor, shadowcolor);
                                 }
                                 else
                                 {
-                                    aap.aye++;
-                                    aap.ayc.Add(yu.AB[l + 1] - yu.AB[l]);
-                                    aap.ayd.Add(yu.AB[l]);
+                                    aap.nextLine++;
+                                    aap.lyricDurations.Add(yu.AB[l + 1] - yu.AB[l]);
+                                    aap.lyricTimes.Add(yu.AB[l]);
                                 }
                                 if (!yu.bnf[l + 1].Contains("..."))
                                 {
-                                    QFB.AB(aap.ayg, BTB.AB(aap.aye.ToString(), "Как вам эта мелодия?"));
+                                    QFB.AB(aap.tb, BTB.AB(aap.nextLine.ToString(), "Как вам эта мелодия?"));
                                     afv.Children.Add(aap);
                                     aap = ACC.AB;
                                 }
                             }
                             else
                             {
-                                var ktr = new KK(yu.bnf[l], yu.AB[l], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[l + 1] - yu.AB[l], pcolor, fcolor, shadowcolor);
+                                var ktr = new LyricWord(yu.bnf[l], yu.AB[l], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[l + 1] - yu.AB[l], pcolor, fcolor, shadowcolor);
                                 afv.Children.Add(ktr);
                             }
                         }
@@ -226,7 +226,7 @@ namespace A
                         {
                             if (yu.bnf.Count == 1)
                             {
-                                var kts = new KK(yu.bnf[0], yu.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
+                                var kts = new LyricWord(yu.bnf[0], yu.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
                                 afv.Children.Add(kts);
                             }
                             else
@@ -236,7 +236,7 @@ namespace A
 
                                     if (yu.bnf.Count > 1)
                                     {
-                                        var ktf = new KK(yu.bnf[l], yu.AB[l], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[l] - yu.AB[l - 1], pcolor, fcolor, shadowcolor);
+                                        var ktf = new LyricWord(yu.bnf[l], yu.AB[l], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[l] - yu.AB[l - 1], pcolor, fcolor, shadowcolor);
                                         afv.Children.Add(ktf);
                                     }
                                 }
@@ -273,7 +273,7 @@ namespace A
             }
             foreach (Control control in afu.Children)
             {
-                KK nl1 = HAC.AB(control);
+                LyricWord nl1 = HAC.AB(control);
                 uo += (int)(nl1.ActualWidth);
             }
             if (uo > line1w)
@@ -307,14 +307,14 @@ namespace A
                 }
             }
         }
-        void CB(System.Int64 a)
+        void UpdateSongFileLines(System.Int64 a)
         {
             lock (wy)
             {
                 if (wr)
                 {
                     ys = ws;
-                    NB();
+                    DisplaySongFileLines();
                     wr = false;
                 }
                 else
@@ -325,19 +325,19 @@ namespace A
                         {
                             uq = HAC.AB(afu.Children[yq]);
                         }
-                        if (!uq.ayb)
+                        if (!uq.lyricLock)
                         {
                             uq = HAC.AB(afu.Children[yq]);
                             if (a >= YGB.AB(uq))
                             {
-                                uq.DB();
+                                uq.StartLyrics();
                                 yq++;
                                 if (yq == afu.Children.Count)
                                 {
                                     yv = true;
-                                    if (xo.bnk.Count > ys)
+                                    if (xo.Lines.Count > ys)
                                     {
-                                        yt = xo.bnk[ys++];
+                                        yt = xo.Lines[ys++];
                                     }
                                     else
                                     {
@@ -355,14 +355,14 @@ namespace A
                         {
                             foreach (Control control in afu.Children)
                             {
-                                KK textblock = HAC.AB(control);
+                                LyricWord textblock = HAC.AB(control);
                                 XGB.AB(textblock);
                             }
                             aao = ACC.AB;
                             afu.Children.Clear();
                             System.Windows.Media.Color fcolor, pcolor, shadowcolor;
                             System.Windows.Media.Brush borderbrush;
-                            switch ((string)yt.bng)
+                            switch (yt.SingerStyle)
                             {
                                 case "NotesHasltTextFrComment":
                                 case "NotesHasltTextFr":
@@ -418,26 +418,26 @@ namespace A
                                     {
                                         if (aao == null)
                                         {
-                                            aao = new KK("...", yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
+                                            aao = new LyricWord("...", yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
                                         }
                                         else
                                         {
                                             if (j == (int)0)
-                                            { aao.aye = 1; }
-                                            aao.aye++;
-                                            aao.ayc.Add(yt.AB[j + 1] - yt.AB[j]);
-                                            aao.ayd.Add(yt.AB[j]);
+                                            { aao.nextLine = 1; }
+                                            aao.nextLine++;
+                                            aao.lyricDurations.Add(yt.AB[j + 1] - yt.AB[j]);
+                                            aao.lyricTimes.Add(yt.AB[j]);
                                         }
                                         if (!yt.bnf[j + 1].Contains("..."))
                                         {
-                                            QFB.AB(aao.ayg, BTB.AB(aao.aye.ToString(), "Как вам эта мелодия?"));
+                                            QFB.AB(aao.tb, BTB.AB(aao.nextLine.ToString(), "Как вам эта мелодия?"));
                                             afu.Children.Add(aao);
                                             aao = ACC.AB;
                                         }
                                     }
                                     else
                                     {
-                                        var kt = new KK(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
+                                        var kt = new LyricWord(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j + 1] - yt.AB[j], pcolor, fcolor, shadowcolor);
                                         afu.Children.Add(kt);
                                     }
                                 }
@@ -445,7 +445,7 @@ namespace A
                                 {
                                     if (yt.bnf.Count == 1)
                                     {
-                                        var kt = new KK(yt.bnf[0], yt.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
+                                        var kt = new LyricWord(yt.bnf[0], yt.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
                                         afu.Children.Add(kt);
                                     }
                                     else
@@ -455,7 +455,7 @@ namespace A
                                             if (yt.bnf.Count > 1)
                                             {
 
-                                                var kt = new KK(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j] - yt.AB[j - 1], pcolor, fcolor, shadowcolor);
+                                                var kt = new LyricWord(yt.bnf[j], yt.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yt.AB[j] - yt.AB[j - 1], pcolor, fcolor, shadowcolor);
                                                 afu.Children.Add(kt);
                                             }
                                         }
@@ -475,21 +475,21 @@ namespace A
                         {
                             uq = HAC.AB(afv.Children[0]);
                         }
-                        if (!uq.ayb)
+                        if (!uq.lyricLock)
                         {
                             uq = HAC.AB(afv.Children[yr]);
                             if (a >= YGB.AB(uq))
                             {
-                                if (!uq.ayb)
+                                if (!uq.lyricLock)
                                 {
-                                    uq.DB();
+                                    uq.StartLyrics();
                                     yr++;
                                     if (yr == afv.Children.Count)
                                     {
                                         yw = true;
-                                        if (xo.bnk.Count > ys)
+                                        if (xo.Lines.Count > ys)
                                         {
-                                            yu = xo.bnk[ys++];
+                                            yu = xo.Lines[ys++];
                                         }
                                         else
                                         {
@@ -507,7 +507,7 @@ namespace A
                         {
                             foreach (Control control in afv.Children)
                             {
-                                KK textblock = HAC.AB(control);
+                                LyricWord textblock = HAC.AB(control);
                                 XGB.AB(textblock);
                             }
                             afv.Children.Clear();
@@ -515,7 +515,7 @@ namespace A
 
                             System.Windows.Media.Color fcolor, pcolor, shadowcolor;
                             System.Windows.Media.Brush borderbrush;
-                            switch ((string)yu.bng)
+                            switch (yu.SingerStyle)
                             {
                                 case "NotesHasltTextFrComment":
                                 case "NotesHasltTextFr":
@@ -572,26 +572,26 @@ namespace A
                                     {
                                         if (aap == null)
                                         {
-                                            aap = new KK("...", yu.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[j + 1] - yu.AB[j], pcolor, fcolor, shadowcolor);
+                                            aap = new LyricWord("...", yu.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[j + 1] - yu.AB[j], pcolor, fcolor, shadowcolor);
                                         }
                                         else
                                         {
                                             if (j == (int)0)
-                                            { aap.aye = 1; }
-                                            aap.aye++;
-                                            aap.ayc.Add(yu.AB[j + 1] - yu.AB[j]);
-                                            aap.ayd.Add(yu.AB[j]);
+                                            { aap.nextLine = 1; }
+                                            aap.nextLine++;
+                                            aap.lyricDurations.Add(yu.AB[j + 1] - yu.AB[j]);
+                                            aap.lyricTimes.Add(yu.AB[j]);
                                         }
                                         if (!yu.bnf[j + 1].Contains("..."))
                                         {
-                                            QFB.AB(aap.ayg, BTB.AB(aap.aye.ToString(), "Как вам эта мелодия?"));
+                                            QFB.AB(aap.tb, BTB.AB(aap.nextLine.ToString(), "Как вам эта мелодия?"));
                                             afv.Children.Add(aap);
                                             aap = ACC.AB;
                                         }
                                     }
                                     else
                                     {
-                                        var ktr = new KK(yu.bnf[j], yu.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[j + 1] - yu.AB[j], pcolor, fcolor, shadowcolor);
+                                        var ktr = new LyricWord(yu.bnf[j], yu.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[j + 1] - yu.AB[j], pcolor, fcolor, shadowcolor);
                                         afv.Children.Add(ktr);
                                     }
                                 }
@@ -599,7 +599,7 @@ namespace A
                                 {
                                     if (yu.bnf.Count == 1)
                                     {
-                                        var kts = new KK(yu.bnf[0], yu.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
+                                        var kts = new LyricWord(yu.bnf[0], yu.AB[0], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, 2, pcolor, fcolor, shadowcolor);
                                         afv.Children.Add(kts);
                                     }
                                     else
@@ -609,7 +609,7 @@ namespace A
 
                                             if (yu.bnf.Count > 1)
                                             {
-                                                var ktf = new KK(yu.bnf[j], yu.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[j] - yu.AB[j - 1], pcolor, fcolor, shadowcolor);
+                                                var ktf = new LyricWord(yu.bnf[j], yu.AB[j], borderbrush, ug, yp.fontweight, yp.fontstyle, yp.BorderThickness, yp.XMLFontSize * xi, yu.AB[j] - yu.AB[j - 1], pcolor, fcolor, shadowcolor);
                                                 afv.Children.Add(ktf);
                                             }
                                         }
