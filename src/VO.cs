@@ -155,11 +155,11 @@ internal sealed class VO
         [15208] = "aei",  // Name of the full-screen video-size MenuItem
         [15110] = "afm",  // x:Name of the marquee StackPanel in BG.xaml (aet.FindName)
         [14049] = "ReservedQueueItems",  // x:Key of the MenuItem resource holding the reserved-queue texts (BG.xaml)
-        [14086] = "CPU: ",  // dct(): processor load text (dct/dcu have no caller)
-        [14097] = " %",  // dct(): after the load
-        [14102] = "CPU: low",  // dct(): load at most 30 %
-        [14119] = "RAM: ",  // dcu(): memory text
-        [14130] = " x 16 MB of memory available to use.",  // dcu(): after the count
+        [14086] = "CPU: ",  // CpuLoadText(): processor load text (CpuLoadText/MemoryText have no caller)
+        [14097] = " %",  // CpuLoadText(): after the load
+        [14102] = "CPU: low",  // CpuLoadText(): load at most 30 %
+        [14119] = "RAM: ",  // MemoryText(): memory text
+        [14130] = " x 16 MB of memory available to use.",  // MemoryText(): after the count
         [17190] = "No Internet",  // dcw: the address shown for the remote when the public-address service does not answer
         [17213] = "?",  // GetLocalAddress: no IPv4 address of this machine found
         [17216] = ".1",  // GetLocalAddress: addresses ending so (gateway / host-only adapters) are skipped

@@ -278,10 +278,10 @@ namespace A {
             for (
             ; (index < wz.pl.Count); 
             index = (index + 1)) {
-                this.DB(wz.pl[index]);
+                this.SavePreset(wz.pl[index]);
             }
             BZ.CB(wz);
-            this.DB();
+            this.UnloadEffects();
             System.Windows.Application.Current.Shutdown();
         }
         

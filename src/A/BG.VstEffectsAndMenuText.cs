@@ -35,7 +35,7 @@ namespace A
             MyContext = TaskScheduler.FromCurrentSynchronizationContext();
         }
 
-        public static string CB()
+        public static string VstPluginFolder()
         {
             RegistryKey key = Registry.LocalMachine.OpenSubKey(VO.AB(13861))?.OpenSubKey(VO.AB(13878));
             if (key != null && key.GetValue(VO.AB(13885)) != null)
@@ -50,14 +50,14 @@ namespace A
             return null;
         }
 
-        private void dch()
+        private void LoadEffects()
         {
             try
             {
                 DirectoryInfo info = new DirectoryInfo(this.zw);
                 List<FileInfo> list = new List<FileInfo>();
                 list.AddRange(info.GetFiles(VO.AB(13937), SearchOption.AllDirectories));
-                string path = CB();
+                string path = VstPluginFolder();
                 if (path != null)
                 {
                     DirectoryInfo info2 = new DirectoryInfo(path);
@@ -76,7 +76,7 @@ namespace A
                                     VstPluginContext micContext = null;
                                     try
                                     {
-                                        micContext = this.CB(info3.FullName);
+                                        micContext = this.LoadPlugin(info3.FullName);
                                     }
                                     catch (Exception exception)
                                     {
@@ -94,7 +94,7 @@ namespace A
                                         Effect = micContext
                                     };
                                     this.wz.pl.Add(item);
-                                    this.CB(item);
+                                    this.LoadPreset(item);
                                 }
                             }
                             catch (Exception)
@@ -113,7 +113,7 @@ namespace A
                             {
                                 if (File.Exists(info4.FullName))
                                 {
-                                    VstPluginContext musicContext = this.CB(info4.FullName);
+                                    VstPluginContext musicContext = this.LoadPlugin(info4.FullName);
                                     musicContext.PluginCommandStub.SetBlockSize(this.wz.buffersize);
                                     musicContext.PluginCommandStub.SetSampleRate((float) this.yp.SampleRate);
                                     musicContext.PluginCommandStub.MainsChanged(true);
@@ -125,7 +125,7 @@ namespace A
                                     item.Type = MelveDex.EffectType.MusicEffect;
                                     item.Effect = musicContext;
                                     this.wz.pl.Add(item);
-                                    this.CB(item);
+                                    this.LoadPreset(item);
                                 }
                                 continue;
                             }
@@ -173,7 +173,7 @@ namespace A
             return num;
         }       
 
-        public void CB(MelveDex.LoadedEffect a)
+        public void LoadPreset(MelveDex.LoadedEffect a)
         {
             string path = this.zw + a.Name + VO.AB(13948);
             if (!File.Exists(path))
@@ -229,7 +229,7 @@ namespace A
             }
         }
 
-        public void DB(MelveDex.LoadedEffect a)
+        public void SavePreset(MelveDex.LoadedEffect a)
         {
             string str = this.zw + a.Name + VO.AB(13948);
             bool flag = false;
@@ -275,7 +275,7 @@ namespace A
             fxp.WriteFile(str);
         }
 
-        public VstPluginContext CB(string a)
+        public VstPluginContext LoadPlugin(string a)
         {
 
             try
@@ -295,7 +295,7 @@ namespace A
             return null;
         }
 
-        private void DB()
+        private void UnloadEffects()
         {
             for (int i = 0; i < this.wz.pl.Count; i++)
             {
@@ -312,7 +312,7 @@ namespace A
             VstPluginInfo pluginInfo = stub.PluginContext.PluginInfo;
         }
 
-        private void EB()
+        private void SetMenuLanguage()
         {
             string language = this.yp.Language;
             if (language == VO.AB(7259))
@@ -550,7 +550,7 @@ namespace A
             }
         }
 
-        public string dct()
+        public string CpuLoadText()
         {
             int num2 = ((int) this.tu.NextValue()) / this.tw;
             if (num2 > 30)
@@ -560,14 +560,14 @@ namespace A
             return VO.AB(14102);
         }
 
-        public string dcu()
+        public string MemoryText()
         {
             int num2 = ((int) this.tv.NextValue()) / 0x1000000;
             return (VO.AB(14119) + num2.ToString() + VO.AB(14130));
         }       
 
-        // the player's VST effects as loaded now: its microphone chain, and one menu item each (after dch, after the effect window)
-        internal void AB(VIPplayer a)
+        // the player's VST effects as loaded now: its microphone chain, and one menu item each (after LoadEffects, after the effect window)
+        internal void ShowLoadedEffects(VIPplayer a)
         {
             RW.CB(a);
             WV.CB(a);
@@ -609,7 +609,7 @@ namespace A
         internal string[] LoginData { get { return va; } }
         internal List<MelveDex.LoadedEffect> EffectList { get { return wz.pl; } }
         internal List<MelveDex.EffectInfo> allEffect { get { return tt; } }
-        internal VstPluginContext Check(string path) { return CB(path); }
+        internal VstPluginContext Check(string path) { return LoadPlugin(path); }
         internal System.Windows.Media.FontFamily FONTSTYLE { get { return ug; } set { ug = value; } }
         internal TextBlock CurrentSinger { get { return afl; } }
         internal List<KeyValuePair<string, System.Windows.Media.Color>> color_list { get { return uk; } }

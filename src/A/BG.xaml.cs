@@ -503,7 +503,7 @@ namespace A {
             aaq.Y = ((int)(this.Top));
             uy = WJ.AB(this.aft, false);
             uz = WJ.AB(this.afi, false);
-            this.EB();
+            this.SetMenuLanguage();
             this.aaz = this.dcw();
             this.MB();
             this.Cursor = System.Windows.Input.Cursors.Arrow;
@@ -539,8 +539,8 @@ namespace A {
             else {
                 this.afd.Visibility = System.Windows.Visibility.Hidden;
             }
-            this.dch();
-            this.AB(this.wz);
+            this.LoadEffects();
+            this.ShowLoadedEffects(this.wz);
             if ((yp.BackGroundFile != string.Empty)) {
                 this.dcm(yp.BackGroundFile);
             }

@@ -74,7 +74,7 @@ namespace A
             }
             
             bool? dialogResult = kfsetform.ShowDialog();
-            this.AB(this.wz);
+            this.ShowLoadedEffects(this.wz);
         }
 
         internal void TextSetting_Click(object sender, RoutedEventArgs e)
@@ -630,7 +630,7 @@ namespace A
         internal void ENLanguage_Click(object sender, RoutedEventArgs e)
         {
             yp.Language = VO.AB(7259);
-            EB();
+            SetMenuLanguage();
             MB();
             this.CB(MGB.AB((BackGround)WO.AB(18696)));
             if(YVB.AB(va[WO.AB(18700)], yp.Password))
@@ -650,7 +650,7 @@ namespace A
         internal void VNLanguage_Click(object sender, RoutedEventArgs e)
         {
             yp.Language = VO.AB(14016);
-            EB();
+            SetMenuLanguage();
             MB();
             this.CB(MGB.AB((BackGround)WO.AB(18716)));
             if(YVB.AB(va[WO.AB(18720)], yp.Password))
@@ -670,7 +670,7 @@ namespace A
         internal void DELanguage_Click(object sender, RoutedEventArgs e)
         {
             yp.Language = VO.AB(14027);
-            EB();
+            SetMenuLanguage();
             MB();
             this.CB(MGB.AB((BackGround)WO.AB(18736)));
             if(YVB.AB(va[WO.AB(18740)], yp.Password))
@@ -690,7 +690,7 @@ namespace A
         internal void FRLanguage_Click(object sender, RoutedEventArgs e)
         {
             yp.Language = VO.AB(14038);
-            EB();
+            SetMenuLanguage();
             MB();
             this.CB(MGB.AB((BackGround)WO.AB(18756)));
             if(YVB.AB(va[WO.AB(18760)], yp.Password))
