@@ -80,13 +80,13 @@ namespace A
                                     }
                                     catch (Exception exception)
                                     {
-                                        MessageBoxResult result = MessageBox.Show(exception.ToString());
+                                        MessageBox.Show(exception.ToString());
                                     }
 
                                     micContext.PluginCommandStub.SetBlockSize(this.wz.buffersize);
-                                    micContext.PluginCommandStub.SetSampleRate((float) this.yp.SampleRate);
+                                    micContext.PluginCommandStub.SetSampleRate(this.yp.SampleRate);
                                     micContext.PluginCommandStub.MainsChanged(true);
-                                    int processStatus = micContext.PluginCommandStub.StartProcess();
+                                    micContext.PluginCommandStub.StartProcess();
                                     MelveDex.LoadedEffect item = new MelveDex.LoadedEffect {
                                         Name = info3.Name.Substring(0, info3.Name.Length - 4),
                                         Path = info3.FullName,
@@ -115,9 +115,9 @@ namespace A
                                 {
                                     VstPluginContext musicContext = this.LoadPlugin(info4.FullName);
                                     musicContext.PluginCommandStub.SetBlockSize(this.wz.buffersize);
-                                    musicContext.PluginCommandStub.SetSampleRate((float) this.yp.SampleRate);
+                                    musicContext.PluginCommandStub.SetSampleRate(this.yp.SampleRate);
                                     musicContext.PluginCommandStub.MainsChanged(true);
-                                    int processStatus = musicContext.PluginCommandStub.StartProcess();
+                                    musicContext.PluginCommandStub.StartProcess();
                                     MelveDex.LoadedEffect item = new MelveDex.LoadedEffect();
                                     string str4 = info4.Name.Substring(0, info4.Name.Length - 4);
                                     item.Name = str4;
@@ -169,8 +169,7 @@ namespace A
         {
             byte[] bytes = Encoding.ASCII.GetBytes(a);
             Array.Reverse(bytes);
-            int num = BitConverter.ToInt32(bytes, 0);
-            return num;
+            return BitConverter.ToInt32(bytes, 0);
         }       
 
         public void LoadPreset(MelveDex.LoadedEffect a)
@@ -213,19 +212,19 @@ namespace A
             if (flag)
             {
                 byte[] data = fxp.ChunkData;
-                bool flag3 = a.Effect.PluginCommandStub.BeginSetProgram();
-                int num2 = a.Effect.PluginCommandStub.SetChunk(data, true);
-                bool flag4 = a.Effect.PluginCommandStub.EndSetProgram();
+                a.Effect.PluginCommandStub.BeginSetProgram();
+                a.Effect.PluginCommandStub.SetChunk(data, true);
+                a.Effect.PluginCommandStub.EndSetProgram();
             }
             else
             {
                 float[] parameters = fxp.Parameters;
-                bool flag5 = a.Effect.PluginCommandStub.BeginSetProgram();
+                a.Effect.PluginCommandStub.BeginSetProgram();
                 for (int i = 0; i < parameters.Length; i++)
                 {
                     a.Effect.PluginCommandStub.SetParameter(i, parameters[i]);
                 }
-                bool flag6 = a.Effect.PluginCommandStub.EndSetProgram();
+                a.Effect.PluginCommandStub.EndSetProgram();
             }
         }
 
@@ -290,7 +289,7 @@ namespace A
             }
             catch (Exception ex)
             {
-                MessageBoxResult result = MessageBox.Show(VO.AB(14001) + ex.Message.ToString());
+                MessageBox.Show(VO.AB(14001) + ex.Message);
             }
             return null;
         }
