@@ -70,7 +70,7 @@ namespace Seltator
             for (int i = 0; i < win.EffectList.Count; i++)
             {
                 LoadedEffect item = win.EffectList[i];
-                if (item.Type == EffectType.microphone)
+                if (item.Type == EffectType.MicEffect)
                 {
                     System.Windows.Controls.ListViewItem listviewitem = new System.Windows.Controls.ListViewItem();
                     listviewitem.Content = item.Name;
@@ -91,7 +91,7 @@ namespace Seltator
                         }
                     }
                 }
-                else if (item.Type == EffectType.music)
+                else if (item.Type == EffectType.MusicEffect)
                 {
                     System.Windows.Controls.ListViewItem listviewitem = new System.Windows.Controls.ListViewItem();
                     listviewitem.Content = item.Name;
@@ -124,7 +124,7 @@ namespace Seltator
                         LoadedEffect item1 = new LoadedEffect();
                         item1.Name = win.allEffect[i].Name;
                         item1.Path = win.allEffect[i].Path;
-                        item1.Type = EffectType.microphone;
+                        item1.Type = EffectType.MicEffect;
                         item1.Effect = context;
                         win.EffectList.Add(item1);
                         win.LxConfig.MicEffect.Add(win.allEffect[i].Name);
@@ -153,7 +153,7 @@ namespace Seltator
                     LoadedEffect item2 = win.EffectList[i];
                     if (item2.Name == item.Content.ToString())
                     {
-                        if (win.EffectList[i].Type == EffectType.microphone)
+                        if (win.EffectList[i].Type == EffectType.MicEffect)
                         {
                             LoadedEffect item1 = win.EffectList[i];
                             win.EffectList.RemoveAt(i);
@@ -198,7 +198,7 @@ namespace Seltator
                                 int er1 = context.PluginCommandStub.StartProcess();
                                 LoadedEffect item1 = new LoadedEffect();
                                 item1.Name = win.allEffect[i].Name;
-                                item1.Type = EffectType.music;
+                                item1.Type = EffectType.MusicEffect;
                                 item1.Path = win.allEffect[i].Path;
                                 item1.Effect = context;
                                 win.EffectList.Add(item1);
@@ -234,7 +234,7 @@ namespace Seltator
                     LoadedEffect item2 = win.EffectList[i];
                     if (item2.Name == item.Content.ToString())
                     {
-                        if (win.EffectList[i].Type == EffectType.music)
+                        if (win.EffectList[i].Type == EffectType.MusicEffect)
                         {
                             LoadedEffect item1 = win.EffectList[i];
                             EffectInfo info = new EffectInfo();

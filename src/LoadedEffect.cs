@@ -19,12 +19,10 @@ namespace MelveDex
         public string Path;
     }
 
-    // The effect window names the two kinds MicEffect/MusicEffect, the effect list microphone/music.
+    // Whether a loaded effect works on the microphone or on the music.
     public enum EffectType
     {
         MicEffect = 0,
-        MusicEffect = 1,
-        microphone = MicEffect,
-        music = MusicEffect
+        MusicEffect = 1
     }
 }
