@@ -18,7 +18,7 @@ namespace Seltator
     {
         public string stringPath = string.Empty;
         MainWindow win;
-        private string s = string.Empty;
+        private string selectedEffect = string.Empty;
 
         public EffectBplugin()
         {
@@ -41,7 +41,7 @@ namespace Seltator
             VstPluginContext c = null;
             foreach (LoadedEffect effect in win.EffectList)
             {
-                if (s == effect.Name)
+                if (selectedEffect == effect.Name)
                 {
                     c = effect.Effect;
                     break;
@@ -60,11 +60,11 @@ namespace Seltator
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            foreach (EffectInfo aa in win.allEffect)
+            foreach (EffectInfo effect in win.allEffect)
             {
                 System.Windows.Controls.ListViewItem item = new System.Windows.Controls.ListViewItem();
-                item.Content = aa.Name;
-                  int index =effectLV.Items.Add(item);
+                item.Content = effect.Name;
+                  effectLV.Items.Add(item);
             }
 
             for (int i = 0; i < win.EffectList.Count; i++)
@@ -84,7 +84,7 @@ namespace Seltator
                             }
                             else
                             {
-                                int index2 = micLV.Items.Add(listviewitem);
+                                micLV.Items.Add(listviewitem);
                             }
                            
                             break;
@@ -95,7 +95,7 @@ namespace Seltator
                 {
                     System.Windows.Controls.ListViewItem listviewitem = new System.Windows.Controls.ListViewItem();
                     listviewitem.Content = item.Name;
-                    int index1 = musicLV.Items.Add(listviewitem);
+                    musicLV.Items.Add(listviewitem);
                 }
             }
         }
@@ -117,10 +117,10 @@ namespace Seltator
                             break;
                         }
 
-                        context.PluginCommandStub.SetBlockSize(((MainWindow)Application.Current.MainWindow).LxConfig.Latency * ((MainWindow)Application.Current.MainWindow).LxConfig.SampleRate / 1000);
-                        context.PluginCommandStub.SetSampleRate(((MainWindow)Application.Current.MainWindow).LxConfig.SampleRate);
+                        context.PluginCommandStub.SetBlockSize(win.LxConfig.Latency * win.LxConfig.SampleRate / 1000);
+                        context.PluginCommandStub.SetSampleRate(win.LxConfig.SampleRate);
                         context.PluginCommandStub.MainsChanged(true);
-                        int er1 = context.PluginCommandStub.StartProcess();
+                        context.PluginCommandStub.StartProcess();
                         LoadedEffect item1 = new LoadedEffect();
                         item1.Name = win.allEffect[i].Name;
                         item1.Path = win.allEffect[i].Path;
@@ -131,7 +131,7 @@ namespace Seltator
                         win.AddEffectMenu(item1);
                         win.LxConfig.SaveConfig(win.yo);
                         effectLV.Items.Remove(item);
-                        int index = micLV.Items.Add(item);
+                        micLV.Items.Add(item);
                         win.allEffect.RemoveAt(i);
                         return;
                     }
@@ -146,8 +146,8 @@ namespace Seltator
             {
                 System.Windows.Controls.ListViewItem item = micLV.SelectedItem as System.Windows.Controls.ListViewItem;
                 micLV.Items.Remove(item);
-                int index = effectLV.Items.Add(item);
-                bool result = win.LxConfig.MicEffect.Remove(item.Content.ToString());
+                effectLV.Items.Add(item);
+                win.LxConfig.MicEffect.Remove(item.Content.ToString());
                 for (int i = 0; i < win.EffectList.Count; i++)
                 {
                     LoadedEffect item2 = win.EffectList[i];
@@ -157,15 +157,15 @@ namespace Seltator
                         {
                             LoadedEffect item1 = win.EffectList[i];
                             win.EffectList.RemoveAt(i);
-                            result = win.LxConfig.MicEffect.Remove(item1.Name);
+                            win.LxConfig.MicEffect.Remove(item1.Name);
                             win.LxConfig.SaveConfig(win.yo);
                             lock (win.wz.MicEffect) win.wz.MicEffect.Remove(item1.Effect);
-                            int er = item1.Effect.PluginCommandStub.StopProcess();
+                            item1.Effect.PluginCommandStub.StopProcess();
                             item1.Effect.PluginCommandStub.MainsChanged(false);
                             EffectInfo effectInfo2 = new EffectInfo();
                             effectInfo2.Name = item1.Name;
                             effectInfo2.Path = item1.Path;
-                            ((MainWindow)Application.Current.MainWindow).allEffect.Add(effectInfo2);
+                            win.allEffect.Add(effectInfo2);
                             item1.Effect.Dispose();
                             item1.Effect = null;
                             break;
@@ -192,10 +192,10 @@ namespace Seltator
                             if (context != null)
                             {
 
-                                context.PluginCommandStub.SetBlockSize(((MainWindow)Application.Current.MainWindow).LxConfig.Latency * ((MainWindow)Application.Current.MainWindow).LxConfig.SampleRate / 1000);
-                                context.PluginCommandStub.SetSampleRate(((MainWindow)Application.Current.MainWindow).LxConfig.SampleRate);
+                                context.PluginCommandStub.SetBlockSize(win.LxConfig.Latency * win.LxConfig.SampleRate / 1000);
+                                context.PluginCommandStub.SetSampleRate(win.LxConfig.SampleRate);
                                 context.PluginCommandStub.MainsChanged(true);
-                                int er1 = context.PluginCommandStub.StartProcess();
+                                context.PluginCommandStub.StartProcess();
                                 LoadedEffect item1 = new LoadedEffect();
                                 item1.Name = win.allEffect[i].Name;
                                 item1.Type = EffectType.MusicEffect;
@@ -206,7 +206,7 @@ namespace Seltator
                                 win.LxConfig.MusicEffect.Add(win.allEffect[i].Name);
                                 win.LxConfig.SaveConfig(win.yo);
                                 effectLV.Items.Remove(item);
-                                int index = musicLV.Items.Add(item);
+                                musicLV.Items.Add(item);
                                 win.allEffect.RemoveAt(i);
                             }
                         }
@@ -227,8 +227,8 @@ namespace Seltator
             {
                 System.Windows.Controls.ListViewItem item = musicLV.SelectedItem as System.Windows.Controls.ListViewItem;
                 musicLV.Items.Remove(item);
-                int index = effectLV.Items.Add(item);
-                bool result = win.LxConfig.MusicEffect.Remove(item.Content.ToString());
+                effectLV.Items.Add(item);
+                win.LxConfig.MusicEffect.Remove(item.Content.ToString());
                 for (int i = 0; i < win.EffectList.Count; i++)
                 {
                     LoadedEffect item2 = win.EffectList[i];
@@ -242,10 +242,10 @@ namespace Seltator
                             info.Path = item1.Path;
                             win.allEffect.Add(info);
                             win.EffectList.RemoveAt(i);
-                            result = win.LxConfig.MusicEffect.Remove(item1.Name);
+                            win.LxConfig.MusicEffect.Remove(item1.Name);
                             win.LxConfig.SaveConfig(win.yo);
                             lock (win.wz.MusicEffect) win.wz.MusicEffect.Remove(item1.Effect);
-                            int er = item1.Effect.PluginCommandStub.StopProcess();
+                            item1.Effect.PluginCommandStub.StopProcess();
                             item1.Effect.PluginCommandStub.MainsChanged(false);
                             item1.Effect.Dispose();
                             item1.Effect = null;
@@ -267,7 +267,7 @@ namespace Seltator
             {
                 if (micLV.SelectedItem != null)
                 {
-                    s = (micLV.SelectedItem as System.Windows.Controls.ListViewItem).Content.ToString();
+                    selectedEffect = (micLV.SelectedItem as System.Windows.Controls.ListViewItem).Content.ToString();
                 }
 
             }
@@ -279,7 +279,7 @@ namespace Seltator
             {
                 if (musicLV.SelectedItem != null)
                 {
-                    s = (musicLV.SelectedItem as System.Windows.Controls.ListViewItem).Content.ToString();
+                    selectedEffect = (musicLV.SelectedItem as System.Windows.Controls.ListViewItem).Content.ToString();
                 }
             }
         }
