@@ -48,53 +48,53 @@ namespace A
         {
             if (this.mainWindow.yp.EnableMixer)
             {
-                this.EnableMixerCheckBox.IsChecked = new bool?(true);
+                this.EnableMixerCheckBox.IsChecked = true;
             }
             if (this.mainWindow.yp.Mixing == 0)
             {
-                this.radioButtonMixing0.IsChecked = new bool?(true);
+                this.radioButtonMixing0.IsChecked = true;
             }
             else
             {
-                this.radioButtonMixing1.IsChecked = new bool?(true);
+                this.radioButtonMixing1.IsChecked = true;
             }
-            ComboBoxItem comboBoxItem = new ComboBoxItem();
-            comboBoxItem.Content = "WDMKS";
-            this.AudioDrivers.Items.Add(comboBoxItem);
-            ComboBoxItem comboBoxItem2 = new ComboBoxItem();
-            comboBoxItem2.Content = "ASIO";
-            this.AudioDrivers.Items.Add(comboBoxItem2);
+            ComboBoxItem wdmksItem = new ComboBoxItem();
+            wdmksItem.Content = "WDMKS";
+            this.AudioDrivers.Items.Add(wdmksItem);
+            ComboBoxItem asioItem = new ComboBoxItem();
+            asioItem.Content = "ASIO";
+            this.AudioDrivers.Items.Add(asioItem);
             if (this.mainWindow.yp.BitDeep <= 16)
             {
-                this.bd16bit.IsChecked = new bool?(true);
+                this.bd16bit.IsChecked = true;
             }
             else
             {
-                this.bd24bit.IsChecked = new bool?(true);
+                this.bd24bit.IsChecked = true;
             }
             if (this.mainWindow.yp.SampleRate < 96000)
             {
-                this.sr48.IsChecked = new bool?(true);
+                this.sr48.IsChecked = true;
             }
             else
             {
-                this.sr96.IsChecked = new bool?(true);
+                this.sr96.IsChecked = true;
             }
             if (this.mainWindow.yp.AudioDriver.Contains("ASIO"))
             {
                 if (this.mainWindow.yp.PlayBackMode.Equals("exclusiv"))
                 {
-                    this.radioButtonExclusive.IsChecked = new bool?(true);
+                    this.radioButtonExclusive.IsChecked = true;
                 }
                 else
                 {
-                    this.radioButtonShared.IsChecked = new bool?(true);
+                    this.radioButtonShared.IsChecked = true;
                 }
-                comboBoxItem2.IsSelected = true;
+                asioItem.IsSelected = true;
             }
             else if (this.mainWindow.yp.AudioDriver.Contains("WDMKS"))
             {
-                comboBoxItem.IsSelected = true;
+                wdmksItem.IsSelected = true;
             }
             try
             {
@@ -103,13 +103,13 @@ namespace A
                     int i = 0;
                     while (i < AsioDriver.InstalledDrivers.Count())
                     {
-                        ComboBoxItem comboBoxItem3 = new ComboBoxItem();
-                        comboBoxItem3.Content = AsioDriver.InstalledDrivers[i];
-                        this.AudioDrivers.Items.Add(comboBoxItem3);
-                        if (comboBoxItem3.Content.ToString().Equals(this.mainWindow.yp.AudioDriver))
+                        ComboBoxItem driverItem = new ComboBoxItem();
+                        driverItem.Content = AsioDriver.InstalledDrivers[i];
+                        this.AudioDrivers.Items.Add(driverItem);
+                        if (driverItem.Content.ToString().Equals(this.mainWindow.yp.AudioDriver))
                         {
-                            comboBoxItem3.IsSelected = true;
-                            this.radioButtonExclusive.IsChecked = new bool?(true);
+                            driverItem.IsSelected = true;
+                            this.radioButtonExclusive.IsChecked = true;
                             this.radioButtonShared.IsEnabled = false;
                             this.LatencySlider.IsEnabled = false;
                         }
@@ -207,7 +207,7 @@ namespace A
         }
         private void AsioDrivers_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            ComboBoxItem comboBoxItem = (ComboBoxItem)this.AudioDrivers.SelectedItem;
+            ComboBoxItem selectedDriver = (ComboBoxItem)this.AudioDrivers.SelectedItem;
             this.Mic1Device.Items.Clear();
             this.Mic2Device.Items.Clear();
             this.Mic3Device.Items.Clear();
@@ -236,7 +236,7 @@ namespace A
             comboBoxItem8.Content = string.Empty;
             this.PlaybackDevice.Items.Add(comboBoxItem7);
             this.MonitorDevice.Items.Add(comboBoxItem8);
-            if (comboBoxItem.Content.ToString().Equals("ASIO"))
+            if (selectedDriver.Content.ToString().Equals("ASIO"))
             {
                 if (this.mainWindow.yp.PlayBackMode.Equals("exclusiv"))
                 {
@@ -292,7 +292,7 @@ namespace A
                     }
                 }
             }
-            else if (comboBoxItem.Content.ToString().Equals("WDMKS"))
+            else if (selectedDriver.Content.ToString().Equals("WDMKS"))
             {
                 this.LatencySlider.IsEnabled = false;
                 this.radioButtonExclusive.IsEnabled = false;
@@ -355,7 +355,7 @@ namespace A
                 PY.CB(this.mainWindow.wz);
                 Thread.Sleep(200);
                 this.LatencySlider.IsEnabled = false;
-                if (this.mainWindow.wz.Asiodriver != null && comboBoxItem.Content.ToString().Equals(this.mainWindow.wz.Asiodriver.DriverName))
+                if (this.mainWindow.wz.Asiodriver != null && selectedDriver.Content.ToString().Equals(this.mainWindow.wz.Asiodriver.DriverName))
                 {
                     this.asioDriver = this.mainWindow.wz.Asiodriver;
                 }
@@ -365,7 +365,7 @@ namespace A
                     int i = 0;
                     while (i < AsioDriver.InstalledDrivers.Count())
                     {
-                        if (AsioDriver.InstalledDrivers[i].Name.Equals(comboBoxItem.Content.ToString()))
+                        if (AsioDriver.InstalledDrivers[i].Name.Equals(selectedDriver.Content.ToString()))
                         {
                             this.asioDriver = AsioDriver.SelectDriver(AsioDriver.InstalledDrivers[i]);
                             this.asioDriver.CreateBuffers(false);
@@ -461,7 +461,7 @@ namespace A
         {
             if (this.mainWindow != null)
             {
-                this.LatencySlider.Value = (double)this.mainWindow.yp.Latency;
+                this.LatencySlider.Value = this.mainWindow.yp.Latency;
             }
             this.LatencySlider.UpdateLayout();
         }
@@ -469,13 +469,13 @@ namespace A
         {
             this.LatencySlider.IsEnabled = true;
             this.mainWindow.yp.PlayBackMode = this.radioButtonExclusive.Content.ToString();
-            this.radioButtonShared.IsChecked = new bool?(false);
+            this.radioButtonShared.IsChecked = false;
         }
         private void radioButtonShared_Checked(object sender, RoutedEventArgs e)
         {
             this.LatencySlider.IsEnabled = false;
             this.mainWindow.yp.PlayBackMode = this.radioButtonShared.Content.ToString();
-            this.radioButtonExclusive.IsChecked = new bool?(false);
+            this.radioButtonExclusive.IsChecked = false;
         }
         private void Config_Click(object sender, RoutedEventArgs e)
         {
@@ -487,24 +487,24 @@ namespace A
         private void bd16bit_Checked(object sender, RoutedEventArgs e)
         {
             this.mainWindow.yp.BitDeep = 16;
-            this.bd24bit.IsChecked = new bool?(false);
+            this.bd24bit.IsChecked = false;
         }
         private void bd24bit_Checked(object sender, RoutedEventArgs e)
         {
             this.mainWindow.yp.BitDeep = 24;
-            this.bd16bit.IsChecked = new bool?(false);
+            this.bd16bit.IsChecked = false;
         }
         private void sr48_Checked(object sender, RoutedEventArgs e)
         {
             this.mainWindow.yp.SampleRate = 48000;
-            this.sr96.IsChecked = new bool?(false);
+            this.sr96.IsChecked = false;
         }
         private void sr96_Checked(object sender, RoutedEventArgs e)
         {
             this.mainWindow.yp.SampleRate = 96000;
-            this.sr48.IsChecked = new bool?(false);
+            this.sr48.IsChecked = false;
         }
-        private void Window_Closed_1(object sender, EventArgs e)
+        private void Window_Closed(object sender, EventArgs e)
         {
             for (int i = 0; i < this.directShowDevices.Count<DsDevice>(); i++)
             {
