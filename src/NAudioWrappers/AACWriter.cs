@@ -130,9 +130,9 @@ namespace NAudio.Wave
         /// </summary>
         public void Dispose()
         {
-            int hr = Marshal.ReleaseComObject(_inputType);
-            hr = Marshal.ReleaseComObject(_outputType);
-            hr = Marshal.ReleaseComObject(_mfWriter);
+            Marshal.ReleaseComObject(_inputType);
+            Marshal.ReleaseComObject(_outputType);
+            Marshal.ReleaseComObject(_mfWriter);
             GC.SuppressFinalize(this);
         }
 
@@ -174,7 +174,6 @@ namespace NAudio.Wave
                 return;
             }
 
-            int hr;
             _mfMediaBuffer = MediaFoundationApi.CreateMemoryBuffer(stereo.Length * A.WO.AB(75852));
 
             int maxLength;
@@ -207,8 +206,8 @@ namespace NAudio.Wave
                 _mfMediaBuffer.Unlock();
             }
 
-            hr = Marshal.ReleaseComObject(pSample);
-            hr = Marshal.ReleaseComObject(_mfMediaBuffer);
+            Marshal.ReleaseComObject(pSample);
+            Marshal.ReleaseComObject(_mfMediaBuffer);
         }
 
         public unsafe void WriteBuffer(float* stereo, int length)
@@ -218,7 +217,6 @@ namespace NAudio.Wave
                 return;
             }
 
-            int hr;
             _mfMediaBuffer = MediaFoundationApi.CreateMemoryBuffer(length * A.WO.AB(75880));
 
             int maxLength;
@@ -256,13 +254,12 @@ namespace NAudio.Wave
                 _mfMediaBuffer.Unlock();
             }
 
-            hr = Marshal.ReleaseComObject(pSample);
-            hr = Marshal.ReleaseComObject(_mfMediaBuffer);
+            Marshal.ReleaseComObject(pSample);
+            Marshal.ReleaseComObject(_mfMediaBuffer);
         }
         private long GetDurationFromBytes(int bytes)
         {
-            long retval = (long)A.WO.AB(75916) * (long)bytes / _sampleRate;
-            return retval;
+            return (long)A.WO.AB(75916) * (long)bytes / _sampleRate;
         }
 
         ~AACWriter()
