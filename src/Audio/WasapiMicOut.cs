@@ -13,7 +13,7 @@ using Jacobi.Vst.Interop.Host;
 namespace NAudio.Wave
 {
     /// <summary>
-    /// A Wasapi Capture (input) device
+    /// Plays a WASAPI microphone (capture) through its VST effects on a WASAPI output device, in exclusive mode
     /// </summary>
     public class WasapiMicOut 
     {
@@ -29,7 +29,7 @@ namespace NAudio.Wave
         public unsafe float* micBufferR;
         int frameSize;
         byte[] audioBuffer;
-        float DB = 10;
+        float gain = 10;
         public float Mic1Vol = 0;
         public bool Mic1Enable = false;
         int latencyMilliseconds;
@@ -57,13 +57,14 @@ namespace NAudio.Wave
         private static extern void CopyMemory(IntPtr memDest, IntPtr memSrc, int length);
                 #region Constructors
         /// <summary>
-        /// Recording constructor
+        /// Output and microphone constructor
         /// </summary>
         /// <param name="device">Output Device</param>
+        /// <param name="mic1">Microphone Device</param>
         public WasapiMicOut(MMDevice device, MMDevice mic1)
         {
             this.syncContext = SynchronizationContext.Current;
-            DB = MelveDex.Properties.Settings.Default.GainMain;
+            gain = MelveDex.Properties.Settings.Default.GainMain;
             isUsingEventSync = MelveDex.Properties.Settings.Default.SoundExclusiveMode;
             Mic1Multiplier = MelveDex.Properties.Settings.Default.MicGain;
             BitDeep = MelveDex.Properties.Settings.Default.InputBits;
@@ -132,7 +133,7 @@ namespace NAudio.Wave
             }
             return max;
         }
-        private unsafe void map32bitsFloatToInt(float* srcleft, IntPtr waveBuffer, int bufferFrameCount)
+        private unsafe void map24bitsFloatToInt(float* srcleft, IntPtr waveBuffer, int bufferFrameCount)
         {
             float f;
             byte* vp = (byte*)waveBuffer.ToPointer();
@@ -406,12 +407,12 @@ namespace NAudio.Wave
 
         #region Properties
         /// <summary>
-        /// ScaleDB       
+        /// Gain
         /// </summary>
         public float Volume
         {
-            get { return DB; }
-            set { DB = value; }
+            get { return gain; }
+            set { gain = value; }
         }
         /// <summary>
         /// PlaybackState
