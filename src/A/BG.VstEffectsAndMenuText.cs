@@ -42,10 +42,10 @@ namespace A
             {
                 return key.GetValue(VO.AB(13885)).ToString();
             }
-            string base2 = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + VO.AB(13914);
-            if (Directory.Exists(base2))
+            string folder = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + VO.AB(13914);
+            if (Directory.Exists(folder))
             {
-                return base2;
+                return folder;
             }
             return null;
         }
@@ -119,8 +119,8 @@ namespace A
                                     musicContext.PluginCommandStub.MainsChanged(true);
                                     musicContext.PluginCommandStub.StartProcess();
                                     MelveDex.LoadedEffect item = new MelveDex.LoadedEffect();
-                                    string str4 = info4.Name.Substring(0, info4.Name.Length - 4);
-                                    item.Name = str4;
+                                    string name = info4.Name.Substring(0, info4.Name.Length - 4);
+                                    item.Name = name;
                                     item.Path = info4.FullName;
                                     item.Type = MelveDex.EffectType.MusicEffect;
                                     item.Effect = musicContext;
@@ -141,10 +141,10 @@ namespace A
                     string item = info5.Name.Substring(0, info5.Name.Length - 4);
                     if (!this.yp.MicEffect.Contains(item) && !this.yp.MusicEffect.Contains(item))
                     {
-                        MelveDex.EffectInfo info3 = new MelveDex.EffectInfo();
-                        info3.Name = item;
-                        info3.Path = info5.FullName;
-                        this.tt.Add(info3);
+                        MelveDex.EffectInfo effect = new MelveDex.EffectInfo();
+                        effect.Name = item;
+                        effect.Path = info5.FullName;
+                        this.tt.Add(effect);
                     }
                 }
                 if (this.wz != null)
