@@ -35,29 +35,29 @@ namespace A
             MyContext = TaskScheduler.FromCurrentSynchronizationContext();
         }
 
-        public static string CB()
+        public static string VstPluginFolder()
         {
             RegistryKey key = Registry.LocalMachine.OpenSubKey(VO.AB(13861))?.OpenSubKey(VO.AB(13878));
             if (key != null && key.GetValue(VO.AB(13885)) != null)
             {
                 return key.GetValue(VO.AB(13885)).ToString();
             }
-            string base2 = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + VO.AB(13914);
-            if (Directory.Exists(base2))
+            string folder = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + VO.AB(13914);
+            if (Directory.Exists(folder))
             {
-                return base2;
+                return folder;
             }
             return null;
         }
 
-        private void dch()
+        private void LoadEffects()
         {
             try
             {
                 DirectoryInfo info = new DirectoryInfo(this.zw);
                 List<FileInfo> list = new List<FileInfo>();
                 list.AddRange(info.GetFiles(VO.AB(13937), SearchOption.AllDirectories));
-                string path = CB();
+                string path = VstPluginFolder();
                 if (path != null)
                 {
                     DirectoryInfo info2 = new DirectoryInfo(path);
@@ -76,17 +76,17 @@ namespace A
                                     VstPluginContext micContext = null;
                                     try
                                     {
-                                        micContext = this.CB(info3.FullName);
+                                        micContext = this.LoadPlugin(info3.FullName);
                                     }
                                     catch (Exception exception)
                                     {
-                                        MessageBoxResult result = MessageBox.Show(exception.ToString());
+                                        MessageBox.Show(exception.ToString());
                                     }
 
                                     micContext.PluginCommandStub.SetBlockSize(this.wz.buffersize);
-                                    micContext.PluginCommandStub.SetSampleRate((float) this.yp.SampleRate);
+                                    micContext.PluginCommandStub.SetSampleRate(this.yp.SampleRate);
                                     micContext.PluginCommandStub.MainsChanged(true);
-                                    int processStatus = micContext.PluginCommandStub.StartProcess();
+                                    micContext.PluginCommandStub.StartProcess();
                                     MelveDex.LoadedEffect item = new MelveDex.LoadedEffect {
                                         Name = info3.Name.Substring(0, info3.Name.Length - 4),
                                         Path = info3.FullName,
@@ -94,7 +94,7 @@ namespace A
                                         Effect = micContext
                                     };
                                     this.wz.pl.Add(item);
-                                    this.CB(item);
+                                    this.LoadPreset(item);
                                 }
                             }
                             catch (Exception)
@@ -113,19 +113,19 @@ namespace A
                             {
                                 if (File.Exists(info4.FullName))
                                 {
-                                    VstPluginContext musicContext = this.CB(info4.FullName);
+                                    VstPluginContext musicContext = this.LoadPlugin(info4.FullName);
                                     musicContext.PluginCommandStub.SetBlockSize(this.wz.buffersize);
-                                    musicContext.PluginCommandStub.SetSampleRate((float) this.yp.SampleRate);
+                                    musicContext.PluginCommandStub.SetSampleRate(this.yp.SampleRate);
                                     musicContext.PluginCommandStub.MainsChanged(true);
-                                    int processStatus = musicContext.PluginCommandStub.StartProcess();
+                                    musicContext.PluginCommandStub.StartProcess();
                                     MelveDex.LoadedEffect item = new MelveDex.LoadedEffect();
-                                    string str4 = info4.Name.Substring(0, info4.Name.Length - 4);
-                                    item.Name = str4;
+                                    string name = info4.Name.Substring(0, info4.Name.Length - 4);
+                                    item.Name = name;
                                     item.Path = info4.FullName;
                                     item.Type = MelveDex.EffectType.MusicEffect;
                                     item.Effect = musicContext;
                                     this.wz.pl.Add(item);
-                                    this.CB(item);
+                                    this.LoadPreset(item);
                                 }
                                 continue;
                             }
@@ -141,10 +141,10 @@ namespace A
                     string item = info5.Name.Substring(0, info5.Name.Length - 4);
                     if (!this.yp.MicEffect.Contains(item) && !this.yp.MusicEffect.Contains(item))
                     {
-                        MelveDex.EffectInfo info3 = new MelveDex.EffectInfo();
-                        info3.Name = item;
-                        info3.Path = info5.FullName;
-                        this.tt.Add(info3);
+                        MelveDex.EffectInfo effect = new MelveDex.EffectInfo();
+                        effect.Name = item;
+                        effect.Path = info5.FullName;
+                        this.tt.Add(effect);
                     }
                 }
                 if (this.wz != null)
@@ -169,11 +169,10 @@ namespace A
         {
             byte[] bytes = Encoding.ASCII.GetBytes(a);
             Array.Reverse(bytes);
-            int num = BitConverter.ToInt32(bytes, 0);
-            return num;
+            return BitConverter.ToInt32(bytes, 0);
         }       
 
-        public void CB(MelveDex.LoadedEffect a)
+        public void LoadPreset(MelveDex.LoadedEffect a)
         {
             string path = this.zw + a.Name + VO.AB(13948);
             if (!File.Exists(path))
@@ -213,23 +212,23 @@ namespace A
             if (flag)
             {
                 byte[] data = fxp.ChunkData;
-                bool flag3 = a.Effect.PluginCommandStub.BeginSetProgram();
-                int num2 = a.Effect.PluginCommandStub.SetChunk(data, true);
-                bool flag4 = a.Effect.PluginCommandStub.EndSetProgram();
+                a.Effect.PluginCommandStub.BeginSetProgram();
+                a.Effect.PluginCommandStub.SetChunk(data, true);
+                a.Effect.PluginCommandStub.EndSetProgram();
             }
             else
             {
                 float[] parameters = fxp.Parameters;
-                bool flag5 = a.Effect.PluginCommandStub.BeginSetProgram();
+                a.Effect.PluginCommandStub.BeginSetProgram();
                 for (int i = 0; i < parameters.Length; i++)
                 {
                     a.Effect.PluginCommandStub.SetParameter(i, parameters[i]);
                 }
-                bool flag6 = a.Effect.PluginCommandStub.EndSetProgram();
+                a.Effect.PluginCommandStub.EndSetProgram();
             }
         }
 
-        public void DB(MelveDex.LoadedEffect a)
+        public void SavePreset(MelveDex.LoadedEffect a)
         {
             string str = this.zw + a.Name + VO.AB(13948);
             bool flag = false;
@@ -275,7 +274,7 @@ namespace A
             fxp.WriteFile(str);
         }
 
-        public VstPluginContext CB(string a)
+        public VstPluginContext LoadPlugin(string a)
         {
 
             try
@@ -290,12 +289,12 @@ namespace A
             }
             catch (Exception ex)
             {
-                MessageBoxResult result = MessageBox.Show(VO.AB(14001) + ex.Message.ToString());
+                MessageBox.Show(VO.AB(14001) + ex.Message);
             }
             return null;
         }
 
-        private void DB()
+        private void UnloadEffects()
         {
             for (int i = 0; i < this.wz.pl.Count; i++)
             {
@@ -312,7 +311,7 @@ namespace A
             VstPluginInfo pluginInfo = stub.PluginContext.PluginInfo;
         }
 
-        private void EB()
+        private void SetMenuLanguage()
         {
             string language = this.yp.Language;
             if (language == VO.AB(7259))
@@ -550,7 +549,7 @@ namespace A
             }
         }
 
-        public string dct()
+        public string CpuLoadText()
         {
             int num2 = ((int) this.tu.NextValue()) / this.tw;
             if (num2 > 30)
@@ -560,14 +559,14 @@ namespace A
             return VO.AB(14102);
         }
 
-        public string dcu()
+        public string MemoryText()
         {
             int num2 = ((int) this.tv.NextValue()) / 0x1000000;
             return (VO.AB(14119) + num2.ToString() + VO.AB(14130));
         }       
 
-        // the player's VST effects as loaded now: its microphone chain, and one menu item each (after dch, after the effect window)
-        internal void AB(VIPplayer a)
+        // the player's VST effects as loaded now: its microphone chain, and one menu item each (after LoadEffects, after the effect window)
+        internal void ShowLoadedEffects(VIPplayer a)
         {
             RW.CB(a);
             WV.CB(a);
@@ -609,7 +608,7 @@ namespace A
         internal string[] LoginData { get { return va; } }
         internal List<MelveDex.LoadedEffect> EffectList { get { return wz.pl; } }
         internal List<MelveDex.EffectInfo> allEffect { get { return tt; } }
-        internal VstPluginContext Check(string path) { return CB(path); }
+        internal VstPluginContext Check(string path) { return LoadPlugin(path); }
         internal System.Windows.Media.FontFamily FONTSTYLE { get { return ug; } set { ug = value; } }
         internal TextBlock CurrentSinger { get { return afl; } }
         internal List<KeyValuePair<string, System.Windows.Media.Color>> color_list { get { return uk; } }
