@@ -6,7 +6,7 @@ namespace MelveDex
 {
     public partial class App : Application
     {
-        internal A.GM Config;
+        internal A.MusicState Config;
         internal string userFolder = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos);
         internal const string FirstFileName = "\\firstSetting.txt";
         internal const string SecondFileName = "\\secondSetting.txt";
@@ -15,7 +15,7 @@ namespace MelveDex
         {
             userFolder = Path.Combine(userFolder, A.VO.AB(21961));
             Directory.CreateDirectory(userFolder);
-            Config = new A.GM(userFolder, Directory.GetCurrentDirectory() + FirstFileName, Directory.GetCurrentDirectory() + SecondFileName);
+            Config = new A.MusicState(userFolder, Directory.GetCurrentDirectory() + FirstFileName, Directory.GetCurrentDirectory() + SecondFileName);
         }
     }
 }

@@ -284,7 +284,7 @@ namespace A
 
         // the names the song catalogue (MelveDex.MainWindow, its PlayerWindow) uses for the player's own members
         internal MelveDex.Config Settings { get { return yp; } }
-        internal GM MusicState { get { return xz; } }
+        internal MusicState MusicState { get { return xz; } }
         internal LL PlaybackInfo { get { return yj; } }
         internal VIPplayer VideoPlayer { get { return wz; } }
         internal void PlaySong(NL song) { if (CB(song) < 0) { WB(); } }
@@ -320,7 +320,7 @@ namespace A
         internal void VideoLocation(object sender, RoutedEventArgs e) { LocationSetting_Click(sender, e); }
         internal void AddCurrentToFavorites() { xz.EB(yi.SongNum); }
 
-        // the song played before this one (GM.bff: the songs played, the last one first)
+        // the song played before this one (MusicState.bff: the songs played, the last one first)
         internal void PreviousSong()
         {
             if (xz.bff.Count > 1)

@@ -378,7 +378,7 @@ namespace A
             this.Dispatcher.BeginInvoke(new Action(SelectSongFolder));
         }
 
-        // duplicates found in the added folder are moved here (GM.bfv)
+        // duplicates found in the added folder are moved here (MusicState.bfv)
         private const string DeleteFolderName = "\\Deleted\\";
 
         public void SelectSongFolder()
@@ -825,7 +825,7 @@ namespace A
         internal void HC() { PlayRandomBackground(); }
         private VIPplayer EvrPlayer { get { return wz; } }
         private MelveDex.Config Config { get { return yp; } }
-        private GM SongLibrary { get { return xz; } }
+        private MusicState SongLibrary { get { return xz; } }
         internal NL CurrentSong { get { return yi; } set { yi = value; } }
         private TextBlock lblMessage { get { return afl; } }
         private LL lblStatus { get { return yj; } }

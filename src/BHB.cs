@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 
 internal sealed class BHB
 {
-    internal static ObservableCollection<NL> CB(GM a)
+    internal static ObservableCollection<NL> CB(MusicState a)
     {
         return a.Outlists;
     }

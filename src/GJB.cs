@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class GJB
 {
-    internal static void AB(GM a)
+    internal static void AB(MusicState a)
     {
         a.Dispose();
     }

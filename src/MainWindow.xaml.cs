@@ -25,7 +25,7 @@ using System.Windows.Threading;
 using System.Windows.Xps;
 using PlayerWindow = A.BG;
 using ColorHelper = A.FontSettings;
-using MusicState = A.GM;
+using MusicState = A.MusicState;
 using NotifySong = A.NL;
 using OutlinedText = A.JK;
 using PaginatorWrapper = Seltator.Printer;

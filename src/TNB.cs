@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 
 internal sealed class TNB
 {
-    internal static void AB(GM a, ObservableCollection<NL> b)
+    internal static void AB(MusicState a, ObservableCollection<NL> b)
     {
         a.Outlists = b;
     }

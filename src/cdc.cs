@@ -1,7 +1,7 @@
 namespace A;
 
 // The names CCG's menu switches compare MenuItem.Name with: an item's Name is its x:Name in BG.xaml (the field
-// name) or the Name the code gives it. The *Str scan patterns are the GM naming modes stored in yp.ScanPattern.
+// name) or the Name the code gives it. The *Str scan patterns are the MusicState naming modes stored in yp.ScanPattern.
 internal sealed class cdc
 {
     internal const string Letter = "aeb";

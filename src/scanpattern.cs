@@ -1,6 +1,6 @@
 namespace MelveDex;
 
-// The naming pattern of a song folder (read by GM from a pattern file): the position, counted from 1,
+// The naming pattern of a song folder (read by MusicState from a pattern file): the position, counted from 1,
 // of each field among the dash-separated parts of a file name; 0 = not in the name.
 internal sealed class scanpattern
 {

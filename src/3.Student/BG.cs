@@ -715,7 +715,7 @@ namespace A
         // the names the commands above are written with, for A.BG's own
         private MelveDex.Config config { get { return this.yp; } }
         private List<CN> Udpserver { get { return this.vo; } }
-        private GM smallneedoff { get { return this.xz; } }
+        private MusicState smallneedoff { get { return this.xz; } }
         private Slider volumeslider { get { return this.agn; } }
         private TextBlock volumedispllabel { get { return this.afl; } }
         private DispatcherTimer labelstop { get { return this.xs; } }

@@ -20,17 +20,17 @@ public class CatalogueTests
         return folder;
     }
 
-    // One catalogue row of 19 fields, in the order GM.JB writes them.
+    // One catalogue row of 19 fields, in the order MusicState.JB writes them.
     private static string Row(int number, string title, string singer, string path, int favorite = 0, int plays = 0, string requester = "")
     {
         return number + "," + title + "," + singer + ",,Author " + number + ",Producer,"
             + path + ",.mp3,,C,120,zzzz," + favorite + ",False," + plays + ",,," + "0.5," + requester;
     }
 
-    private static GM Load(string folder, params string[] rows)
+    private static MusicState Load(string folder, params string[] rows)
     {
         File.WriteAllText(folder + "expandedList.txt", string.Concat(rows.Select(row => row + Environment.NewLine)), Encoding.Unicode);
-        return new GM(folder, folder + "first.txt", folder + "second.txt");
+        return new MusicState(folder, folder + "first.txt", folder + "second.txt");
     }
 
     private static List<int> Numbers(IEnumerable<NL> songs)
@@ -43,7 +43,7 @@ public class CatalogueTests
     {
         string folder = NewFolder();
         File.WriteAllText(folder + "unexpandedList.txt", Row(2, "Queued", "Someone", "/s/q.mp3", requester: "Anna") + "\r\n", Encoding.Unicode);
-        GM gm = Load(folder, Row(1, "Hello World", "Ann & Bob", "/s/h.mp3", favorite: 1, plays: 3),
+        MusicState gm = Load(folder, Row(1, "Hello World", "Ann & Bob", "/s/h.mp3", favorite: 1, plays: 3),
             "7,Old Song,Old Singer,Old Author,Old Producer,/s/o.cdg,.cdg,CDG,zzzz,1,4,,,0.25");
 
         Assert.Equal(2, gm.get_AB());
@@ -61,7 +61,7 @@ public class CatalogueTests
     public void SavesCatalogueWithBackupAndQueueAndLoadsThemBackUnchanged()
     {
         string folder = NewFolder();
-        GM gm = Load(folder, Row(1, "Hello World", "Ann & Bob", "/s/h.mp3", favorite: 1, plays: 3), Row(2, "Second", "Sam", "/s/2.mp3"));
+        MusicState gm = Load(folder, Row(1, "Hello World", "Ann & Bob", "/s/h.mp3", favorite: 1, plays: 3), Row(2, "Second", "Sam", "/s/2.mp3"));
         string original = File.ReadAllText(folder + "expandedList.txt", Encoding.Unicode);
         gm.deg(1).Requester = "Anna";
         gm.bfn.Add(gm.deg(1));
@@ -70,7 +70,7 @@ public class CatalogueTests
         string saved = File.ReadAllText(folder + "expandedList.txt", Encoding.Unicode);
         Assert.Equal(original, File.ReadAllText(folder + "expandedList.txt_backup.txt", Encoding.Unicode));
 
-        GM again = new GM(folder, string.Empty, string.Empty);
+        MusicState again = new MusicState(folder, string.Empty, string.Empty);
         again.JB();
         Assert.Equal(saved, File.ReadAllText(folder + "expandedList.txt", Encoding.Unicode));
         Assert.Equal(original, saved);
@@ -86,12 +86,12 @@ public class CatalogueTests
         try
         {
             string folder = NewFolder();
-            GM gm = Load(folder, Row(1, "Hello World", "Ann", "/s/h.mp3"), "7,Old Song,Old Singer,Old Author,Old Producer,/s/o.cdg,.cdg,CDG,zzzz,1,4,,,0.25");
+            MusicState gm = Load(folder, Row(1, "Hello World", "Ann", "/s/h.mp3"), "7,Old Song,Old Singer,Old Author,Old Producer,/s/o.cdg,.cdg,CDG,zzzz,1,4,,,0.25");
             gm.deg(0).SongTitle = "Hello, World";
             gm.bfn.Add(gm.deg(0));
             gm.JB();
             gm.HB(folder);
-            GM again = new GM(folder, string.Empty, string.Empty);
+            MusicState again = new MusicState(folder, string.Empty, string.Empty);
             Assert.Equal(("Hello, World", 0.5f, 0.25f), (again.AB(1).SongTitle, again.AB(1).PeakVolume, again.AB(7).PeakVolume));
             Assert.Equal(("Hello, World", 0.5f), (again.bfn[0].SongTitle, again.bfn[0].PeakVolume));
         }
@@ -128,7 +128,7 @@ public class CatalogueTests
         {
             File.WriteAllText(folder + name, "x");
         }
-        GM gm = Load(folder, Row(5, "Existing", "Eve", "/s/e.mp3"));
+        MusicState gm = Load(folder, Row(5, "Existing", "Eve", "/s/e.mp3"));
         gm.CB(folder + "songs", folder, 0);
         Assert.Equal(new List<int> { 5, 6, 7, 8 }, Numbers(gm.lists));
         Assert.Equal(new[] { "Apple Tune", "Mid Day", "Zebra Song" }, gm.lists.Skip(1).Select(song => song.SongTitle));
@@ -160,7 +160,7 @@ public class CatalogueTests
         string folder = NewFolder();
         Directory.CreateDirectory(folder + "songs");
         File.WriteAllText(folder + "songs/Mr. Song Title.mp3", "x");
-        GM gm = Load(folder);
+        MusicState gm = Load(folder);
         gm.CB(folder + "songs", folder, 1);
         gm.AB(new List<string> { "C:\\songs\\Blue Sky-Bea-Ann-120.mp3" }, 3);
         gm.AB(new List<string> { "C:\\songs\\Rain-Dee-Eve-C-96.mp3" }, 1);
@@ -177,7 +177,7 @@ public class CatalogueTests
             File.WriteAllText(folder + "songs/" + name, "x");
         }
         File.WriteAllText(folder + "songs/Empty Song-Nobody-04.mp3", string.Empty);
-        GM gm = Load(folder);
+        MusicState gm = Load(folder);
         gm.CB(folder + "songs", folder, 0);
         Assert.Equal(new[] { "Alpha Song", "Mid Song", "Zed Song" }, gm.lists.Select(song => song.SongTitle));
     }
@@ -186,7 +186,7 @@ public class CatalogueTests
     public void SearchesByInitialsFieldsAndSpecialTokens()
     {
         string folder = NewFolder();
-        GM gm = Load(folder, Row(2, "Hello World", "Ann", "/s/1.mp3"), Row(3, "Hello Again 2", "Bob", "/s/2.mp3"),
+        MusicState gm = Load(folder, Row(2, "Hello World", "Ann", "/s/1.mp3"), Row(3, "Hello Again 2", "Bob", "/s/2.mp3"),
             Row(4, "Zoo", "Hello Kitty", "/s/3.mp3"), "0,Fresh,Fay,,,,/s/4.kar,#kar,,,0,*,0,False,0,,,0,",
             "5,Disc,Dee,,,,/s/5.cdg,.cdg,,,0,cdg,0,False,0,,,0,");
         List<int> Search(string text, int title, int singer, string type)
@@ -218,7 +218,7 @@ public class CatalogueTests
     public void SortsTheShownListByColumnAndReversesIt()
     {
         string folder = NewFolder();
-        GM gm = Load(folder, Row(3, "Banana", "Cid", "/s/1.mp3"), Row(1, "Cherry", "Abe", "/s/2.mp3"), Row(2, "Apple", "Bo", "/s/3.mp3"));
+        MusicState gm = Load(folder, Row(3, "Banana", "Cid", "/s/1.mp3"), Row(1, "Cherry", "Abe", "/s/2.mp3"), Row(2, "Apple", "Bo", "/s/3.mp3"));
         List<int> Sort(ListSortDirection direction, string header)
         {
             gm.AB(direction, new Column { Header = header });
@@ -244,7 +244,7 @@ public class CatalogueTests
     public void MarksAndShowsFavouritesCountsPlaysAndShowsTheTopSongs()
     {
         string folder = NewFolder();
-        GM gm = Load(folder, Row(1, "One", "A", "/s/1.mp3"), Row(2, "Two", "B", "/s/2.mp3", favorite: 1), Row(3, "Three", "C", "/s/3.mp3"));
+        MusicState gm = Load(folder, Row(1, "One", "A", "/s/1.mp3"), Row(2, "Two", "B", "/s/2.mp3", favorite: 1), Row(3, "Three", "C", "/s/3.mp3"));
         gm.CB(new List<int> { 3 });
         Assert.Equal(new List<int> { 2, 3 }, Numbers(gm.Outlists));
         gm.EB(1);
@@ -264,7 +264,7 @@ public class CatalogueTests
     public void RenumbersFromTheShownListAndTogglesSwappedWithASave()
     {
         string folder = NewFolder();
-        GM gm = Load(folder, Row(5, "One", "A", "/s/1.mp3"), Row(9, "Two", "B", "/s/2.mp3"), Row(7, "Three", "C", "/s/3.mp3"));
+        MusicState gm = Load(folder, Row(5, "One", "A", "/s/1.mp3"), Row(9, "Two", "B", "/s/2.mp3"), Row(7, "Three", "C", "/s/3.mp3"));
         gm.DB(string.Empty, 0, 0, 0, 0, 0, string.Empty);
         gm.GB();
         Assert.Equal(new List<int> { 1, 2, 3 }, Numbers(gm.lists));
@@ -285,7 +285,7 @@ public class CatalogueTests
         {
             File.WriteAllText(folder + name, name);
         }
-        GM gm = Load(folder, Row(1, "Same Song", "Ann", folder + "a.mp3"), Row(2, "same  song", "ann", folder + "b.mp3"),
+        MusicState gm = Load(folder, Row(1, "Same Song", "Ann", folder + "a.mp3"), Row(2, "same  song", "ann", folder + "b.mp3"),
             Row(3, "Same Song", "Bob", folder + "c.mp3"), Row(4, "Other", "Bob", folder + "d.mp3"));
         gm.bfv = folder + "deleted/";
         Directory.CreateDirectory(gm.bfv);
@@ -312,6 +312,6 @@ public class CatalogueTests
         Assert.Equal("demdongayuuaeio", NL.deb("Đêm Đông Ạ ỹ Ưu ÀÉÍÕ"));
         NL song = new NL(1, "Đêm Đông Ở Ấp", "Ca Sĩ", string.Empty, string.Empty, string.Empty, "/s/1.mp3", ".mp3", string.Empty, string.Empty, 0, "nonlatin", 0, false, 0, string.Empty, string.Empty, 0f, string.Empty);
         Assert.Equal(("ddoa", "demdongoap", "casi"), (song.beu, song.bex, song.bez));
-        Assert.True(GM.ded("Ở đây") && !GM.ded("Plain title"));
+        Assert.True(MusicState.ded("Ở đây") && !MusicState.ded("Plain title"));
     }
 }

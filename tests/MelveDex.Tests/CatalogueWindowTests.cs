@@ -13,32 +13,32 @@ using Xunit;
 // The library calls of the song catalogue window (MelveDex.MainWindow), in the form the window makes them.
 public class CatalogueWindowTests
 {
-    private static GM Load(params string[] rows)
+    private static MusicState Load(params string[] rows)
     {
         string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + "/";
         Directory.CreateDirectory(folder);
         File.WriteAllText(folder + "expandedList.txt", string.Concat(rows.Select(row => row + Environment.NewLine)), Encoding.Unicode);
-        return new GM(folder, string.Empty, string.Empty);
+        return new MusicState(folder, string.Empty, string.Empty);
     }
 
-    // a catalogue row (GM.JB's 19 fields): number, title, singer, author, online lyric
+    // a catalogue row (MusicState.JB's 19 fields): number, title, singer, author, online lyric
     private static string Row(int number, string title, string singer, string author, string lyric = "")
     {
         return number + "," + title + "," + singer + ",," + author + ",Prod,/s/" + number + ".mp3,.mp3,,C,120,zzzz,0,False,0,," + lyric + ",0.5,";
     }
 
-    private static List<int> Shown(GM gm)
+    private static List<int> Shown(MusicState gm)
     {
         return gm.songCollectionList.Select(song => song.SongNumber).ToList();
     }
 
-    // Search(text, ev, title, singer, author, lyric) of the window hands GM its checkboxes in GM's order
+    // Search(text, ev, title, singer, author, lyric) of the window hands MusicState its checkboxes in MusicState's order
     // (title, singer, author, producer <- E/V, lyric) and every file type ("+"): with the language box's text as the
     // file type, or the checkboxes one place off, a field search found nothing or searched the wrong field.
     [Fact]
     public void SearchesTheFieldsTheWindowsCheckboxesName()
     {
-        GM gm = Load(Row(1, "Hello World", "Ann", "Abe"), Row(2, "Blue Moon", "Kitty Hello", "Cid"),
+        MusicState gm = Load(Row(1, "Hello World", "Ann", "Abe"), Row(2, "Blue Moon", "Kitty Hello", "Cid"),
             Row(3, "Zoo", "Bob", "Hello Dolly"), Row(4, "Rain", "Dee", "Eve", lyric: "hello rain"));
         List<int> Search(string text, bool title, bool singer, bool author, bool lyric)
         {
@@ -57,7 +57,7 @@ public class CatalogueWindowTests
     }
 
     // The window's column headers after UpdateLanguage are XLanguage's headers in capitals (the XAML's "Nr." before it);
-    // GM sorts by them lowercased, so each must be one of its sort keys.
+    // MusicState sorts by them lowercased, so each must be one of its sort keys.
     [Theory]
     [InlineData("en-US")]
     [InlineData("vi-VN")]
@@ -65,7 +65,7 @@ public class CatalogueWindowTests
     [InlineData("fr-FR")]
     public void SortsByTheColumnHeadersOfEachLanguage(string language)
     {
-        GM gm = Load(Row(3, "Banana", "Cid", "Abe"), Row(1, "Cherry", "Abe", "Cid"), Row(2, "Apple", "Bo", "Bo"));
+        MusicState gm = Load(Row(3, "Banana", "Cid", "Abe"), Row(1, "Cherry", "Abe", "Cid"), Row(2, "Apple", "Bo", "Bo"));
         string[] headers = language == "en-US" ? new[] { XLanguage.TitleHeaderEn, XLanguage.SingerHeaderEn, XLanguage.AuthorHeaderEn, XLanguage.NumberHeaderEn }
             : language == "vi-VN" ? new[] { XLanguage.TitleHeaderCn, XLanguage.SingerHeaderCn, XLanguage.AuthorHeaderCn, "Nr." }
             : language == "de-DE" ? new[] { XLanguage.TitleHeaderTw, XLanguage.SingerHeaderTw, XLanguage.AuthorHeaderTw, XLanguage.NumberHeaderTw }
@@ -87,7 +87,7 @@ public class CatalogueWindowTests
     [Fact]
     public void KeepsThePlayedSongsNewestFirstForTheHistory()
     {
-        GM gm = Load(Row(1, "One", "A", "X"), Row(2, "Two", "B", "Y"), Row(3, "Three", "C", "Z"));
+        MusicState gm = Load(Row(1, "One", "A", "X"), Row(2, "Two", "B", "Y"), Row(3, "Three", "C", "Z"));
         gm.GB(1);
         gm.GB(2);
         gm.GB(1);

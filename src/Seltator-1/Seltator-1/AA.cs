@@ -146,7 +146,7 @@ namespace A
         internal DispatcherTimer xw;
         internal DispatcherTimer xx;
         internal DispatcherTimer xy;
-        internal GM xz;
+        internal MusicState xz;
         internal int ya;
         internal float yb;
         internal long yc;

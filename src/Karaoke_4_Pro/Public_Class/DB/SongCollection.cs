@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using A;
 
-// The song catalogue (A.GM's songs) as the upload dialog (YJ) reads it: one row a song, with the member as owner.
+// The song catalogue (A.MusicState's songs) as the upload dialog (YJ) reads it: one row a song, with the member as owner.
 internal sealed class SongCollection
 {
     internal SongCollection(List<NL> songs, string owner)

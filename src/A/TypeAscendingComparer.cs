@@ -4,7 +4,7 @@ using System.Collections;
 
 namespace A
 {
-	internal sealed class VL<T> : IComparer<T>
+	internal sealed class TypeAscendingComparer<T> : IComparer<T>
 	{
 		public int Compare(T x, T y)
 		{

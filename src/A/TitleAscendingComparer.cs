@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace A
 {
-	internal sealed class QL<T> : IComparer<T>
+	internal sealed class TitleAscendingComparer<T> : IComparer<T>
 	{
 		private CompareInfo compareInfo = CompareInfo.GetCompareInfo(VO.AB(59115));
 		public int Compare(T x, T y)
@@ -16,7 +16,7 @@ namespace A
 		{
 			string first = FAC.AB(a).bex;
 			string second = FAC.AB(b).bex;
-			return compareInfo.Compare(second, first, (CompareOptions)WO.AB(69967));
+			return compareInfo.Compare(first, second, (CompareOptions)WO.AB(69963));
 		}
 	}
 }

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace A
 {
-	internal sealed class ZL<T> : IComparer<T>
+	internal sealed class PlayCountComparer<T> : IComparer<T>
 	{
 		public int Compare(T x, T y)
 		{

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace A
 {
-	internal sealed class YL<T> : IComparer<T>
+	internal sealed class NumberAscendingComparer<T> : IComparer<T>
 	{
 		public int Compare(T x, T y)
 		{
@@ -12,11 +12,11 @@ namespace A
 
 		private int CompareItems(object a, object b)
 		{
-			if (QGB.AB(FAC.AB(a)) > QGB.AB(FAC.AB(b)))
+			if (QGB.AB(FAC.AB(a)) < QGB.AB(FAC.AB(b)))
 			{
-				return WO.AB(70003);
+				return WO.AB(69995);
 			}
-			return WO.AB(70007);
+			return WO.AB(69999);
 		}
 	}
 }

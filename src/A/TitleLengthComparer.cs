@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace A
 {
-	internal sealed class OL<T> : IComparer<T>
+	internal sealed class TitleLengthComparer<T> : IComparer<T>
 	{
 		public int Compare(T x, T y)
 		{

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace A
 {
-	internal sealed class TL<T> : IComparer<T>
+	internal sealed class NumberDescendingComparer<T> : IComparer<T>
 	{
 		public int Compare(T x, T y)
 		{
@@ -12,9 +12,11 @@ namespace A
 
 		private int CompareItems(object a, object b)
 		{
-			string first = FAC.AB(a).IB;
-			string second = FAC.AB(b).IB;
-			return string.Compare(first, second, WO.AB(69979) != 0);
+			if (QGB.AB(FAC.AB(a)) > QGB.AB(FAC.AB(b)))
+			{
+				return WO.AB(70003);
+			}
+			return WO.AB(70007);
 		}
 	}
 }

@@ -4,7 +4,7 @@ using System.Collections;
 
 namespace A
 {
-	internal sealed class WL<T> : IComparer<T>
+	internal sealed class TypeDescendingComparer<T> : IComparer<T>
 	{
 		public int Compare(T x, T y)
 		{

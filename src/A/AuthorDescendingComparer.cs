@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace A
 {
-	internal sealed class UL<T> : IComparer<T>
+	internal sealed class AuthorDescendingComparer<T> : IComparer<T>
 	{
 		public int Compare(T x, T y)
 		{

@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace A
 {
-	internal sealed class SL<T> : IComparer<T>
+	internal sealed class SingerDescendingComparer<T> : IComparer<T>
 	{
 		private CompareInfo compareInfo = CompareInfo.GetCompareInfo(VO.AB(59115));
 		public int Compare(T x, T y)

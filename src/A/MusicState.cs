@@ -13,7 +13,7 @@ using MelveDex;
 using System.Globalization;
 namespace A
 {
-    sealed class GM : IDisposable
+    sealed class MusicState : IDisposable
 	{
 		private List<NL> searchMatches;
 		public List<NL> bfn;
@@ -52,7 +52,7 @@ namespace A
         public ObservableCollection<NL> reservedSongList { get { return reservedOutList; } }
         public List<NL> reservedList { get { return bfn; } }
         public List<NL> shore { get { return songList; } }
-        public Version Version { get { return typeof(GM).Assembly.GetName().Version; } }
+        public Version Version { get { return typeof(MusicState).Assembly.GetName().Version; } }
         public void DoSearch(string text, int field1, int field2, int field3, int field4, int field5, string fileType) { DB(text, field1, field2, field3, field4, field5, fileType); }
         public void SortSongs(ListSortDirection direction, DataGridColumn column) { AB(direction, column); }
         public void ReverseSongs() { HB(); }
@@ -86,7 +86,7 @@ namespace A
                 reservedOutList = value;
             }
         }
-		public GM()
+		public MusicState()
 		{
 			searchMatches = new List<NL>();
 			A.UNB.AB(this, new List<NL>());
@@ -99,7 +99,7 @@ namespace A
 			bfv = string.Empty;
 		}
 
-		public GM(string configFolder, string firstSetting, string secondSetting)
+		public MusicState(string configFolder, string firstSetting, string secondSetting)
 		{
 			bfv = string.Empty;
 			expandedListPath = configFolder + "expandedList.txt";
@@ -1056,8 +1056,8 @@ namespace A
 						}
 					}
 
-					OL<NL> bmi = new OL<NL>();
-                    searchMatches.Sort(bmi);
+					TitleLengthComparer<NL> byTitleLength = new TitleLengthComparer<NL>();
+                    searchMatches.Sort(byTitleLength);
 					for (int i = 0; i < searchMatches.Count; i++)
 					{
 						searchMatches[i].bff = false;
@@ -1235,7 +1235,7 @@ namespace A
 		{
 			A.BHB.CB(this).Clear();
 			List<KeyValuePair<int, int>> list = new List<KeyValuePair<int, int>>();
-            ZL<KeyValuePair<int, int>> amu = new ZL<KeyValuePair<int, int>>();
+            PlayCountComparer<KeyValuePair<int, int>> byPlayCount = new PlayCountComparer<KeyValuePair<int, int>>();
 			for (int i = 0; i < A.RHB.CB(this).Count; i++)
 			{
 				if (A.RHB.CB(this)[i].bfd > 0)
@@ -1243,7 +1243,7 @@ namespace A
 					list.Add(new KeyValuePair<int, int>(A.QGB.AB(A.RHB.CB(this)[i]), A.RHB.CB(this)[i].bfd));
 				}
 			}
-			list.Sort(amu);
+			list.Sort(byPlayCount);
 			int num = Math.Max(0, list.Count - count);
 			while (num < list.Count)
 			{
@@ -1669,12 +1669,12 @@ namespace A
                         sortBuffer = A.RHB.CB(this).ToArray();
                         if (direction == ListSortDirection.Ascending)
                         {
-                            XL<NL> iComparer = new XL<NL>();
+                            NumberAscendingComparer<NL> iComparer = new NumberAscendingComparer<NL>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer);
                         }
                         else
                         {
-                            YL<NL> iComparer2 = new YL<NL>();
+                            NumberDescendingComparer<NL> iComparer2 = new NumberDescendingComparer<NL>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer2);
                         }
                         A.BHB.CB(this).Clear();
@@ -1691,12 +1691,12 @@ namespace A
                         sortBuffer = A.RHB.CB(this).ToArray();
                         if (direction == ListSortDirection.Ascending)
                         {
-                            PL<NL> iComparer3 = new PL<NL>();
+                            TitleAscendingComparer<NL> iComparer3 = new TitleAscendingComparer<NL>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer3);
                         }
                         else
                         {
-                            QL<NL> iComparer4 = new QL<NL>();
+                            TitleDescendingComparer<NL> iComparer4 = new TitleDescendingComparer<NL>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer4);
                         }
                         A.BHB.CB(this).Clear();
@@ -1713,12 +1713,12 @@ namespace A
                         sortBuffer = A.RHB.CB(this).ToArray();
                         if (direction == ListSortDirection.Ascending)
                         {
-                            RL<NL> iComparer5 = new RL<NL>();
+                            SingerAscendingComparer<NL> iComparer5 = new SingerAscendingComparer<NL>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer5);
                         }
                         else
                         {
-                            SL<NL> iComparer6 = new SL<NL>();
+                            SingerDescendingComparer<NL> iComparer6 = new SingerDescendingComparer<NL>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer6);
                         }
                         A.BHB.CB(this).Clear();
@@ -1735,12 +1735,12 @@ namespace A
                         sortBuffer = A.RHB.CB(this).ToArray();
                         if (direction == ListSortDirection.Ascending)
                         {
-                            TL<NL> iComparer7 = new TL<NL>();
+                            AuthorAscendingComparer<NL> iComparer7 = new AuthorAscendingComparer<NL>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer7);
                         }
                         else
                         {
-                            UL<NL> iComparer8 = new UL<NL>();
+                            AuthorDescendingComparer<NL> iComparer8 = new AuthorDescendingComparer<NL>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer8);
                         }
                         A.BHB.CB(this).Clear();
@@ -1754,11 +1754,11 @@ namespace A
                     case 16:
                         if (direction == ListSortDirection.Ascending)
                         {
-                            VL<NL> iComparer9 = new VL<NL>();
+                            TypeAscendingComparer<NL> iComparer9 = new TypeAscendingComparer<NL>();
                             this.SortAndShow(iComparer9);
                             return;
                         }
-                        WL<NL> iComparer10 = new WL<NL>();
+                        TypeDescendingComparer<NL> iComparer10 = new TypeDescendingComparer<NL>();
                         this.SortAndShow(iComparer10);
                         return;
                     default:

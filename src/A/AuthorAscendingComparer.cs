@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace A
 {
-	internal sealed class XL<T> : IComparer<T>
+	internal sealed class AuthorAscendingComparer<T> : IComparer<T>
 	{
 		public int Compare(T x, T y)
 		{
@@ -12,11 +12,9 @@ namespace A
 
 		private int CompareItems(object a, object b)
 		{
-			if (QGB.AB(FAC.AB(a)) < QGB.AB(FAC.AB(b)))
-			{
-				return WO.AB(69995);
-			}
-			return WO.AB(69999);
+			string first = FAC.AB(a).IB;
+			string second = FAC.AB(b).IB;
+			return string.Compare(first, second, WO.AB(69979) != 0);
 		}
 	}
 }
