@@ -146,9 +146,9 @@ namespace A
                 xl = (MyLabel)vb.Child;
                 aez.Visibility = System.Windows.Visibility.Visible;
 
-                xz.IB();
+                xz.ShowReservedList();
                 refresh_size();
-                xz.HB(yo);
+                xz.SaveQueue(yo);
             }
             yn = 0;
 
@@ -159,7 +159,7 @@ namespace A
                 {
                     string message = "";
 
-                    xz.IB();
+                    xz.ShowReservedList();
 
                     for (int i = 0; i < xz.bfn.Count; i++)
                     {
@@ -184,7 +184,7 @@ namespace A
                     double width = (double)label.Parent.GetValue(Canvas.LeftProperty);
                     Canvas.SetLeft(afl, width);
                     MyLabel l = (MyLabel)sender;
-                    NL SC = xz.AB(int.Parse(l.Content.ToString()), l.Requester);
+                    NL SC = xz.GetQueuedSong(int.Parse(l.Content.ToString()), l.Requester);
                     if (SC != null)
                     {
                         afl.Text = SC.Singer + "\n" + SC.SongTitle + "\n" + SC.Author + "\n" + XJ.CB(yp.Language) + "\n" + l.Requester;
@@ -242,7 +242,7 @@ namespace A
                 return;
             }
             QB();
-            NL SC = xz.AB(int.Parse(l.Content.ToString()), l.Requester);
+            NL SC = xz.GetQueuedSong(int.Parse(l.Content.ToString()), l.Requester);
             bool result = xz.bfn.Remove(SC);
             QFB.AB(aaw, xz.bfn.Count.ToString());
             yi = SC;
@@ -285,7 +285,7 @@ namespace A
         // the names the song catalogue (MelveDex.MainWindow, its PlayerWindow) uses for the player's own members
         internal MelveDex.Config Settings { get { return yp; } }
         internal MusicState MusicState { get { return xz; } }
-        internal LL PlaybackInfo { get { return yj; } }
+        internal PlaybackInfo PlaybackInfo { get { return yj; } }
         internal VIPplayer VideoPlayer { get { return wz; } }
         internal void PlaySong(NL song) { if (CB(song) < 0) { WB(); } }
         internal void RefreshReservedList(bool is_manualopen) { CB(is_manualopen); }
@@ -318,14 +318,14 @@ namespace A
         internal void ShowEqualizer() { Effect_Click(this, null); }
         internal void ShowSettings() { LocationSetting_Click(this, null); }
         internal void VideoLocation(object sender, RoutedEventArgs e) { LocationSetting_Click(sender, e); }
-        internal void AddCurrentToFavorites() { xz.EB(yi.SongNum); }
+        internal void AddCurrentToFavorites() { xz.AddFavorite(yi.SongNum); }
 
         // the song played before this one (MusicState.bff: the songs played, the last one first)
         internal void PreviousSong()
         {
             if (xz.bff.Count > 1)
             {
-                yi = xz.AB(xz.bff[1]);
+                yi = xz.GetSong(xz.bff[1]);
                 PlaySong(yi);
             }
         }

@@ -299,9 +299,9 @@ namespace A
             {
                 MyMusic.ToList().ForEach(FB);
             }
-            if (SongLibrary.AB(CurrentSong.Index) != null)
+            if (SongLibrary.GetSong(CurrentSong.Index) != null)
             {
-                SongLibrary.GB(CurrentSong.Index);
+                SongLibrary.MarkPlayed(CurrentSong.Index);
             }
             if (iRet == 0)
             {
@@ -355,7 +355,7 @@ namespace A
             if (CurrentSong != null && !IsSong4Skip)
             {
                 CurrentSong.MaxVolume = EvrPlayer.SongMaxVolume;
-                SongLibrary.AB(CurrentSong.Index, EvrPlayer.SongMaxVolume);
+                SongLibrary.SaveVolume(CurrentSong.Index, EvrPlayer.SongMaxVolume);
             }
             if (MyMusic != null)
             {
@@ -389,7 +389,7 @@ namespace A
             if (folder != string.Empty)
             {
                 yp.DeleteFolder = folder + DeleteFolderName;
-                xz.CB(folder, yo, yp.ScanPattern);
+                xz.ScanFolder(folder, yo, yp.ScanPattern);
                 xz.bfv = yp.DeleteFolder;
                 SearchMiniList(string.Empty);
             }
@@ -761,7 +761,7 @@ namespace A
         public void PlayRandomBackground()
         {
             if (SongLibrary.get_AB() == 0 || nextBackground == null && (Config.ShuffleBG == 0
-                ? !Enumerable.Range(0, SongLibrary.get_AB()).Any(i => (CurrentSong == null || i != CurrentSong.Index) && File.Exists(SongLibrary.deg(i).FullPath))
+                ? !Enumerable.Range(0, SongLibrary.get_AB()).Any(i => (CurrentSong == null || i != CurrentSong.Index) && File.Exists(SongLibrary.SongAt(i).FullPath))
                 : !SongLibrary.bfq.Exists(File.Exists)))
             {
                 MessageBox.Show(NoBackgroundMessage);
@@ -781,7 +781,7 @@ namespace A
                                 index = random.Next(SongLibrary.get_AB());
                             }
                         }
-                        nextBackground = SongLibrary.deg(index);
+                        nextBackground = SongLibrary.SongAt(index);
                         if (!File.Exists(nextBackground.FullPath))
                         {
                             nextBackground = null;
@@ -828,7 +828,7 @@ namespace A
         private MusicState SongLibrary { get { return xz; } }
         internal NL CurrentSong { get { return yi; } set { yi = value; } }
         private TextBlock lblMessage { get { return afl; } }
-        private LL lblStatus { get { return yj; } }
+        private PlaybackInfo lblStatus { get { return yj; } }
         private DispatcherTimer MessageTimer { get { return xs; } }
         private DispatcherTimer ProgressTimer { get { return xv; } }
         private List<CN> MyMusic { get { return vo; } }

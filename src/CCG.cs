@@ -566,7 +566,7 @@ namespace A
             if (yj.Source.ToString() == edc.Xe)
             {
                 zk = SGB.AB(wz);
-                wz.IsSwap = xz.def(xz.bff[0]);
+                wz.IsSwap = xz.ToggleSwapped(xz.bff[0]);
                 if (wz.IsSwap == true)
                 {
                     afl.FontSize = yp.DisplayFontSize;

@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class JGB
 {
-    internal static string AB(LL a)
+    internal static string AB(PlaybackInfo a)
     {
         return a.PlayingState;
     }

@@ -745,7 +745,7 @@ namespace MelveDex
             {
                 base.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(delegate
                 {
-                    this.mainWindow.MusicState.CB(selectedPath, this.mainWindow.yo, this.mainWindow.Settings.ScanPattern);
+                    this.mainWindow.MusicState.ScanFolder(selectedPath, this.mainWindow.yo, this.mainWindow.Settings.ScanPattern);
                     this.Search("", false, false, false, false, false, string.Empty);
                 }));
             }

@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class VGB
 {
-    internal static void AB(LL a, string b)
+    internal static void AB(PlaybackInfo a, string b)
     {
         a.PlayingState = b;
     }

@@ -34,7 +34,7 @@ internal sealed class VO
         [56344] = "BPM",
         [56351] = "Lyric",
         [58323] = "Type",
-        [58770] = "nr.",  // sort keys (MusicState.AB(direction, column)) = column headers lowercased
+        [58770] = "nr.",  // sort keys (MusicState.SortSongs(direction, column)) = column headers lowercased
         [58779] = "song no",
         [58794] = "n° réf.",
         [58809] = "typ",
@@ -196,7 +196,7 @@ internal sealed class VO
         [7259] = "en-US",  // English language code (yp.Language, XJ) and the culture of the licence expiry date (CultureInfo.GetCultureInfo)
         [7270] = "Prev",  // ym: the last move in the reserved strip was to the previous item
         [7279] = "Next",  // ym: the last move was to the next item
-        [15494] = "+",  // MusicState.DB file type: every type
+        [15494] = "+",  // MusicState.DoSearch file type: every type
         [20222] = "<<",  // the reserved strip's page-back label (CB(bool))
         [20233] = ">>",  // the reserved strip's page-forward label (CB(bool))
         [20385] = "The song library is saved",  // Ctrl+S

@@ -1,6 +1,6 @@
 namespace A;
 
-// The texts CCG shows or compares: the playing states of yj (LL.PlayingState), the Name prefixes of the screen,
+// The texts CCG shows or compares: the playing states of yj (PlaybackInfo.PlayingState), the Name prefixes of the screen,
 // webcam and resolution items (the handlers read the item's number from the Name's last character), messages.
 internal sealed class edc
 {

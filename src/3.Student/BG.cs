@@ -206,8 +206,8 @@ namespace A
                         }
                         if (array[1].Length == 5)
                         {
-                            int num4 = this.smallneedoff.dec(array[1]);
-                            int num5 = this.smallneedoff.dec(array[2]);
+                            int num4 = this.smallneedoff.QueueIndexOf(array[1]);
+                            int num5 = this.smallneedoff.QueueIndexOf(array[2]);
                             if (num4 >= 0)
                             {
                                 if (num4 < this.smallneedoff.songlist.Count && num5 >= 0)
@@ -367,7 +367,7 @@ namespace A
                         {
                             list.Add(int.Parse(array[num8]));
                         }
-                        this.smallneedoff.CB(list);
+                        this.smallneedoff.AddFavorites(list);
                         return;
                     }
                 case "44":
@@ -695,7 +695,7 @@ namespace A
             this.totalficglobal.Dispatcher.BeginInvoke(new Action(new RF { bqj = this.compareanswervalue * 100 / this.totalvalue, bqk = this }.AB), new object[0]);
             if (this.compareanswervalue == this.totalvalue)
             {
-                this.smallneedoff.JB();
+                this.smallneedoff.SaveCatalog();
                 System.Windows.MessageBox.Show("Total searched sounds number is : " + e.NewValue + ".");
                 this.totalvalue = 0;
                 this.totalficglobal.Dispatcher.BeginInvoke(new Action(this.DE), new object[0]);
@@ -708,7 +708,7 @@ namespace A
             this.totallabel = BasicFunctions.getnewmylable();
             this.totallabel.Content = 0;
             this.totallabel.ContentChanged += new DependencyPropertyChangedEventHandler(this.totallabel_ContentChanged);
-            loader.bqc = new List<ML>();
+            loader.bqc = new List<SongLookupEntry>();
             base.Dispatcher.BeginInvoke(new Action(loader.AB), new object[0]);
         }
 
@@ -757,7 +757,7 @@ namespace A
         // after a phone changed the queue: saved, shown and, unless quiet, sent to every phone
         private void SaveSongListForFirstLevel(bool quiet)
         {
-            this.xz.HB(this.yo);
+            this.xz.SaveQueue(this.yo);
             this.CB(!quiet);
         }
 

@@ -39,7 +39,7 @@ namespace A
                     case 1:
                         try
                         {
-                            this.xz.JB();
+                            this.xz.SaveCatalog();
                             MessageBox.Show(VO.AB(20385));
                         }
                         catch (Exception ex)
@@ -108,7 +108,7 @@ namespace A
                             double value = (double)this.xl.Parent.GetValue(Canvas.LeftProperty);
                             Canvas.SetLeft(this.afl, value);
                             this.afl.FontSize = this.yp.DisplayFontSize * this.xi;
-                            NL songData = this.xz.AB(int.Parse(this.xl.Content.ToString()));
+                            NL songData = this.xz.GetSong(int.Parse(this.xl.Content.ToString()));
                             if (songData != null)
                             {
                                 string[] array = AZB.AB(WO.AB(23684));
@@ -170,7 +170,7 @@ namespace A
                             double value = (double)this.xl.Parent.GetValue(Canvas.LeftProperty);
                             Canvas.SetLeft(this.afl, value);
                             this.afl.FontSize = this.yp.DisplayFontSize * this.xi;
-                            NL songData = this.xz.AB(int.Parse(this.xl.Content.ToString()));
+                            NL songData = this.xz.GetSong(int.Parse(this.xl.Content.ToString()));
                             if (songData != null)
                             {
                                 string[] array = AZB.AB(WO.AB(23756));
@@ -505,7 +505,7 @@ namespace A
         }
         private void SearchMiniList(string str)
         {
-            this.xz.DB(str, WO.AB(24120), WO.AB(24124), WO.AB(24128), WO.AB(24132), WO.AB(24136), VO.AB(15494));
+            this.xz.DoSearch(str, WO.AB(24120), WO.AB(24124), WO.AB(24128), WO.AB(24132), WO.AB(24136), VO.AB(15494));
         }
         private void MiniListDataGrid_SizeChanged(object sender, SizeChangedEventArgs e)
         {
@@ -521,11 +521,11 @@ namespace A
             column.SortDirection = new ListSortDirection?(direction);
             if (RTB.AB(this.aai, column.Header.ToString()))
             {
-                this.xz.HB();
+                this.xz.ReverseSongs();
             }
             else
             {
-                this.xz.AB(direction, column);
+                this.xz.SortSongs(direction, column);
             }
             this.aai = e.Column.Header.ToString();
         }
@@ -687,7 +687,7 @@ namespace A
             MyLabel myLabel = (MyLabel)contextMenu.PlacementTarget;
             string name = menuItem.Name;
             int orderNumber = int.Parse(myLabel.Content.ToString());
-            NL songData = this.xz.AB(orderNumber, myLabel.Requester);
+            NL songData = this.xz.GetQueuedSong(orderNumber, myLabel.Requester);
             if (name != null)
             {
                 if (JO.YB == null)
@@ -782,7 +782,7 @@ namespace A
             if ((int)e.Key == WO.AB(24356) || (int)e.Key == WO.AB(24360))
             {
                 e.Handled = (WO.AB(24364) != 0);
-                NL songData = this.xz.AB(this.wv, string.Empty);
+                NL songData = this.xz.GetQueuedSong(this.wv, string.Empty);
                 LIB.AB(songData, this.afj.Text);
                 this.wv = WO.AB(24368);
                 this.afj.Visibility = (Visibility)WO.AB(24372);
@@ -869,7 +869,7 @@ namespace A
             }
             this.xu.Stop();
             this.xk.Visibility = Visibility.Hidden;
-            NL songData = this.xz.AB(number);
+            NL songData = this.xz.GetSong(number);
             if (songData == null)
             {
                 this.ShowNotice(XJ.DB(this.yp.Language) + " " + number);

@@ -245,9 +245,9 @@ namespace A {
             OGB.AB(yp, yo);
             abd.CB(yo);
             ui = false;
-            xz.HB(yo);
+            xz.SaveQueue(yo);
             Thread.Sleep(3000);
-            xz.JB();
+            xz.SaveCatalog();
             Thread.Sleep(1000);
             vl = null;
             GJB.AB(xz);

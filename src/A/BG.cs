@@ -18,7 +18,7 @@ namespace A
     {
         [DllImport("user32.dll", EntryPoint = "PostMessage", CharSet = CharSet.Unicode)]
         internal static extern int CB(IntPtr hWnd, int msg, int wParam, int lParam);
-        private int CB(int first, int last, List<ML> entries)
+        private int CB(int first, int last, List<SongLookupEntry> entries)
         {
             int updated = WO.AB(22044);
             for (int index = first; index < last; index += WO.AB(22092))
@@ -27,8 +27,8 @@ namespace A
                 {
                     if (RTB.AB(TIB.AB(RHB.AB(xz)[index]), string.Empty))
                     {
-                        ML entry;
-                        using (List<ML>.Enumerator enumerator = entries.GetEnumerator())
+                        SongLookupEntry entry;
+                        using (List<SongLookupEntry>.Enumerator enumerator = entries.GetEnumerator())
                         {
                             while (enumerator.MoveNext())
                             {

@@ -493,11 +493,11 @@ namespace A {
             else {
                 xz.bfv = yp.DeleteFolder;
             }
-            afr.ItemsSource = xz.deh();
+            afr.ItemsSource = xz.ShownSongs();
             this.DataContext = this;
-            xz.DB(yp.ClapsLocation);
-            xz.EB(yp.BackGroundImageLocation);
-            xz.FB(yp.BackGroundVideoLocation);
+            xz.LoadClaps(yp.ClapsLocation);
+            xz.LoadBackgroundImages(yp.BackGroundImageLocation);
+            xz.LoadBackgroundFiles(yp.BackGroundVideoLocation);
             this.DisplayScreenInfos();
             aaq.X = ((int)(this.Left));
             aaq.Y = ((int)(this.Top));
@@ -592,7 +592,7 @@ namespace A {
                         if ((this.aac.Content == null)) {
                             this.aac.Content = string.Empty;
                         }
-                        this.xz.DB(this.aac.Content.ToString(), 0, 1, 0, 1, 0, "+");
+                        this.xz.DoSearch(this.aac.Content.ToString(), 0, 1, 0, 1, 0, "+");
                     }
                     else {
                         this.aac.Content = (this.aac.Content + kb.Content.ToString().ToLower());

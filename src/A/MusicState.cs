@@ -45,25 +45,18 @@ namespace A
         }
         // the queue and the song lookups under the names the web remote's commands (RC) use
         public List<NL> songlist { get { return bfn; } }
-        public NL ExecuteOneRetSong(int id) { return AB(id); }
-        public NL ExecuteOneRetSong(int id, string tag) { return AB(id, tag); }
+        public NL ExecuteOneRetSong(int id) { return GetSong(id); }
+        public NL ExecuteOneRetSong(int id, string tag) { return GetQueuedSong(id, tag); }
         // the names the catalogue window (MelveDex.MainWindow, its MusicState) and the online lists (shore) use
         public ObservableCollection<NL> songCollectionList { get { return outList; } }
         public ObservableCollection<NL> reservedSongList { get { return reservedOutList; } }
         public List<NL> reservedList { get { return bfn; } }
         public List<NL> shore { get { return songList; } }
         public Version Version { get { return typeof(MusicState).Assembly.GetName().Version; } }
-        public void DoSearch(string text, int field1, int field2, int field3, int field4, int field5, string fileType) { DB(text, field1, field2, field3, field4, field5, fileType); }
-        public void SortSongs(ListSortDirection direction, DataGridColumn column) { AB(direction, column); }
-        public void ReverseSongs() { HB(); }
-        public void SaveCatalog() { JB(); }
-        public void RemoveSongs(List<int> ids) { AB(ids); }
-        public void AddFavorite(int id) { EB(id); }
-        public void ShowFavoriteList() { AB(); }
-        public void LoadAllSongs() { DB(string.Empty, 0, 0, 0, 0, 0, string.Empty); }
-        public void ShowNewSongs() { DB("new", 0, 0, 0, 0, 0, string.Empty); }
-        public void ShowTopSongs() { FB(songList.Count); }
-        public void SpawnRefreshReservedThreadIfEnabled() { IB(); }
+        public void LoadAllSongs() { DoSearch(string.Empty, 0, 0, 0, 0, 0, string.Empty); }
+        public void ShowNewSongs() { DoSearch("new", 0, 0, 0, 0, 0, string.Empty); }
+        public void ShowTopSongs() { ShowTopSongs(songList.Count); }
+        public void SpawnRefreshReservedThreadIfEnabled() { ShowReservedList(); }
         public ObservableCollection<NL> Outlists
         {
             get
@@ -113,8 +106,8 @@ namespace A
 			bfo = new List<string>();
             bfp = new List<string>();
 			bfq = new List<string>();
-			AB(expandedListPath);
-			CB(configFolder + "unexpandedList.txt");
+			LoadCatalog(expandedListPath);
+			LoadQueue(configFolder + "unexpandedList.txt");
 		}
 
 		[System.Runtime.CompilerServices.SpecialName]
@@ -147,7 +140,7 @@ namespace A
 			return 0;
 		}
 
-		public void AB(string path)
+		public void LoadCatalog(string path)
 		{
 			if (File.Exists(path))
 			{
@@ -226,7 +219,7 @@ namespace A
 			}
 		}
 
-		public void CB(string path)
+		public void LoadQueue(string path)
 		{
 			if (File.Exists(path))
 			{
@@ -348,7 +341,7 @@ namespace A
 			return result;
 		}
 
-		public void CB(string songFolder, string configFolder, int namingMode)
+		public void ScanFolder(string songFolder, string configFolder, int namingMode)
 		{
 			int nextId = 1;
 			expandedListPath = configFolder + "expandedList.txt";
@@ -445,7 +438,7 @@ namespace A
 				MessageBoxResult messageBoxResult2 = MessageBox.Show("Add " + added + " songs to the karaoke program." + Environment.NewLine + "Done in " + stopwatch.ElapsedMilliseconds + " ms");
 				if (added > 0)
 				{
-					this.JB();
+					this.SaveCatalog();
 				}
 			}
 		}
@@ -618,7 +611,7 @@ namespace A
 			}
 		}
 
-		public void AB(List<string> paths, int namingMode)
+		public void AddFiles(List<string> paths, int namingMode)
 		{
 			int num = 1;
 			char[] subSeparators = new char[] { ',' };
@@ -718,11 +711,11 @@ namespace A
 			MessageBoxResult messageBoxResult2 = MessageBox.Show("Add " + num2 + " songs to the karaoke program." + Environment.NewLine + "Done in " + stopwatch.ElapsedMilliseconds + " ms");
 			if (num2 > 0)
 			{
-				this.JB();
+				this.SaveCatalog();
 			}
 		}
 
-		public void DB(string folder)
+		public void LoadClaps(string folder)
 		{
 			DirectoryInfo directoryInfo = new DirectoryInfo(folder);
 			if (directoryInfo.Exists)
@@ -748,7 +741,7 @@ namespace A
 			}
 		}
 
-		public void EB(string folder)
+		public void LoadBackgroundImages(string folder)
 		{
 			DirectoryInfo directoryInfo = new DirectoryInfo(folder);
 			if (directoryInfo.Exists)
@@ -775,7 +768,7 @@ namespace A
 			}
 		}
 
-		public void FB(string folder)
+		public void LoadBackgroundFiles(string folder)
 		{
 			DirectoryInfo directoryInfo = new DirectoryInfo(folder);
 			if (directoryInfo.Exists)
@@ -802,7 +795,7 @@ namespace A
 			}
 		}
 
-		public NL AB(int id)
+		public NL GetSong(int id)
 		{
 			NL result = null;
 			int num = IndexOfSong(id);
@@ -813,7 +806,7 @@ namespace A
 			return result;
 		}
 
-		public void AB(int id, float value)
+		public void SaveVolume(int id, float value)
 		{
 			int num = IndexOfSong(id);
 			if (num >= 0 && num < A.RHB.CB(this).Count)
@@ -822,7 +815,7 @@ namespace A
 			}
 		}
 
-		public NL AB(int id, string tag)
+		public NL GetQueuedSong(int id, string tag)
 		{
 			NL result = null;
 			for (int i = 0; i < bfn.Count; i++)
@@ -836,7 +829,7 @@ namespace A
 			return result;
 		}
 
-		public int dec(string idText)
+		public int QueueIndexOf(string idText)
 		{
 			int result = 0;
 			int num = int.Parse(idText);
@@ -885,7 +878,7 @@ namespace A
 			return num;
 		}
 
-		public void AB(List<int> ids)
+		public void RemoveSongs(List<int> ids)
 		{
 			try
 			{
@@ -921,7 +914,7 @@ namespace A
 			}
 		}
 
-		public void CB(List<int> ids)
+		public void AddFavorites(List<int> ids)
 		{
 			try
 			{
@@ -929,7 +922,7 @@ namespace A
                 {
                     VIB.AB(RHB.CB(this)[IndexOfSong(ids[index])], 1);
                 });
-				this.AB();
+				this.ShowFavoriteList();
 			}
 			catch (Exception ex)
 			{
@@ -937,7 +930,7 @@ namespace A
 			}
 		}
 
-		public void DB(string text, int field1, int field2, int field3, int field4, int field5, string fileType)
+		public void DoSearch(string text, int field1, int field2, int field3, int field4, int field5, string fileType)
 		{
 			text = NL.deb(text);
 			if (A.BHB.CB(this).Count > 0)
@@ -1116,12 +1109,12 @@ namespace A
 			return !A.RTB.AB(source, string.Empty) && source.Contains(value);
 		}
 
-		public void EB(int id)
+		public void AddFavorite(int id)
 		{
 			A.VIB.AB(A.RHB.CB(this)[this.IndexOfSong(id)], 1);
 		}
 
-		public void AB()
+		public void ShowFavoriteList()
 		{
 			A.BHB.CB(this).Clear();
 			for (int i = 0; i < A.RHB.CB(this).Count; i++)
@@ -1133,7 +1126,7 @@ namespace A
 			}
 		}
 
-		public void CB()
+		public void RemoveDuplicates()
 		{
 			int num = 0;
 			A.BHB.CB(this).Clear();
@@ -1164,7 +1157,7 @@ namespace A
             MessageBoxResult messageBoxResult = MessageBox.Show(num + " removed songs");
 		}
 
-		public void DB()
+		public void ShowDuplicates()
 		{
 			A.BHB.CB(this).Clear();
 			int num = 0;
@@ -1184,7 +1177,7 @@ namespace A
             MessageBoxResult messageBoxResult = MessageBox.Show("There are total " + num2 + " duplicated songs");
 		}
 
-		public void EB()
+		public void RemoveDuplicateTitles()
 		{
 			int num = 0;
 			A.BHB.CB(this).Clear();
@@ -1214,7 +1207,7 @@ namespace A
             MessageBoxResult messageBoxResult = MessageBox.Show(num + " removed songs");
 		}
 
-		public void FB()
+		public void ShowDuplicateTitles()
 		{
 			A.BHB.CB(this).Clear();
 			int num = 0;
@@ -1231,7 +1224,7 @@ namespace A
             MessageBoxResult messageBoxResult = MessageBox.Show("There are total " + num2 + " duplicated songs");
 		}
 
-		public void FB(int count)
+		public void ShowTopSongs(int count)
 		{
 			A.BHB.CB(this).Clear();
 			List<KeyValuePair<int, int>> list = new List<KeyValuePair<int, int>>();
@@ -1247,13 +1240,13 @@ namespace A
 			int num = Math.Max(0, list.Count - count);
 			while (num < list.Count)
 			{
-				A.BHB.CB(this).Add(this.AB(list[num].Key));
+				A.BHB.CB(this).Add(this.GetSong(list[num].Key));
 				num++;
 			}
             list.Clear();
 		}
 
-		public void GB()
+		public void Renumber()
 		{
 			int num = 1;
 			A.RHB.CB(this).Clear();
@@ -1270,7 +1263,7 @@ namespace A
 			}
 		}
 
-		public void HB()
+		public void ReverseSongs()
 		{
 			int num = 0;
 			while (num < A.BHB.CB(this).Count / 2)
@@ -1282,12 +1275,12 @@ namespace A
 			}
 		}
 
-		public ObservableCollection<NL> deh()
+		public ObservableCollection<NL> ShownSongs()
 		{
 			return A.BHB.CB(this);
 		}
 
-		public NL deg(int index)
+		public NL SongAt(int index)
 		{
 			if (index >= 0 && index < A.RHB.CB(this).Count)
 			{
@@ -1296,7 +1289,7 @@ namespace A
 			return null;
 		}
 
-		public void IB()
+		public void ShowReservedList()
 		{
 			A.DJB.CB(this).Clear();
 			for (int i = 0; i < bfn.Count; i++)
@@ -1305,7 +1298,7 @@ namespace A
 			}
 		}
 
-		public int DB(int id)
+		public int QueueIndexOf(int id)
 		{
 			int result = 0;
 			for (int i = 0; i < bfn.Count; i++)
@@ -1319,12 +1312,12 @@ namespace A
 			return result;
 		}
 
-		public void GB(string path)
+		public void LoadQueueFile(string path)
 		{
-			this.CB(path);
+			this.LoadQueue(path);
 		}
 
-		public void GB(int id)
+		public void MarkPlayed(int id)
 		{
 			int index = this.IndexOfSong(id);
 			A.RHB.CB(this)[index].bfd++;
@@ -1338,7 +1331,7 @@ namespace A
 			outList.Clear();
 			foreach (int id in bff)
 			{
-				NL song = this.AB(id);
+				NL song = this.GetSong(id);
 				if (song != null)
 				{
 					outList.Add(song);
@@ -1362,20 +1355,20 @@ namespace A
 		// letter 1 = the titles that start with "a", 2 = "b", ...
 		public void SearchAndShowSongsOfLetter(int letter)
 		{
-			this.DB(((char)('a' + letter - 1)).ToString(), 0, 0, 0, 0, 0, string.Empty);
+			this.DoSearch(((char)('a' + letter - 1)).ToString(), 0, 0, 0, 0, 0, string.Empty);
 		}
 
-		// the opposite of CB(List<int>): the songs leave the favourites, which are then shown
+		// the opposite of AddFavorites(List<int>): the songs leave the favourites, which are then shown
 		public void RemoveFavorites(List<int> ids)
 		{
 			for (int i = 0; i < ids.Count; i++)
 			{
 				A.VIB.AB(A.RHB.CB(this)[this.IndexOfSong(ids[i])], 0);
 			}
-			this.AB();
+			this.ShowFavoriteList();
 		}
 
-		public bool def(int id)
+		public bool ToggleSwapped(int id)
 		{
 			bool result = false;
 			try
@@ -1395,7 +1388,7 @@ namespace A
 							A.WNB.AB(A.RHB.CB(this)[num], false);
 							result = false;
 						}
-						this.JB();
+						this.SaveCatalog();
 					}
 				}
 			}
@@ -1417,7 +1410,7 @@ namespace A
 			return string.Concat(parts);
 		}
 
-		public void JB()
+		public void SaveCatalog()
 		{
 			string text = expandedListPath + "_backup.txt";
 			if (File.Exists(expandedListPath))
@@ -1474,7 +1467,7 @@ namespace A
 			fileStream.Dispose();
 		}
 
-		public void HB(string folder)
+		public void SaveQueue(string folder)
 		{
             FileStream fileStream;
 			try
@@ -1632,7 +1625,7 @@ namespace A
 			bfq = null;
 		}
 
-		public void AB(ListSortDirection direction, DataGridColumn column)
+		public void SortSongs(ListSortDirection direction, DataGridColumn column)
 		{
 			CultureInfo cultureInfo = new CultureInfo("en-US");
 			string text = column.Header.ToString().ToLower(cultureInfo);

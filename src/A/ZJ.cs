@@ -65,17 +65,17 @@ namespace Seltator
             if (clapspathchanged)
             {
                 mainwin.settings.ClapsLocation = clapspath;
-                mainwin.xz.DB(clapspath);
+                mainwin.xz.LoadClaps(clapspath);
             }
             if(videopathchanged)
             {
                 mainwin.settings.BackGroundVideoLocation = videopath;
-                mainwin.xz.FB(videopath);
+                mainwin.xz.LoadBackgroundFiles(videopath);
             }
             if (imagepathchanged)
             {
                 mainwin.settings.BackGroundImageLocation = imagepath;
-                mainwin.xz.EB(imagepath);
+                mainwin.xz.LoadBackgroundImages(imagepath);
             }
             if (recordingpathchanged)
             {

@@ -147,7 +147,7 @@ namespace A
 						num = vb.Next(xz.get_AB() - WO.AB(20896));
 					}
 				}
-				vc = xz.deg(num);
+				vc = xz.SongAt(num);
 			}
 			string text = CHB.AB(yi);
 			if (RTB.AB(CHB.AB(yi), VO.AB(16332)) || RTB.AB(CHB.AB(yi), VO.AB(12973)))
@@ -190,7 +190,7 @@ namespace A
 			{
 				vc = xz.bfn[WO.AB(20956)];
 			}
-			else if (yp.ShuffleBG == 0 ? Enumerable.Range(0, xz.get_AB()).Any(i => (yi == null || i != QGB.AB(yi)) && File.Exists(FHB.AB(xz.deg(i)))) : xz.bfq.Exists(File.Exists))
+			else if (yp.ShuffleBG == 0 ? Enumerable.Range(0, xz.get_AB()).Any(i => (yi == null || i != QGB.AB(yi)) && File.Exists(FHB.AB(xz.SongAt(i)))) : xz.bfq.Exists(File.Exists))
 			{
 				while (vc == null)
 				{
@@ -204,7 +204,7 @@ namespace A
 								num = vb.Next(xz.get_AB() - WO.AB(20964));
 							}
 						}
-						vc = xz.deg(num);
+						vc = xz.SongAt(num);
 						if (!File.Exists(FHB.AB(vc)))
 						{
 							vc = VBC.AB;

@@ -321,7 +321,7 @@ namespace A
                                 }
                                 sqlCommand.Dispose();
                                 sqlConnection.Dispose();
-                                this.xz.JB();
+                                this.xz.SaveCatalog();
                                 MessageBoxResult messageBoxResult = System.Windows.MessageBox.Show("我的私人歌曲库，通过VIP账户共有" + num2 + "首歌曲，其歌曲库已更新。祝你歌唱愉快，您的微信摄影师劳动为林！");
                                 this.aey.Dispatcher.BeginInvoke(new Action(this.GE), DispatcherPriority.ApplicationIdle);
                             }
@@ -331,7 +331,7 @@ namespace A
                     {
                         MessageBoxResult messageBoxResult2 = System.Windows.MessageBox.Show(VO.AB(14001) + ex2.Message);
                     }
-                    this.xz.DB(string.Empty, WO.AB(25352), WO.AB(25356), WO.AB(25360), WO.AB(25364), WO.AB(25368), string.Empty);
+                    this.xz.DoSearch(string.Empty, WO.AB(25352), WO.AB(25356), WO.AB(25360), WO.AB(25364), WO.AB(25368), string.Empty);
                     return;
                 }
 
@@ -356,7 +356,7 @@ namespace A
             {
                 string item = string.Empty;
                 string item2 = string.Empty;
-                if (this.xz.AB(0) != null)
+                if (this.xz.GetSong(0) != null)
                 {
                     this.wj = true;
                 }
@@ -416,7 +416,7 @@ namespace A
                                 }
                                 sqlCommand.Dispose();
                                 sqlConnection.Dispose();
-                                this.xz.JB();
+                                this.xz.SaveCatalog();
                                 MessageBoxResult messageBoxResult2 = System.Windows.MessageBox.Show("我的私人歌曲库，通过VIP账户共有" + num + "首歌曲，其歌曲库已更新。祝你歌唱愉快，您的微信摄影师劳动为林！");
                             }
                         }
@@ -425,7 +425,7 @@ namespace A
                     {
                         MessageBoxResult messageBoxResult3 = System.Windows.MessageBox.Show(VO.AB(14001) + ex2.Message);
                     }
-                    this.xz.DB(string.Empty, WO.AB(25492), WO.AB(25496), WO.AB(25500), WO.AB(25504), WO.AB(25508), string.Empty);
+                    this.xz.DoSearch(string.Empty, WO.AB(25492), WO.AB(25496), WO.AB(25500), WO.AB(25504), WO.AB(25508), string.Empty);
                     this.wj = true;
                     return;
                 }
@@ -792,8 +792,8 @@ namespace A
 
             public void AB()
             {
-                this.bpr.xz.AB(this.bpq, this.bpr.yp.ScanPattern);
-                this.bpr.xz.DB(string.Empty, WO.AB(82555), WO.AB(82559), WO.AB(82563), WO.AB(82567), WO.AB(82571), string.Empty);
+                this.bpr.xz.AddFiles(this.bpq, this.bpr.yp.ScanPattern);
+                this.bpr.xz.DoSearch(string.Empty, WO.AB(82555), WO.AB(82559), WO.AB(82563), WO.AB(82567), WO.AB(82571), string.Empty);
             }
         }
 

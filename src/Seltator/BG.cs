@@ -152,7 +152,7 @@ namespace A
         }
         private sealed class QF
         {
-            public List<ML> bqc;
+            public List<SongLookupEntry> bqc;
             public BG bqd;
             public QF()
             {
@@ -235,7 +235,7 @@ namespace A
                                 {
                                     total = sqlDataReader2.GetInt32(0);
                                 }
-                                ML item = new ML(text6, text5, text4, command);
+                                SongLookupEntry item = new SongLookupEntry(text6, text5, text4, command);
                                 this.bqc.Add(item);
                                 progress = row++ * 100 / total;
                                 if (progress > lastProgress)

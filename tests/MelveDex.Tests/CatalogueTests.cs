@@ -20,7 +20,7 @@ public class CatalogueTests
         return folder;
     }
 
-    // One catalogue row of 19 fields, in the order MusicState.JB writes them.
+    // One catalogue row of 19 fields, in the order MusicState.SaveCatalog writes them.
     private static string Row(int number, string title, string singer, string path, int favorite = 0, int plays = 0, string requester = "")
     {
         return number + "," + title + "," + singer + ",,Author " + number + ",Producer,"
@@ -47,13 +47,13 @@ public class CatalogueTests
             "7,Old Song,Old Singer,Old Author,Old Producer,/s/o.cdg,.cdg,CDG,zzzz,1,4,,,0.25");
 
         Assert.Equal(2, gm.get_AB());
-        NL song = gm.deg(0);
+        NL song = gm.SongAt(0);
         Assert.Equal(("Hello World", "Ann & Bob", "/s/h.mp3", 120, 1, 3, 0.5f), (song.SongTitle, song.Singer, song.SongPath, song.BPM, song.Favorite, song.bfd, song.PeakVolume));
         Assert.Equal("hw", song.beu);
-        NL legacy = gm.AB(7);
+        NL legacy = gm.GetSong(7);
         Assert.Equal(("Old Song", "Old Author", ".cdg", -1, 1, false, 4), (legacy.SongTitle, legacy.Author, legacy.Type, legacy.BPM, legacy.Favorite, legacy.Swapped, legacy.bfd));
-        Assert.Equal("Anna", gm.AB(2, "Anna").Requester);
-        gm.IB();
+        Assert.Equal("Anna", gm.GetQueuedSong(2, "Anna").Requester);
+        gm.ShowReservedList();
         Assert.Equal(new List<int> { 2 }, Numbers(gm.ReservedOutlists));
     }
 
@@ -63,15 +63,15 @@ public class CatalogueTests
         string folder = NewFolder();
         MusicState gm = Load(folder, Row(1, "Hello World", "Ann & Bob", "/s/h.mp3", favorite: 1, plays: 3), Row(2, "Second", "Sam", "/s/2.mp3"));
         string original = File.ReadAllText(folder + "expandedList.txt", Encoding.Unicode);
-        gm.deg(1).Requester = "Anna";
-        gm.bfn.Add(gm.deg(1));
-        gm.JB();
-        gm.HB(folder);
+        gm.SongAt(1).Requester = "Anna";
+        gm.bfn.Add(gm.SongAt(1));
+        gm.SaveCatalog();
+        gm.SaveQueue(folder);
         string saved = File.ReadAllText(folder + "expandedList.txt", Encoding.Unicode);
         Assert.Equal(original, File.ReadAllText(folder + "expandedList.txt_backup.txt", Encoding.Unicode));
 
         MusicState again = new MusicState(folder, string.Empty, string.Empty);
-        again.JB();
+        again.SaveCatalog();
         Assert.Equal(saved, File.ReadAllText(folder + "expandedList.txt", Encoding.Unicode));
         Assert.Equal(original, saved);
         Assert.Equal((2, "Second", "Anna"), (again.bfn[0].SongNum, again.bfn[0].SongTitle, again.bfn[0].Requester));
@@ -87,12 +87,12 @@ public class CatalogueTests
         {
             string folder = NewFolder();
             MusicState gm = Load(folder, Row(1, "Hello World", "Ann", "/s/h.mp3"), "7,Old Song,Old Singer,Old Author,Old Producer,/s/o.cdg,.cdg,CDG,zzzz,1,4,,,0.25");
-            gm.deg(0).SongTitle = "Hello, World";
-            gm.bfn.Add(gm.deg(0));
-            gm.JB();
-            gm.HB(folder);
+            gm.SongAt(0).SongTitle = "Hello, World";
+            gm.bfn.Add(gm.SongAt(0));
+            gm.SaveCatalog();
+            gm.SaveQueue(folder);
             MusicState again = new MusicState(folder, string.Empty, string.Empty);
-            Assert.Equal(("Hello, World", 0.5f, 0.25f), (again.AB(1).SongTitle, again.AB(1).PeakVolume, again.AB(7).PeakVolume));
+            Assert.Equal(("Hello, World", 0.5f, 0.25f), (again.GetSong(1).SongTitle, again.GetSong(1).PeakVolume, again.GetSong(7).PeakVolume));
             Assert.Equal(("Hello, World", 0.5f), (again.bfn[0].SongTitle, again.bfn[0].PeakVolume));
         }
         finally
@@ -129,10 +129,10 @@ public class CatalogueTests
             File.WriteAllText(folder + name, "x");
         }
         MusicState gm = Load(folder, Row(5, "Existing", "Eve", "/s/e.mp3"));
-        gm.CB(folder + "songs", folder, 0);
+        gm.ScanFolder(folder + "songs", folder, 0);
         Assert.Equal(new List<int> { 5, 6, 7, 8 }, Numbers(gm.lists));
         Assert.Equal(new[] { "Apple Tune", "Mid Day", "Zebra Song" }, gm.lists.Skip(1).Select(song => song.SongTitle));
-        Assert.Equal(("Amy", ".mp3"), (gm.deg(1).Singer, gm.deg(1).Type));
+        Assert.Equal(("Amy", ".mp3"), (gm.SongAt(1).Singer, gm.SongAt(1).Type));
         Assert.Equal(4, File.ReadAllLines(folder + "expandedList.txt", Encoding.Unicode).Length);
 
         string video = folder + "clip.wmv";
@@ -147,10 +147,10 @@ public class CatalogueTests
             file.Tag.Genres = new[] { "Pop" };
             file.Save();
         }
-        gm.AB(new List<string> { "C:\\songs\\Blue Sky-Bea-04.mp3", video }, 2);
+        gm.AddFiles(new List<string> { "C:\\songs\\Blue Sky-Bea-04.mp3", video }, 2);
         Assert.Equal(new List<int> { 5, 6, 7, 8, 9, 10 }, Numbers(gm.lists));
-        Assert.Equal(("Blue Sky", "Bea", ".mp3"), (gm.deg(4).SongTitle, gm.deg(4).Singer, gm.deg(4).Type));
-        Assert.Equal(("Video Song", "Vic", "Val", "Pop"), (gm.deg(5).SongTitle, gm.deg(5).Singer, gm.deg(5).Author, gm.deg(5).Classified));
+        Assert.Equal(("Blue Sky", "Bea", ".mp3"), (gm.SongAt(4).SongTitle, gm.SongAt(4).Singer, gm.SongAt(4).Type));
+        Assert.Equal(("Video Song", "Vic", "Val", "Pop"), (gm.SongAt(5).SongTitle, gm.SongAt(5).Singer, gm.SongAt(5).Author, gm.SongAt(5).Classified));
     }
 
     // Naming mode 1 titles a scanned file by its name without the extension; the tempo in an added file's last part is read without the extension.
@@ -161,9 +161,9 @@ public class CatalogueTests
         Directory.CreateDirectory(folder + "songs");
         File.WriteAllText(folder + "songs/Mr. Song Title.mp3", "x");
         MusicState gm = Load(folder);
-        gm.CB(folder + "songs", folder, 1);
-        gm.AB(new List<string> { "C:\\songs\\Blue Sky-Bea-Ann-120.mp3" }, 3);
-        gm.AB(new List<string> { "C:\\songs\\Rain-Dee-Eve-C-96.mp3" }, 1);
+        gm.ScanFolder(folder + "songs", folder, 1);
+        gm.AddFiles(new List<string> { "C:\\songs\\Blue Sky-Bea-Ann-120.mp3" }, 3);
+        gm.AddFiles(new List<string> { "C:\\songs\\Rain-Dee-Eve-C-96.mp3" }, 1);
         Assert.Equal(new[] { ("Mr. Song Title", 0), ("Blue Sky", 120), ("Rain", 96) }, gm.lists.Select(song => (song.SongTitle, song.BPM)));
     }
 
@@ -178,7 +178,7 @@ public class CatalogueTests
         }
         File.WriteAllText(folder + "songs/Empty Song-Nobody-04.mp3", string.Empty);
         MusicState gm = Load(folder);
-        gm.CB(folder + "songs", folder, 0);
+        gm.ScanFolder(folder + "songs", folder, 0);
         Assert.Equal(new[] { "Alpha Song", "Mid Song", "Zed Song" }, gm.lists.Select(song => song.SongTitle));
     }
 
@@ -191,7 +191,7 @@ public class CatalogueTests
             "5,Disc,Dee,,,,/s/5.cdg,.cdg,,,0,cdg,0,False,0,,,0,");
         List<int> Search(string text, int title, int singer, string type)
         {
-            gm.DB(text, title, singer, 0, 0, 0, type);
+            gm.DoSearch(text, title, singer, 0, 0, 0, type);
             return Numbers(gm.Outlists);
         }
 
@@ -201,7 +201,7 @@ public class CatalogueTests
         Assert.Equal(new List<int> { 2 }, Search("world", 1, 0, ".mp3"));
         Assert.Equal(new List<int> { 4 }, Search("z", 0, 0, string.Empty));
         Assert.Equal(5, Search(string.Empty, 0, 0, string.Empty).Count);
-        gm.AB(3).Language = "nonlatin";
+        gm.GetSong(3).Language = "nonlatin";
         Assert.Equal(new List<int> { 3 }, Search("nonlatin", 0, 0, string.Empty));
         Assert.Equal(new List<int> { 5 }, Search("cdg", 0, 0, string.Empty));
         Assert.Equal(new List<int> { 0 }, Search("new", 0, 0, string.Empty));
@@ -221,7 +221,7 @@ public class CatalogueTests
         MusicState gm = Load(folder, Row(3, "Banana", "Cid", "/s/1.mp3"), Row(1, "Cherry", "Abe", "/s/2.mp3"), Row(2, "Apple", "Bo", "/s/3.mp3"));
         List<int> Sort(ListSortDirection direction, string header)
         {
-            gm.AB(direction, new Column { Header = header });
+            gm.SortSongs(direction, new Column { Header = header });
             return Numbers(gm.Outlists);
         }
 
@@ -234,9 +234,9 @@ public class CatalogueTests
         Assert.Equal(new List<int> { 1, 2, 3 }, Sort(ListSortDirection.Ascending, "Author"));
         Assert.Equal(new List<int> { 3, 2, 1 }, Sort(ListSortDirection.Descending, "Author"));
         Assert.Equal(3, Sort(ListSortDirection.Ascending, "Type").Count);
-        gm.HB();
+        gm.ReverseSongs();
         Assert.Equal(new List<int> { 2, 3, 1 }, Sort(ListSortDirection.Ascending, "TITLE"));
-        gm.HB();
+        gm.ReverseSongs();
         Assert.Equal(new List<int> { 1, 3, 2 }, Numbers(gm.Outlists));
     }
 
@@ -245,18 +245,18 @@ public class CatalogueTests
     {
         string folder = NewFolder();
         MusicState gm = Load(folder, Row(1, "One", "A", "/s/1.mp3"), Row(2, "Two", "B", "/s/2.mp3", favorite: 1), Row(3, "Three", "C", "/s/3.mp3"));
-        gm.CB(new List<int> { 3 });
+        gm.AddFavorites(new List<int> { 3 });
         Assert.Equal(new List<int> { 2, 3 }, Numbers(gm.Outlists));
-        gm.EB(1);
-        gm.AB();
+        gm.AddFavorite(1);
+        gm.ShowFavoriteList();
         Assert.Equal(new List<int> { 1, 2, 3 }, Numbers(gm.Outlists));
 
-        gm.GB(1);
-        gm.GB(1);
-        gm.GB(3);
-        gm.FB(1);
+        gm.MarkPlayed(1);
+        gm.MarkPlayed(1);
+        gm.MarkPlayed(3);
+        gm.ShowTopSongs(1);
         Assert.Equal(new List<int> { 1 }, Numbers(gm.Outlists));
-        gm.FB(5);
+        gm.ShowTopSongs(5);
         Assert.Equal(new List<int> { 3, 1 }, Numbers(gm.Outlists));
     }
 
@@ -265,15 +265,15 @@ public class CatalogueTests
     {
         string folder = NewFolder();
         MusicState gm = Load(folder, Row(5, "One", "A", "/s/1.mp3"), Row(9, "Two", "B", "/s/2.mp3"), Row(7, "Three", "C", "/s/3.mp3"));
-        gm.DB(string.Empty, 0, 0, 0, 0, 0, string.Empty);
-        gm.GB();
+        gm.DoSearch(string.Empty, 0, 0, 0, 0, 0, string.Empty);
+        gm.Renumber();
         Assert.Equal(new List<int> { 1, 2, 3 }, Numbers(gm.lists));
 
-        Assert.True(gm.def(2));
-        Assert.True(gm.AB(2).Swapped);
+        Assert.True(gm.ToggleSwapped(2));
+        Assert.True(gm.GetSong(2).Swapped);
         Assert.Contains(",True,", File.ReadAllLines(folder + "expandedList.txt", Encoding.Unicode)[1]);
-        Assert.False(gm.def(2));
-        Assert.False(gm.AB(2).Swapped);
+        Assert.False(gm.ToggleSwapped(2));
+        Assert.False(gm.GetSong(2).Swapped);
     }
 
     [Fact]
@@ -290,16 +290,16 @@ public class CatalogueTests
         gm.bfv = folder + "deleted/";
         Directory.CreateDirectory(gm.bfv);
 
-        gm.DB();
+        gm.ShowDuplicates();
         Assert.Equal(new List<int> { 1 }, Numbers(gm.Outlists));
-        gm.FB();
+        gm.ShowDuplicateTitles();
         Assert.Equal(new List<int> { 1, 2 }, Numbers(gm.Outlists));
-        gm.CB();
+        gm.RemoveDuplicates();
         Assert.Equal(new List<int> { 2, 3, 4 }, Numbers(gm.lists));
-        gm.EB();
+        gm.RemoveDuplicateTitles();
         Assert.Equal(new List<int> { 3, 4 }, Numbers(gm.lists));
-        gm.DB(string.Empty, 0, 0, 0, 0, 0, string.Empty);
-        gm.AB(new List<int> { 4 });
+        gm.DoSearch(string.Empty, 0, 0, 0, 0, 0, string.Empty);
+        gm.RemoveSongs(new List<int> { 4 });
         Assert.Equal(new List<int> { 3 }, Numbers(gm.lists));
         Assert.Equal(new List<int> { 3 }, Numbers(gm.Outlists));
         Assert.Equal(new[] { "a.mp3", "b.mp3", "d.mp3" }, Directory.GetFiles(gm.bfv).Select(Path.GetFileName).OrderBy(name => name));

@@ -21,7 +21,7 @@ public class CatalogueWindowTests
         return new MusicState(folder, string.Empty, string.Empty);
     }
 
-    // a catalogue row (MusicState.JB's 19 fields): number, title, singer, author, online lyric
+    // a catalogue row (MusicState.SaveCatalog's 19 fields): number, title, singer, author, online lyric
     private static string Row(int number, string title, string singer, string author, string lyric = "")
     {
         return number + "," + title + "," + singer + ",," + author + ",Prod,/s/" + number + ".mp3,.mp3,,C,120,zzzz,0,False,0,," + lyric + ",0.5,";
@@ -88,11 +88,11 @@ public class CatalogueWindowTests
     public void KeepsThePlayedSongsNewestFirstForTheHistory()
     {
         MusicState gm = Load(Row(1, "One", "A", "X"), Row(2, "Two", "B", "Y"), Row(3, "Three", "C", "Z"));
-        gm.GB(1);
-        gm.GB(2);
-        gm.GB(1);
+        gm.MarkPlayed(1);
+        gm.MarkPlayed(2);
+        gm.MarkPlayed(1);
         Assert.Equal(new List<int> { 1, 2 }, gm.bff);
-        Assert.Equal((2, 1), (gm.AB(1).bfd, gm.AB(2).bfd));
+        Assert.Equal((2, 1), (gm.GetSong(1).bfd, gm.GetSong(2).bfd));
     }
 
     // PlaybackInfo.MediaType names the kind of the song playing (NL.Type): the window's Next/Previous are off and its
@@ -100,8 +100,8 @@ public class CatalogueWindowTests
     [Fact]
     public void NamesTheKindOfTheSongPlaying()
     {
-        NL song = Load(Row(1, "One", "A", "X")).AB(1);
-        LL info = new LL { Song = () => song };
+        NL song = Load(Row(1, "One", "A", "X")).GetSong(1);
+        PlaybackInfo info = new PlaybackInfo { Song = () => song };
         string Kind(string type)
         {
             song.Type = type;

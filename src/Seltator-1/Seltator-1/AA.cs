@@ -156,7 +156,7 @@ namespace A
         internal bool yg;
         internal bool yh;
         internal NL yi;
-        public LL yj;
+        public PlaybackInfo yj;
         private string yk;
         internal int yl;
         private string ym;
@@ -281,7 +281,7 @@ namespace A
             this.xx = new DispatcherTimer();
             this.xy = new DispatcherTimer();
             this.yb = 1f;
-            this.yj = new LL { Song = () => this.yi };
+            this.yj = new PlaybackInfo { Song = () => this.yi };
             this.yk = string.Empty;
             this.ym = string.Empty;
             this.yo = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos);

@@ -5,11 +5,11 @@ using System.Windows.Threading;
 
 namespace A
 {
-    internal sealed class LL : INotifyPropertyChanged
+    internal sealed class PlaybackInfo : INotifyPropertyChanged
     {
         #region 字段,构造函数
         string playingState;
-        public LL()
+        public PlaybackInfo()
         {
             playingState = string.Empty;
         }

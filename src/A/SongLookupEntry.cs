@@ -4,7 +4,7 @@ using System.Windows.Threading;
 
 namespace A
 {
-    internal sealed class ML
+    internal sealed class SongLookupEntry
     {
         public string AB;
         public string CB;
@@ -12,7 +12,7 @@ namespace A
         public string EB;
         public string FB;
 
-        public ML(string text, string detail, string code, string extra)
+        public SongLookupEntry(string text, string detail, string code, string extra)
         {
             AB = text;
             CB = NL.deb(text);
