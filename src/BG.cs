@@ -337,9 +337,9 @@ namespace A
             {
                 ImageRotateTime_Tick(this, EventArgs.Empty);
             }
-            else if (xz.bfq.Count > 0)
+            else if (xz.BackgroundFiles.Count > 0)
             {
-                BeginOpenFile(xz.bfq[vb.Next(xz.bfq.Count)]);
+                BeginOpenFile(xz.BackgroundFiles[vb.Next(xz.BackgroundFiles.Count)]);
             }
         }
     }

@@ -762,7 +762,7 @@ namespace A
         {
             if (SongLibrary.get_AB() == 0 || nextBackground == null && (Config.ShuffleBG == 0
                 ? !Enumerable.Range(0, SongLibrary.get_AB()).Any(i => (CurrentSong == null || i != CurrentSong.Index) && File.Exists(SongLibrary.SongAt(i).FullPath))
-                : !SongLibrary.bfq.Exists(File.Exists)))
+                : !SongLibrary.BackgroundFiles.Exists(File.Exists)))
             {
                 MessageBox.Show(NoBackgroundMessage);
                 return;
@@ -789,14 +789,14 @@ namespace A
                     }
                     else
                     {
-                        int fileIndex = random.Next(SongLibrary.bfq.Count);
-                        if (!File.Exists(SongLibrary.bfq[fileIndex]))
+                        int fileIndex = random.Next(SongLibrary.BackgroundFiles.Count);
+                        if (!File.Exists(SongLibrary.BackgroundFiles[fileIndex]))
                         {
                             nextBackground = null;
                         }
                         else
                         {
-                            string file = SongLibrary.bfq[fileIndex];
+                            string file = SongLibrary.BackgroundFiles[fileIndex];
                             string extension = file.Substring(file.Length - 3, 3);
                             nextBackground = new SongInfo(fileIndex, file, "", "", "", "", file, extension, "", "", 0, SourcePrimary, 0, false, 0, ")", ")", UnsetVolume, ")");
                         }
@@ -970,12 +970,12 @@ namespace A
         // the video that stands in for a song's own picture: one of the background videos, at random
         private NL GetBackgroundSong(BackGround kind)
         {
-            if (xz.bfq.Count == 0)
+            if (xz.BackgroundFiles.Count == 0)
             {
                 return null;
             }
-            int index = vb.Next(xz.bfq.Count);
-            string file = xz.bfq[index];
+            int index = vb.Next(xz.BackgroundFiles.Count);
+            string file = xz.BackgroundFiles[index];
             return new NL(index, file, string.Empty, string.Empty, string.Empty, string.Empty, file, Path.GetExtension(file), kind.ToString(), string.Empty, 0, SourcePrimary, 0, false, 0, string.Empty, string.Empty, UnsetVolume, string.Empty);
         }
 

@@ -708,12 +708,12 @@ namespace A
         {
             string bph = string.Empty;
 
-            if (xz.bfp.Count > 0)
+            if (xz.BackgroundImages.Count > 0)
             {
-                bph = xz.bfp[aba++];
+                bph = xz.BackgroundImages[aba++];
 
                 BeginOpenFile(bph);
-                if (aba >= xz.bfp.Count)
+                if (aba >= xz.BackgroundImages.Count)
                 {
                     aba = 0;
                 }
@@ -724,13 +724,13 @@ namespace A
         {
             string bph = string.Empty;
 
-            if (xz.bfq.Count > 0)
+            if (xz.BackgroundFiles.Count > 0)
             {
                 int i = 0;
-                if (xz.bfq.Count > 1)
+                if (xz.BackgroundFiles.Count > 1)
                 {
-                    i = vb.Next(xz.bfq.Count);
-                    bph = xz.bfq[i];
+                    i = vb.Next(xz.BackgroundFiles.Count);
+                    bph = xz.BackgroundFiles[i];
                     zb.Source = new Uri(bph);
                     zb.LoadedBehavior = System.Windows.Controls.MediaState.Manual;
                     zb.Play();

@@ -124,7 +124,7 @@ namespace A {
         
         private void QD() {
             if ((ze == true)) {
-                if ((xz.bfq.Count > 1)) {
+                if ((xz.BackgroundFiles.Count > 1)) {
                     LB();
                     return;
                 }

@@ -17,11 +17,11 @@ namespace A
 	{
 		private List<NL> searchMatches;
 		public List<NL> bfn;
-		public List<string> bfo;
-		public List<string> bfp;
-		public List<string> bfq;
-		public string bfr;
-		public string bfs;
+		public List<string> ClapFiles;
+		public List<string> BackgroundImages;
+		public List<string> BackgroundFiles;
+		public string FirstSettingPath;
+		public string SecondSettingPath;
 		private NL[] sortBuffer;
 		private string expandedListPath;
 		public string bfv;
@@ -86,9 +86,9 @@ namespace A
 			A.TNB.AB(this, new ObservableCollection<NL>());
             bfn = new List<NL>();
 			A.SNB.AB(this, new ObservableCollection<NL>());
-			bfo = new List<string>();
-            bfp = new List<string>();
-			bfq = new List<string>();
+			ClapFiles = new List<string>();
+            BackgroundImages = new List<string>();
+			BackgroundFiles = new List<string>();
 			bfv = string.Empty;
 		}
 
@@ -96,16 +96,16 @@ namespace A
 		{
 			bfv = string.Empty;
 			expandedListPath = configFolder + "expandedList.txt";
-			bfr = firstSetting;
-			bfs = secondSetting;
+			FirstSettingPath = firstSetting;
+			SecondSettingPath = secondSetting;
 			searchMatches = new List<NL>();
 			A.UNB.AB(this, new List<NL>());
 			A.TNB.AB(this, new ObservableCollection<NL>());
 			bfn = new List<NL>();
 			A.SNB.AB(this, new ObservableCollection<NL>());
-			bfo = new List<string>();
-            bfp = new List<string>();
-			bfq = new List<string>();
+			ClapFiles = new List<string>();
+            BackgroundImages = new List<string>();
+			BackgroundFiles = new List<string>();
 			LoadCatalog(expandedListPath);
 			LoadQueue(configFolder + "unexpandedList.txt");
 		}
@@ -724,13 +724,13 @@ namespace A
 				{
 					List<FileInfo> list = new List<FileInfo>();
 					list.AddRange(directoryInfo.GetFiles("*.mp3", SearchOption.TopDirectoryOnly));
-					bfo.Clear();
+					ClapFiles.Clear();
 					using (List<FileInfo>.Enumerator enumerator = list.GetEnumerator())
 					{
 						while (enumerator.MoveNext())
 						{
 							FileInfo current = enumerator.Current;
-							bfo.Add(current.FullName);
+							ClapFiles.Add(current.FullName);
 						}
 					}
 					list.Clear();
@@ -751,13 +751,13 @@ namespace A
 					List<FileInfo> list = new List<FileInfo>();
                     list.AddRange(directoryInfo.GetFiles("*.*", SearchOption.TopDirectoryOnly));
 					list = list.FindAll(file => IsImageFile(file));
-					bfp.Clear();
+					BackgroundImages.Clear();
 					using (List<FileInfo>.Enumerator enumerator = list.GetEnumerator())
 					{
 						while (enumerator.MoveNext())
 						{
 							FileInfo current = enumerator.Current;
-							bfp.Add(current.FullName);
+							BackgroundImages.Add(current.FullName);
 						}
 					}
 					list.Clear();
@@ -778,13 +778,13 @@ namespace A
 					List<FileInfo> list = new List<FileInfo>();
 					list.AddRange(directoryInfo.GetFiles("*.*", SearchOption.TopDirectoryOnly));
                     list = list.FindAll(file => IsVideoFile(file));
-					bfq.Clear();
+					BackgroundFiles.Clear();
 					using (List<FileInfo>.Enumerator enumerator = list.GetEnumerator())
 					{
 						while (enumerator.MoveNext())
 						{
 							FileInfo current = enumerator.Current;
-							bfq.Add(current.FullName);
+							BackgroundFiles.Add(current.FullName);
 						}
 					}
 					list.Clear();
@@ -1614,15 +1614,15 @@ namespace A
 			}
 			A.BHB.CB(this).Clear();
 			A.RHB.CB(this).Clear();
-            bfo.Clear();
-			bfp.Clear();
-			bfq.Clear();
+            ClapFiles.Clear();
+			BackgroundImages.Clear();
+			BackgroundFiles.Clear();
 			bfn = null;
 			A.TNB.AB(this, null);
 			A.UNB.AB(this, null);
-			bfo = null;
-			bfp = null;
-			bfq = null;
+			ClapFiles = null;
+			BackgroundImages = null;
+			BackgroundFiles = null;
 		}
 
 		public void SortSongs(ListSortDirection direction, DataGridColumn column)

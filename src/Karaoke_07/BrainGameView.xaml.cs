@@ -38,14 +38,14 @@ namespace A
 			}
 			this.aap = ACC.AB;
 			this.afv.Children.Clear();
-			if (this.xz.bfo.Count == 0)
+			if (this.xz.ClapFiles.Count == 0)
 			{
 				MessageBoxResult messageBoxResult = System.Windows.MessageBox.Show(VO.AB(16175));
 			}
 			else
 			{
-				int value = vb.Next(this.xz.bfo.Count - WO.AB(20800));
-				string songPath = this.xz.bfo[value];
+				int value = vb.Next(this.xz.ClapFiles.Count - WO.AB(20800));
+				string songPath = this.xz.ClapFiles[value];
 				wz.SongPath = songPath;
 				wz.SongType = VO.AB(10100);
 				DHB.AB(wz);
@@ -190,7 +190,7 @@ namespace A
 			{
 				vc = xz.bfn[WO.AB(20956)];
 			}
-			else if (yp.ShuffleBG == 0 ? Enumerable.Range(0, xz.get_AB()).Any(i => (yi == null || i != QGB.AB(yi)) && File.Exists(FHB.AB(xz.SongAt(i)))) : xz.bfq.Exists(File.Exists))
+			else if (yp.ShuffleBG == 0 ? Enumerable.Range(0, xz.get_AB()).Any(i => (yi == null || i != QGB.AB(yi)) && File.Exists(FHB.AB(xz.SongAt(i)))) : xz.BackgroundFiles.Exists(File.Exists))
 			{
 				while (vc == null)
 				{
@@ -212,15 +212,15 @@ namespace A
 					}
 					else
 					{
-						int num2 = vb.Next(xz.bfq.Count - WO.AB(20968));
-						if (!File.Exists(xz.bfq[num2]))
+						int num2 = vb.Next(xz.BackgroundFiles.Count - WO.AB(20968));
+						if (!File.Exists(xz.BackgroundFiles[num2]))
 						{
 							vc = VBC.AB;
 						}
 						else
 						{
-							string text = xz.bfq[num2].Substring(xz.bfq[num2].Length - WO.AB(20972), WO.AB(20976));
-							vc = new NL(num2, xz.bfq[num2], string.Empty, string.Empty, string.Empty, string.Empty, xz.bfq[num2], text, string.Empty, string.Empty, WO.AB(20980), VO.AB(15573), WO.AB(20984), WO.AB(20988) != 0, WO.AB(20992), VO.AB(12973), VO.AB(12973), WO.dan(20996), VO.AB(12973));
+							string text = xz.BackgroundFiles[num2].Substring(xz.BackgroundFiles[num2].Length - WO.AB(20972), WO.AB(20976));
+							vc = new NL(num2, xz.BackgroundFiles[num2], string.Empty, string.Empty, string.Empty, string.Empty, xz.BackgroundFiles[num2], text, string.Empty, string.Empty, WO.AB(20980), VO.AB(15573), WO.AB(20984), WO.AB(20988) != 0, WO.AB(20992), VO.AB(12973), VO.AB(12973), WO.dan(20996), VO.AB(12973));
 						}
 					}
 				}

@@ -638,10 +638,10 @@ namespace A
                     else if (this.bpg.yz == null)
                     {
                         this.bpg.yz = new VisualBrush();
-                        if (this.bpg.xz.bfq.Count > 0)
+                        if (this.bpg.xz.BackgroundFiles.Count > 0)
                         {
-                            int index = this.bpg.vb.Next(this.bpg.xz.bfq.Count);
-                            this.bph = this.bpg.xz.bfq[index];
+                            int index = this.bpg.vb.Next(this.bpg.xz.BackgroundFiles.Count);
+                            this.bph = this.bpg.xz.BackgroundFiles[index];
                         }
                         this.bpg.zb.Source = new Uri(this.bph);
                         this.bpg.zb.LoadedBehavior = MediaState.Manual;
@@ -652,7 +652,7 @@ namespace A
                     }
                     else
                     {
-                        if (this.bpg.xz.bfq.Count > 1)
+                        if (this.bpg.xz.BackgroundFiles.Count > 1)
                         {
                             this.bpg.LB();
                             return;
