@@ -320,12 +320,12 @@ namespace A
         internal void VideoLocation(object sender, RoutedEventArgs e) { LocationSetting_Click(sender, e); }
         internal void AddCurrentToFavorites() { xz.AddFavorite(yi.SongNum); }
 
-        // the song played before this one (MusicState.bff: the songs played, the last one first)
+        // the song played before this one (MusicState.PlayedSongs: the songs played, the last one first)
         internal void PreviousSong()
         {
-            if (xz.bff.Count > 1)
+            if (xz.PlayedSongs.Count > 1)
             {
-                yi = xz.GetSong(xz.bff[1]);
+                yi = xz.GetSong(xz.PlayedSongs[1]);
                 PlaySong(yi);
             }
         }

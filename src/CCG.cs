@@ -566,11 +566,11 @@ namespace A
             if (yj.Source.ToString() == edc.Xe)
             {
                 zk = SGB.AB(wz);
-                wz.IsSwap = xz.ToggleSwapped(xz.bff[0]);
+                wz.IsSwap = xz.ToggleSwapped(xz.PlayedSongs[0]);
                 if (wz.IsSwap == true)
                 {
                     afl.FontSize = yp.DisplayFontSize;
-                    afl.Text = edc.bbw + xz.bff[0];
+                    afl.Text = edc.bbw + xz.PlayedSongs[0];
                     afl.Visibility = Visibility.Visible;
                     afi.UpdateLayout();
                     xs.Interval = TimeSpan.FromSeconds(1.5);
@@ -579,7 +579,7 @@ namespace A
                 else
                 {
                     afl.FontSize = yp.DisplayFontSize;
-                    afl.Text = edc.bbx + xz.bff[0];
+                    afl.Text = edc.bbx + xz.PlayedSongs[0];
                     afl.Visibility = Visibility.Visible;
                     afi.UpdateLayout();
                     xs.Interval = TimeSpan.FromSeconds(1.5);

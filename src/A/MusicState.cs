@@ -26,7 +26,7 @@ namespace A
 		private string expandedListPath;
 		public string bfv;
 		public List<NL> songList;
-		public List<int> bff = new List<int>();
+		public List<int> PlayedSongs = new List<int>();
 		private ObservableCollection<NL> outList;
 		private ObservableCollection<NL> reservedOutList;
 		private object syncRoot = new object();
@@ -1321,15 +1321,15 @@ namespace A
 		{
 			int index = this.IndexOfSong(id);
 			A.RHB.CB(this)[index].bfd++;
-			bff.Remove(id);
-			bff.Insert(0, id);
+			PlayedSongs.Remove(id);
+			PlayedSongs.Insert(0, id);
 		}
 
-		// the songs played, the last one first (bff[0] is the song now playing)
+		// the songs played, the last one first (PlayedSongs[0] is the song now playing)
 		public void ShowHistory()
 		{
 			outList.Clear();
-			foreach (int id in bff)
+			foreach (int id in PlayedSongs)
 			{
 				NL song = this.GetSong(id);
 				if (song != null)

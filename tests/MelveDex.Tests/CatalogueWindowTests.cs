@@ -82,8 +82,8 @@ public class CatalogueWindowTests
         Assert.Equal(new List<int> { 1, 2, 3 }, Sort(headers[3]));
     }
 
-    // GB(int) is the player's "song started": it counts the play and puts the song first in bff, the songs played
-    // (the vocal-track swap acts on bff[0], the catalogue's Previous plays bff[1]).
+    // MarkPlayed(int) is the player's "song started": it counts the play and puts the song first in PlayedSongs, the songs played
+    // (the vocal-track swap acts on PlayedSongs[0], the catalogue's Previous plays PlayedSongs[1]).
     [Fact]
     public void KeepsThePlayedSongsNewestFirstForTheHistory()
     {
@@ -91,7 +91,7 @@ public class CatalogueWindowTests
         gm.MarkPlayed(1);
         gm.MarkPlayed(2);
         gm.MarkPlayed(1);
-        Assert.Equal(new List<int> { 1, 2 }, gm.bff);
+        Assert.Equal(new List<int> { 1, 2 }, gm.PlayedSongs);
         Assert.Equal((2, 1), (gm.GetSong(1).bfd, gm.GetSong(2).bfd));
     }
 
