@@ -299,9 +299,9 @@ namespace A
             {
                 MyMusic.ToList().ForEach(FB);
             }
-            if (SongLibrary.AB(CurrentSong.Index) != null)
+            if (SongLibrary.GetSong(CurrentSong.Index) != null)
             {
-                SongLibrary.GB(CurrentSong.Index);
+                SongLibrary.MarkPlayed(CurrentSong.Index);
             }
             if (iRet == 0)
             {
@@ -355,7 +355,7 @@ namespace A
             if (CurrentSong != null && !IsSong4Skip)
             {
                 CurrentSong.MaxVolume = EvrPlayer.SongMaxVolume;
-                SongLibrary.AB(CurrentSong.Index, EvrPlayer.SongMaxVolume);
+                SongLibrary.SaveVolume(CurrentSong.Index, EvrPlayer.SongMaxVolume);
             }
             if (MyMusic != null)
             {
@@ -378,7 +378,7 @@ namespace A
             this.Dispatcher.BeginInvoke(new Action(SelectSongFolder));
         }
 
-        // duplicates found in the added folder are moved here (GM.bfv)
+        // duplicates found in the added folder are moved here (MusicState.bfv)
         private const string DeleteFolderName = "\\Deleted\\";
 
         public void SelectSongFolder()
@@ -389,7 +389,7 @@ namespace A
             if (folder != string.Empty)
             {
                 yp.DeleteFolder = folder + DeleteFolderName;
-                xz.CB(folder, yo, yp.ScanPattern);
+                xz.ScanFolder(folder, yo, yp.ScanPattern);
                 xz.bfv = yp.DeleteFolder;
                 SearchMiniList(string.Empty);
             }
@@ -761,8 +761,8 @@ namespace A
         public void PlayRandomBackground()
         {
             if (SongLibrary.get_AB() == 0 || nextBackground == null && (Config.ShuffleBG == 0
-                ? !Enumerable.Range(0, SongLibrary.get_AB()).Any(i => (CurrentSong == null || i != CurrentSong.Index) && File.Exists(SongLibrary.deg(i).FullPath))
-                : !SongLibrary.bfq.Exists(File.Exists)))
+                ? !Enumerable.Range(0, SongLibrary.get_AB()).Any(i => (CurrentSong == null || i != CurrentSong.Index) && File.Exists(SongLibrary.SongAt(i).FullPath))
+                : !SongLibrary.BackgroundFiles.Exists(File.Exists)))
             {
                 MessageBox.Show(NoBackgroundMessage);
                 return;
@@ -781,7 +781,7 @@ namespace A
                                 index = random.Next(SongLibrary.get_AB());
                             }
                         }
-                        nextBackground = SongLibrary.deg(index);
+                        nextBackground = SongLibrary.SongAt(index);
                         if (!File.Exists(nextBackground.FullPath))
                         {
                             nextBackground = null;
@@ -789,14 +789,14 @@ namespace A
                     }
                     else
                     {
-                        int fileIndex = random.Next(SongLibrary.bfq.Count);
-                        if (!File.Exists(SongLibrary.bfq[fileIndex]))
+                        int fileIndex = random.Next(SongLibrary.BackgroundFiles.Count);
+                        if (!File.Exists(SongLibrary.BackgroundFiles[fileIndex]))
                         {
                             nextBackground = null;
                         }
                         else
                         {
-                            string file = SongLibrary.bfq[fileIndex];
+                            string file = SongLibrary.BackgroundFiles[fileIndex];
                             string extension = file.Substring(file.Length - 3, 3);
                             nextBackground = new SongInfo(fileIndex, file, "", "", "", "", file, extension, "", "", 0, SourcePrimary, 0, false, 0, ")", ")", UnsetVolume, ")");
                         }
@@ -825,10 +825,10 @@ namespace A
         internal void HC() { PlayRandomBackground(); }
         private VIPplayer EvrPlayer { get { return wz; } }
         private MelveDex.Config Config { get { return yp; } }
-        private GM SongLibrary { get { return xz; } }
+        private MusicState SongLibrary { get { return xz; } }
         internal NL CurrentSong { get { return yi; } set { yi = value; } }
         private TextBlock lblMessage { get { return afl; } }
-        private LL lblStatus { get { return yj; } }
+        private PlaybackInfo lblStatus { get { return yj; } }
         private DispatcherTimer MessageTimer { get { return xs; } }
         private DispatcherTimer ProgressTimer { get { return xv; } }
         private List<CN> MyMusic { get { return vo; } }
@@ -970,12 +970,12 @@ namespace A
         // the video that stands in for a song's own picture: one of the background videos, at random
         private NL GetBackgroundSong(BackGround kind)
         {
-            if (xz.bfq.Count == 0)
+            if (xz.BackgroundFiles.Count == 0)
             {
                 return null;
             }
-            int index = vb.Next(xz.bfq.Count);
-            string file = xz.bfq[index];
+            int index = vb.Next(xz.BackgroundFiles.Count);
+            string file = xz.BackgroundFiles[index];
             return new NL(index, file, string.Empty, string.Empty, string.Empty, string.Empty, file, Path.GetExtension(file), kind.ToString(), string.Empty, 0, SourcePrimary, 0, false, 0, string.Empty, string.Empty, UnsetVolume, string.Empty);
         }
 

@@ -566,11 +566,11 @@ namespace A
             if (yj.Source.ToString() == edc.Xe)
             {
                 zk = SGB.AB(wz);
-                wz.IsSwap = xz.def(xz.bff[0]);
+                wz.IsSwap = xz.ToggleSwapped(xz.PlayedSongs[0]);
                 if (wz.IsSwap == true)
                 {
                     afl.FontSize = yp.DisplayFontSize;
-                    afl.Text = edc.bbw + xz.bff[0];
+                    afl.Text = edc.bbw + xz.PlayedSongs[0];
                     afl.Visibility = Visibility.Visible;
                     afi.UpdateLayout();
                     xs.Interval = TimeSpan.FromSeconds(1.5);
@@ -579,7 +579,7 @@ namespace A
                 else
                 {
                     afl.FontSize = yp.DisplayFontSize;
-                    afl.Text = edc.bbx + xz.bff[0];
+                    afl.Text = edc.bbx + xz.PlayedSongs[0];
                     afl.Visibility = Visibility.Visible;
                     afi.UpdateLayout();
                     xs.Interval = TimeSpan.FromSeconds(1.5);
@@ -708,12 +708,12 @@ namespace A
         {
             string bph = string.Empty;
 
-            if (xz.bfp.Count > 0)
+            if (xz.BackgroundImages.Count > 0)
             {
-                bph = xz.bfp[aba++];
+                bph = xz.BackgroundImages[aba++];
 
                 BeginOpenFile(bph);
-                if (aba >= xz.bfp.Count)
+                if (aba >= xz.BackgroundImages.Count)
                 {
                     aba = 0;
                 }
@@ -724,13 +724,13 @@ namespace A
         {
             string bph = string.Empty;
 
-            if (xz.bfq.Count > 0)
+            if (xz.BackgroundFiles.Count > 0)
             {
                 int i = 0;
-                if (xz.bfq.Count > 1)
+                if (xz.BackgroundFiles.Count > 1)
                 {
-                    i = vb.Next(xz.bfq.Count);
-                    bph = xz.bfq[i];
+                    i = vb.Next(xz.BackgroundFiles.Count);
+                    bph = xz.BackgroundFiles[i];
                     zb.Source = new Uri(bph);
                     zb.LoadedBehavior = System.Windows.Controls.MediaState.Manual;
                     zb.Play();

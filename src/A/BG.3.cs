@@ -124,7 +124,7 @@ namespace A {
         
         private void QD() {
             if ((ze == true)) {
-                if ((xz.bfq.Count > 1)) {
+                if ((xz.BackgroundFiles.Count > 1)) {
                     LB();
                     return;
                 }
@@ -245,9 +245,9 @@ namespace A {
             OGB.AB(yp, yo);
             abd.Save(yo);
             ui = false;
-            xz.HB(yo);
+            xz.SaveQueue(yo);
             Thread.Sleep(3000);
-            xz.JB();
+            xz.SaveCatalog();
             Thread.Sleep(1000);
             vl = null;
             GJB.AB(xz);

@@ -20,17 +20,17 @@ public class CatalogueTests
         return folder;
     }
 
-    // One catalogue row of 19 fields, in the order GM.JB writes them.
+    // One catalogue row of 19 fields, in the order MusicState.SaveCatalog writes them.
     private static string Row(int number, string title, string singer, string path, int favorite = 0, int plays = 0, string requester = "")
     {
         return number + "," + title + "," + singer + ",,Author " + number + ",Producer,"
             + path + ",.mp3,,C,120,zzzz," + favorite + ",False," + plays + ",,," + "0.5," + requester;
     }
 
-    private static GM Load(string folder, params string[] rows)
+    private static MusicState Load(string folder, params string[] rows)
     {
         File.WriteAllText(folder + "expandedList.txt", string.Concat(rows.Select(row => row + Environment.NewLine)), Encoding.Unicode);
-        return new GM(folder, folder + "first.txt", folder + "second.txt");
+        return new MusicState(folder, folder + "first.txt", folder + "second.txt");
     }
 
     private static List<int> Numbers(IEnumerable<NL> songs)
@@ -43,17 +43,17 @@ public class CatalogueTests
     {
         string folder = NewFolder();
         File.WriteAllText(folder + "unexpandedList.txt", Row(2, "Queued", "Someone", "/s/q.mp3", requester: "Anna") + "\r\n", Encoding.Unicode);
-        GM gm = Load(folder, Row(1, "Hello World", "Ann & Bob", "/s/h.mp3", favorite: 1, plays: 3),
+        MusicState gm = Load(folder, Row(1, "Hello World", "Ann & Bob", "/s/h.mp3", favorite: 1, plays: 3),
             "7,Old Song,Old Singer,Old Author,Old Producer,/s/o.cdg,.cdg,CDG,zzzz,1,4,,,0.25");
 
         Assert.Equal(2, gm.get_AB());
-        NL song = gm.deg(0);
+        NL song = gm.SongAt(0);
         Assert.Equal(("Hello World", "Ann & Bob", "/s/h.mp3", 120, 1, 3, 0.5f), (song.SongTitle, song.Singer, song.SongPath, song.BPM, song.Favorite, song.bfd, song.PeakVolume));
         Assert.Equal("hw", song.beu);
-        NL legacy = gm.AB(7);
+        NL legacy = gm.GetSong(7);
         Assert.Equal(("Old Song", "Old Author", ".cdg", -1, 1, false, 4), (legacy.SongTitle, legacy.Author, legacy.Type, legacy.BPM, legacy.Favorite, legacy.Swapped, legacy.bfd));
-        Assert.Equal("Anna", gm.AB(2, "Anna").Requester);
-        gm.IB();
+        Assert.Equal("Anna", gm.GetQueuedSong(2, "Anna").Requester);
+        gm.ShowReservedList();
         Assert.Equal(new List<int> { 2 }, Numbers(gm.ReservedOutlists));
     }
 
@@ -61,17 +61,17 @@ public class CatalogueTests
     public void SavesCatalogueWithBackupAndQueueAndLoadsThemBackUnchanged()
     {
         string folder = NewFolder();
-        GM gm = Load(folder, Row(1, "Hello World", "Ann & Bob", "/s/h.mp3", favorite: 1, plays: 3), Row(2, "Second", "Sam", "/s/2.mp3"));
+        MusicState gm = Load(folder, Row(1, "Hello World", "Ann & Bob", "/s/h.mp3", favorite: 1, plays: 3), Row(2, "Second", "Sam", "/s/2.mp3"));
         string original = File.ReadAllText(folder + "expandedList.txt", Encoding.Unicode);
-        gm.deg(1).Requester = "Anna";
-        gm.bfn.Add(gm.deg(1));
-        gm.JB();
-        gm.HB(folder);
+        gm.SongAt(1).Requester = "Anna";
+        gm.bfn.Add(gm.SongAt(1));
+        gm.SaveCatalog();
+        gm.SaveQueue(folder);
         string saved = File.ReadAllText(folder + "expandedList.txt", Encoding.Unicode);
         Assert.Equal(original, File.ReadAllText(folder + "expandedList.txt_backup.txt", Encoding.Unicode));
 
-        GM again = new GM(folder, string.Empty, string.Empty);
-        again.JB();
+        MusicState again = new MusicState(folder, string.Empty, string.Empty);
+        again.SaveCatalog();
         Assert.Equal(saved, File.ReadAllText(folder + "expandedList.txt", Encoding.Unicode));
         Assert.Equal(original, saved);
         Assert.Equal((2, "Second", "Anna"), (again.bfn[0].SongNum, again.bfn[0].SongTitle, again.bfn[0].Requester));
@@ -86,13 +86,13 @@ public class CatalogueTests
         try
         {
             string folder = NewFolder();
-            GM gm = Load(folder, Row(1, "Hello World", "Ann", "/s/h.mp3"), "7,Old Song,Old Singer,Old Author,Old Producer,/s/o.cdg,.cdg,CDG,zzzz,1,4,,,0.25");
-            gm.deg(0).SongTitle = "Hello, World";
-            gm.bfn.Add(gm.deg(0));
-            gm.JB();
-            gm.HB(folder);
-            GM again = new GM(folder, string.Empty, string.Empty);
-            Assert.Equal(("Hello, World", 0.5f, 0.25f), (again.AB(1).SongTitle, again.AB(1).PeakVolume, again.AB(7).PeakVolume));
+            MusicState gm = Load(folder, Row(1, "Hello World", "Ann", "/s/h.mp3"), "7,Old Song,Old Singer,Old Author,Old Producer,/s/o.cdg,.cdg,CDG,zzzz,1,4,,,0.25");
+            gm.SongAt(0).SongTitle = "Hello, World";
+            gm.bfn.Add(gm.SongAt(0));
+            gm.SaveCatalog();
+            gm.SaveQueue(folder);
+            MusicState again = new MusicState(folder, string.Empty, string.Empty);
+            Assert.Equal(("Hello, World", 0.5f, 0.25f), (again.GetSong(1).SongTitle, again.GetSong(1).PeakVolume, again.GetSong(7).PeakVolume));
             Assert.Equal(("Hello, World", 0.5f), (again.bfn[0].SongTitle, again.bfn[0].PeakVolume));
         }
         finally
@@ -128,11 +128,11 @@ public class CatalogueTests
         {
             File.WriteAllText(folder + name, "x");
         }
-        GM gm = Load(folder, Row(5, "Existing", "Eve", "/s/e.mp3"));
-        gm.CB(folder + "songs", folder, 0);
+        MusicState gm = Load(folder, Row(5, "Existing", "Eve", "/s/e.mp3"));
+        gm.ScanFolder(folder + "songs", folder, 0);
         Assert.Equal(new List<int> { 5, 6, 7, 8 }, Numbers(gm.lists));
         Assert.Equal(new[] { "Apple Tune", "Mid Day", "Zebra Song" }, gm.lists.Skip(1).Select(song => song.SongTitle));
-        Assert.Equal(("Amy", ".mp3"), (gm.deg(1).Singer, gm.deg(1).Type));
+        Assert.Equal(("Amy", ".mp3"), (gm.SongAt(1).Singer, gm.SongAt(1).Type));
         Assert.Equal(4, File.ReadAllLines(folder + "expandedList.txt", Encoding.Unicode).Length);
 
         string video = folder + "clip.wmv";
@@ -147,10 +147,10 @@ public class CatalogueTests
             file.Tag.Genres = new[] { "Pop" };
             file.Save();
         }
-        gm.AB(new List<string> { "C:\\songs\\Blue Sky-Bea-04.mp3", video }, 2);
+        gm.AddFiles(new List<string> { "C:\\songs\\Blue Sky-Bea-04.mp3", video }, 2);
         Assert.Equal(new List<int> { 5, 6, 7, 8, 9, 10 }, Numbers(gm.lists));
-        Assert.Equal(("Blue Sky", "Bea", ".mp3"), (gm.deg(4).SongTitle, gm.deg(4).Singer, gm.deg(4).Type));
-        Assert.Equal(("Video Song", "Vic", "Val", "Pop"), (gm.deg(5).SongTitle, gm.deg(5).Singer, gm.deg(5).Author, gm.deg(5).Classified));
+        Assert.Equal(("Blue Sky", "Bea", ".mp3"), (gm.SongAt(4).SongTitle, gm.SongAt(4).Singer, gm.SongAt(4).Type));
+        Assert.Equal(("Video Song", "Vic", "Val", "Pop"), (gm.SongAt(5).SongTitle, gm.SongAt(5).Singer, gm.SongAt(5).Author, gm.SongAt(5).Classified));
     }
 
     // Naming mode 1 titles a scanned file by its name without the extension; the tempo in an added file's last part is read without the extension.
@@ -160,10 +160,10 @@ public class CatalogueTests
         string folder = NewFolder();
         Directory.CreateDirectory(folder + "songs");
         File.WriteAllText(folder + "songs/Mr. Song Title.mp3", "x");
-        GM gm = Load(folder);
-        gm.CB(folder + "songs", folder, 1);
-        gm.AB(new List<string> { "C:\\songs\\Blue Sky-Bea-Ann-120.mp3" }, 3);
-        gm.AB(new List<string> { "C:\\songs\\Rain-Dee-Eve-C-96.mp3" }, 1);
+        MusicState gm = Load(folder);
+        gm.ScanFolder(folder + "songs", folder, 1);
+        gm.AddFiles(new List<string> { "C:\\songs\\Blue Sky-Bea-Ann-120.mp3" }, 3);
+        gm.AddFiles(new List<string> { "C:\\songs\\Rain-Dee-Eve-C-96.mp3" }, 1);
         Assert.Equal(new[] { ("Mr. Song Title", 0), ("Blue Sky", 120), ("Rain", 96) }, gm.lists.Select(song => (song.SongTitle, song.BPM)));
     }
 
@@ -177,8 +177,8 @@ public class CatalogueTests
             File.WriteAllText(folder + "songs/" + name, "x");
         }
         File.WriteAllText(folder + "songs/Empty Song-Nobody-04.mp3", string.Empty);
-        GM gm = Load(folder);
-        gm.CB(folder + "songs", folder, 0);
+        MusicState gm = Load(folder);
+        gm.ScanFolder(folder + "songs", folder, 0);
         Assert.Equal(new[] { "Alpha Song", "Mid Song", "Zed Song" }, gm.lists.Select(song => song.SongTitle));
     }
 
@@ -186,12 +186,12 @@ public class CatalogueTests
     public void SearchesByInitialsFieldsAndSpecialTokens()
     {
         string folder = NewFolder();
-        GM gm = Load(folder, Row(2, "Hello World", "Ann", "/s/1.mp3"), Row(3, "Hello Again 2", "Bob", "/s/2.mp3"),
+        MusicState gm = Load(folder, Row(2, "Hello World", "Ann", "/s/1.mp3"), Row(3, "Hello Again 2", "Bob", "/s/2.mp3"),
             Row(4, "Zoo", "Hello Kitty", "/s/3.mp3"), "0,Fresh,Fay,,,,/s/4.kar,#kar,,,0,*,0,False,0,,,0,",
             "5,Disc,Dee,,,,/s/5.cdg,.cdg,,,0,cdg,0,False,0,,,0,");
         List<int> Search(string text, int title, int singer, string type)
         {
-            gm.DB(text, title, singer, 0, 0, 0, type);
+            gm.DoSearch(text, title, singer, 0, 0, 0, type);
             return Numbers(gm.Outlists);
         }
 
@@ -201,7 +201,7 @@ public class CatalogueTests
         Assert.Equal(new List<int> { 2 }, Search("world", 1, 0, ".mp3"));
         Assert.Equal(new List<int> { 4 }, Search("z", 0, 0, string.Empty));
         Assert.Equal(5, Search(string.Empty, 0, 0, string.Empty).Count);
-        gm.AB(3).Language = "nonlatin";
+        gm.GetSong(3).Language = "nonlatin";
         Assert.Equal(new List<int> { 3 }, Search("nonlatin", 0, 0, string.Empty));
         Assert.Equal(new List<int> { 5 }, Search("cdg", 0, 0, string.Empty));
         Assert.Equal(new List<int> { 0 }, Search("new", 0, 0, string.Empty));
@@ -218,10 +218,10 @@ public class CatalogueTests
     public void SortsTheShownListByColumnAndReversesIt()
     {
         string folder = NewFolder();
-        GM gm = Load(folder, Row(3, "Banana", "Cid", "/s/1.mp3"), Row(1, "Cherry", "Abe", "/s/2.mp3"), Row(2, "Apple", "Bo", "/s/3.mp3"));
+        MusicState gm = Load(folder, Row(3, "Banana", "Cid", "/s/1.mp3"), Row(1, "Cherry", "Abe", "/s/2.mp3"), Row(2, "Apple", "Bo", "/s/3.mp3"));
         List<int> Sort(ListSortDirection direction, string header)
         {
-            gm.AB(direction, new Column { Header = header });
+            gm.SortSongs(direction, new Column { Header = header });
             return Numbers(gm.Outlists);
         }
 
@@ -234,9 +234,9 @@ public class CatalogueTests
         Assert.Equal(new List<int> { 1, 2, 3 }, Sort(ListSortDirection.Ascending, "Author"));
         Assert.Equal(new List<int> { 3, 2, 1 }, Sort(ListSortDirection.Descending, "Author"));
         Assert.Equal(3, Sort(ListSortDirection.Ascending, "Type").Count);
-        gm.HB();
+        gm.ReverseSongs();
         Assert.Equal(new List<int> { 2, 3, 1 }, Sort(ListSortDirection.Ascending, "TITLE"));
-        gm.HB();
+        gm.ReverseSongs();
         Assert.Equal(new List<int> { 1, 3, 2 }, Numbers(gm.Outlists));
     }
 
@@ -244,19 +244,19 @@ public class CatalogueTests
     public void MarksAndShowsFavouritesCountsPlaysAndShowsTheTopSongs()
     {
         string folder = NewFolder();
-        GM gm = Load(folder, Row(1, "One", "A", "/s/1.mp3"), Row(2, "Two", "B", "/s/2.mp3", favorite: 1), Row(3, "Three", "C", "/s/3.mp3"));
-        gm.CB(new List<int> { 3 });
+        MusicState gm = Load(folder, Row(1, "One", "A", "/s/1.mp3"), Row(2, "Two", "B", "/s/2.mp3", favorite: 1), Row(3, "Three", "C", "/s/3.mp3"));
+        gm.AddFavorites(new List<int> { 3 });
         Assert.Equal(new List<int> { 2, 3 }, Numbers(gm.Outlists));
-        gm.EB(1);
-        gm.AB();
+        gm.AddFavorite(1);
+        gm.ShowFavoriteList();
         Assert.Equal(new List<int> { 1, 2, 3 }, Numbers(gm.Outlists));
 
-        gm.GB(1);
-        gm.GB(1);
-        gm.GB(3);
-        gm.FB(1);
+        gm.MarkPlayed(1);
+        gm.MarkPlayed(1);
+        gm.MarkPlayed(3);
+        gm.ShowTopSongs(1);
         Assert.Equal(new List<int> { 1 }, Numbers(gm.Outlists));
-        gm.FB(5);
+        gm.ShowTopSongs(5);
         Assert.Equal(new List<int> { 3, 1 }, Numbers(gm.Outlists));
     }
 
@@ -264,16 +264,16 @@ public class CatalogueTests
     public void RenumbersFromTheShownListAndTogglesSwappedWithASave()
     {
         string folder = NewFolder();
-        GM gm = Load(folder, Row(5, "One", "A", "/s/1.mp3"), Row(9, "Two", "B", "/s/2.mp3"), Row(7, "Three", "C", "/s/3.mp3"));
-        gm.DB(string.Empty, 0, 0, 0, 0, 0, string.Empty);
-        gm.GB();
+        MusicState gm = Load(folder, Row(5, "One", "A", "/s/1.mp3"), Row(9, "Two", "B", "/s/2.mp3"), Row(7, "Three", "C", "/s/3.mp3"));
+        gm.DoSearch(string.Empty, 0, 0, 0, 0, 0, string.Empty);
+        gm.Renumber();
         Assert.Equal(new List<int> { 1, 2, 3 }, Numbers(gm.lists));
 
-        Assert.True(gm.def(2));
-        Assert.True(gm.AB(2).Swapped);
+        Assert.True(gm.ToggleSwapped(2));
+        Assert.True(gm.GetSong(2).Swapped);
         Assert.Contains(",True,", File.ReadAllLines(folder + "expandedList.txt", Encoding.Unicode)[1]);
-        Assert.False(gm.def(2));
-        Assert.False(gm.AB(2).Swapped);
+        Assert.False(gm.ToggleSwapped(2));
+        Assert.False(gm.GetSong(2).Swapped);
     }
 
     [Fact]
@@ -285,21 +285,21 @@ public class CatalogueTests
         {
             File.WriteAllText(folder + name, name);
         }
-        GM gm = Load(folder, Row(1, "Same Song", "Ann", folder + "a.mp3"), Row(2, "same  song", "ann", folder + "b.mp3"),
+        MusicState gm = Load(folder, Row(1, "Same Song", "Ann", folder + "a.mp3"), Row(2, "same  song", "ann", folder + "b.mp3"),
             Row(3, "Same Song", "Bob", folder + "c.mp3"), Row(4, "Other", "Bob", folder + "d.mp3"));
         gm.bfv = folder + "deleted/";
         Directory.CreateDirectory(gm.bfv);
 
-        gm.DB();
+        gm.ShowDuplicates();
         Assert.Equal(new List<int> { 1 }, Numbers(gm.Outlists));
-        gm.FB();
+        gm.ShowDuplicateTitles();
         Assert.Equal(new List<int> { 1, 2 }, Numbers(gm.Outlists));
-        gm.CB();
+        gm.RemoveDuplicates();
         Assert.Equal(new List<int> { 2, 3, 4 }, Numbers(gm.lists));
-        gm.EB();
+        gm.RemoveDuplicateTitles();
         Assert.Equal(new List<int> { 3, 4 }, Numbers(gm.lists));
-        gm.DB(string.Empty, 0, 0, 0, 0, 0, string.Empty);
-        gm.AB(new List<int> { 4 });
+        gm.DoSearch(string.Empty, 0, 0, 0, 0, 0, string.Empty);
+        gm.RemoveSongs(new List<int> { 4 });
         Assert.Equal(new List<int> { 3 }, Numbers(gm.lists));
         Assert.Equal(new List<int> { 3 }, Numbers(gm.Outlists));
         Assert.Equal(new[] { "a.mp3", "b.mp3", "d.mp3" }, Directory.GetFiles(gm.bfv).Select(Path.GetFileName).OrderBy(name => name));
@@ -312,6 +312,6 @@ public class CatalogueTests
         Assert.Equal("demdongayuuaeio", NL.deb("Đêm Đông Ạ ỹ Ưu ÀÉÍÕ"));
         NL song = new NL(1, "Đêm Đông Ở Ấp", "Ca Sĩ", string.Empty, string.Empty, string.Empty, "/s/1.mp3", ".mp3", string.Empty, string.Empty, 0, "nonlatin", 0, false, 0, string.Empty, string.Empty, 0f, string.Empty);
         Assert.Equal(("ddoa", "demdongoap", "casi"), (song.beu, song.bex, song.bez));
-        Assert.True(GM.ded("Ở đây") && !GM.ded("Plain title"));
+        Assert.True(MusicState.ded("Ở đây") && !MusicState.ded("Plain title"));
     }
 }

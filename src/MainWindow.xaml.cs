@@ -25,7 +25,7 @@ using System.Windows.Threading;
 using System.Windows.Xps;
 using PlayerWindow = A.BG;
 using ColorHelper = A.FontSettings;
-using MusicState = A.GM;
+using MusicState = A.MusicState;
 using NotifySong = A.NL;
 using OutlinedText = A.OutlinedText;
 using PaginatorWrapper = Seltator.Printer;
@@ -745,7 +745,7 @@ namespace MelveDex
             {
                 base.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(delegate
                 {
-                    this.mainWindow.MusicState.CB(selectedPath, this.mainWindow.yo, this.mainWindow.Settings.ScanPattern);
+                    this.mainWindow.MusicState.ScanFolder(selectedPath, this.mainWindow.yo, this.mainWindow.Settings.ScanPattern);
                     this.Search("", false, false, false, false, false, string.Empty);
                 }));
             }
