@@ -1,7 +1,7 @@
 namespace A;
 using System.Collections.Generic;
 
-// The lost string table of the obfuscated build: VO.AB(id) returns the string stored under id.
+// The string table: VO.AB(id) returns the string stored under id.
 internal sealed class VO
 {
     private static readonly Dictionary<int, string> table = new Dictionary<int, string>
@@ -188,7 +188,7 @@ internal sealed class VO
         [20888] = "Login: ",  // EE/HE: reading the member's login failed
         [20903] = "SELECT * FROM songlist WHERE emailaddress =@email and passwords=@password",  // EE: the member's own song list
         [21140] = "Karaoke vendor online song list, downloaded for the VIP member",  // HE: producer of the online songs
-        [21437] = "http://localhost/MelveDex/karaoke/first/songs/wma/",  // abe: song server (first); never read in the first commit, this machine
+        [21437] = "http://localhost/MelveDex/karaoke/first/songs/wma/",  // abe: song server (first), this machine
         [21540] = "http://localhost/MelveDex/karaoke/second/songs/wma/",  // abf: song server (second), this machine
         [21643] = "http://localhost/MelveDex/karaoke/vip/wmv/",  // abg: VIP song server, this machine
         [21728] = "http://localhost/MelveDex/vip2/",  // abh: VIP backup server, this machine
@@ -653,7 +653,7 @@ internal sealed class VO
         [10087] = "online",  // song type of the online lists with AO lyrics: streamed from the song servers
         [10100] = ".mp3",  // song type with AO lyrics: MP3 + its lyric file; also the applause files
         [10118] = "",  // prefix of a track name beyond the L/R channels (TD shows the name itself)
-        [12973] = ")",  // no requester / no lyric: the value a background song gets (the readable twin writes ")")
+        [12973] = ")",  // no requester / no lyric: the value a background song gets
         [14203] = "Playing",  // PlayingState: a song plays
         [14330] = ".wav",  // song type with GK lyrics (the .lrc lines shown by DisplayText/DB)
         [15099] = "Ended",  // PlayingState: the song ended / the player is ready

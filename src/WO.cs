@@ -1,8 +1,8 @@
 namespace A;
 using System.Collections.Generic;
 
-// The lost number table of the obfuscated build: the ids are offsets into a blob of
-// int32, double and float constants; each reader returns the value stored under its id.
+// The number table: the int, double, float and byte-array constants of the program;
+// each reader returns the value stored under its id.
 internal sealed class WO
 {
     private static readonly Dictionary<int, int> ints = new Dictionary<int, int>
@@ -1323,7 +1323,7 @@ internal sealed class WO
         [82551] = 100.0f, // line-in meter: level to percent
     };
 
-    // Byte arrays (the replaced array initialisers); AA.cs's aar is never read, and its 5 bytes in the blob are lost.
+    // Byte arrays: the initial contents of arrays filled by WO.AB(array, id).
     private static readonly Dictionary<int, byte[]> bytes = new Dictionary<int, byte[]>
     {
         [25732] = new byte[16],
