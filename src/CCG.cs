@@ -377,7 +377,7 @@ namespace A
             yp.EnableAudioRecord = 1;
             if (wz != null)
             {
-                AZ.CB(wz);
+                StartPlayerRecording.Run(wz);
             }
 
             CD();
@@ -395,7 +395,7 @@ namespace A
             {
                 if (yp.EnableAudioRecord == 1)
                 {
-                    LY.CB(wz);
+                    StopPlayerRecording.Run(wz);
                 }
             }
             yp.EnableAudioRecord = 0;

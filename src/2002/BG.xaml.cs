@@ -149,8 +149,8 @@ namespace A
                 }
                 if (this.wz != null)
                 {
-                    RW.CB(this.wz);
-                    WV.CB(this.wz);
+                    ClearPlayerEffects.Run(this.wz);
+                    AddLoadedEffects.Run(this.wz);
                 }
             }
             catch (Exception)
@@ -569,8 +569,8 @@ namespace A
         // the player's VST effects as loaded now: its microphone chain, and one menu item each (after dch, after the effect window)
         internal void AB(VIPplayer a)
         {
-            RW.CB(a);
-            WV.CB(a);
+            ClearPlayerEffects.Run(a);
+            AddLoadedEffects.Run(a);
             ItemsControl menu = (ItemsControl)this.adu.Parent;
             for (int i = menu.Items.Count - 1; i >= 0; i--)
             {

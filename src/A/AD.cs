@@ -352,7 +352,7 @@ namespace A
             }
             else
             {
-                PY.CB(this.mainWindow.wz);
+                RemovePlayerAudioCallback.Run(this.mainWindow.wz);
                 Thread.Sleep(200);
                 this.LatencySlider.IsEnabled = false;
                 if (this.mainWindow.wz.Asiodriver != null && comboBoxItem.Content.ToString().Equals(this.mainWindow.wz.Asiodriver.DriverName))
@@ -361,7 +361,7 @@ namespace A
                 }
                 else
                 {
-                    FX.CB(this.mainWindow.wz);
+                    StopAsioDriver.Run(this.mainWindow.wz);
                     int i = 0;
                     while (i < AsioDriver.InstalledDrivers.Count())
                     {

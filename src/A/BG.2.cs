@@ -336,7 +336,7 @@ namespace A
             {
                 if ((int)this.wz.player == WO.AB(23824))
                 {
-                    XIB.AB(this.wz, this);
+                    HandlePlayerGraphEvent.Run(this.wz, this);
                 }
                 else
                 {
@@ -371,7 +371,7 @@ namespace A
             this.yp.EnableAutoVolume = WO.AB(24032);
             if (this.wz != null)
             {
-                YIB.AB(this.wz, WO.AB(24036) != 0);
+                SetAutoVolume.Run(this.wz, WO.AB(24036) != 0);
             }
         }
         private void AutoVolume_UnCheck(object sender, RoutedEventArgs e)
@@ -380,24 +380,24 @@ namespace A
             this.yp.EnableAutoVolume = WO.AB(24044);
             if (this.wz != null)
             {
-                YIB.AB(this.wz, WO.AB(24048) != 0);
+                SetAutoVolume.Run(this.wz, WO.AB(24048) != 0);
             }
         }
         private void Microphone_Check(object sender, RoutedEventArgs e)
         {
-            ZIB.AB(this.wz);
+            StartMic.Run(this.wz);
         }
         private void Microphone_UnCheck(object sender, RoutedEventArgs e)
         {
-            AJB.AB(this.wz);
+            StopMic.Run(this.wz);
         }
         private void LineIn_Check(object sender, RoutedEventArgs e)
         {
-            BJB.AB(this.wz);
+            StartLineIn.Run(this.wz);
         }
         private void LineIn_UnCheck(object sender, RoutedEventArgs e)
         {
-            CJB.AB(this.wz);
+            StopLineIn.Run(this.wz);
         }
         private void EngineSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {

@@ -38,7 +38,7 @@ namespace A {
         
         private void MD() {
             aag.Stop();
-            PZ.CB(wz);
+            RestartPlayerWebCam.Run(wz);
         }
         
         private void ND() {
@@ -54,7 +54,7 @@ namespace A {
             if ((uh == false)) {
                 BC();
                 if ((yp.EnableAudioRecord == 1)) {
-                    AZ.CB(wz);
+                    StartPlayerRecording.Run(wz);
                 }
                 if (((YVB.AB(NGB.AB(yi), VO.AB(10078)) == true) 
                             && ((YVB.AB(NGB.AB(yi), VO.AB(14330)) == true) 
@@ -97,7 +97,7 @@ namespace A {
                 MC();
             }
             uw = 2;
-            KGB.AB(wz);
+            StartPlayback.Run(wz);
             xv.Start();
             PC();
             wz.AspectRatioMode = yp.AspectRatio;
@@ -137,7 +137,7 @@ namespace A {
         
         private void RD() {
             if ((yi != null)) {
-                uj = FJB.AB(wz);
+                uj = PlayerPosition.Of(wz);
                 ye = (yc - uj);
                 if ((YVB.AB(JGB.AB(yj), VO.AB(15099)) == true)) {
                     if ((uh == false)) {
@@ -236,8 +236,8 @@ namespace A {
             xw.Tick -= WaitToPlay_Tick;
             zb.MediaOpened -= BackgroundFilePlayer_MediaOpened;
             wz.MouseLeftButtonDown -= kPlayer_MouseLeftButtonDown;
-            IJB.AB(wz, new EventHandler<VolumeEventArgs>(k_player_Mic1VolumeChanged));
-            HJB.AB(wz, new PlayerEventHandler(k_player_PlayStarted));
+            RemoveMicVolumeHandler.Run(wz, new EventHandler<VolumeEventArgs>(k_player_Mic1VolumeChanged));
+            RemovePlayStartedHandler.Run(wz, new PlayerEventHandler(k_player_PlayStarted));
             xy.Tick -= BGMedia_Tick;
             if ((xq != null)) {
                 xq.Close();
@@ -280,7 +280,7 @@ namespace A {
             index = (index + 1)) {
                 this.DB(wz.pl[index]);
             }
-            BZ.CB(wz);
+            DisposePlayer.Run(wz);
             this.DB();
             System.Windows.Application.Current.Shutdown();
         }
@@ -320,7 +320,7 @@ namespace A {
                     xs.Start();
                 }
                 else {
-                    JJB.AB(wz);
+                    CyclePlayerAudioTrack.Run(wz);
                     zk = BTB.AB(VO.AB(10118), SGB.AB(wz));
                     afl.FontSize = (15 * xi);
                     afl.Text = BTB.AB(VO.AB(15677), zk);

@@ -595,7 +595,7 @@ namespace MelveDex.EVRPlayer
                     {
                         this.boy.ny.IsPlaying = (A.WO.AB(82307) != 0);
                         this.boy.ny.CurrentBalance = A.WO.AB(82311);
-                        A.ESB.AB(this.boy, this.boy.CurrentAudioTrack);
+                        A.EnablePlayerAudioTrack.Run(this.boy, this.boy.CurrentAudioTrack);
                     }
                     if (this.boy.AudioTrackCount == A.WO.AB(82315))
                     {
@@ -645,7 +645,7 @@ namespace MelveDex.EVRPlayer
                         }
                         else
                         {
-                            A.FSB.AB(this.bpa, this.bpb);
+                            A.SeekPlayer.Run(this.bpa, this.bpb);
                         }
                     }
                     else
@@ -664,7 +664,7 @@ namespace MelveDex.EVRPlayer
 
             public void CB()
             {
-                A.FSB.AB(this.bpa, this.bpb);
+                A.SeekPlayer.Run(this.bpa, this.bpb);
             }
         }
 

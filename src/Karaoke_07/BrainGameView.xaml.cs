@@ -48,7 +48,7 @@ namespace A
 				string songPath = this.xz.bfo[value];
 				wz.SongPath = songPath;
 				wz.SongType = VO.AB(10100);
-				DHB.AB(wz);
+				OpenPlayerFile.Run(wz);
 			}
 			if (yz != null && !ze)
 			{
@@ -316,7 +316,7 @@ namespace A
 		}
 		private void CreatePlayer()
 		{
-			wz = EIB.AB();
+			wz = NewVipPlayer.Create();
 			wz.pi = yp;
 			wz.m_hwndEvent = xc;
 			wz.m_EventMsg = WO.AB(21084);
@@ -346,37 +346,37 @@ namespace A
 			System.Windows.Controls.Panel.SetZIndex(wz, WO.AB(21104));
 			int index = aet.Children.Add(wz);
 			wz.MouseLeftButtonDown += kPlayer_MouseLeftButtonDown;
-			DIB.AB(wz, new EventHandler<VolumeEventArgs>(k_player_Mic1VolumeChanged));
-			CIB.AB(wz, new EventHandler<VolumeEventArgs>(k_player_LineInVolumeChanged));
-			BIB.AB(wz, new PlayerEventHandler(k_player_PlayStarted));
-			AIB.AB(wz);
+			AddMicVolumeHandler.Run(wz, new EventHandler<VolumeEventArgs>(k_player_Mic1VolumeChanged));
+			AddLineInVolumeHandler.Run(wz, new EventHandler<VolumeEventArgs>(k_player_LineInVolumeChanged));
+			AddPlayStartedHandler.Run(wz, new PlayerEventHandler(k_player_PlayStarted));
+			StartSelectedInputs.Run(wz);
 			agp.IsChecked = yp.MicSelected;
 			agt.IsChecked = yp.LineinSelected;
 			Dispatcher.BeginInvoke(yp.EnablePitchShift ? new Action(AE) : new Action(BE));
 			if (RTB.AB(yp.AudioDriver, VO.AB(8613)))
 			{
-				ZHB.AB(wz);
+				SelectNoAsioDriver.Run(wz);
 				return;
 			}
 			if (RTB.AB(yp.AudioDriver, VO.AB(8513)))
 			{
-				YHB.AB(wz);
+				SelectFirstAsioDriver.Run(wz);
 				return;
 			}
 			if (YVB.AB(yp.AudioDriver, string.Empty) && yp.AudioDriver != null)
 			{
-				XHB.AB(wz);
+				SelectNamedAsioDriver.Run(wz);
 			}
 		}
 		private void InitializePlayback()
 		{
-			yc = FIB.AB(wz);
+			yc = PlayerDuration.Of(wz);
 			zh = wz.AudioTrackCount;
 			zt = (WO.AB(21108) != 0);
 			VGB.AB(yj, VO.AB(14203));
 			if (yp.EnableAudioRecord == WO.AB(21112))
 			{
-				AZ.CB(wz);
+				StartPlayerRecording.Run(wz);
 			}
 		}
 		private bool HasMatchingDevice()

@@ -3,9 +3,9 @@ using BlueWave.Interop.Asio;
 using MelveDex.EVRPlayer;
 
 // the settings ask for ASIO without naming a driver: the player plays through the first one installed
-internal sealed class YHB
+internal sealed class SelectFirstAsioDriver
 {
-    internal static void AB(VIPplayer a)
+    internal static void Run(VIPplayer a)
     {
         if (AsioDriver.InstalledDrivers.Length > 0)
         {

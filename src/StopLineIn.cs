@@ -1,9 +1,9 @@
 namespace A;
 using MelveDex.EVRPlayer;
 
-internal sealed class CJB
+internal sealed class StopLineIn
 {
-    internal static void AB(VIPplayer a)
+    internal static void Run(VIPplayer a)
     {
         a.LineInStop();
     }

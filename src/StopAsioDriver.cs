@@ -1,9 +1,9 @@
 namespace A;
 using MelveDex.EVRPlayer;
 
-internal sealed class FX
+internal sealed class StopAsioDriver
 {
-    internal static void CB(VIPplayer a)
+    internal static void Run(VIPplayer a)
     {
         a.Asiodriver?.Stop();
     }

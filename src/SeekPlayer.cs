@@ -1,9 +1,9 @@
 namespace A;
 using MelveDex.EVRPlayer;
 
-internal sealed class FSB
+internal sealed class SeekPlayer
 {
-    internal static void AB(VIPplayer a, long b)
+    internal static void Run(VIPplayer a, long b)
     {
         a.DSSetPosition(b * 10000);
     }

@@ -2,9 +2,9 @@ namespace A;
 using MelveDex.EVRPlayer;
 
 // WDM kernel streaming: no ASIO driver, the player plays through the system's (WASAPI) output
-internal sealed class ZHB
+internal sealed class SelectNoAsioDriver
 {
-    internal static void AB(VIPplayer a)
+    internal static void Run(VIPplayer a)
     {
         a.Asiodriver = null;
     }

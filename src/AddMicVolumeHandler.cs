@@ -3,9 +3,9 @@ using System;
 using MelveDex.EVRPlayer;
 using NAudio.Wave;
 
-internal sealed class DIB
+internal sealed class AddMicVolumeHandler
 {
-    internal static void AB(VIPplayer a, EventHandler<VolumeEventArgs> b)
+    internal static void Run(VIPplayer a, EventHandler<VolumeEventArgs> b)
     {
         a.Mic1VolumeChanged += b;
     }

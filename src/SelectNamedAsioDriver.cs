@@ -3,9 +3,9 @@ using BlueWave.Interop.Asio;
 using MelveDex.EVRPlayer;
 
 // the settings name an ASIO driver: the player plays through that driver
-internal sealed class XHB
+internal sealed class SelectNamedAsioDriver
 {
-    internal static void AB(VIPplayer a)
+    internal static void Run(VIPplayer a)
     {
         foreach (InstalledDriver driver in AsioDriver.InstalledDrivers)
         {

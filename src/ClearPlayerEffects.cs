@@ -1,9 +1,9 @@
 namespace A;
 using MelveDex.EVRPlayer;
 
-internal sealed class RW
+internal sealed class ClearPlayerEffects
 {
-    internal static void CB(VIPplayer a)
+    internal static void Run(VIPplayer a)
     {
         lock (a.MicEffect)
         {

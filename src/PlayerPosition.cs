@@ -1,9 +1,9 @@
 namespace A;
 using MelveDex.EVRPlayer;
 
-internal sealed class FJB
+internal sealed class PlayerPosition
 {
-    internal static long AB(VIPplayer a)
+    internal static long Of(VIPplayer a)
     {
         return a.Position;
     }

@@ -1,9 +1,9 @@
 namespace A;
 using MelveDex.EVRPlayer;
 
-internal sealed class BJB
+internal sealed class StartLineIn
 {
-    internal static void AB(VIPplayer a)
+    internal static void Run(VIPplayer a)
     {
         a.LineInStart();
     }

@@ -1,9 +1,9 @@
 namespace A;
 using MelveDex.EVRPlayer;
 
-internal sealed class ESB
+internal sealed class EnablePlayerAudioTrack
 {
-    internal static void AB(VIPplayer a, int b)
+    internal static void Run(VIPplayer a, int b)
     {
         a.StandardEnableAudioTrack(b);
     }

@@ -2,9 +2,9 @@ namespace A;
 using MelveDex;
 using MelveDex.EVRPlayer;
 
-internal sealed class WV
+internal sealed class AddLoadedEffects
 {
-    internal static void CB(VIPplayer a)
+    internal static void Run(VIPplayer a)
     {
         lock (a.MicEffect)
         {

@@ -1,9 +1,9 @@
 namespace A;
 using MelveDex.EVRPlayer;
 
-internal sealed class DHB
+internal sealed class OpenPlayerFile
 {
-    internal static int AB(VIPplayer a)
+    internal static int Run(VIPplayer a)
     {
         return a.OpenFile();
     }

@@ -2,9 +2,9 @@ namespace A;
 using MelveDex.EVRPlayer;
 
 // the new player takes the inputs the settings select: the microphone and the line-in
-internal sealed class AIB
+internal sealed class StartSelectedInputs
 {
-    internal static void AB(VIPplayer a)
+    internal static void Run(VIPplayer a)
     {
         if (a.pi.MicSelected)
         {

@@ -3,9 +3,9 @@ using System;
 using MelveDex.EVRPlayer;
 using NAudio.Wave;
 
-internal sealed class CIB
+internal sealed class AddLineInVolumeHandler
 {
-    internal static void AB(VIPplayer a, EventHandler<VolumeEventArgs> b)
+    internal static void Run(VIPplayer a, EventHandler<VolumeEventArgs> b)
     {
         a.LineInVolumeChanged += b;
     }

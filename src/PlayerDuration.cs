@@ -1,9 +1,9 @@
 namespace A;
 using MelveDex.EVRPlayer;
 
-internal sealed class FIB
+internal sealed class PlayerDuration
 {
-    internal static long AB(VIPplayer a)
+    internal static long Of(VIPplayer a)
     {
         return a.Duration;
     }

@@ -1,9 +1,9 @@
 namespace A;
 using MelveDex.EVRPlayer;
 
-internal sealed class EIB
+internal sealed class NewVipPlayer
 {
-    internal static VIPplayer AB()
+    internal static VIPplayer Create()
     {
         return new VIPplayer();
     }

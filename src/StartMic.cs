@@ -1,9 +1,9 @@
 namespace A;
 using MelveDex.EVRPlayer;
 
-internal sealed class ZIB
+internal sealed class StartMic
 {
-    internal static void AB(VIPplayer a)
+    internal static void Run(VIPplayer a)
     {
         a.MicStart();
     }

@@ -2,9 +2,9 @@ using MelveDex.EVRPlayer;
 
 namespace A;
 
-internal sealed class PZ
+internal sealed class RestartPlayerWebCam
 {
-    internal static void CB(VIPplayer a)
+    internal static void Run(VIPplayer a)
     {
         a.RestartWebCam();
     }

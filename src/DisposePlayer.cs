@@ -1,0 +1,10 @@
+namespace A;
+using MelveDex.EVRPlayer;
+
+internal sealed class DisposePlayer
+{
+    internal static void Run(VIPplayer a)
+    {
+        a.Dispose();
+    }
+}

@@ -1,0 +1,10 @@
+namespace A;
+using MelveDex.EVRPlayer;
+
+internal sealed class StopPlayerRecording
+{
+    internal static void Run(VIPplayer a)
+    {
+        a.StopRecord();
+    }
+}
