@@ -10,7 +10,7 @@ internal static class ClientInfos
     {
         internal ClientInfo Info
         {
-            get { return infos.GetValue(client, c => new ClientInfo(LHB.AB(KHB.AB(c)))); }
+            get { return infos.GetValue(client, c => new ClientInfo(ClientAddress.Of(SocketConnectionInfo.Of(c)))); }
         }
 
         internal void Send(string text)

@@ -462,7 +462,7 @@ namespace A
 					{
 						vn = new WN(yp.WssPort, VO.AB(17252));
 					}
-					GIB.AB(vn, VO.AB(17281));
+					LoadServerCertificate.Run(vn, VO.AB(17281));
 				}
 				if (vn != null)
 				{

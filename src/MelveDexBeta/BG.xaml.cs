@@ -190,9 +190,9 @@ namespace A
             BG.JF handler = new BG.JF();
             handler.bps = a;
             handler.bpt = this;
-            MJB.AB(handler.bps, new Action(handler.AB));
-            LJB.AB(handler.bps, new Action(handler.CB));
-            KJB.AB(handler.bps, new Action<string>(handler.AB));
+            SetOnOpen.Run(handler.bps, new Action(handler.AB));
+            SetOnClose.Run(handler.bps, new Action(handler.CB));
+            SetOnMessage.Run(handler.bps, new Action<string>(handler.AB));
         }
 
         private static void OB(CN a)

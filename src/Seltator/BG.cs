@@ -60,7 +60,7 @@ namespace A
                 Action action = delegate {
                     try
                     {
-                        this.bpt.RC(a, LHB.AB(KHB.AB(this.bps)));
+                        this.bpt.RC(a, ClientAddress.Of(SocketConnectionInfo.Of(this.bps)));
                     }
                     catch (IOException)
                     {

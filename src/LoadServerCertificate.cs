@@ -2,10 +2,10 @@ namespace A;
 using System.IO;
 using System.Security.Cryptography.X509Certificates;
 
-internal sealed class GIB
+internal sealed class LoadServerCertificate
 {
     // the server's certificate for wss (a .pfx beside the settings); without the file the server serves ws only
-    internal static void AB(WN a, string b)
+    internal static void Run(WN a, string b)
     {
         if (File.Exists(b))
         {

@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class ClientAddress
+{
+    internal static string Of(IWebSocketConnectionInfo a)
+    {
+        return a.ClientIpAddress;
+    }
+}

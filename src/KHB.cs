@@ -1,9 +1,0 @@
-namespace A;
-
-internal sealed class KHB
-{
-    internal static IWebSocketConnectionInfo AB(CN a)
-    {
-        return a.ConnectionInfo;
-    }
-}

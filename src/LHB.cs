@@ -1,9 +1,0 @@
-namespace A;
-
-internal sealed class LHB
-{
-    internal static string AB(IWebSocketConnectionInfo a)
-    {
-        return a.ClientIpAddress;
-    }
-}

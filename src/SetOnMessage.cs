@@ -1,0 +1,10 @@
+namespace A;
+using System;
+
+internal sealed class SetOnMessage
+{
+    internal static void Run(CN a, Action<string> b)
+    {
+        a.OnMessage = b;
+    }
+}
