@@ -165,7 +165,7 @@ internal sealed class VO
         [17216] = ".1",  // GetLocalAddress: addresses ending so (gateway / host-only adapters) are skipped
         [17221] = "wss://localhost",  // QC: the web-remote server's location with yp.wss (the scheme counts; it listens on every address)
         [17252] = "ws://localhost",  // QC: the web-remote server's location
-        [17281] = "karaoke.pfx",  // QC/GIB: the wss certificate file beside the settings
+        [17281] = "karaoke.pfx",  // QC/LoadServerCertificate: the wss certificate file beside the settings
         [17304] = "Server={0};Database=Karaoke;Integrated Security=True",  // CryptHelper.LoginConnectionString ({0} = Settings.LoginServer): the member database
         [17502] = "sp_CheckUserAccount",  // QC/YJ (CryptHelper.CheckUserProcedure): stored procedure answering the member's data source, user, songs table, e-mail, password
         [17541] = "@email",  // QC/YJ/IK SQL parameter
