@@ -783,7 +783,7 @@ namespace A
             {
                 e.Handled = (WO.AB(24364) != 0);
                 NL songData = this.xz.AB(this.wv, string.Empty);
-                LIB.AB(songData, this.afj.Text);
+                SetSongRequester.Run(songData, this.afj.Text);
                 this.wv = WO.AB(24368);
                 this.afj.Visibility = (Visibility)WO.AB(24372);
                 this.CB(true);
@@ -798,7 +798,7 @@ namespace A
                 QFB.AB(this.aaw, this.xz.bfn.Count.ToString());
                 for (int i = WO.AB(24380); i < this.xz.bfn.Count; i += WO.AB(24384))
                 {
-                    this.xj.Add(EJB.AB(QGB.AB(this.xz.bfn[i]), CHB.AB(this.xz.bfn[i])));
+                    this.xj.Add(NewRequesterData.Create(QGB.AB(this.xz.bfn[i]), CHB.AB(this.xz.bfn[i])));
                 }
                 this.aex.UpdateLayout();
             }

@@ -250,7 +250,7 @@ namespace A {
             xz.JB();
             Thread.Sleep(1000);
             vl = null;
-            GJB.AB(xz);
+            DisposeCatalog.Run(xz);
             zl = null;
             zm = null;
             zn = null;

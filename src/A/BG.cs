@@ -79,7 +79,7 @@ namespace A
                                 }
                                 if (RTB.AB(RHB.AB(xz)[index].bez, entry.CB))
                                 {
-                                    RIB.AB(RHB.AB(xz)[index], PGB.AB(RHB.AB(xz)[index]));
+                                    SetSongSinger.Run(RHB.AB(xz)[index], PGB.AB(RHB.AB(xz)[index]));
                                     QIB.AB(RHB.AB(xz)[index], entry.AB);
                                     NIB.AB(RHB.AB(xz)[index], entry.FB);
                                     PIB.AB(RHB.AB(xz)[index], entry.DB);
@@ -89,7 +89,7 @@ namespace A
                                 }
                                 if (RTB.AB(RHB.AB(xz)[index].KB, entry.CB))
                                 {
-                                    RIB.AB(RHB.AB(xz)[index], PGB.AB(RHB.AB(xz)[index]));
+                                    SetSongSinger.Run(RHB.AB(xz)[index], PGB.AB(RHB.AB(xz)[index]));
                                     QIB.AB(RHB.AB(xz)[index], entry.AB);
                                     NIB.AB(RHB.AB(xz)[index], entry.FB);
                                     PIB.AB(RHB.AB(xz)[index], entry.DB);

@@ -485,13 +485,13 @@ namespace A
         {
             RNB.AB(backup, WO.AB(69471));
             QIB.AB(backup, VSB.AB);
-            RIB.AB(backup, VSB.AB);
+            SetSongSinger.Run(backup, VSB.AB);
             OIB.AB(backup, VSB.AB);
-            QNB.AB(backup, VSB.AB);
-            PNB.AB(backup, VSB.AB);
-            NNB.AB(backup, VSB.AB);
+            SetSongAuthor.Run(backup, VSB.AB);
+            SetSongProducer.Run(backup, VSB.AB);
+            SetSongPath.Run(backup, VSB.AB);
             VIB.AB(backup, WO.AB(69475));
-            LIB.AB(backup, VSB.AB);
+            SetSongRequester.Run(backup, VSB.AB);
             backup.bfd = WO.AB(69479);
             backup.lyric = VSB.AB;
             backup.onlineLyric = onlineLyric;

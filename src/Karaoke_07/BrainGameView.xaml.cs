@@ -207,7 +207,7 @@ namespace A
 						vc = xz.deg(num);
 						if (!File.Exists(FHB.AB(vc)))
 						{
-							vc = VBC.AB;
+							vc = NoSong.Value;
 						}
 					}
 					else
@@ -215,7 +215,7 @@ namespace A
 						int num2 = vb.Next(xz.bfq.Count - WO.AB(20968));
 						if (!File.Exists(xz.bfq[num2]))
 						{
-							vc = VBC.AB;
+							vc = NoSong.Value;
 						}
 						else
 						{
@@ -299,7 +299,7 @@ namespace A
 		}
 		private void beattimer_Tick(object sender, EventArgs e)
 		{
-			WHB.AB(yi, wb);
+			SetSongBpm.Run(yi, wb);
 			zx.Stop();
 			if (!we)
 			{
@@ -309,7 +309,7 @@ namespace A
 					we = (WO.AB(21080) != 0);
 					if (RTB.AB(WU.AB(yi), string.Empty))
 					{
-						VHB.AB(yi, vw);
+						SetSongTone.Run(yi, vw);
 					}
 				}
 			}

@@ -90,9 +90,9 @@ namespace A
 		{
 			searchMatches = new List<NL>();
 			A.UNB.AB(this, new List<NL>());
-			A.TNB.AB(this, new ObservableCollection<NL>());
+			A.SetOutlists.Run(this, new ObservableCollection<NL>());
             bfn = new List<NL>();
-			A.SNB.AB(this, new ObservableCollection<NL>());
+			A.SetReservedOutlists.Run(this, new ObservableCollection<NL>());
 			bfo = new List<string>();
             bfp = new List<string>();
 			bfq = new List<string>();
@@ -107,9 +107,9 @@ namespace A
 			bfs = secondSetting;
 			searchMatches = new List<NL>();
 			A.UNB.AB(this, new List<NL>());
-			A.TNB.AB(this, new ObservableCollection<NL>());
+			A.SetOutlists.Run(this, new ObservableCollection<NL>());
 			bfn = new List<NL>();
-			A.SNB.AB(this, new ObservableCollection<NL>());
+			A.SetReservedOutlists.Run(this, new ObservableCollection<NL>());
 			bfo = new List<string>();
             bfp = new List<string>();
 			bfq = new List<string>();
@@ -818,7 +818,7 @@ namespace A
 			int num = IndexOfSong(id);
 			if (num >= 0 && num < A.RHB.CB(this).Count)
 			{
-				A.MHB.AB(A.RHB.CB(this)[num], value);
+				A.SetSongPeakVolume.Run(A.RHB.CB(this)[num], value);
 			}
 		}
 
@@ -1387,12 +1387,12 @@ namespace A
 					{
 						if (!A.EHB.AB(A.RHB.CB(this)[num]))
 						{
-							A.WNB.AB(A.RHB.CB(this)[num], true);
+							A.SetSongSwapped.Run(A.RHB.CB(this)[num], true);
 							result = true;
 						}
 						else
 						{
-							A.WNB.AB(A.RHB.CB(this)[num], false);
+							A.SetSongSwapped.Run(A.RHB.CB(this)[num], false);
 							result = false;
 						}
 						this.JB();
@@ -1436,7 +1436,7 @@ namespace A
 					",",
 					A.PHB.AB(A.RHB.CB(this)[i]).Trim(),
 					",",
-					A.XNB.AB(A.RHB.CB(this)[i]).Trim(),
+					A.SongSingerIcon.Of(A.RHB.CB(this)[i]).Trim(),
 					",",
 					A.OHB.AB(A.RHB.CB(this)[i]).Trim(),
 					",",
@@ -1460,11 +1460,11 @@ namespace A
 					",",
 					A.RHB.CB(this)[i].bfd.ToString(),
 					",",
-					A.JMB.AB(A.RHB.CB(this)[i]),
+					A.SongLyric.Of(A.RHB.CB(this)[i]),
 					",",
 					A.TIB.AB(A.RHB.CB(this)[i]),
 					",",
-					A.EX.AB(A.RHB.CB(this)[i]).ToString(CultureInfo.InvariantCulture),
+					A.SongPeakVolume.Of(A.RHB.CB(this)[i]).ToString(CultureInfo.InvariantCulture),
 					A.VO.AB(60874)
 				}));
 			}
@@ -1496,7 +1496,7 @@ namespace A
 					",",
 					A.PHB.AB(bfn[i]).Trim(),
 					",",
-					A.XNB.AB(bfn[i]).Trim(),
+					A.SongSingerIcon.Of(bfn[i]).Trim(),
 					",",
 					A.OHB.AB(bfn[i]).Trim(),
 					",",
@@ -1520,11 +1520,11 @@ namespace A
 					",",
 					bfn[i].bfd.ToString(),
 					",",
-					A.JMB.AB(bfn[i]),
+					A.SongLyric.Of(bfn[i]),
 					",",
 					A.TIB.AB(bfn[i]),
 					",",
-					A.EX.AB(bfn[i]).ToString(CultureInfo.InvariantCulture),
+					A.SongPeakVolume.Of(bfn[i]).ToString(CultureInfo.InvariantCulture),
 					",",
 					A.CHB.AB(bfn[i])
 					}));
@@ -1625,7 +1625,7 @@ namespace A
 			bfp.Clear();
 			bfq.Clear();
 			bfn = null;
-			A.TNB.AB(this, null);
+			A.SetOutlists.Run(this, null);
 			A.UNB.AB(this, null);
 			bfo = null;
 			bfp = null;

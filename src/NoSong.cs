@@ -1,7 +1,7 @@
 namespace A;
 
 // no song (the "not found yet" value of the next-song search)
-internal sealed class VBC
+internal sealed class NoSong
 {
-    internal static NL AB;
+    internal static NL Value;
 }

@@ -1,9 +1,0 @@
-namespace A;
-
-internal sealed class EX
-{
-    internal static float AB(NL a)
-    {
-        return a.PeakVolume;
-    }
-}

@@ -1,9 +1,0 @@
-namespace A;
-
-internal sealed class GJB
-{
-    internal static void AB(GM a)
-    {
-        a.Dispose();
-    }
-}

@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class SetSongPeakVolume
+{
+    internal static void Run(NL a, float b)
+    {
+        a.PeakVolume = b;
+    }
+}

@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class SongPeakVolume
+{
+    internal static float Of(NL a)
+    {
+        return a.PeakVolume;
+    }
+}
