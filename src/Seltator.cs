@@ -142,9 +142,9 @@ namespace A
 		private void OnReport(VB report)
 		{
 			holdTimer.Enabled = WO.AB(1128) != 0;
-			if ((int)HS.AB(report) == 0 && GS.AB(report)[WO.AB(1132)] == WO.AB(1136))
+			if ((int)HidReportStatus.Of(report) == 0 && HidReportData.Of(report)[WO.AB(1132)] == WO.AB(1136))
 			{
-				if (GS.AB(report)[WO.AB(1140)] == 0 || GS.AB(report)[WO.AB(1144)] == WO.AB(1148))
+				if (HidReportData.Of(report)[WO.AB(1140)] == 0 || HidReportData.Of(report)[WO.AB(1144)] == WO.AB(1148))
 				{
 					if (KeyReleased != null && keyPressed)
 					{
@@ -154,10 +154,10 @@ namespace A
 				else
 				{
 					byte[] code = new byte[WO.AB(1152)];
-					code[WO.AB(1156)] = GS.AB(report)[WO.AB(1160)];
-					code[WO.AB(1164)] = GS.AB(report)[WO.AB(1168)];
-					code[WO.AB(1172)] = GS.AB(report)[WO.AB(1176)];
-					code[WO.AB(1180)] = GS.AB(report)[WO.AB(1184)];
+					code[WO.AB(1156)] = HidReportData.Of(report)[WO.AB(1160)];
+					code[WO.AB(1164)] = HidReportData.Of(report)[WO.AB(1168)];
+					code[WO.AB(1172)] = HidReportData.Of(report)[WO.AB(1176)];
+					code[WO.AB(1180)] = HidReportData.Of(report)[WO.AB(1184)];
 					int index;
 					for (index = WO.AB(1188); index < WO.AB(1212); index += WO.AB(1208))
 					{
@@ -184,7 +184,7 @@ namespace A
 						}
 					}
 				}
-				byte newLevel = (byte)(GS.AB(report)[WO.AB(1224)] * WO.AB(1228));
+				byte newLevel = (byte)(HidReportData.Of(report)[WO.AB(1224)] * WO.AB(1228));
 				if (newLevel != level)
 				{
 					level = newLevel;
@@ -204,8 +204,8 @@ namespace A
 			{
 				Disconnected(this, new EventArgs());
 			}
-			IS.AB(device);
-			device = ETB.AB;
+			CloseHidDevice.Run(device);
+			device = NoHidDevice.Value;
 			connectTimer.Enabled = WO.AB(1236) != 0;
 		}
 

@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class CloseHidDevice
+{
+    internal static void Run(RB a)
+    {
+        a.CloseDevice();
+    }
+}

@@ -1,6 +1,0 @@
-namespace A;
-
-internal sealed class ETB
-{
-    internal static RB AB;
-}

@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class HidReportStatus
+{
+    internal static VB.ReadStatus Of(VB a)
+    {
+        return a.Status;
+    }
+}

@@ -1,9 +1,0 @@
-namespace A;
-
-internal sealed class IS
-{
-    internal static void AB(RB a)
-    {
-        a.CloseDevice();
-    }
-}
