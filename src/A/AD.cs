@@ -33,7 +33,7 @@ namespace A
 
         public AudioSettingsWindow()
         {
-            this.mainWindow = VAC.AB(Application.Current.MainWindow);
+            this.mainWindow = CastToMainWindow.From(Application.Current.MainWindow);
             this.deviceCategory = new Guid("AD8A2FA1-06E7-4b0d-927C-F82E722BAFE2");
             this.InitializeComponent();
             this.deviceEnumerator = new MMDeviceEnumerator();
@@ -41,7 +41,7 @@ namespace A
             this.captureDevices = LV.AB(this.deviceEnumerator, DataFlow.Capture, DeviceState.Active);
             this.directShowDevices = DirectShowLib.DsDevice.GetDevicesOfCat(this.deviceCategory);
             ZFB.AB(this.LatencySlider, true);
-            YFB.AB(this.LatencySlider, UCC.AB(base.FindResource("freqToValue")));
+            YFB.AB(this.LatencySlider, CastToDoubleCollection.From(base.FindResource("freqToValue")));
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)

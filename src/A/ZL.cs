@@ -12,8 +12,8 @@ namespace A
 
 		private int CompareItems(object a, object b)
 		{
-			System.Collections.Generic.KeyValuePair<int, int> keyValuePair = WIC.AB(a);
-			if (keyValuePair.Value > WIC.AB(b).Value)
+			System.Collections.Generic.KeyValuePair<int, int> keyValuePair = CastToIntPair.From(a);
+			if (keyValuePair.Value > CastToIntPair.From(b).Value)
 			{
 				return WO.AB(70011);
 			}

@@ -276,11 +276,11 @@ namespace A
 		public void FB(string Express)
 		{
 			object found = this.aet.FindName(VO.AB(15110));
-			if (ZBC.AB(found) != null)
+			if (AsStackPanel.From(found) != null)
 			{
 				this.afp.FontSize = WO.dao(21060) * xi;
 				UHB.AB(this, Express);
-				StackPanel panel = GBC.AB(found);
+				StackPanel panel = CastToStackPanel.From(found);
 				double num = MeasureText(THB.AB(this)).Width + MeasureGap();
 				if (panel.Width > num)
 				{
@@ -391,7 +391,7 @@ namespace A
 					{
 						while (enumerator.MoveNext())
 						{
-							ManagementObject managementObject = XBC.AB(enumerator.Current);
+							ManagementObject managementObject = CastToManagementObject.From(enumerator.Current);
 							string str = MXB.AB(managementObject.GetPropertyValue(VO.AB(16912)).ToString(), VO.AB(16927), managementObject.GetPropertyValue(VO.AB(16934)).ToString());
 							if (str.Contains(VO.AB(16957)))
 							{

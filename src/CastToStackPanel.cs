@@ -1,9 +1,9 @@
 namespace A;
 using System.Windows.Controls;
 
-internal sealed class GBC
+internal sealed class CastToStackPanel
 {
-    internal static StackPanel AB(object a)
+    internal static StackPanel From(object a)
     {
         return (StackPanel)a;
     }

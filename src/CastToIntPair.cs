@@ -1,9 +1,9 @@
 namespace A;
 using System.Collections.Generic;
 
-internal sealed class WIC
+internal sealed class CastToIntPair
 {
-    internal static KeyValuePair<int, int> AB(object a)
+    internal static KeyValuePair<int, int> From(object a)
     {
         return (KeyValuePair<int, int>)a;
     }

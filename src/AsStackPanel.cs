@@ -1,9 +1,9 @@
 namespace A;
 using System.Windows.Controls;
 
-internal sealed class ZBC
+internal sealed class AsStackPanel
 {
-    internal static StackPanel AB(object a)
+    internal static StackPanel From(object a)
     {
         return a as StackPanel;
     }

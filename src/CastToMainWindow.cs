@@ -1,0 +1,10 @@
+namespace A;
+using System.Windows;
+
+internal sealed class CastToMainWindow
+{
+    internal static BG From(Window a)
+    {
+        return (BG)a;
+    }
+}
