@@ -37,11 +37,11 @@ namespace A
             this.deviceCategory = new Guid("AD8A2FA1-06E7-4b0d-927C-F82E722BAFE2");
             this.InitializeComponent();
             this.deviceEnumerator = new MMDeviceEnumerator();
-            this.renderDevices = LV.AB(this.deviceEnumerator, DataFlow.Render, DeviceState.Active);
-            this.captureDevices = LV.AB(this.deviceEnumerator, DataFlow.Capture, DeviceState.Active);
+            this.renderDevices = EnumerateAudioEndpoints.Run(this.deviceEnumerator, DataFlow.Render, DeviceState.Active);
+            this.captureDevices = EnumerateAudioEndpoints.Run(this.deviceEnumerator, DataFlow.Capture, DeviceState.Active);
             this.directShowDevices = DirectShowLib.DsDevice.GetDevicesOfCat(this.deviceCategory);
             ZFB.AB(this.LatencySlider, true);
-            YFB.AB(this.LatencySlider, CastToDoubleCollection.From(base.FindResource("freqToValue")));
+            SetSliderTicks.Run(this.LatencySlider, CastToDoubleCollection.From(base.FindResource("freqToValue")));
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
@@ -202,7 +202,7 @@ namespace A
             {
                 this.mainWindow.yp.Mixing = 1;
             }
-            OGB.AB(this.mainWindow.yp, this.mainWindow.yo);
+            SaveSettings.Run(this.mainWindow.yp, this.mainWindow.yo);
             base.Close();
         }
         private void AsioDrivers_SelectionChanged(object sender, SelectionChangedEventArgs e)

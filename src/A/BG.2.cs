@@ -111,7 +111,7 @@ namespace A
                             NL songData = this.xz.AB(int.Parse(this.xl.Content.ToString()));
                             if (songData != null)
                             {
-                                string[] array = AZB.AB(WO.AB(23684));
+                                string[] array = NewStringArray.Create(WO.AB(23684));
                                 array[WO.AB(23688)] = PGB.AB(songData);
                                 array[WO.AB(23692)] = VO.AB(15694);
                                 array[WO.AB(23696)] = PHB.AB(songData);
@@ -119,7 +119,7 @@ namespace A
                                 array[WO.AB(23704)] = OHB.AB(songData);
                                 array[WO.AB(23708)] = VO.AB(15694);
                                 array[WO.AB(23712)] = this.xl.Requester;
-                                this.afl.Text = BZB.AB(array);
+                                this.afl.Text = ConcatAll.Of(array);
                             }
                             this.afl.Visibility = (Visibility)WO.AB(23716);
                             this.xs.Interval = TimeSpan.FromSeconds(WO.dao(23720));
@@ -173,7 +173,7 @@ namespace A
                             NL songData = this.xz.AB(int.Parse(this.xl.Content.ToString()));
                             if (songData != null)
                             {
-                                string[] array = AZB.AB(WO.AB(23756));
+                                string[] array = NewStringArray.Create(WO.AB(23756));
                                 array[WO.AB(23760)] = PGB.AB(songData);
                                 array[WO.AB(23764)] = VO.AB(15694);
                                 array[WO.AB(23768)] = PHB.AB(songData);
@@ -181,7 +181,7 @@ namespace A
                                 array[WO.AB(23776)] = OHB.AB(songData);
                                 array[WO.AB(23780)] = VO.AB(15694);
                                 array[WO.AB(23784)] = this.xl.Requester;
-                                this.afl.Text = BZB.AB(array);
+                                this.afl.Text = ConcatAll.Of(array);
                             }
                             this.afl.Visibility = (Visibility)WO.AB(23788);
                             this.xs.Interval = TimeSpan.FromSeconds(WO.dao(23792));
@@ -498,9 +498,9 @@ namespace A
         {
             double num = base.Width / this.aax;
             this.afr.FontSize = WO.dao(24100) * num;
-            this.afr.Columns[WO.AB(24108)].Width = RBC.AB((double)(this.yp.VIPListTitleWidth * num));
-            this.afr.Columns[WO.AB(24112)].Width = RBC.AB((double)(this.yp.VIPListSingerWidth * num));
-            this.afr.Columns[WO.AB(24116)].Width = RBC.AB((double)(this.yp.VIPListLyricWidth * num));
+            this.afr.Columns[WO.AB(24108)].Width = NewColumnWidth.Create((double)(this.yp.VIPListTitleWidth * num));
+            this.afr.Columns[WO.AB(24112)].Width = NewColumnWidth.Create((double)(this.yp.VIPListSingerWidth * num));
+            this.afr.Columns[WO.AB(24116)].Width = NewColumnWidth.Create((double)(this.yp.VIPListLyricWidth * num));
             this.afr.UpdateLayout();
         }
         private void SearchMiniList(string str)
@@ -532,7 +532,7 @@ namespace A
         private void MiniListDataGrid_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             DependencyObject dependencyObject = (DependencyObject)e.OriginalSource;
-            if (QBC.AB(dependencyObject) != null)
+            if (FindDataGridRow.From(dependencyObject) != null)
             {
                 try
                 {

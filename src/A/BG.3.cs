@@ -242,7 +242,7 @@ namespace A {
             if ((xq != null)) {
                 xq.Close();
             }
-            OGB.AB(yp, yo);
+            SaveSettings.Run(yp, yo);
             abd.CB(yo);
             ui = false;
             xz.HB(yo);

@@ -405,7 +405,7 @@ namespace A
         }
         private void CB(IntPtr handle, string title, int value)
         {
-            string message = string.Format(VO.AB(19879), title, value, UIB.AB(value));
+            string message = string.Format(VO.AB(19879), title, value, HResultMessage.Of(value));
             Canvas.SetLeft(afl, WO.dao(22348));
             afl.Text = message;
             afl.Visibility = Visibility.Visible;

@@ -682,8 +682,8 @@ namespace MelveDex.EVRPlayer
             {
                 if ((int)this.bpc.player == A.WO.AB(82335))
                 {
-                    MFRect dest = A.VZ.AB(A.WO.AB(82339), A.WO.AB(82343), (short)(this.bpd.ToInt32() & A.WO.AB(82347)), (short)(this.bpd.ToInt32() >> A.WO.AB(82351)));
-                    int hr = A.UZ.AB(this.bpc.om, null, dest);
+                    MFRect dest = A.NewMFRect.Create(A.WO.AB(82339), A.WO.AB(82343), (short)(this.bpd.ToInt32() & A.WO.AB(82347)), (short)(this.bpd.ToInt32() >> A.WO.AB(82351)));
+                    int hr = A.SetEvrVideoPosition.Run(this.bpc.om, null, dest);
                     return;
                 }
                 int hr2 = this.bpc.JB((short)(this.bpd.ToInt32() & A.WO.AB(82355)), (short)(this.bpd.ToInt32() >> A.WO.AB(82359)));
@@ -706,8 +706,8 @@ namespace MelveDex.EVRPlayer
             {
                 if (this.bpe.om != null)
                 {
-                    MFRect dest = A.VZ.AB(A.WO.AB(82363), A.WO.AB(82367), this.bpf, this.CB);
-                    int hr = A.UZ.AB(this.bpe.om, null, dest);
+                    MFRect dest = A.NewMFRect.Create(A.WO.AB(82363), A.WO.AB(82367), this.bpf, this.CB);
+                    int hr = A.SetEvrVideoPosition.Run(this.bpe.om, null, dest);
                     return;
                 }
                 int hr2 = this.bpe.JB(this.bpf, this.CB);

@@ -279,17 +279,17 @@ namespace A
 			if (AsStackPanel.From(found) != null)
 			{
 				this.afp.FontSize = WO.dao(21060) * xi;
-				UHB.AB(this, Express);
+				SetMarqueeText.Run(this, Express);
 				StackPanel panel = CastToStackPanel.From(found);
-				double num = MeasureText(THB.AB(this)).Width + MeasureGap();
+				double num = MeasureText(MarqueeText.Of(this)).Width + MeasureGap();
 				if (panel.Width > num)
 				{
-					SHB.AB(this, num);
+					SetMarqueeLeft.Run(this, num);
 					this.afq.SetValue(Canvas.LeftProperty, num);
 				}
 				else
 				{
-					SHB.AB(this, num);
+					SetMarqueeLeft.Run(this, num);
 					this.afq.SetValue(Canvas.LeftProperty, num);
 				}
 				panel.Visibility = (Visibility)WO.AB(21068);
@@ -428,7 +428,7 @@ namespace A
 			string text = VO.AB(17213);
 			System.Net.IPAddress[] addressList = System.Net.Dns.GetHostEntry(System.Net.Dns.GetHostName()).AddressList;
 			int i = WO.AB(21124);
-			while (i < WBC.AB(addressList))
+			while (i < AddressCount.Of(addressList))
 			{
 				System.Net.IPAddress iPAddress = addressList[i];
 				if ((int)iPAddress.AddressFamily == WO.AB(21128))
@@ -496,7 +496,7 @@ namespace A
 								bool unused = sqlDataReader.Read();
 								text = sqlDataReader.GetString(WO.AB(21148));
 								text2 = sqlDataReader.GetString(WO.AB(21152));
-								text3 = EAC.AB(VO.AB(17573), text, VO.AB(17713), text2);
+								text3 = Concat4.Of(VO.AB(17573), text, VO.AB(17713), text2);
 								text = sqlDataReader.GetString(WO.AB(21156));
 								text2 = sqlDataReader.GetString(WO.AB(21160));
 								sqlDataReader.Close();
@@ -522,7 +522,7 @@ namespace A
 									sqlCommand.CommandType = (CommandType)WO.AB(21164);
 									SqlParameter value3 = sqlCommand.Parameters.AddWithValue(VO.AB(17541), yp.EmailAdress);
 									SqlParameter value4 = sqlCommand.Parameters.AddWithValue(VO.AB(17554), yp.Password);
-									SqlParameter value5 = sqlCommand.Parameters.AddWithValue(VO.AB(17785), EAC.AB(text4, host, VO.AB(10014), yp.WssPort.ToString()));
+									SqlParameter value5 = sqlCommand.Parameters.AddWithValue(VO.AB(17785), Concat4.Of(text4, host, VO.AB(10014), yp.WssPort.ToString()));
 									sqlCommand.ExecuteScalar();
 									sqlConnection.Close();
 								}

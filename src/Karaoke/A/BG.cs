@@ -328,7 +328,7 @@ namespace A
                         if (!uq.ayb)
                         {
                             uq = HAC.AB(afu.Children[yq]);
-                            if (a >= YGB.AB(uq))
+                            if (a >= WordTime.Of(uq))
                             {
                                 uq.DB();
                                 yq++;
@@ -478,7 +478,7 @@ namespace A
                         if (!uq.ayb)
                         {
                             uq = HAC.AB(afv.Children[yr]);
-                            if (a >= YGB.AB(uq))
+                            if (a >= WordTime.Of(uq))
                             {
                                 if (!uq.ayb)
                                 {

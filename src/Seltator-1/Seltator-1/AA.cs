@@ -413,8 +413,8 @@ namespace A
             this.afc.Child = this.xk;
             this.xk.Visibility = Visibility.Hidden;
             this.aac.Effect = this.abb;
-            XFB.AB(this.aac, new DependencyPropertyChangedEventHandler(this.SearchLabel_ContentChanged));
-            XFB.AB(this.xk, new DependencyPropertyChangedEventHandler(this.SongEnter_ContentChanged));
+            AddContentChangedHandler.Run(this.aac, new DependencyPropertyChangedEventHandler(this.SearchLabel_ContentChanged));
+            AddContentChangedHandler.Run(this.xk, new DependencyPropertyChangedEventHandler(this.SongEnter_ContentChanged));
             this.aag.Interval = TimeSpan.FromSeconds(1.0);
             this.aac.Background = System.Windows.Media.Brushes.Transparent;
             this.aac.Foreground = System.Windows.Media.Brushes.Goldenrod;

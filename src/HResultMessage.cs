@@ -3,9 +3,9 @@ using System;
 using System.Runtime.InteropServices;
 
 // the text of a player error (an HRESULT)
-internal sealed class UIB
+internal sealed class HResultMessage
 {
-    internal static string AB(int a)
+    internal static string Of(int a)
     {
         Exception error = Marshal.GetExceptionForHR(a);
         return error != null ? error.Message : a.ToString("X8");

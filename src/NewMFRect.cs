@@ -1,9 +1,9 @@
 namespace A;
 using MediaFoundation.Misc;
 
-internal sealed class VZ
+internal sealed class NewMFRect
 {
-    internal static MFRect AB(int a, int b, int c, int d)
+    internal static MFRect Create(int a, int b, int c, int d)
     {
         return new MFRect(a, b, c, d);
     }

@@ -4,9 +4,9 @@ using System.Windows.Controls;
 using System.Windows.Media;
 
 // The row a mouse event in a DataGrid came from, or null when it came from the header or the scroll bars.
-internal sealed class QBC
+internal sealed class FindDataGridRow
 {
-    internal static DependencyObject AB(DependencyObject a)
+    internal static DependencyObject From(DependencyObject a)
     {
         while (a != null && !(a is DataGridRow))
         {

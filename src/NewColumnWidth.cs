@@ -1,9 +1,9 @@
 namespace A;
 using System.Windows.Controls;
 
-internal sealed class RBC
+internal sealed class NewColumnWidth
 {
-    internal static DataGridLength AB(double a)
+    internal static DataGridLength Create(double a)
     {
         return new DataGridLength(a);
     }

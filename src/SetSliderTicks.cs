@@ -2,9 +2,9 @@ namespace A;
 using System.Windows.Controls;
 using System.Windows.Media;
 
-internal sealed class YFB
+internal sealed class SetSliderTicks
 {
-    internal static void AB(Slider a, DoubleCollection b)
+    internal static void Run(Slider a, DoubleCollection b)
     {
         a.Ticks = b;
     }

@@ -1,9 +1,0 @@
-namespace A;
-
-internal sealed class AZB
-{
-    internal static string[] AB(int a)
-    {
-        return new string[a];
-    }
-}

@@ -1,9 +1,0 @@
-namespace A;
-
-internal sealed class SHB
-{
-    internal static void AB(BG a, double b)
-    {
-        a.CanvasLeft = b;
-    }
-}

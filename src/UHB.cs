@@ -1,9 +1,0 @@
-namespace A;
-
-internal sealed class UHB
-{
-    internal static void AB(BG a, string b)
-    {
-        a.myMSG = b;
-    }
-}

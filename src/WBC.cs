@@ -1,8 +1,0 @@
-namespace A;
-using System.Net;
-
-internal sealed class WBC {
-    internal static int AB(IPAddress[] a) {
-        return a.Length;
-    }
-}

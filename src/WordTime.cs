@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class WordTime
+{
+    internal static long Of(KK a)
+    {
+        return a.Time;
+    }
+}
