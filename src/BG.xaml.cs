@@ -937,7 +937,7 @@ namespace A
         // the song has started: in the key the singer chose
         private void PC()
         {
-            KZ.CB(wz);
+            ApplyPlayerTone.Run(wz);
         }
 
         // the song after an applause is open (PD in random mode): the random mode ends and it waits as any song

@@ -25,7 +25,7 @@ namespace A
             {
                 if (QGB.AB(RHB.AB(xz)[index]) > WO.AB(22048))
                 {
-                    if (RTB.AB(TIB.AB(RHB.AB(xz)[index]), string.Empty))
+                    if (RTB.AB(SongOnlineLyric.Of(RHB.AB(xz)[index]), string.Empty))
                     {
                         ML entry;
                         using (List<ML>.Enumerator enumerator = entries.GetEnumerator())

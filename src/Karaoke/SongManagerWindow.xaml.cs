@@ -483,14 +483,14 @@ namespace A
 
         void IEditableObject.EndEdit()
         {
-            RNB.AB(backup, WO.AB(69471));
+            SetSongNumber.Run(backup, WO.AB(69471));
             QIB.AB(backup, VSB.AB);
             SetSongSinger.Run(backup, VSB.AB);
             OIB.AB(backup, VSB.AB);
             SetSongAuthor.Run(backup, VSB.AB);
             SetSongProducer.Run(backup, VSB.AB);
             SetSongPath.Run(backup, VSB.AB);
-            VIB.AB(backup, WO.AB(69475));
+            SetSongFavorite.Run(backup, WO.AB(69475));
             SetSongRequester.Run(backup, VSB.AB);
             backup.bfd = WO.AB(69479);
             backup.lyric = VSB.AB;

@@ -101,7 +101,7 @@ namespace A
 				i = WO.AB(20848);
 			}
 			wz.pi.MyDesiredTone = BG.Notesm[i];
-			KZ.CB(wz);
+			ApplyPlayerTone.Run(wz);
 			Dispatcher.BeginInvoke(new Action(YD), ATB.AB(WO.AB(20852)));
 		}
 		private void LowerTone()
@@ -128,7 +128,7 @@ namespace A
 				i = BG.Notesm.Length - WO.AB(20876);
 			}
 			wz.pi.MyDesiredTone = BG.Notesm[i];
-			KZ.CB(wz);
+			ApplyPlayerTone.Run(wz);
 			Dispatcher.BeginInvoke(new Action(ZD), ATB.AB(WO.AB(20880)));
 		}
 		private void ShowScore()
@@ -251,7 +251,7 @@ namespace A
 			TextBlock textBlock = afl;
 			textBlock.Text = MXB.AB(textBlock.Text, VO.AB(16553), PHB.AB(vc));
 			TextBlock textBlock2 = afl;
-			textBlock2.Text = textBlock2.Text + VO.AB(15763) + WU.AB(vc) + VO.AB(16572) + HHB.AB(vc);
+			textBlock2.Text = textBlock2.Text + VO.AB(15763) + SongTone.Of(vc) + VO.AB(16572) + SongBpm.Of(vc);
 			TextBlock textBlock3 = afl;
 			textBlock3.Text = MXB.AB(textBlock3.Text, XJ.JB(yp.Language), text2);
 			TextBlock textBlock4 = afl;
@@ -307,7 +307,7 @@ namespace A
 				if (YVB.AB(vw, string.Empty))
 				{
 					we = (WO.AB(21080) != 0);
-					if (RTB.AB(WU.AB(yi), string.Empty))
+					if (RTB.AB(SongTone.Of(yi), string.Empty))
 					{
 						SetSongTone.Run(yi, vw);
 					}

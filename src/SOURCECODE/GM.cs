@@ -432,7 +432,7 @@ namespace A
                         NL item = found[j];
                         if (item != null)
                         {
-                            A.RNB.AB(item, nextId++);
+                            A.SetSongNumber.Run(item, nextId++);
                             A.RHB.CB(this).Add(item);
                         }
                     }
@@ -704,7 +704,7 @@ namespace A
 					NL item = array[num6];
 					if (item != null)
 					{
-						A.RNB.AB(item, num++);
+						A.SetSongNumber.Run(item, num++);
 						A.RHB.CB(this).Add(item);
 					}
 					num6++;
@@ -927,7 +927,7 @@ namespace A
 			{
 				ParallelLoopResult parallelLoopResult = Parallel.For(0, ids.Count, index =>
                 {
-                    VIB.AB(RHB.CB(this)[IndexOfSong(ids[index])], 1);
+                    SetSongFavorite.Run(RHB.CB(this)[IndexOfSong(ids[index])], 1);
                 });
 				this.AB();
 			}
@@ -976,7 +976,7 @@ namespace A
 				{
 					for (int i = 0; i < A.RHB.CB(this).Count; i++)
 					{
-						if (A.RTB.AB(A.GHB.AB(A.RHB.CB(this)[i]).Trim().ToLower(), "*"))
+						if (A.RTB.AB(A.SongLanguage.Of(A.RHB.CB(this)[i]).Trim().ToLower(), "*"))
 						{
 							A.BHB.CB(this).Add(A.RHB.CB(this)[i]);
 						}
@@ -986,7 +986,7 @@ namespace A
 				{
 					for (int i = 0; i < A.RHB.CB(this).Count; i++)
 					{
-						if (A.RTB.AB(A.GHB.AB(A.RHB.CB(this)[i]).Trim().ToLower(), "cdg"))
+						if (A.RTB.AB(A.SongLanguage.Of(A.RHB.CB(this)[i]).Trim().ToLower(), "cdg"))
 						{
 							A.BHB.CB(this).Add(A.RHB.CB(this)[i]);
 						}
@@ -1016,7 +1016,7 @@ namespace A
 				{
 					for (int i = 0; i < A.RHB.CB(this).Count; i++)
 					{
-						if (A.RTB.AB(A.GHB.AB(A.RHB.CB(this)[i]).Trim().ToLower(), "nonlatin"))
+						if (A.RTB.AB(A.SongLanguage.Of(A.RHB.CB(this)[i]).Trim().ToLower(), "nonlatin"))
 						{
 							A.BHB.CB(this).Add(A.RHB.CB(this)[i]);
 						}
@@ -1118,7 +1118,7 @@ namespace A
 
 		public void EB(int id)
 		{
-			A.VIB.AB(A.RHB.CB(this)[this.IndexOfSong(id)], 1);
+			A.SetSongFavorite.Run(A.RHB.CB(this)[this.IndexOfSong(id)], 1);
 		}
 
 		public void AB()
@@ -1126,7 +1126,7 @@ namespace A
 			A.BHB.CB(this).Clear();
 			for (int i = 0; i < A.RHB.CB(this).Count; i++)
 			{
-				if (A.HMB.AB(A.RHB.CB(this)[i]) == 1)
+				if (A.SongFavorite.Of(A.RHB.CB(this)[i]) == 1)
 				{
 					A.BHB.CB(this).Add(A.RHB.CB(this)[i]);
 				}
@@ -1262,7 +1262,7 @@ namespace A
 			{
 				if (A.QGB.AB(A.BHB.CB(this)[i]) > 0)
 				{
-					A.RNB.AB(A.BHB.CB(this)[i], num);
+					A.SetSongNumber.Run(A.BHB.CB(this)[i], num);
 					A.RHB.CB(this).Add(A.BHB.CB(this)[i]);
 				}
 				num++;
@@ -1370,7 +1370,7 @@ namespace A
 		{
 			for (int i = 0; i < ids.Count; i++)
 			{
-				A.VIB.AB(A.RHB.CB(this)[this.IndexOfSong(ids[i])], 0);
+				A.SetSongFavorite.Run(A.RHB.CB(this)[this.IndexOfSong(ids[i])], 0);
 			}
 			this.AB();
 		}
@@ -1385,7 +1385,7 @@ namespace A
 					int num = this.IndexOfSong(id);
 					if (num >= 0 && num < A.RHB.CB(this).Count)
 					{
-						if (!A.EHB.AB(A.RHB.CB(this)[num]))
+						if (!A.SongSwapped.Of(A.RHB.CB(this)[num]))
 						{
 							A.SetSongSwapped.Run(A.RHB.CB(this)[num], true);
 							result = true;
@@ -1440,7 +1440,7 @@ namespace A
 					",",
 					A.OHB.AB(A.RHB.CB(this)[i]).Trim(),
 					",",
-					A.IMB.AB(A.RHB.CB(this)[i]),
+					A.SongProducer.Of(A.RHB.CB(this)[i]),
 					",",
 					A.FHB.AB(A.RHB.CB(this)[i]),
 					",",
@@ -1448,21 +1448,21 @@ namespace A
 					",",
 					A.SIB.AB(A.RHB.CB(this)[i]),
 					",",
-					A.WU.AB(A.RHB.CB(this)[i]),
+					A.SongTone.Of(A.RHB.CB(this)[i]),
 					",",
-					A.HHB.AB(A.RHB.CB(this)[i]),
+					A.SongBpm.Of(A.RHB.CB(this)[i]),
 					",",
-					A.GHB.AB(A.RHB.CB(this)[i]),
+					A.SongLanguage.Of(A.RHB.CB(this)[i]),
 					",",
-					A.HMB.AB(A.RHB.CB(this)[i]).ToString(),
+					A.SongFavorite.Of(A.RHB.CB(this)[i]).ToString(),
 					",",
-					A.EHB.AB(A.RHB.CB(this)[i]).ToString(),
+					A.SongSwapped.Of(A.RHB.CB(this)[i]).ToString(),
 					",",
 					A.RHB.CB(this)[i].bfd.ToString(),
 					",",
 					A.SongLyric.Of(A.RHB.CB(this)[i]),
 					",",
-					A.TIB.AB(A.RHB.CB(this)[i]),
+					A.SongOnlineLyric.Of(A.RHB.CB(this)[i]),
 					",",
 					A.SongPeakVolume.Of(A.RHB.CB(this)[i]).ToString(CultureInfo.InvariantCulture),
 					A.VO.AB(60874)
@@ -1500,7 +1500,7 @@ namespace A
 					",",
 					A.OHB.AB(bfn[i]).Trim(),
 					",",
-					A.IMB.AB(bfn[i]),
+					A.SongProducer.Of(bfn[i]),
 					",",
 					A.FHB.AB(bfn[i]),
 					",",
@@ -1508,21 +1508,21 @@ namespace A
 					",",
 					A.SIB.AB(bfn[i]),
 					",",
-					A.WU.AB(bfn[i]),
+					A.SongTone.Of(bfn[i]),
 					",",
-					A.HHB.AB(bfn[i]),
+					A.SongBpm.Of(bfn[i]),
 					",",
-					A.GHB.AB(bfn[i]),
+					A.SongLanguage.Of(bfn[i]),
 					",",
-					A.HMB.AB(bfn[i]).ToString(),
+					A.SongFavorite.Of(bfn[i]).ToString(),
 					",",
-					A.EHB.AB(bfn[i]).ToString(),
+					A.SongSwapped.Of(bfn[i]).ToString(),
 					",",
 					bfn[i].bfd.ToString(),
 					",",
 					A.SongLyric.Of(bfn[i]),
 					",",
-					A.TIB.AB(bfn[i]),
+					A.SongOnlineLyric.Of(bfn[i]),
 					",",
 					A.SongPeakVolume.Of(bfn[i]).ToString(CultureInfo.InvariantCulture),
 					",",

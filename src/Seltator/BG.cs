@@ -110,7 +110,7 @@ namespace A
                     this.bpz.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.bpy.xz).Count);
                     for (int i = 0; i < RHB.AB(this.bpy.xz).Count; i++)
                     {
-                        this.bpz.AB("{q:" + QGB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",type:" + PGB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",number:" + PHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",pin:" + SongSingerIcon.Of(RHB.AB(this.bpy.xz)[i]).Trim() + ",Title:" + OHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",Name:" + IMB.AB(RHB.AB(this.bpy.xz)[i]) + ",plc:" + FHB.AB(RHB.AB(this.bpy.xz)[i]) + ",Outer Casing:" + NGB.AB(RHB.AB(this.bpy.xz)[i]) + ",calc amount:" + SIB.AB(RHB.AB(this.bpy.xz)[i]) + ",Cap:" + WU.AB(RHB.AB(this.bpy.xz)[i]) + ",crush:" + HHB.AB(RHB.AB(this.bpy.xz)[i]) + ",Color:" + GHB.AB(RHB.AB(this.bpy.xz)[i]) + ",CMES Code:" + HMB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",izag Code:" + EHB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",Play Count:" + RHB.AB(this.bpy.xz)[i].bfd.ToString() + ",cmd:" + SongLyric.Of(RHB.AB(this.bpy.xz)[i]) + ",isResponse:" + TIB.AB(RHB.AB(this.bpy.xz)[i]) + ",EPin:" + SongPeakVolume.Of(RHB.AB(this.bpy.xz)[i]).ToString() + "};");
+                        this.bpz.AB("{q:" + QGB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",type:" + PGB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",number:" + PHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",pin:" + SongSingerIcon.Of(RHB.AB(this.bpy.xz)[i]).Trim() + ",Title:" + OHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",Name:" + SongProducer.Of(RHB.AB(this.bpy.xz)[i]) + ",plc:" + FHB.AB(RHB.AB(this.bpy.xz)[i]) + ",Outer Casing:" + NGB.AB(RHB.AB(this.bpy.xz)[i]) + ",calc amount:" + SIB.AB(RHB.AB(this.bpy.xz)[i]) + ",Cap:" + SongTone.Of(RHB.AB(this.bpy.xz)[i]) + ",crush:" + SongBpm.Of(RHB.AB(this.bpy.xz)[i]) + ",Color:" + SongLanguage.Of(RHB.AB(this.bpy.xz)[i]) + ",CMES Code:" + SongFavorite.Of(RHB.AB(this.bpy.xz)[i]).ToString() + ",izag Code:" + SongSwapped.Of(RHB.AB(this.bpy.xz)[i]).ToString() + ",Play Count:" + RHB.AB(this.bpy.xz)[i].bfd.ToString() + ",cmd:" + SongLyric.Of(RHB.AB(this.bpy.xz)[i]) + ",isResponse:" + SongOnlineLyric.Of(RHB.AB(this.bpy.xz)[i]) + ",EPin:" + SongPeakVolume.Of(RHB.AB(this.bpy.xz)[i]).ToString() + "};");
                     }
                     this.bpz.AB("finsh");
                 }
@@ -138,7 +138,7 @@ namespace A
                             ",type:", PGB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
                             ",number:", PHB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
                             ",Title:", OHB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
-                            ",Name:", IMB.AB(RHB.AB(this.bqa.xz)[i]),
+                            ",Name:", SongProducer.Of(RHB.AB(this.bqa.xz)[i]),
                             ",calc amount:", SIB.AB(RHB.AB(this.bqa.xz)[i]),
                             ",crush:", NGB.AB(RHB.AB(this.bqa.xz)[i])));
                     }

@@ -199,7 +199,7 @@ namespace A
         private void PitchShiftcb_Checked(object sender, RoutedEventArgs e)
         {
             yp.EnablePitchShift = WO.AB(18384) != 0;
-            KZ.CB(wz);
+            ApplyPlayerTone.Run(wz);
         }
         private void ShuffleBG_Checked(object sender, RoutedEventArgs e)
         {

@@ -1,9 +1,0 @@
-namespace A;
-
-internal sealed class IMB
-{
-    internal static string AB(NL a)
-    {
-        return a.Producer;
-    }
-}

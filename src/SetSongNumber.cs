@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class SetSongNumber
+{
+    internal static void Run(NL a, int b)
+    {
+        a.SongNum = b;
+    }
+}

@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class SongSwapped
+{
+    internal static bool Of(NL a)
+    {
+        return a.Swapped;
+    }
+}
