@@ -1,6 +1,6 @@
 namespace A;
 
-// The type of AeHolder.Value (Seltator21/obj/VersionInfo.20789.0.cs); nothing else names it.
+// The type of AeHolder.Value (src/A/WindowMessagesAndInterop.cs); nothing else names it.
 internal sealed class AE
 {
 }
