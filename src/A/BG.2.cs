@@ -498,9 +498,9 @@ namespace A
         {
             double num = base.Width / this.aax;
             this.afr.FontSize = WO.dao(24100) * num;
-            this.afr.Columns[WO.AB(24108)].Width = NewColumnWidth.Create((double)(this.yp.VIPListTitleWidth * num));
-            this.afr.Columns[WO.AB(24112)].Width = NewColumnWidth.Create((double)(this.yp.VIPListSingerWidth * num));
-            this.afr.Columns[WO.AB(24116)].Width = NewColumnWidth.Create((double)(this.yp.VIPListLyricWidth * num));
+            this.afr.Columns[WO.AB(24108)].Width = NewColumnWidth.Create(this.yp.VIPListTitleWidth * num);
+            this.afr.Columns[WO.AB(24112)].Width = NewColumnWidth.Create(this.yp.VIPListSingerWidth * num);
+            this.afr.Columns[WO.AB(24116)].Width = NewColumnWidth.Create(this.yp.VIPListLyricWidth * num);
             this.afr.UpdateLayout();
         }
         private void SearchMiniList(string str)
