@@ -4,8 +4,8 @@ using MelveDex;
 
 internal sealed class AddContentChangedHandler
 {
-    internal static void Run(MyLabel a, DependencyPropertyChangedEventHandler b)
+    internal static void Run(MyLabel label, DependencyPropertyChangedEventHandler handler)
     {
-        a.ContentChanged += b;
+        label.ContentChanged += handler;
     }
 }

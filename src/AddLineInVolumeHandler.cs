@@ -5,8 +5,8 @@ using NAudio.Wave;
 
 internal sealed class AddLineInVolumeHandler
 {
-    internal static void Run(VIPplayer a, EventHandler<VolumeEventArgs> b)
+    internal static void Run(VIPplayer player, EventHandler<VolumeEventArgs> handler)
     {
-        a.LineInVolumeChanged += b;
+        player.LineInVolumeChanged += handler;
     }
 }

@@ -4,15 +4,15 @@ using MelveDex.EVRPlayer;
 
 internal sealed class AddLoadedEffects
 {
-    internal static void Run(VIPplayer a)
+    internal static void Run(VIPplayer player)
     {
-        lock (a.MicEffect)
+        lock (player.MicEffect)
         {
-            a.MicEffect.AddRange(a.pl.FindAll(effect => effect.Type == EffectType.MicEffect).ConvertAll(effect => effect.Effect));
+            player.MicEffect.AddRange(player.pl.FindAll(effect => effect.Type == EffectType.MicEffect).ConvertAll(effect => effect.Effect));
         }
-        lock (a.MusicEffect)
+        lock (player.MusicEffect)
         {
-            a.MusicEffect.AddRange(a.pl.FindAll(effect => effect.Type == EffectType.MusicEffect).ConvertAll(effect => effect.Effect));
+            player.MusicEffect.AddRange(player.pl.FindAll(effect => effect.Type == EffectType.MusicEffect).ConvertAll(effect => effect.Effect));
         }
     }
 }

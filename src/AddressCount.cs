@@ -2,7 +2,7 @@ namespace A;
 using System.Net;
 
 internal sealed class AddressCount {
-    internal static int Of(IPAddress[] a) {
-        return a.Length;
+    internal static int Of(IPAddress[] addresses) {
+        return addresses.Length;
     }
 }

@@ -3,8 +3,8 @@ using System.Windows.Controls;
 
 internal sealed class AsStackPanel
 {
-    internal static StackPanel From(object a)
+    internal static StackPanel From(object value)
     {
-        return a as StackPanel;
+        return value as StackPanel;
     }
 }

@@ -3,8 +3,8 @@ using System.Windows.Media;
 
 internal sealed class CastToDoubleCollection
 {
-    internal static DoubleCollection From(object a)
+    internal static DoubleCollection From(object value)
     {
-        return (DoubleCollection)a;
+        return (DoubleCollection)value;
     }
 }

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 internal sealed class CastToIntPair
 {
-    internal static KeyValuePair<int, int> From(object a)
+    internal static KeyValuePair<int, int> From(object value)
     {
-        return (KeyValuePair<int, int>)a;
+        return (KeyValuePair<int, int>)value;
     }
 }

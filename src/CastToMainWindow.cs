@@ -3,8 +3,8 @@ using System.Windows;
 
 internal sealed class CastToMainWindow
 {
-    internal static BG From(Window a)
+    internal static BG From(Window window)
     {
-        return (BG)a;
+        return (BG)window;
     }
 }

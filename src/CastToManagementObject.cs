@@ -3,8 +3,8 @@ using System.Management;
 
 internal sealed class CastToManagementObject
 {
-    internal static ManagementObject From(ManagementBaseObject a)
+    internal static ManagementObject From(ManagementBaseObject value)
     {
-        return (ManagementObject)a;
+        return (ManagementObject)value;
     }
 }

@@ -3,8 +3,8 @@ using System.Windows.Controls;
 
 internal sealed class CastToStackPanel
 {
-    internal static StackPanel From(object a)
+    internal static StackPanel From(object value)
     {
-        return (StackPanel)a;
+        return (StackPanel)value;
     }
 }

@@ -3,15 +3,15 @@ using MelveDex.EVRPlayer;
 
 internal sealed class ClearPlayerEffects
 {
-    internal static void Run(VIPplayer a)
+    internal static void Run(VIPplayer player)
     {
-        lock (a.MicEffect)
+        lock (player.MicEffect)
         {
-            a.MicEffect.Clear();
+            player.MicEffect.Clear();
         }
-        lock (a.MusicEffect)
+        lock (player.MusicEffect)
         {
-            a.MusicEffect.Clear();
+            player.MusicEffect.Clear();
         }
     }
 }

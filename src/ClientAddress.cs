@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class ClientAddress
 {
-    internal static string Of(IWebSocketConnectionInfo a)
+    internal static string Of(IWebSocketConnectionInfo info)
     {
-        return a.ClientIpAddress;
+        return info.ClientIpAddress;
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class CloseHidDevice
 {
-    internal static void Run(RB a)
+    internal static void Run(RB device)
     {
-        a.CloseDevice();
+        device.CloseDevice();
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class ConcatAll
 {
-    internal static string Of(string[] a)
+    internal static string Of(string[] parts)
     {
-        return string.Concat(a);
+        return string.Concat(parts);
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class DisposeCatalog
 {
-    internal static void Run(GM a)
+    internal static void Run(GM catalog)
     {
-        a.Dispose();
+        catalog.Dispose();
     }
 }

@@ -3,8 +3,8 @@ using MelveDex.EVRPlayer;
 
 internal sealed class EnablePlayerAudioTrack
 {
-    internal static void Run(VIPplayer a, int b)
+    internal static void Run(VIPplayer player, int track)
     {
-        a.StandardEnableAudioTrack(b);
+        player.StandardEnableAudioTrack(track);
     }
 }

@@ -3,8 +3,8 @@ using NAudio.CoreAudioApi;
 
 internal sealed class EnumerateAudioEndpoints
 {
-    internal static MMDeviceCollection Run(MMDeviceEnumerator a, DataFlow b, DeviceState c)
+    internal static MMDeviceCollection Run(MMDeviceEnumerator enumerator, DataFlow dataFlow, DeviceState state)
     {
-        return a.EnumerateAudioEndPoints(b, c);
+        return enumerator.EnumerateAudioEndPoints(dataFlow, state);
     }
 }

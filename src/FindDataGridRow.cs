@@ -6,12 +6,12 @@ using System.Windows.Media;
 // The row a mouse event in a DataGrid came from, or null when it came from the header or the scroll bars.
 internal sealed class FindDataGridRow
 {
-    internal static DependencyObject From(DependencyObject a)
+    internal static DependencyObject From(DependencyObject element)
     {
-        while (a != null && !(a is DataGridRow))
+        while (element != null && !(element is DataGridRow))
         {
-            a = a is Visual ? VisualTreeHelper.GetParent(a) : LogicalTreeHelper.GetParent(a);
+            element = element is Visual ? VisualTreeHelper.GetParent(element) : LogicalTreeHelper.GetParent(element);
         }
-        return a;
+        return element;
     }
 }

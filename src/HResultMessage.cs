@@ -5,9 +5,9 @@ using System.Runtime.InteropServices;
 // the text of a player error (an HRESULT)
 internal sealed class HResultMessage
 {
-    internal static string Of(int a)
+    internal static string Of(int hresult)
     {
-        Exception error = Marshal.GetExceptionForHR(a);
-        return error != null ? error.Message : a.ToString("X8");
+        Exception error = Marshal.GetExceptionForHR(hresult);
+        return error != null ? error.Message : hresult.ToString("X8");
     }
 }

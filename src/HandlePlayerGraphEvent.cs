@@ -3,8 +3,8 @@ using MelveDex.EVRPlayer;
 
 internal sealed class HandlePlayerGraphEvent
 {
-    internal static void Run(VIPplayer a, GraphEventCallback b)
+    internal static void Run(VIPplayer player, GraphEventCallback callback)
     {
-        a.HandleGraphEvent(b);
+        player.HandleGraphEvent(callback);
     }
 }

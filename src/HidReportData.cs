@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class HidReportData
 {
-    internal static byte[] Of(VB a)
+    internal static byte[] Of(VB report)
     {
-        return a.Data;
+        return report.Data;
     }
 }

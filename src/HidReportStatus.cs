@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class HidReportStatus
 {
-    internal static VB.ReadStatus Of(VB a)
+    internal static VB.ReadStatus Of(VB report)
     {
-        return a.Status;
+        return report.Status;
     }
 }

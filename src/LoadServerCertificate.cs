@@ -5,11 +5,11 @@ using System.Security.Cryptography.X509Certificates;
 internal sealed class LoadServerCertificate
 {
     // the server's certificate for wss (a .pfx beside the settings); without the file the server serves ws only
-    internal static void Run(WN a, string b)
+    internal static void Run(WN server, string path)
     {
-        if (File.Exists(b))
+        if (File.Exists(path))
         {
-            a.Certificate = X509CertificateLoader.LoadPkcs12FromFile(b, null);
+            server.Certificate = X509CertificateLoader.LoadPkcs12FromFile(path, null);
         }
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class MarqueeText
 {
-    internal static string Of(BG a)
+    internal static string Of(BG window)
     {
-        return a.myMSG;
+        return window.myMSG;
     }
 }

@@ -3,8 +3,8 @@ using System.Windows.Controls;
 
 internal sealed class NewColumnWidth
 {
-    internal static DataGridLength Create(double a)
+    internal static DataGridLength Create(double pixels)
     {
-        return new DataGridLength(a);
+        return new DataGridLength(pixels);
     }
 }

@@ -3,8 +3,8 @@ using MediaFoundation.Misc;
 
 internal sealed class NewMFRect
 {
-    internal static MFRect Create(int a, int b, int c, int d)
+    internal static MFRect Create(int left, int top, int right, int bottom)
     {
-        return new MFRect(a, b, c, d);
+        return new MFRect(left, top, right, bottom);
     }
 }

@@ -3,8 +3,8 @@ using MelveDex;
 
 internal sealed class NewRequesterData
 {
-    internal static RequesterData Create(int a, string b)
+    internal static RequesterData Create(int number, string name)
     {
-        return new RequesterData(a, b);
+        return new RequesterData(number, name);
     }
 }

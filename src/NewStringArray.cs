@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class NewStringArray
 {
-    internal static string[] Create(int a)
+    internal static string[] Create(int length)
     {
-        return new string[a];
+        return new string[length];
     }
 }

@@ -3,8 +3,8 @@ using MelveDex.EVRPlayer;
 
 internal sealed class OpenPlayerFile
 {
-    internal static int Run(VIPplayer a)
+    internal static int Run(VIPplayer player)
     {
-        return a.OpenFile();
+        return player.OpenFile();
     }
 }

@@ -3,8 +3,8 @@ using MelveDex.EVRPlayer;
 
 internal sealed class PlayerDuration
 {
-    internal static long Of(VIPplayer a)
+    internal static long Of(VIPplayer player)
     {
-        return a.Duration;
+        return player.Duration;
     }
 }

@@ -5,8 +5,8 @@ using NAudio.Wave;
 
 internal sealed class RemoveMicVolumeHandler
 {
-    internal static void Run(VIPplayer a, EventHandler<VolumeEventArgs> b)
+    internal static void Run(VIPplayer player, EventHandler<VolumeEventArgs> handler)
     {
-        a.Mic1VolumeChanged -= b;
+        player.Mic1VolumeChanged -= handler;
     }
 }

@@ -3,8 +3,8 @@ using MelveDex.EVRPlayer;
 
 internal sealed class RemovePlayStartedHandler
 {
-    internal static void Run(VIPplayer a, PlayerEventHandler b)
+    internal static void Run(VIPplayer player, PlayerEventHandler handler)
     {
-        a.PlayStarted -= b;
+        player.PlayStarted -= handler;
     }
 }

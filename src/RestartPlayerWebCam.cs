@@ -4,8 +4,8 @@ namespace A;
 
 internal sealed class RestartPlayerWebCam
 {
-    internal static void Run(VIPplayer a)
+    internal static void Run(VIPplayer player)
     {
-        a.RestartWebCam();
+        player.RestartWebCam();
     }
 }

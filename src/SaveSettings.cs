@@ -3,8 +3,8 @@ using MelveDex;
 
 internal sealed class SaveSettings
 {
-    internal static void Run(Config a, string b)
+    internal static void Run(Config config, string folder)
     {
-        a.SaveConfig(b);
+        config.SaveConfig(folder);
     }
 }

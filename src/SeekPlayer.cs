@@ -3,8 +3,8 @@ using MelveDex.EVRPlayer;
 
 internal sealed class SeekPlayer
 {
-    internal static void Run(VIPplayer a, long b)
+    internal static void Run(VIPplayer player, long milliseconds)
     {
-        a.DSSetPosition(b * 10000);
+        player.DSSetPosition(milliseconds * 10000);
     }
 }

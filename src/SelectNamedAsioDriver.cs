@@ -5,14 +5,14 @@ using MelveDex.EVRPlayer;
 // the settings name an ASIO driver: the player plays through that driver
 internal sealed class SelectNamedAsioDriver
 {
-    internal static void Run(VIPplayer a)
+    internal static void Run(VIPplayer player)
     {
         foreach (InstalledDriver driver in AsioDriver.InstalledDrivers)
         {
-            if (driver.Name == a.pi.AudioDriver)
+            if (driver.Name == player.pi.AudioDriver)
             {
-                a.Asiodriver = AsioDriver.SelectDriver(driver);
-                a.Asiodriver.CreateBuffers(false);
+                player.Asiodriver = AsioDriver.SelectDriver(driver);
+                player.Asiodriver.CreateBuffers(false);
                 return;
             }
         }

@@ -4,8 +4,8 @@ using MelveDex.EVRPlayer;
 // WDM kernel streaming: no ASIO driver, the player plays through the system's (WASAPI) output
 internal sealed class SelectNoAsioDriver
 {
-    internal static void Run(VIPplayer a)
+    internal static void Run(VIPplayer player)
     {
-        a.Asiodriver = null;
+        player.Asiodriver = null;
     }
 }

@@ -3,8 +3,8 @@ using MelveDex.EVRPlayer;
 
 internal sealed class SetAutoVolume
 {
-    internal static void Run(VIPplayer a, bool b)
+    internal static void Run(VIPplayer player, bool enabled)
     {
-        a.AutoVolume = b;
+        player.AutoVolume = enabled;
     }
 }

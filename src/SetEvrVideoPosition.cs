@@ -4,8 +4,8 @@ using MediaFoundation.Misc;
 
 internal sealed class SetEvrVideoPosition
 {
-    internal static int Run(IMFVideoDisplayControl a, MFVideoNormalizedRect b, MFRect c)
+    internal static int Run(IMFVideoDisplayControl display, MFVideoNormalizedRect source, MFRect destination)
     {
-        return a.SetVideoPosition(b, c);
+        return display.SetVideoPosition(source, destination);
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SetMarqueeLeft
 {
-    internal static void Run(BG a, double b)
+    internal static void Run(BG window, double value)
     {
-        a.CanvasLeft = b;
+        window.CanvasLeft = value;
     }
 }

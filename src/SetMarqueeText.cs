@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SetMarqueeText
 {
-    internal static void Run(BG a, string b)
+    internal static void Run(BG window, string value)
     {
-        a.myMSG = b;
+        window.myMSG = value;
     }
 }

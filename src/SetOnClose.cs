@@ -3,8 +3,8 @@ using System;
 
 internal sealed class SetOnClose
 {
-    internal static void Run(CN a, Action b)
+    internal static void Run(CN connection, Action handler)
     {
-        a.OnClose = b;
+        connection.OnClose = handler;
     }
 }

@@ -3,8 +3,8 @@ using System;
 
 internal sealed class SetOnMessage
 {
-    internal static void Run(CN a, Action<string> b)
+    internal static void Run(CN connection, Action<string> handler)
     {
-        a.OnMessage = b;
+        connection.OnMessage = handler;
     }
 }

@@ -3,8 +3,8 @@ using System.Collections.ObjectModel;
 
 internal sealed class SetOutlists
 {
-    internal static void Run(GM a, ObservableCollection<NL> b)
+    internal static void Run(GM catalog, ObservableCollection<NL> songs)
     {
-        a.Outlists = b;
+        catalog.Outlists = songs;
     }
 }

@@ -3,8 +3,8 @@ using System.Collections.ObjectModel;
 
 internal sealed class SetReservedOutlists
 {
-    internal static void Run(GM a, ObservableCollection<NL> b)
+    internal static void Run(GM catalog, ObservableCollection<NL> songs)
     {
-        a.ReservedOutlists = b;
+        catalog.ReservedOutlists = songs;
     }
 }

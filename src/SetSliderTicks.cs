@@ -4,8 +4,8 @@ using System.Windows.Media;
 
 internal sealed class SetSliderTicks
 {
-    internal static void Run(Slider a, DoubleCollection b)
+    internal static void Run(Slider slider, DoubleCollection ticks)
     {
-        a.Ticks = b;
+        slider.Ticks = ticks;
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SetSongAuthor
 {
-    internal static void Run(NL a, string b)
+    internal static void Run(NL song, string value)
     {
-        a.Author = b;
+        song.Author = value;
     }
 }

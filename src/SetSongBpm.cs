@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SetSongBpm
 {
-    internal static void Run(NL a, int b)
+    internal static void Run(NL song, int value)
     {
-        a.BPM = b;
+        song.BPM = value;
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SetSongFavorite
 {
-    internal static void Run(NL a, int b)
+    internal static void Run(NL song, int value)
     {
-        a.Favorite = b;
+        song.Favorite = value;
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SetSongPeakVolume
 {
-    internal static void Run(NL a, float b)
+    internal static void Run(NL song, float value)
     {
-        a.PeakVolume = b;
+        song.PeakVolume = value;
     }
 }

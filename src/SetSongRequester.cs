@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SetSongRequester
 {
-    internal static void Run(NL a, string b)
+    internal static void Run(NL song, string value)
     {
-        a.Requester = b;
+        song.Requester = value;
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SetSongSinger
 {
-    internal static void Run(NL a, string b)
+    internal static void Run(NL song, string value)
     {
-        a.Singer = b;
+        song.Singer = value;
     }
 }

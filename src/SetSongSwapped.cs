@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SetSongSwapped
 {
-    internal static void Run(NL a, bool b)
+    internal static void Run(NL song, bool value)
     {
-        a.Swapped = b;
+        song.Swapped = value;
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SetSongTone
 {
-    internal static void Run(NL a, string b)
+    internal static void Run(NL song, string value)
     {
-        a.Tone = b;
+        song.Tone = value;
     }
 }

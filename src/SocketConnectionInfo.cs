@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SocketConnectionInfo
 {
-    internal static IWebSocketConnectionInfo Of(CN a)
+    internal static IWebSocketConnectionInfo Of(CN connection)
     {
-        return a.ConnectionInfo;
+        return connection.ConnectionInfo;
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SongBpm
 {
-    internal static int Of(NL a)
+    internal static int Of(NL song)
     {
-        return a.BPM;
+        return song.BPM;
     }
 }

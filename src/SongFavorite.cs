@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SongFavorite
 {
-    internal static int Of(NL a)
+    internal static int Of(NL song)
     {
-        return a.Favorite;
+        return song.Favorite;
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SongLanguage
 {
-    internal static string Of(NL a)
+    internal static string Of(NL song)
     {
-        return a.Language;
+        return song.Language;
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SongLyric
 {
-    internal static string Of(NL a)
+    internal static string Of(NL song)
     {
-        return a.Lyric;
+        return song.Lyric;
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SongOnlineLyric
 {
-    internal static string Of(NL a)
+    internal static string Of(NL song)
     {
-        return a.OnlineLyric;
+        return song.OnlineLyric;
     }
 }

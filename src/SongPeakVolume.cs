@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SongPeakVolume
 {
-    internal static float Of(NL a)
+    internal static float Of(NL song)
     {
-        return a.PeakVolume;
+        return song.PeakVolume;
     }
 }

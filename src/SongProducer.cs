@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SongProducer
 {
-    internal static string Of(NL a)
+    internal static string Of(NL song)
     {
-        return a.Producer;
+        return song.Producer;
     }
 }

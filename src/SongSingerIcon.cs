@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SongSingerIcon
 {
-    internal static string Of(NL a)
+    internal static string Of(NL song)
     {
-        return a.SingerIcon;
+        return song.SingerIcon;
     }
 }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SongSwapped
 {
-    internal static bool Of(NL a)
+    internal static bool Of(NL song)
     {
-        return a.Swapped;
+        return song.Swapped;
     }
 }

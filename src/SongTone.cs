@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class SongTone
 {
-    internal static string Of(NL a)
+    internal static string Of(NL song)
     {
-        return a.Tone;
+        return song.Tone;
     }
 }

@@ -3,8 +3,8 @@ using MelveDex.EVRPlayer;
 
 internal sealed class StartLineIn
 {
-    internal static void Run(VIPplayer a)
+    internal static void Run(VIPplayer player)
     {
-        a.LineInStart();
+        player.LineInStart();
     }
 }

@@ -4,15 +4,15 @@ using MelveDex.EVRPlayer;
 // the new player takes the inputs the settings select: the microphone and the line-in
 internal sealed class StartSelectedInputs
 {
-    internal static void Run(VIPplayer a)
+    internal static void Run(VIPplayer player)
     {
-        if (a.pi.MicSelected)
+        if (player.pi.MicSelected)
         {
-            a.MicStart();
+            player.MicStart();
         }
-        if (a.pi.LineinSelected)
+        if (player.pi.LineinSelected)
         {
-            a.LineInStart();
+            player.LineInStart();
         }
     }
 }

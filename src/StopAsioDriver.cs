@@ -3,8 +3,8 @@ using MelveDex.EVRPlayer;
 
 internal sealed class StopAsioDriver
 {
-    internal static void Run(VIPplayer a)
+    internal static void Run(VIPplayer player)
     {
-        a.Asiodriver?.Stop();
+        player.Asiodriver?.Stop();
     }
 }

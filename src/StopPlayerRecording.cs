@@ -3,8 +3,8 @@ using MelveDex.EVRPlayer;
 
 internal sealed class StopPlayerRecording
 {
-    internal static void Run(VIPplayer a)
+    internal static void Run(VIPplayer player)
     {
-        a.StopRecord();
+        player.StopRecord();
     }
 }

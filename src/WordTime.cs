@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class WordTime
 {
-    internal static long Of(KK a)
+    internal static long Of(KK word)
     {
-        return a.Time;
+        return word.Time;
     }
 }
