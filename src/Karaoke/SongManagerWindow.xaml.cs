@@ -484,16 +484,16 @@ namespace A
         void IEditableObject.EndEdit()
         {
             SetSongNumber.Run(backup, WO.AB(69471));
-            QIB.AB(backup, VSB.AB);
-            SetSongSinger.Run(backup, VSB.AB);
-            OIB.AB(backup, VSB.AB);
-            SetSongAuthor.Run(backup, VSB.AB);
-            SetSongProducer.Run(backup, VSB.AB);
-            SetSongPath.Run(backup, VSB.AB);
+            QIB.AB(backup, NoText.Value);
+            SetSongSinger.Run(backup, NoText.Value);
+            OIB.AB(backup, NoText.Value);
+            SetSongAuthor.Run(backup, NoText.Value);
+            SetSongProducer.Run(backup, NoText.Value);
+            SetSongPath.Run(backup, NoText.Value);
             SetSongFavorite.Run(backup, WO.AB(69475));
-            SetSongRequester.Run(backup, VSB.AB);
+            SetSongRequester.Run(backup, NoText.Value);
             backup.bfd = WO.AB(69479);
-            backup.lyric = VSB.AB;
+            backup.lyric = NoText.Value;
             backup.onlineLyric = onlineLyric;
         }
 

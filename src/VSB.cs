@@ -1,6 +1,0 @@
-namespace A;
-
-internal sealed class VSB
-{
-    internal static string AB;
-}
