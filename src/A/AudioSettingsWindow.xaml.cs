@@ -33,15 +33,15 @@ namespace A
 
         public AudioSettingsWindow()
         {
-            this.mainWindow = VAC.AB(Application.Current.MainWindow);
+            this.mainWindow = CastToMainWindow.From(Application.Current.MainWindow);
             this.deviceCategory = new Guid("AD8A2FA1-06E7-4b0d-927C-F82E722BAFE2");
             this.InitializeComponent();
             this.deviceEnumerator = new MMDeviceEnumerator();
-            this.renderDevices = LV.AB(this.deviceEnumerator, DataFlow.Render, DeviceState.Active);
-            this.captureDevices = LV.AB(this.deviceEnumerator, DataFlow.Capture, DeviceState.Active);
+            this.renderDevices = EnumerateAudioEndpoints.Run(this.deviceEnumerator, DataFlow.Render, DeviceState.Active);
+            this.captureDevices = EnumerateAudioEndpoints.Run(this.deviceEnumerator, DataFlow.Capture, DeviceState.Active);
             this.directShowDevices = DirectShowLib.DsDevice.GetDevicesOfCat(this.deviceCategory);
             ZFB.AB(this.LatencySlider, true);
-            YFB.AB(this.LatencySlider, UCC.AB(base.FindResource("freqToValue")));
+            SetSliderTicks.Run(this.LatencySlider, CastToDoubleCollection.From(base.FindResource("freqToValue")));
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
@@ -202,7 +202,7 @@ namespace A
             {
                 this.mainWindow.yp.Mixing = 1;
             }
-            OGB.AB(this.mainWindow.yp, this.mainWindow.yo);
+            SaveSettings.Run(this.mainWindow.yp, this.mainWindow.yo);
             base.Close();
         }
         private void AsioDrivers_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -352,7 +352,7 @@ namespace A
             }
             else
             {
-                PY.CB(this.mainWindow.wz);
+                RemovePlayerAudioCallback.Run(this.mainWindow.wz);
                 Thread.Sleep(200);
                 this.LatencySlider.IsEnabled = false;
                 if (this.mainWindow.wz.Asiodriver != null && selectedDriver.Content.ToString().Equals(this.mainWindow.wz.Asiodriver.DriverName))
@@ -361,7 +361,7 @@ namespace A
                 }
                 else
                 {
-                    FX.CB(this.mainWindow.wz);
+                    StopAsioDriver.Run(this.mainWindow.wz);
                     int i = 0;
                     while (i < AsioDriver.InstalledDrivers.Count())
                     {

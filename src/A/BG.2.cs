@@ -111,7 +111,7 @@ namespace A
                             NL songData = this.xz.GetSong(int.Parse(this.xl.Content.ToString()));
                             if (songData != null)
                             {
-                                string[] array = AZB.AB(WO.AB(23684));
+                                string[] array = NewStringArray.Create(WO.AB(23684));
                                 array[WO.AB(23688)] = PGB.AB(songData);
                                 array[WO.AB(23692)] = VO.AB(15694);
                                 array[WO.AB(23696)] = PHB.AB(songData);
@@ -119,7 +119,7 @@ namespace A
                                 array[WO.AB(23704)] = OHB.AB(songData);
                                 array[WO.AB(23708)] = VO.AB(15694);
                                 array[WO.AB(23712)] = this.xl.Requester;
-                                this.afl.Text = BZB.AB(array);
+                                this.afl.Text = ConcatAll.Of(array);
                             }
                             this.afl.Visibility = (Visibility)WO.AB(23716);
                             this.xs.Interval = TimeSpan.FromSeconds(WO.dao(23720));
@@ -173,7 +173,7 @@ namespace A
                             NL songData = this.xz.GetSong(int.Parse(this.xl.Content.ToString()));
                             if (songData != null)
                             {
-                                string[] array = AZB.AB(WO.AB(23756));
+                                string[] array = NewStringArray.Create(WO.AB(23756));
                                 array[WO.AB(23760)] = PGB.AB(songData);
                                 array[WO.AB(23764)] = VO.AB(15694);
                                 array[WO.AB(23768)] = PHB.AB(songData);
@@ -181,7 +181,7 @@ namespace A
                                 array[WO.AB(23776)] = OHB.AB(songData);
                                 array[WO.AB(23780)] = VO.AB(15694);
                                 array[WO.AB(23784)] = this.xl.Requester;
-                                this.afl.Text = BZB.AB(array);
+                                this.afl.Text = ConcatAll.Of(array);
                             }
                             this.afl.Visibility = (Visibility)WO.AB(23788);
                             this.xs.Interval = TimeSpan.FromSeconds(WO.dao(23792));
@@ -336,7 +336,7 @@ namespace A
             {
                 if ((int)this.wz.player == WO.AB(23824))
                 {
-                    XIB.AB(this.wz, this);
+                    HandlePlayerGraphEvent.Run(this.wz, this);
                 }
                 else
                 {
@@ -371,7 +371,7 @@ namespace A
             this.yp.EnableAutoVolume = WO.AB(24032);
             if (this.wz != null)
             {
-                YIB.AB(this.wz, WO.AB(24036) != 0);
+                SetAutoVolume.Run(this.wz, WO.AB(24036) != 0);
             }
         }
         private void AutoVolume_UnCheck(object sender, RoutedEventArgs e)
@@ -380,24 +380,24 @@ namespace A
             this.yp.EnableAutoVolume = WO.AB(24044);
             if (this.wz != null)
             {
-                YIB.AB(this.wz, WO.AB(24048) != 0);
+                SetAutoVolume.Run(this.wz, WO.AB(24048) != 0);
             }
         }
         private void Microphone_Check(object sender, RoutedEventArgs e)
         {
-            ZIB.AB(this.wz);
+            StartMic.Run(this.wz);
         }
         private void Microphone_UnCheck(object sender, RoutedEventArgs e)
         {
-            AJB.AB(this.wz);
+            StopMic.Run(this.wz);
         }
         private void LineIn_Check(object sender, RoutedEventArgs e)
         {
-            BJB.AB(this.wz);
+            StartLineIn.Run(this.wz);
         }
         private void LineIn_UnCheck(object sender, RoutedEventArgs e)
         {
-            CJB.AB(this.wz);
+            StopLineIn.Run(this.wz);
         }
         private void EngineSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
@@ -498,9 +498,9 @@ namespace A
         {
             double num = base.Width / this.aax;
             this.afr.FontSize = WO.dao(24100) * num;
-            this.afr.Columns[WO.AB(24108)].Width = RBC.AB((double)(this.yp.VIPListTitleWidth * num));
-            this.afr.Columns[WO.AB(24112)].Width = RBC.AB((double)(this.yp.VIPListSingerWidth * num));
-            this.afr.Columns[WO.AB(24116)].Width = RBC.AB((double)(this.yp.VIPListLyricWidth * num));
+            this.afr.Columns[WO.AB(24108)].Width = NewColumnWidth.Create(this.yp.VIPListTitleWidth * num);
+            this.afr.Columns[WO.AB(24112)].Width = NewColumnWidth.Create(this.yp.VIPListSingerWidth * num);
+            this.afr.Columns[WO.AB(24116)].Width = NewColumnWidth.Create(this.yp.VIPListLyricWidth * num);
             this.afr.UpdateLayout();
         }
         private void SearchMiniList(string str)
@@ -532,7 +532,7 @@ namespace A
         private void MiniListDataGrid_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             DependencyObject dependencyObject = (DependencyObject)e.OriginalSource;
-            if (QBC.AB(dependencyObject) != null)
+            if (FindDataGridRow.From(dependencyObject) != null)
             {
                 try
                 {
@@ -783,7 +783,7 @@ namespace A
             {
                 e.Handled = (WO.AB(24364) != 0);
                 NL songData = this.xz.GetQueuedSong(this.wv, string.Empty);
-                LIB.AB(songData, this.afj.Text);
+                SetSongRequester.Run(songData, this.afj.Text);
                 this.wv = WO.AB(24368);
                 this.afj.Visibility = (Visibility)WO.AB(24372);
                 this.CB(true);
@@ -798,7 +798,7 @@ namespace A
                 QFB.AB(this.aaw, this.xz.bfn.Count.ToString());
                 for (int i = WO.AB(24380); i < this.xz.bfn.Count; i += WO.AB(24384))
                 {
-                    this.xj.Add(EJB.AB(QGB.AB(this.xz.bfn[i]), CHB.AB(this.xz.bfn[i])));
+                    this.xj.Add(NewRequesterData.Create(QGB.AB(this.xz.bfn[i]), CHB.AB(this.xz.bfn[i])));
                 }
                 this.aex.UpdateLayout();
             }

@@ -25,7 +25,7 @@ namespace A
             {
                 if (QGB.AB(RHB.AB(xz)[index]) > WO.AB(22048))
                 {
-                    if (RTB.AB(TIB.AB(RHB.AB(xz)[index]), string.Empty))
+                    if (RTB.AB(SongOnlineLyric.Of(RHB.AB(xz)[index]), string.Empty))
                     {
                         SongLookupEntry entry;
                         using (List<SongLookupEntry>.Enumerator enumerator = entries.GetEnumerator())
@@ -79,7 +79,7 @@ namespace A
                                 }
                                 if (RTB.AB(RHB.AB(xz)[index].bez, entry.CB))
                                 {
-                                    RIB.AB(RHB.AB(xz)[index], PGB.AB(RHB.AB(xz)[index]));
+                                    SetSongSinger.Run(RHB.AB(xz)[index], PGB.AB(RHB.AB(xz)[index]));
                                     QIB.AB(RHB.AB(xz)[index], entry.AB);
                                     NIB.AB(RHB.AB(xz)[index], entry.FB);
                                     PIB.AB(RHB.AB(xz)[index], entry.DB);
@@ -89,7 +89,7 @@ namespace A
                                 }
                                 if (RTB.AB(RHB.AB(xz)[index].KB, entry.CB))
                                 {
-                                    RIB.AB(RHB.AB(xz)[index], PGB.AB(RHB.AB(xz)[index]));
+                                    SetSongSinger.Run(RHB.AB(xz)[index], PGB.AB(RHB.AB(xz)[index]));
                                     QIB.AB(RHB.AB(xz)[index], entry.AB);
                                     NIB.AB(RHB.AB(xz)[index], entry.FB);
                                     PIB.AB(RHB.AB(xz)[index], entry.DB);
@@ -405,7 +405,7 @@ namespace A
         }
         private void CB(IntPtr handle, string title, int value)
         {
-            string message = string.Format(VO.AB(19879), title, value, UIB.AB(value));
+            string message = string.Format(VO.AB(19879), title, value, HResultMessage.Of(value));
             Canvas.SetLeft(afl, WO.dao(22348));
             afl.Text = message;
             afl.Visibility = Visibility.Visible;

@@ -83,9 +83,9 @@ namespace A
 		{
 			searchMatches = new List<NL>();
 			A.UNB.AB(this, new List<NL>());
-			A.TNB.AB(this, new ObservableCollection<NL>());
+			A.SetOutlists.Run(this, new ObservableCollection<NL>());
             bfn = new List<NL>();
-			A.SNB.AB(this, new ObservableCollection<NL>());
+			A.SetReservedOutlists.Run(this, new ObservableCollection<NL>());
 			ClapFiles = new List<string>();
             BackgroundImages = new List<string>();
 			BackgroundFiles = new List<string>();
@@ -100,9 +100,9 @@ namespace A
 			SecondSettingPath = secondSetting;
 			searchMatches = new List<NL>();
 			A.UNB.AB(this, new List<NL>());
-			A.TNB.AB(this, new ObservableCollection<NL>());
+			A.SetOutlists.Run(this, new ObservableCollection<NL>());
 			bfn = new List<NL>();
-			A.SNB.AB(this, new ObservableCollection<NL>());
+			A.SetReservedOutlists.Run(this, new ObservableCollection<NL>());
 			ClapFiles = new List<string>();
             BackgroundImages = new List<string>();
 			BackgroundFiles = new List<string>();
@@ -425,7 +425,7 @@ namespace A
                         NL item = found[j];
                         if (item != null)
                         {
-                            A.RNB.AB(item, nextId++);
+                            A.SetSongNumber.Run(item, nextId++);
                             A.RHB.CB(this).Add(item);
                         }
                     }
@@ -697,7 +697,7 @@ namespace A
 					NL item = array[num6];
 					if (item != null)
 					{
-						A.RNB.AB(item, num++);
+						A.SetSongNumber.Run(item, num++);
 						A.RHB.CB(this).Add(item);
 					}
 					num6++;
@@ -811,7 +811,7 @@ namespace A
 			int num = IndexOfSong(id);
 			if (num >= 0 && num < A.RHB.CB(this).Count)
 			{
-				A.MHB.AB(A.RHB.CB(this)[num], value);
+				A.SetSongPeakVolume.Run(A.RHB.CB(this)[num], value);
 			}
 		}
 
@@ -920,7 +920,7 @@ namespace A
 			{
 				ParallelLoopResult parallelLoopResult = Parallel.For(0, ids.Count, index =>
                 {
-                    VIB.AB(RHB.CB(this)[IndexOfSong(ids[index])], 1);
+                    SetSongFavorite.Run(RHB.CB(this)[IndexOfSong(ids[index])], 1);
                 });
 				this.ShowFavoriteList();
 			}
@@ -969,7 +969,7 @@ namespace A
 				{
 					for (int i = 0; i < A.RHB.CB(this).Count; i++)
 					{
-						if (A.RTB.AB(A.GHB.AB(A.RHB.CB(this)[i]).Trim().ToLower(), "*"))
+						if (A.RTB.AB(A.SongLanguage.Of(A.RHB.CB(this)[i]).Trim().ToLower(), "*"))
 						{
 							A.BHB.CB(this).Add(A.RHB.CB(this)[i]);
 						}
@@ -979,7 +979,7 @@ namespace A
 				{
 					for (int i = 0; i < A.RHB.CB(this).Count; i++)
 					{
-						if (A.RTB.AB(A.GHB.AB(A.RHB.CB(this)[i]).Trim().ToLower(), "cdg"))
+						if (A.RTB.AB(A.SongLanguage.Of(A.RHB.CB(this)[i]).Trim().ToLower(), "cdg"))
 						{
 							A.BHB.CB(this).Add(A.RHB.CB(this)[i]);
 						}
@@ -1009,7 +1009,7 @@ namespace A
 				{
 					for (int i = 0; i < A.RHB.CB(this).Count; i++)
 					{
-						if (A.RTB.AB(A.GHB.AB(A.RHB.CB(this)[i]).Trim().ToLower(), "nonlatin"))
+						if (A.RTB.AB(A.SongLanguage.Of(A.RHB.CB(this)[i]).Trim().ToLower(), "nonlatin"))
 						{
 							A.BHB.CB(this).Add(A.RHB.CB(this)[i]);
 						}
@@ -1111,7 +1111,7 @@ namespace A
 
 		public void AddFavorite(int id)
 		{
-			A.VIB.AB(A.RHB.CB(this)[this.IndexOfSong(id)], 1);
+			A.SetSongFavorite.Run(A.RHB.CB(this)[this.IndexOfSong(id)], 1);
 		}
 
 		public void ShowFavoriteList()
@@ -1119,7 +1119,7 @@ namespace A
 			A.BHB.CB(this).Clear();
 			for (int i = 0; i < A.RHB.CB(this).Count; i++)
 			{
-				if (A.HMB.AB(A.RHB.CB(this)[i]) == 1)
+				if (A.SongFavorite.Of(A.RHB.CB(this)[i]) == 1)
 				{
 					A.BHB.CB(this).Add(A.RHB.CB(this)[i]);
 				}
@@ -1255,7 +1255,7 @@ namespace A
 			{
 				if (A.QGB.AB(A.BHB.CB(this)[i]) > 0)
 				{
-					A.RNB.AB(A.BHB.CB(this)[i], num);
+					A.SetSongNumber.Run(A.BHB.CB(this)[i], num);
 					A.RHB.CB(this).Add(A.BHB.CB(this)[i]);
 				}
 				num++;
@@ -1363,7 +1363,7 @@ namespace A
 		{
 			for (int i = 0; i < ids.Count; i++)
 			{
-				A.VIB.AB(A.RHB.CB(this)[this.IndexOfSong(ids[i])], 0);
+				A.SetSongFavorite.Run(A.RHB.CB(this)[this.IndexOfSong(ids[i])], 0);
 			}
 			this.ShowFavoriteList();
 		}
@@ -1378,14 +1378,14 @@ namespace A
 					int num = this.IndexOfSong(id);
 					if (num >= 0 && num < A.RHB.CB(this).Count)
 					{
-						if (!A.EHB.AB(A.RHB.CB(this)[num]))
+						if (!A.SongSwapped.Of(A.RHB.CB(this)[num]))
 						{
-							A.WNB.AB(A.RHB.CB(this)[num], true);
+							A.SetSongSwapped.Run(A.RHB.CB(this)[num], true);
 							result = true;
 						}
 						else
 						{
-							A.WNB.AB(A.RHB.CB(this)[num], false);
+							A.SetSongSwapped.Run(A.RHB.CB(this)[num], false);
 							result = false;
 						}
 						this.SaveCatalog();
@@ -1429,11 +1429,11 @@ namespace A
 					",",
 					A.PHB.AB(A.RHB.CB(this)[i]).Trim(),
 					",",
-					A.XNB.AB(A.RHB.CB(this)[i]).Trim(),
+					A.SongSingerIcon.Of(A.RHB.CB(this)[i]).Trim(),
 					",",
 					A.OHB.AB(A.RHB.CB(this)[i]).Trim(),
 					",",
-					A.IMB.AB(A.RHB.CB(this)[i]),
+					A.SongProducer.Of(A.RHB.CB(this)[i]),
 					",",
 					A.FHB.AB(A.RHB.CB(this)[i]),
 					",",
@@ -1441,23 +1441,23 @@ namespace A
 					",",
 					A.SIB.AB(A.RHB.CB(this)[i]),
 					",",
-					A.WU.AB(A.RHB.CB(this)[i]),
+					A.SongTone.Of(A.RHB.CB(this)[i]),
 					",",
-					A.HHB.AB(A.RHB.CB(this)[i]),
+					A.SongBpm.Of(A.RHB.CB(this)[i]),
 					",",
-					A.GHB.AB(A.RHB.CB(this)[i]),
+					A.SongLanguage.Of(A.RHB.CB(this)[i]),
 					",",
-					A.HMB.AB(A.RHB.CB(this)[i]).ToString(),
+					A.SongFavorite.Of(A.RHB.CB(this)[i]).ToString(),
 					",",
-					A.EHB.AB(A.RHB.CB(this)[i]).ToString(),
+					A.SongSwapped.Of(A.RHB.CB(this)[i]).ToString(),
 					",",
 					A.RHB.CB(this)[i].bfd.ToString(),
 					",",
-					A.JMB.AB(A.RHB.CB(this)[i]),
+					A.SongLyric.Of(A.RHB.CB(this)[i]),
 					",",
-					A.TIB.AB(A.RHB.CB(this)[i]),
+					A.SongOnlineLyric.Of(A.RHB.CB(this)[i]),
 					",",
-					A.EX.AB(A.RHB.CB(this)[i]).ToString(CultureInfo.InvariantCulture),
+					A.SongPeakVolume.Of(A.RHB.CB(this)[i]).ToString(CultureInfo.InvariantCulture),
 					A.VO.AB(60874)
 				}));
 			}
@@ -1489,11 +1489,11 @@ namespace A
 					",",
 					A.PHB.AB(bfn[i]).Trim(),
 					",",
-					A.XNB.AB(bfn[i]).Trim(),
+					A.SongSingerIcon.Of(bfn[i]).Trim(),
 					",",
 					A.OHB.AB(bfn[i]).Trim(),
 					",",
-					A.IMB.AB(bfn[i]),
+					A.SongProducer.Of(bfn[i]),
 					",",
 					A.FHB.AB(bfn[i]),
 					",",
@@ -1501,23 +1501,23 @@ namespace A
 					",",
 					A.SIB.AB(bfn[i]),
 					",",
-					A.WU.AB(bfn[i]),
+					A.SongTone.Of(bfn[i]),
 					",",
-					A.HHB.AB(bfn[i]),
+					A.SongBpm.Of(bfn[i]),
 					",",
-					A.GHB.AB(bfn[i]),
+					A.SongLanguage.Of(bfn[i]),
 					",",
-					A.HMB.AB(bfn[i]).ToString(),
+					A.SongFavorite.Of(bfn[i]).ToString(),
 					",",
-					A.EHB.AB(bfn[i]).ToString(),
+					A.SongSwapped.Of(bfn[i]).ToString(),
 					",",
 					bfn[i].bfd.ToString(),
 					",",
-					A.JMB.AB(bfn[i]),
+					A.SongLyric.Of(bfn[i]),
 					",",
-					A.TIB.AB(bfn[i]),
+					A.SongOnlineLyric.Of(bfn[i]),
 					",",
-					A.EX.AB(bfn[i]).ToString(CultureInfo.InvariantCulture),
+					A.SongPeakVolume.Of(bfn[i]).ToString(CultureInfo.InvariantCulture),
 					",",
 					A.CHB.AB(bfn[i])
 					}));
@@ -1618,7 +1618,7 @@ namespace A
 			BackgroundImages.Clear();
 			BackgroundFiles.Clear();
 			bfn = null;
-			A.TNB.AB(this, null);
+			A.SetOutlists.Run(this, null);
 			A.UNB.AB(this, null);
 			ClapFiles = null;
 			BackgroundImages = null;

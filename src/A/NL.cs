@@ -483,17 +483,17 @@ namespace A
 
         void IEditableObject.EndEdit()
         {
-            RNB.AB(backup, WO.AB(69471));
-            QIB.AB(backup, VSB.AB);
-            RIB.AB(backup, VSB.AB);
-            OIB.AB(backup, VSB.AB);
-            QNB.AB(backup, VSB.AB);
-            PNB.AB(backup, VSB.AB);
-            NNB.AB(backup, VSB.AB);
-            VIB.AB(backup, WO.AB(69475));
-            LIB.AB(backup, VSB.AB);
+            SetSongNumber.Run(backup, WO.AB(69471));
+            QIB.AB(backup, NoText.Value);
+            SetSongSinger.Run(backup, NoText.Value);
+            OIB.AB(backup, NoText.Value);
+            SetSongAuthor.Run(backup, NoText.Value);
+            SetSongProducer.Run(backup, NoText.Value);
+            SetSongPath.Run(backup, NoText.Value);
+            SetSongFavorite.Run(backup, WO.AB(69475));
+            SetSongRequester.Run(backup, NoText.Value);
             backup.bfd = WO.AB(69479);
-            backup.lyric = VSB.AB;
+            backup.lyric = NoText.Value;
             backup.onlineLyric = onlineLyric;
         }
 

@@ -48,7 +48,7 @@ namespace A
 				string songPath = this.xz.ClapFiles[value];
 				wz.SongPath = songPath;
 				wz.SongType = VO.AB(10100);
-				DHB.AB(wz);
+				OpenPlayerFile.Run(wz);
 			}
 			if (yz != null && !ze)
 			{
@@ -101,7 +101,7 @@ namespace A
 				i = WO.AB(20848);
 			}
 			wz.pi.MyDesiredTone = BG.Notesm[i];
-			KZ.CB(wz);
+			ApplyPlayerTone.Run(wz);
 			Dispatcher.BeginInvoke(new Action(YD), ATB.AB(WO.AB(20852)));
 		}
 		private void LowerTone()
@@ -128,7 +128,7 @@ namespace A
 				i = BG.Notesm.Length - WO.AB(20876);
 			}
 			wz.pi.MyDesiredTone = BG.Notesm[i];
-			KZ.CB(wz);
+			ApplyPlayerTone.Run(wz);
 			Dispatcher.BeginInvoke(new Action(ZD), ATB.AB(WO.AB(20880)));
 		}
 		private void ShowScore()
@@ -207,7 +207,7 @@ namespace A
 						vc = xz.SongAt(num);
 						if (!File.Exists(FHB.AB(vc)))
 						{
-							vc = VBC.AB;
+							vc = NoSong.Value;
 						}
 					}
 					else
@@ -215,7 +215,7 @@ namespace A
 						int num2 = vb.Next(xz.BackgroundFiles.Count - WO.AB(20968));
 						if (!File.Exists(xz.BackgroundFiles[num2]))
 						{
-							vc = VBC.AB;
+							vc = NoSong.Value;
 						}
 						else
 						{
@@ -251,7 +251,7 @@ namespace A
 			TextBlock textBlock = afl;
 			textBlock.Text = MXB.AB(textBlock.Text, VO.AB(16553), PHB.AB(vc));
 			TextBlock textBlock2 = afl;
-			textBlock2.Text = textBlock2.Text + VO.AB(15763) + WU.AB(vc) + VO.AB(16572) + HHB.AB(vc);
+			textBlock2.Text = textBlock2.Text + VO.AB(15763) + SongTone.Of(vc) + VO.AB(16572) + SongBpm.Of(vc);
 			TextBlock textBlock3 = afl;
 			textBlock3.Text = MXB.AB(textBlock3.Text, XJ.JB(yp.Language), text2);
 			TextBlock textBlock4 = afl;
@@ -276,20 +276,20 @@ namespace A
 		public void FB(string Express)
 		{
 			object found = this.aet.FindName(VO.AB(15110));
-			if (ZBC.AB(found) != null)
+			if (AsStackPanel.From(found) != null)
 			{
 				this.afp.FontSize = WO.dao(21060) * xi;
-				UHB.AB(this, Express);
-				StackPanel panel = GBC.AB(found);
-				double num = MeasureText(THB.AB(this)).Width + MeasureGap();
+				SetMarqueeText.Run(this, Express);
+				StackPanel panel = CastToStackPanel.From(found);
+				double num = MeasureText(MarqueeText.Of(this)).Width + MeasureGap();
 				if (panel.Width > num)
 				{
-					SHB.AB(this, num);
+					SetMarqueeLeft.Run(this, num);
 					this.afq.SetValue(Canvas.LeftProperty, num);
 				}
 				else
 				{
-					SHB.AB(this, num);
+					SetMarqueeLeft.Run(this, num);
 					this.afq.SetValue(Canvas.LeftProperty, num);
 				}
 				panel.Visibility = (Visibility)WO.AB(21068);
@@ -299,7 +299,7 @@ namespace A
 		}
 		private void beattimer_Tick(object sender, EventArgs e)
 		{
-			WHB.AB(yi, wb);
+			SetSongBpm.Run(yi, wb);
 			zx.Stop();
 			if (!we)
 			{
@@ -307,16 +307,16 @@ namespace A
 				if (YVB.AB(vw, string.Empty))
 				{
 					we = (WO.AB(21080) != 0);
-					if (RTB.AB(WU.AB(yi), string.Empty))
+					if (RTB.AB(SongTone.Of(yi), string.Empty))
 					{
-						VHB.AB(yi, vw);
+						SetSongTone.Run(yi, vw);
 					}
 				}
 			}
 		}
 		private void CreatePlayer()
 		{
-			wz = EIB.AB();
+			wz = NewVipPlayer.Create();
 			wz.pi = yp;
 			wz.m_hwndEvent = xc;
 			wz.m_EventMsg = WO.AB(21084);
@@ -346,37 +346,37 @@ namespace A
 			System.Windows.Controls.Panel.SetZIndex(wz, WO.AB(21104));
 			int index = aet.Children.Add(wz);
 			wz.MouseLeftButtonDown += kPlayer_MouseLeftButtonDown;
-			DIB.AB(wz, new EventHandler<VolumeEventArgs>(k_player_Mic1VolumeChanged));
-			CIB.AB(wz, new EventHandler<VolumeEventArgs>(k_player_LineInVolumeChanged));
-			BIB.AB(wz, new PlayerEventHandler(k_player_PlayStarted));
-			AIB.AB(wz);
+			AddMicVolumeHandler.Run(wz, new EventHandler<VolumeEventArgs>(k_player_Mic1VolumeChanged));
+			AddLineInVolumeHandler.Run(wz, new EventHandler<VolumeEventArgs>(k_player_LineInVolumeChanged));
+			AddPlayStartedHandler.Run(wz, new PlayerEventHandler(k_player_PlayStarted));
+			StartSelectedInputs.Run(wz);
 			agp.IsChecked = yp.MicSelected;
 			agt.IsChecked = yp.LineinSelected;
 			Dispatcher.BeginInvoke(yp.EnablePitchShift ? new Action(AE) : new Action(BE));
 			if (RTB.AB(yp.AudioDriver, VO.AB(8613)))
 			{
-				ZHB.AB(wz);
+				SelectNoAsioDriver.Run(wz);
 				return;
 			}
 			if (RTB.AB(yp.AudioDriver, VO.AB(8513)))
 			{
-				YHB.AB(wz);
+				SelectFirstAsioDriver.Run(wz);
 				return;
 			}
 			if (YVB.AB(yp.AudioDriver, string.Empty) && yp.AudioDriver != null)
 			{
-				XHB.AB(wz);
+				SelectNamedAsioDriver.Run(wz);
 			}
 		}
 		private void InitializePlayback()
 		{
-			yc = FIB.AB(wz);
+			yc = PlayerDuration.Of(wz);
 			zh = wz.AudioTrackCount;
 			zt = (WO.AB(21108) != 0);
 			VGB.AB(yj, VO.AB(14203));
 			if (yp.EnableAudioRecord == WO.AB(21112))
 			{
-				AZ.CB(wz);
+				StartPlayerRecording.Run(wz);
 			}
 		}
 		private bool HasMatchingDevice()
@@ -391,7 +391,7 @@ namespace A
 					{
 						while (enumerator.MoveNext())
 						{
-							ManagementObject managementObject = XBC.AB(enumerator.Current);
+							ManagementObject managementObject = CastToManagementObject.From(enumerator.Current);
 							string str = MXB.AB(managementObject.GetPropertyValue(VO.AB(16912)).ToString(), VO.AB(16927), managementObject.GetPropertyValue(VO.AB(16934)).ToString());
 							if (str.Contains(VO.AB(16957)))
 							{
@@ -428,7 +428,7 @@ namespace A
 			string text = VO.AB(17213);
 			System.Net.IPAddress[] addressList = System.Net.Dns.GetHostEntry(System.Net.Dns.GetHostName()).AddressList;
 			int i = WO.AB(21124);
-			while (i < WBC.AB(addressList))
+			while (i < AddressCount.Of(addressList))
 			{
 				System.Net.IPAddress iPAddress = addressList[i];
 				if ((int)iPAddress.AddressFamily == WO.AB(21128))
@@ -462,7 +462,7 @@ namespace A
 					{
 						vn = new WN(yp.WssPort, VO.AB(17252));
 					}
-					GIB.AB(vn, VO.AB(17281));
+					LoadServerCertificate.Run(vn, VO.AB(17281));
 				}
 				if (vn != null)
 				{
@@ -496,7 +496,7 @@ namespace A
 								bool unused = sqlDataReader.Read();
 								text = sqlDataReader.GetString(WO.AB(21148));
 								text2 = sqlDataReader.GetString(WO.AB(21152));
-								text3 = EAC.AB(VO.AB(17573), text, VO.AB(17713), text2);
+								text3 = Concat4.Of(VO.AB(17573), text, VO.AB(17713), text2);
 								text = sqlDataReader.GetString(WO.AB(21156));
 								text2 = sqlDataReader.GetString(WO.AB(21160));
 								sqlDataReader.Close();
@@ -522,7 +522,7 @@ namespace A
 									sqlCommand.CommandType = (CommandType)WO.AB(21164);
 									SqlParameter value3 = sqlCommand.Parameters.AddWithValue(VO.AB(17541), yp.EmailAdress);
 									SqlParameter value4 = sqlCommand.Parameters.AddWithValue(VO.AB(17554), yp.Password);
-									SqlParameter value5 = sqlCommand.Parameters.AddWithValue(VO.AB(17785), EAC.AB(text4, host, VO.AB(10014), yp.WssPort.ToString()));
+									SqlParameter value5 = sqlCommand.Parameters.AddWithValue(VO.AB(17785), Concat4.Of(text4, host, VO.AB(10014), yp.WssPort.ToString()));
 									sqlCommand.ExecuteScalar();
 									sqlConnection.Close();
 								}

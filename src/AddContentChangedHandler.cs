@@ -1,0 +1,11 @@
+namespace A;
+using System.Windows;
+using MelveDex;
+
+internal sealed class AddContentChangedHandler
+{
+    internal static void Run(MyLabel label, DependencyPropertyChangedEventHandler handler)
+    {
+        label.ContentChanged += handler;
+    }
+}

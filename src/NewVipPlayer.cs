@@ -1,0 +1,10 @@
+namespace A;
+using MelveDex.EVRPlayer;
+
+internal sealed class NewVipPlayer
+{
+    internal static VIPplayer Create()
+    {
+        return new VIPplayer();
+    }
+}

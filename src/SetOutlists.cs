@@ -1,0 +1,10 @@
+namespace A;
+using System.Collections.ObjectModel;
+
+internal sealed class SetOutlists
+{
+    internal static void Run(MusicState catalog, ObservableCollection<NL> songs)
+    {
+        catalog.Outlists = songs;
+    }
+}

@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class SetSongAuthor
+{
+    internal static void Run(NL song, string value)
+    {
+        song.Author = value;
+    }
+}

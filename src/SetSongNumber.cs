@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class SetSongNumber
+{
+    internal static void Run(NL song, int value)
+    {
+        song.SongNum = value;
+    }
+}

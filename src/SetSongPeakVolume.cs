@@ -1,0 +1,9 @@
+namespace A;
+
+internal sealed class SetSongPeakVolume
+{
+    internal static void Run(NL song, float value)
+    {
+        song.PeakVolume = value;
+    }
+}

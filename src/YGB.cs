@@ -1,9 +1,0 @@
-namespace A;
-
-internal sealed class YGB
-{
-    internal static long AB(LyricWord a)
-    {
-        return a.Time;
-    }
-}
