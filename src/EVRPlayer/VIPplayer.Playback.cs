@@ -482,7 +482,7 @@ namespace MelveDex.EVRPlayer
                         if (player == Player.MediaFoundation)
                         {
                             DsLong dsLong = new DsLong(value * 10000);
-                            int hr = mSeek.SetPositions(dsLong, AMSeekingFlags.AbsolutePositioning, null, AMSeekingFlags.NoPositioning);
+                            int hr = mSeek.SetPositions(dsLong, AMSeekingSeekingFlags.AbsolutePositioning, null, AMSeekingSeekingFlags.NoPositioning);
                             DsError.ThrowExceptionForHR(hr);
                         }
                         else

@@ -39,13 +39,6 @@ namespace DirectShowLib
     }
 
     [Flags]
-    public enum AMSeekingFlags
-    {
-        NoPositioning = 0x00,
-        AbsolutePositioning = 0x01
-    }
-
-    [Flags]
     public enum AMSeekingSeekingCapabilities
     {
         CanSeekAbsolute = 0x001

@@ -240,11 +240,6 @@ namespace DirectShowLib
             return 0;
         }
 
-        public int SetPositions(DsLong pCurrent, AMSeekingFlags dwCurrentFlags, DsLong pStop, AMSeekingFlags dwStopFlags)
-        {
-            return SetPositions(pCurrent, (AMSeekingSeekingFlags)dwCurrentFlags, pStop, (AMSeekingSeekingFlags)dwStopFlags);
-        }
-
         public int SetRate(double dRate)
         {
             if (dRate <= 0)

@@ -81,8 +81,6 @@ namespace DirectShowLib
 
         int SetPositions(DsLong pCurrent, AMSeekingSeekingFlags dwCurrentFlags, DsLong pStop, AMSeekingSeekingFlags dwStopFlags);
 
-        int SetPositions(DsLong pCurrent, AMSeekingFlags dwCurrentFlags, DsLong pStop, AMSeekingFlags dwStopFlags);
-
         int SetRate(double dRate);
     }
 
