@@ -15,8 +15,7 @@ using MediaFoundation.EVR;
 using MediaFoundation.Misc;
 using NAudio.CoreAudioApi;
 using NAudio.Wave;
-using mainRecorder = NAudio.Wave.AACWriter;
-using MpegStreamParser = A.MpegStreamReader;
+using MpegStreamReader = A.MpegStreamReader;
 using StreamInfo = A.MpegStreamReader.StreamInfo;
 
 namespace MelveDex.EVRPlayer
@@ -277,8 +276,8 @@ namespace MelveDex.EVRPlayer
         System.Windows.Controls.Image image1;
 
         // recording
-        mainRecorder _recorderMix;
-        mainRecorder recorderMixWAV;
+        AACWriter _recorderMix;
+        AACWriter recorderMixWAV;
         WaveFileWriter recorderMicVocals;
         WaveFileWriter recorderLineinVocals;
         WaveFormat micWaveFormat = new WaveFormat(44100, 16, 1);
@@ -309,7 +308,7 @@ namespace MelveDex.EVRPlayer
 
         #region Backing values the pieces read under other names
         // the mix recorder: StartRecord/StopRecord set it, the output mixer writes the played mix into it
-        mainRecorder recorderMix
+        AACWriter recorderMix
         {
             get
             {
@@ -826,7 +825,7 @@ namespace MelveDex.EVRPlayer
         // vocal and music tracks in the other order: the second audio stream id comes first in the file
         bool DetectSwap(string fileName)
         {
-            MpegStreamParser parser = new MpegStreamParser(fileName);
+            MpegStreamReader parser = new MpegStreamReader(fileName);
             A.MpegStreamReader.StreamInfo[] streams;
             try
             {
@@ -1102,7 +1101,7 @@ namespace MelveDex.EVRPlayer
                 float[] data = writer.WaveFormat.Channels == channels ? samples : (writer.WaveFormat.Channels == 2 ? Stereo(samples, channels) : FirstChannel(samples, channels));
                 writer.WriteSamples(data, 0, data.Length);
             }
-            mainRecorder mix = recorderMixWAV;
+            AACWriter mix = recorderMixWAV;
             if (recording && mix != null && lineInWaveFormat.Channels == 2)
             {
                 mix.WriteBuffer(samples);

@@ -1,6 +1,6 @@
 using DirectShowLib;
 using MelveDex;
-using MpegStreamParser = A.MpegStreamReader;
+using MpegStreamReader = A.MpegStreamReader;
 using MediaFoundation;
 using System;
 using System.Diagnostics;
@@ -31,7 +31,7 @@ namespace MelveDex.EVRPlayer
 			IMPEG2StreamIdMap streamMap3 = null;
 			IMPEG2StreamIdMap streamMap4 = null;
 			IBaseFilter demultiplexer = null;
-			MpegStreamParser parser = new MpegStreamParser(fileName);
+			MpegStreamReader parser = new MpegStreamReader(fileName);
 			parser.Parse();
 			AudioTrackCount = parser.AudioStreamCount;
 			int streamId1 = 160;

@@ -8,7 +8,6 @@ using MediaFoundation.EVR;
 using DirectShowLib;
 using NAudio.Wave;
 using Pitch;
-using mainRecorder = NAudio.Wave.AACWriter;
 
 namespace MelveDex.EVRPlayer
 {
@@ -66,7 +65,7 @@ namespace MelveDex.EVRPlayer
                 case AudioRecording.AR_MICSVOCALS:
                     if(recorderMix == null && appConfig.EnableAudioRecord == 1 && m_state == PlayerState.Running && appConfig.EnableMixer && PluginEnable)
                     {
-                        recorderMix = new mainRecorder(appConfig.RecordingLocation + filename + "wav" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
+                        recorderMix = new AACWriter(appConfig.RecordingLocation + filename + "wav" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
                         while(!recorderMix.IsInitialized)
                         {
                             System.Threading.Thread.Yield();
@@ -76,7 +75,7 @@ namespace MelveDex.EVRPlayer
                     }
                     else if(recorderMixWAV == null && appConfig.EnableAudioRecord == 1 && m_state == PlayerState.Running && Wave1Enable)
                     {
-                        recorderMixWAV = new mainRecorder(appConfig.RecordingLocation + filename + "wav2" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
+                        recorderMixWAV = new AACWriter(appConfig.RecordingLocation + filename + "wav2" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
                         while(!recorderMixWAV.IsInitialized)
                         {
                             System.Threading.Thread.Yield();
@@ -117,7 +116,7 @@ namespace MelveDex.EVRPlayer
                 case AudioRecording.AR_ALL:
                     if(recorderMix == null && appConfig.EnableAudioRecord == 1 && m_state == PlayerState.Running && appConfig.EnableMixer && PluginEnable)
                     {
-                        recorderMix = new mainRecorder(appConfig.RecordingLocation + filename + "wav" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
+                        recorderMix = new AACWriter(appConfig.RecordingLocation + filename + "wav" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
                         while(!recorderMix.IsInitialized)
                         {
                             System.Threading.Thread.Yield();
@@ -127,7 +126,7 @@ namespace MelveDex.EVRPlayer
                     }
                     else if(recorderMixWAV == null && appConfig.EnableAudioRecord == 1 && m_state == PlayerState.Running && Wave1Enable)
                     {
-                        recorderMixWAV = new mainRecorder(appConfig.RecordingLocation + filename + "wav2" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
+                        recorderMixWAV = new AACWriter(appConfig.RecordingLocation + filename + "wav2" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
                         while(!recorderMixWAV.IsInitialized)
                         {
                             System.Threading.Thread.Yield();

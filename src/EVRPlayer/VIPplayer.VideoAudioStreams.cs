@@ -25,7 +25,7 @@ using MessageBox = System.Windows.MessageBox;
 using Point = System.Windows.Point;
 using Timer = System.Threading.Timer;
 using PreferedAudioDecoder = MelveDex.EVRPlayer.AudioDecoder;
-using VideoTrackReader = Seltator.Utilitaire.VideoCodecReader;
+using VideoCodecReader = Seltator.Utilitaire.VideoCodecReader;
 using StreamInfo = A.MpegStreamReader.StreamInfo;
 
 namespace MelveDex.EVRPlayer
@@ -62,7 +62,7 @@ namespace MelveDex.EVRPlayer
 
             if (SongType == "DuettSong")
             {
-                VideoTrackReader vtr = new VideoTrackReader(Filename);
+                VideoCodecReader vtr = new VideoCodecReader(Filename);
                 Audiotracknames = vtr.GetCodecNames();
                 vtr.Dispose();
             }
