@@ -373,7 +373,7 @@ namespace MelveDex.EVRPlayer
             pType.formatSize = 0;
             pType.temporalCompression = true;
 
-            Guid clsidDumpSource = new Guid(Pita.CLSID_MPEG_ASYNC);
+            Guid clsidDumpSource = new Guid(FilterClsid.CLSID_MPEG_ASYNC);
             IBaseFilter pAsync = null;
             IBaseFilter pSplit;
             IBaseFilter pDecoder = null;
@@ -616,10 +616,10 @@ namespace MelveDex.EVRPlayer
         #region DsEvent
         public void SetMic1Volume(double volume)
         {
-            qm = (float)volume;
+            mic1Volume = (float)volume;
             if (_out != null)
             {
-                _out.Mic1Multiplier = qm;
+                _out.Mic1Multiplier = mic1Volume;
             }
         }
         public void DSPlay()
@@ -656,9 +656,9 @@ namespace MelveDex.EVRPlayer
             {
                 int hr = _mediaPlayer.Stop();
             }
-            if (son > 0)
+            if (notesHit > 0)
             {
-                Score = (int)((son * 15) / (son + sof));
+                Score = (int)((notesHit * 15) / (notesHit + notesMissed));
             }
             m_state = PlayerState.Stopped;
         }

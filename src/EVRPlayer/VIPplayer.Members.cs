@@ -82,8 +82,8 @@ namespace MelveDex.EVRPlayer
         public string MicNote;
         public string Music1Note;
         string lastnote;
-        int son;
-        int sof;
+        int notesHit;
+        int notesMissed;
         int AudioType;
         int LineinLevel;
         int MicSPL;
@@ -127,7 +127,7 @@ namespace MelveDex.EVRPlayer
         float NM = 1.0f;
         float multiplifactor = 1.0f;
         float Volume_2 = 100.0f;
-        float qm = 1.0f;
+        float mic1Volume = 1.0f;
         float rate = 1.0f;
         bool canvolumn = true;
         #endregion
@@ -288,7 +288,7 @@ namespace MelveDex.EVRPlayer
         WasapiCapture lineInCapture;
         readonly Pitch.PitchTracker micPitchTracker = new Pitch.PitchTracker();
         readonly Pitch.PitchTracker musicPitchTracker = new Pitch.PitchTracker();
-        byte[] hthss = new byte[4];
+        byte[] musicPitchBytes = new byte[4];
         internal List<VstPluginContext> MicEffect = new List<VstPluginContext>();
         internal List<VstPluginContext> MusicEffect => _out.MusicEffect;
         readonly VSTBufferInfo micBuffers = VSTBufferInfo.ForProcessing(2, 2);
@@ -557,7 +557,7 @@ namespace MelveDex.EVRPlayer
         // per-song values back to their start: every track plays until the track choice mutes the others
         void SetPlayerValue()
         {
-            son = sof = Score = 0;
+            notesHit = notesMissed = Score = 0;
             CurrentAudioTrack = 0;
             foreach (AudioGrabberCallback callback in callbacks)
             {
@@ -945,7 +945,7 @@ namespace MelveDex.EVRPlayer
 
         int Scoring(string sung, string expected)
         {
-            return MusicNote.Scoring(sung, expected, ref son, ref sof);
+            return MusicNote.Scoring(sung, expected, ref notesHit, ref notesMissed);
         }
         #endregion
 

@@ -31,8 +31,8 @@ namespace MelveDex.EVRPlayer
             }
         }
         // the song's sung notes that were its note and those that were not, as Scoring counts them (the window's score)
-        internal int Hits { get { return son; } }
-        internal int Misses { get { return sof; } }
+        internal int Hits { get { return notesHit; } }
+        internal int Misses { get { return notesMissed; } }
         private void pitchTracker_PitchDetected2(Pitch.PitchTracker sender, Pitch.PitchTracker.PitchRecord record)
         {
             Music1Note = MusicNote.FromModelFreq(record.Pitch, true, true);
@@ -42,7 +42,7 @@ namespace MelveDex.EVRPlayer
                 wavein.HasPitch = waveout.HasPitch = mc2changes.HasPitch = mchanges.HasPitch = WaveForm;
                 rev100.HasPitch = rev80.HasPitch = rev115.HasPitch = rev95.HasPitch = WaveForm;
             }
-            hthss[0] = (byte)record.Pitch;
+            musicPitchBytes[0] = (byte)record.Pitch;
             if (PluginEnable)
             {
                 for (int c = 0; c < MicEffect.Count; c++)
