@@ -526,7 +526,7 @@ internal sealed class WO
         [2276] = 118,
         [81327] = 0,
         [81331] = 1, // switch on AudioTrackCount - 1: cases 0-3 = 1-4 tracks
-        [81335] = 0, // TE: CurrentAudioTrack, CurrentBalance (0 left, 1 right, 2 stereo), player, then IsPlaying per track
+        [81335] = 0, // AudioTrackSwitch: CurrentAudioTrack, CurrentBalance (0 left, 1 right, 2 stereo), player, then IsPlaying per track
         [81339] = 0,
         [81343] = 0, // (int)player == Player.MediaPlay (both callback sets are the same four objects)
         [81347] = 1, // the track that plays

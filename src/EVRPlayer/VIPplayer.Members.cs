@@ -24,7 +24,7 @@ namespace MelveDex.EVRPlayer
     // differently, one field holds it and the other names are ref properties onto that field.
     public partial class VIPplayer
     {
-        private sealed partial class TE
+        private sealed partial class AudioTrackSwitch
         {
             public VIPplayer boy;
 
@@ -883,13 +883,13 @@ namespace MelveDex.EVRPlayer
             {
                 CurrentAudioTrack = first;
             }
-            new TE { boy = this, boz = GetAudioTrack() }.AB();
+            new AudioTrackSwitch { boy = this, boz = GetAudioTrack() }.Apply();
         }
 
         // 1 = "100%", 0 = "0%"
         void SetActiveAudioTrack(int track)
         {
-            new TE { boy = this, boz = track == 1 ? A.VO.AB(7203) : A.VO.AB(9899) }.AB();
+            new AudioTrackSwitch { boy = this, boz = track == 1 ? A.VO.AB(7203) : A.VO.AB(9899) }.Apply();
         }
 
         // the volume of the playing track through DB
@@ -967,7 +967,7 @@ namespace MelveDex.EVRPlayer
         }
 
         // resize without an EVR display: the element itself
-        int JB(short width, short height)
+        int ResizeElement(short width, short height)
         {
             Dispatcher.BeginInvoke((Action)(() =>
             {

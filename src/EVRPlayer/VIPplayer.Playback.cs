@@ -486,7 +486,7 @@ namespace MelveDex.EVRPlayer
                         }
                         else
                         {
-                            new UE { bpa = this, bpb = value }.AB();
+                            new PositionSetter { owner = this, position = value }.Apply();
                         }
                     }
                     finally
@@ -567,7 +567,7 @@ namespace MelveDex.EVRPlayer
                         Dispatcher.BeginInvoke((Action)(() => Height = size));
                     }
                 }
-                new VE { bpc = this, bpd = lParam }.AB();
+                new VideoResizeByLParam { owner = this, lParam = lParam }.Apply();
             }, System.Threading.CancellationToken.None, TaskCreationOptions.LongRunning, mainThreadScheduler);
         }
         public void ResizeVideo(short width, short height)
@@ -575,7 +575,7 @@ namespace MelveDex.EVRPlayer
             Action DeviceThread = DeviceThreadFuncone;
             if (width > 0 && height > 0)
             {
-                Task task = Task.Factory.StartNew(new WE { bpe = this, bpf = width, CB = height }.AB, System.Threading.CancellationToken.None, TaskCreationOptions.LongRunning, mainThreadScheduler);
+                Task task = Task.Factory.StartNew(new VideoResize { owner = this, width = width, height = height }.Apply, System.Threading.CancellationToken.None, TaskCreationOptions.LongRunning, mainThreadScheduler);
             }
         }
 

@@ -45,9 +45,9 @@ namespace MelveDex.EVRPlayer
             Open
         }
 
-        private sealed partial class TE
+        private sealed partial class AudioTrackSwitch
         {
-            public void AB()
+            public void Apply()
             {
                 object syncRoot = null;
                 bool lockTaken = A.WO.AB(81327) != 0;
@@ -612,31 +612,31 @@ namespace MelveDex.EVRPlayer
             }
         }
 
-        private sealed class UE
+        private sealed class PositionSetter
         {
-            public VIPplayer bpa;
+            public VIPplayer owner;
 
-            public long bpb;
+            public long position;
 
-            public UE()
+            public PositionSetter()
             {
             }
 
-            public void AB()
+            public void Apply()
             {
                 ThreadStart threadStart = null;
                 bool lockTaken = A.WO.AB(82319) != 0;
                 object syncRoot = null;
                 try
                 {
-                    Monitor.Enter(syncRoot = this.bpa.mq, ref lockTaken);
-                    if ((int)this.bpa.player == A.WO.AB(82323))
+                    Monitor.Enter(syncRoot = this.owner.m_Lock, ref lockTaken);
+                    if ((int)this.owner.player == A.WO.AB(82323))
                     {
                         if ((int)Thread.CurrentThread.GetApartmentState() != A.WO.AB(82327))
                         {
                             if (threadStart == null)
                             {
-                                threadStart = new ThreadStart(this.CB);
+                                threadStart = new ThreadStart(this.SeekMediaFoundation);
                             }
                             ThreadStart startRoutine = threadStart;
                             Thread thread = new Thread(startRoutine);
@@ -645,12 +645,12 @@ namespace MelveDex.EVRPlayer
                         }
                         else
                         {
-                            A.FSB.AB(this.bpa, this.bpb);
+                            A.FSB.AB(this.owner, this.position);
                         }
                     }
                     else
                     {
-                        this.bpa.Position_2 = this.bpb;
+                        this.owner.Position_2 = this.position;
                     }
                 }
                 finally
@@ -662,55 +662,55 @@ namespace MelveDex.EVRPlayer
                 }
             }
 
-            public void CB()
+            public void SeekMediaFoundation()
             {
-                A.FSB.AB(this.bpa, this.bpb);
+                A.FSB.AB(this.owner, this.position);
             }
         }
 
-        private sealed class VE
+        private sealed class VideoResizeByLParam
         {
-            public VIPplayer bpc;
+            public VIPplayer owner;
 
-            public IntPtr bpd;
+            public IntPtr lParam;
 
-            public VE()
+            public VideoResizeByLParam()
             {
             }
 
-            public void AB()
+            public void Apply()
             {
-                if ((int)this.bpc.player == A.WO.AB(82335))
+                if ((int)this.owner.player == A.WO.AB(82335))
                 {
-                    MFRect dest = A.VZ.AB(A.WO.AB(82339), A.WO.AB(82343), (short)(this.bpd.ToInt32() & A.WO.AB(82347)), (short)(this.bpd.ToInt32() >> A.WO.AB(82351)));
-                    int hr = A.UZ.AB(this.bpc.om, null, dest);
+                    MFRect dest = A.VZ.AB(A.WO.AB(82339), A.WO.AB(82343), (short)(this.lParam.ToInt32() & A.WO.AB(82347)), (short)(this.lParam.ToInt32() >> A.WO.AB(82351)));
+                    int hr = A.UZ.AB(this.owner.pEVRVideoDisplay, null, dest);
                     return;
                 }
-                int hr2 = this.bpc.JB((short)(this.bpd.ToInt32() & A.WO.AB(82355)), (short)(this.bpd.ToInt32() >> A.WO.AB(82359)));
+                int hr2 = this.owner.ResizeElement((short)(this.lParam.ToInt32() & A.WO.AB(82355)), (short)(this.lParam.ToInt32() >> A.WO.AB(82359)));
             }
         }
 
-        private sealed class WE
+        private sealed class VideoResize
         {
-            public VIPplayer bpe;
+            public VIPplayer owner;
 
-            public short bpf;
+            public short width;
 
-            public short CB;
+            public short height;
 
-            public WE()
+            public VideoResize()
             {
             }
 
-            public void AB()
+            public void Apply()
             {
-                if (this.bpe.om != null)
+                if (this.owner.pEVRVideoDisplay != null)
                 {
-                    MFRect dest = A.VZ.AB(A.WO.AB(82363), A.WO.AB(82367), this.bpf, this.CB);
-                    int hr = A.UZ.AB(this.bpe.om, null, dest);
+                    MFRect dest = A.VZ.AB(A.WO.AB(82363), A.WO.AB(82367), this.width, this.height);
+                    int hr = A.UZ.AB(this.owner.pEVRVideoDisplay, null, dest);
                     return;
                 }
-                int hr2 = this.bpe.JB(this.bpf, this.CB);
+                int hr2 = this.owner.ResizeElement(this.width, this.height);
             }
         }
     }
