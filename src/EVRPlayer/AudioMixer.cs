@@ -7,7 +7,7 @@ using NAudio.Wave.SampleProviders;
 namespace MelveDex.EVRPlayer
 {
     /// <summary>
-    /// The app's own audio output (the player's _out / plottwo / qd). The grabber callbacks of the song's tracks and the
+    /// The app's own audio output (the player's _out / plottwo). The grabber callbacks of the song's tracks and the
     /// microphone write their samples here; the sound device reads the mix as an ISampleProvider, and while Recorded is
     /// set the song with the microphone goes to Recorder as it arrives. Samples are interleaved stereo floats.
     /// </summary>

@@ -134,7 +134,6 @@ namespace MelveDex.EVRPlayer
 
         #region Plumbing
         object m_Lock;
-        ref object mq => ref m_Lock;
         TaskScheduler mainThreadScheduler;
         readonly List<Job> Tasks = new List<Job>();
         EventWaitHandle resetdrives;
@@ -178,7 +177,6 @@ namespace MelveDex.EVRPlayer
         IVideoFrameStep _frameStep;
         IAMStreamSelect _mediaTackSelector;
         IMFVideoDisplayControl pEVRVideoDisplay;
-        ref IMFVideoDisplayControl om => ref pEVRVideoDisplay;
         Guid _allocatorCLSID = Guid.Empty;
         Guid clsid;
 
@@ -264,7 +262,6 @@ namespace MelveDex.EVRPlayer
         // the output mixer
         AudioMixer _out;
         ref AudioMixer plottwo => ref _out;
-        ref AudioMixer qd => ref _out;
         ref AudioMixer mediaelement => ref _out;
         ref AudioMixer seperateAudio => ref _out;
         Visualizer plot2;
@@ -539,7 +536,7 @@ namespace MelveDex.EVRPlayer
         // act on the song and the owner learns the state
         void EnablePlay(bool enable)
         {
-            qd.Balance = CurrentBalance;
+            _out.Balance = CurrentBalance;
             ShowMenu = enable;
             SetBasicGraph(m_hwndEvent, 0, new IntPtr((int)m_state), IntPtr.Zero);
         }

@@ -53,7 +53,7 @@ namespace MelveDex.EVRPlayer
                 bool lockTaken = A.WO.AB(81327) != 0;
                 try
                 {
-                    Monitor.Enter(syncRoot = this.boy.mq, ref lockTaken);
+                    Monitor.Enter(syncRoot = this.boy.m_Lock, ref lockTaken);
                     if (this.boy.IsSwap)
                     {
                         int trackIndex;
@@ -585,11 +585,11 @@ namespace MelveDex.EVRPlayer
                                 break;
                         }
                     }
-                    if (this.boy.qd != null)
+                    if (this.boy._out != null)
                     {
-                        this.boy.qd.AudioTrackCount = this.boy.AudioTrackCount;
-                        this.boy.qd.AudioTrack = this.boy.CurrentAudioTrack;
-                        this.boy.qd.Balance = this.boy.CurrentBalance;
+                        this.boy._out.AudioTrackCount = this.boy.AudioTrackCount;
+                        this.boy._out.AudioTrack = this.boy.CurrentAudioTrack;
+                        this.boy._out.Balance = this.boy.CurrentBalance;
                     }
                     if (this.boy.nh)
                     {
