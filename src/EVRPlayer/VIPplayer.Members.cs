@@ -20,7 +20,7 @@ using StreamInfo = A.MpegStreamReader.StreamInfo;
 
 namespace MelveDex.EVRPlayer
 {
-    // The members of VIPplayer that none of the five pieces declares. Where the pieces name one object
+    // The members of VIPplayer that its other files do not declare. Where those files name one object
     // differently, one field holds it and the other names are ref properties onto that field.
     public partial class VIPplayer
     {
@@ -227,7 +227,7 @@ namespace MelveDex.EVRPlayer
         #endregion
 
         #region Audio processing objects
-        // the four grabber callbacks, one per track; every piece names them its own way
+        // the four grabber callbacks, one per track; each file of the class names them its own way
         readonly AudioGrabberCallback[] callbacks = new AudioGrabberCallback[4];
         AudioGrabberCallback audioGrabberCallback1 => callbacks[0];
         AudioGrabberCallback audioGrabberCallback2 => callbacks[1];
@@ -303,7 +303,7 @@ namespace MelveDex.EVRPlayer
         public string OpenUri;
         #endregion
 
-        #region Backing values the pieces read under other names
+        #region Backing values the other files read under other names
         // the mix recorder: StartRecord/StopRecord set it, the output mixer writes the played mix into it
         AACWriter recorderMix
         {
