@@ -24,7 +24,6 @@ using Application = System.Windows.Application;
 using MessageBox = System.Windows.MessageBox;
 using Point = System.Windows.Point;
 using Timer = System.Threading.Timer;
-using PreferedAudioDecoder = MelveDex.EVRPlayer.AudioDecoder;
 using VideoCodecReader = Seltator.Utilitaire.VideoCodecReader;
 using StreamInfo = A.MpegStreamReader.StreamInfo;
 
@@ -99,9 +98,9 @@ namespace MelveDex.EVRPlayer
                         AudioTrackCount += 1;
 
 
-                        if (PreferAudioDecoder == PreferedAudioDecoder.FFDShow) AudioFilter = new FFDShow() as IBaseFilter;
-                        if (PreferAudioDecoder == PreferedAudioDecoder.MediaPortal) AudioFilter = new MediaPortalAC3Filter() as IBaseFilter;
-                        if (PreferAudioDecoder == PreferedAudioDecoder.LAV) AudioFilter = new LAudioFilterAsClass() as IBaseFilter;
+                        if (PreferAudioDecoder == AudioDecoder.FFDShow) AudioFilter = new FFDShow() as IBaseFilter;
+                        if (PreferAudioDecoder == AudioDecoder.MediaPortal) AudioFilter = new MediaPortalAC3Filter() as IBaseFilter;
+                        if (PreferAudioDecoder == AudioDecoder.LAV) AudioFilter = new LAudioFilterAsClass() as IBaseFilter;
 
                         hr = graphBuilder.AddFilter(AudioFilter as IBaseFilter, "Audio Decoder");
                         CheckHr(hr, "Could not add the audio decoder to the graph.");
@@ -219,9 +218,9 @@ namespace MelveDex.EVRPlayer
 
 
 
-                        if (PreferAudioDecoder == PreferedAudioDecoder.FFDShow) AudioFilter = new FFDShow() as IBaseFilter;
-                        if (PreferAudioDecoder == PreferedAudioDecoder.MediaPortal) AudioFilter = new MediaPortalAC3Filter() as IBaseFilter;
-                        if (PreferAudioDecoder == PreferedAudioDecoder.LAV) AudioFilter = new LAudioFilterAsClass() as IBaseFilter;
+                        if (PreferAudioDecoder == AudioDecoder.FFDShow) AudioFilter = new FFDShow() as IBaseFilter;
+                        if (PreferAudioDecoder == AudioDecoder.MediaPortal) AudioFilter = new MediaPortalAC3Filter() as IBaseFilter;
+                        if (PreferAudioDecoder == AudioDecoder.LAV) AudioFilter = new LAudioFilterAsClass() as IBaseFilter;
                         hr = graphBuilder.AddFilter(AudioFilter as IBaseFilter, "Audio Decoder");
                         CheckHr(hr, "Could not add the audio decoder to the graph.");
 
@@ -334,9 +333,9 @@ namespace MelveDex.EVRPlayer
 
                         DsError.ThrowExceptionForHR(hr);
 
-                        if (PreferAudioDecoder == PreferedAudioDecoder.FFDShow) MPEGfilter = new FFDShow() as IBaseFilter;
-                        if (PreferAudioDecoder == PreferedAudioDecoder.MediaPortal) MPEGfilter = new MediaPortalAC3Filter() as IBaseFilter;
-                        if (PreferAudioDecoder == PreferedAudioDecoder.LAV) MPEGfilter = new LAudioFilterAsClass() as IBaseFilter;
+                        if (PreferAudioDecoder == AudioDecoder.FFDShow) MPEGfilter = new FFDShow() as IBaseFilter;
+                        if (PreferAudioDecoder == AudioDecoder.MediaPortal) MPEGfilter = new MediaPortalAC3Filter() as IBaseFilter;
+                        if (PreferAudioDecoder == AudioDecoder.LAV) MPEGfilter = new LAudioFilterAsClass() as IBaseFilter;
 
                         hr = graphBuilder.AddFilter(MPEGfilter, "Audio Decoder");
                         CheckHr(hr, "Could not add the audio decoder to the graph.");
@@ -449,9 +448,9 @@ namespace MelveDex.EVRPlayer
                         hr = graphBuilder.AddFilter(audioDownMixer4 as IBaseFilter, "Audio Downmixer4");
                         DsError.ThrowExceptionForHR(hr);
 
-                        if (PreferAudioDecoder == PreferedAudioDecoder.FFDShow) fourthFilter = new FFDShow() as IBaseFilter;
-                        if (PreferAudioDecoder == PreferedAudioDecoder.MediaPortal) fourthFilter = new MediaPortalAC3Filter() as IBaseFilter;
-                        if (PreferAudioDecoder == PreferedAudioDecoder.LAV) fourthFilter = new LAudioFilterAsClass() as IBaseFilter;
+                        if (PreferAudioDecoder == AudioDecoder.FFDShow) fourthFilter = new FFDShow() as IBaseFilter;
+                        if (PreferAudioDecoder == AudioDecoder.MediaPortal) fourthFilter = new MediaPortalAC3Filter() as IBaseFilter;
+                        if (PreferAudioDecoder == AudioDecoder.LAV) fourthFilter = new LAudioFilterAsClass() as IBaseFilter;
 
                         hr = graphBuilder.AddFilter(fourthFilter, "Audio Decoder");
                         CheckHr(hr, "Could not add the audio decoder to the graph.");
