@@ -1266,7 +1266,7 @@ internal sealed class WO
     {
         [1276] = 60000.0, // RemoteControl hold timer, ms
         [1284] = 1500.0, // RemoteControl: look for the remote every 1.5 s
-        [13816] = 0.0, // XE: real number, imaginary part 0
+        [13816] = 0.0, // Complex: real number, imaginary part 0
         [13824] = 0.0,
         [25837] = 0.5, // xx: key-repeat window (KeyDelay_Tick forgets the last key)
         [26061] = 30.0, // zx: the song's notes are collected this long before the key is worked out (beattimer_Tick)
