@@ -151,7 +151,7 @@ namespace A
                     yp.AspectRatio = MFVideoAspectRatioMode.PreservePicture;
                     break;
             }
-            wz.oo = yp.AspectRatio;
+            wz.InitialAspectRatio = yp.AspectRatio;
             CB(new StretchEventArgs { stretch = yp.AspectRatio == MFVideoAspectRatioMode.PreservePixel ? System.Windows.Media.Stretch.None : yp.AspectRatio == MFVideoAspectRatioMode.NonLinearStretch ? System.Windows.Media.Stretch.UniformToFill : System.Windows.Media.Stretch.Uniform });
             foreach (MenuItem children1 in aea.Items)
                 if (children1.Name == source.Name)

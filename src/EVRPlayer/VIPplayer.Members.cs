@@ -96,7 +96,7 @@ namespace MelveDex.EVRPlayer
         public Player player;
         public AudioDecoder PreferAudioDecoder;
         public FilterTech _filter;
-        public MFVideoAspectRatioMode oo;
+        public MFVideoAspectRatioMode InitialAspectRatio;
         public bool AC3FilterExist;
         public bool FFdshowAudioExist;
         public bool LAVAudioDecoderExist;
@@ -676,7 +676,7 @@ namespace MelveDex.EVRPlayer
             if (pVMR9 is IMFGetService && pEVRVideoDisplay == null)
             {
                 CreateD3DSample(m_hwndEvent, w, h, pVMR9, 1, out pEVRVideoDisplay);
-                int hr = NativeMethodsEVR.SetAspectRatioMode(pEVRVideoDisplay, oo);
+                int hr = NativeMethodsEVR.SetAspectRatioMode(pEVRVideoDisplay, InitialAspectRatio);
             }
         }
 

@@ -322,7 +322,7 @@ namespace A
 			wz.m_EventMsg = WO.AB(21084);
 			wz._filter = yp.AB;
 			wz.CurrentAudioLevel = agn.Value;
-			wz.oo = yp.AspectRatio;
+			wz.InitialAspectRatio = yp.AspectRatio;
 			wz.DefaultTrack = yp.AudioTrack;
 			wz.AC3FilterExist = vd;
 			wz.FFdshowAudioExist = vf;
