@@ -624,7 +624,6 @@ namespace MelveDex.EVRPlayer
 
             public void Apply()
             {
-                ThreadStart threadStart = null;
                 bool lockTaken = A.WO.AB(82319) != 0;
                 object syncRoot = null;
                 try
@@ -634,12 +633,7 @@ namespace MelveDex.EVRPlayer
                     {
                         if ((int)Thread.CurrentThread.GetApartmentState() != A.WO.AB(82327))
                         {
-                            if (threadStart == null)
-                            {
-                                threadStart = new ThreadStart(this.SeekMediaFoundation);
-                            }
-                            ThreadStart startRoutine = threadStart;
-                            Thread thread = new Thread(startRoutine);
+                            Thread thread = new Thread(this.SeekMediaFoundation);
                             thread.SetApartmentState((ApartmentState)A.WO.AB(82331));
                             thread.Start();
                         }
