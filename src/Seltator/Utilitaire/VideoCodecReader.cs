@@ -35,9 +35,9 @@ namespace Seltator.Utilitaire {
             if (this.reader == null)
                 return codecs;
 
-            long firstPosition = this.reader.BaseStream.Seek ((long)firstOffset, System.IO.SeekOrigin.Begin);
-            int firstCount     = this.reader.Read (this.buffer, 0, this.fieldSize);
-            string codec       = System.Text.Encoding.ASCII.GetString (this.buffer);
+            this.reader.BaseStream.Seek (firstOffset, System.IO.SeekOrigin.Begin);
+            this.reader.Read (this.buffer, 0, this.fieldSize);
+            string codec = System.Text.Encoding.ASCII.GetString (this.buffer);
 
             if (codec.Contains ("DIVX") || codec.Contains ("divx"))
                 codec = "DIVX";
@@ -46,9 +46,9 @@ namespace Seltator.Utilitaire {
 
             codecs.Add (codec);
 
-            long secondPosition = this.reader.BaseStream.Seek ((long)secondOffset, System.IO.SeekOrigin.Begin);
-            int secondCount     = this.reader.Read (this.buffer, 0, this.fieldSize);
-            codec               = System.Text.Encoding.ASCII.GetString (this.buffer);
+            this.reader.BaseStream.Seek (secondOffset, System.IO.SeekOrigin.Begin);
+            this.reader.Read (this.buffer, 0, this.fieldSize);
+            codec = System.Text.Encoding.ASCII.GetString (this.buffer);
 
             if (codec.Contains ("DIVX") || codec.Contains ("divx"))
                 codec = "DIVX";
