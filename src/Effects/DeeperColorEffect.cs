@@ -12,23 +12,23 @@ namespace MelveDex.Effects
         public DeeperColorEffect()
         {
             PixelShader pixelShader = new PixelShader();
-            pixelShader.UriSource = new Uri("/" + NameHere + ";component/Effects/DeeperColorEffect.ps", UriKind.Relative);
+            pixelShader.UriSource = new Uri("/" + AssemblyShortName + ";component/Effects/DeeperColorEffect.ps", UriKind.Relative);
             this.PixelShader = pixelShader;
             UpdateShaderValue(InputProperty);
         }
 
-        #region NameHere
-        static string romawise;
-        static string NameHere
+        #region AssemblyShortName
+        static string assemblyShortName;
+        static string AssemblyShortName
         {
             get
             {
-                if (romawise == null)
+                if (assemblyShortName == null)
                 {
                     System.Reflection.Assembly TheAssembly = typeof(DeeperColorEffect).Assembly;
-                    romawise = TheAssembly.ToString().Split(',')[0];
+                    assemblyShortName = TheAssembly.ToString().Split(',')[0];
                 }
-                return romawise;
+                return assemblyShortName;
             }
         }
         #endregion

@@ -30,17 +30,17 @@ namespace MelveDex.Effects
                     UIPropertyMetadata(((double)(1)),
                     PixelShaderConstantCallback(
                         1)));
-        static PixelShader ChakkerP;
+        static PixelShader pixelShader;
 
         static SharpenEffect()
         {
 
-            ChakkerP = new PixelShader();
-            ChakkerP.UriSource = new Uri("/Karaoke4;component/Effects/SharpenEffect.ps", UriKind.Relative);
+            pixelShader = new PixelShader();
+            pixelShader.UriSource = new Uri("/Karaoke4;component/Effects/SharpenEffect.ps", UriKind.Relative);
         }
         public SharpenEffect()
         {
-            PixelShader = ChakkerP;
+            PixelShader = pixelShader;
 
             // Update each DependencyProperty that's registered with a shader register.  This
             // is needed to ensure the shader gets sent the initial values.
