@@ -228,7 +228,7 @@ namespace MelveDex.EVRPlayer
             int hr = DsError.S_OK;
             int iCount = 0;
             int iTotalAudioTrack = 0;
-            int hs = 0;
+            int enabledAudioCount = 0;
 
 
             if (_graph == null)
@@ -271,12 +271,12 @@ namespace MelveDex.EVRPlayer
                     {
                         if (SongType == ".avi")
                         {
-                            if (hs == 0)
+                            if (enabledAudioCount == 0)
                             {
                                 if (flag == 0)
                                 {
                                     hr = _mediaTackSelector.Enable(i, (AMStreamSelectEnableFlags.Enable));
-                                    ++hs;
+                                    ++enabledAudioCount;
                                 }
                             }
                         }
