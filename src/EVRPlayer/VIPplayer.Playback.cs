@@ -649,7 +649,7 @@ namespace MelveDex.EVRPlayer
             if (hr != 0)
             {
                 m_state = PlayerState.Closed;
-                int atg = SetBasicGraph(m_hwndEvent, 3, new IntPtr(hr), IntPtr.Zero);
+                SetBasicGraph(m_hwndEvent, 3, new IntPtr(hr), IntPtr.Zero);
                 return hr;
             }
             AudioTrackCount = getFilterPin();
@@ -708,11 +708,11 @@ namespace MelveDex.EVRPlayer
                 wavein.setVolume(1.0f);
             }
             UpdateVolume();
-            long Alright = 0;
-            int hr3 = mSeek.GetDuration(out Alright);
-            if (Alright > 0)
+            long duration = 0;
+            mSeek.GetDuration(out duration);
+            if (duration > 0)
             {
-                Songlength = Alright / 10000;
+                Songlength = duration / 10000;
             }
             m_state = PlayerState.Running;
             EnablePlay(IsPlaying(m_state));
