@@ -225,7 +225,7 @@ namespace MelveDex.EVRPlayer
             object o;
             object pppIUnknown;
 
-            int hr = DsError.S_OK;
+            int hr = Error.S_OK;
             int iCount = 0;
             int iTotalAudioTrack = 0;
             int enabledAudioCount = 0;
@@ -500,13 +500,13 @@ namespace MelveDex.EVRPlayer
 
                 hr = _AudioSampleGrabber.SetBufferSamples(false);
 
-                if (hr == (int)Error.S_OK)
+                if (hr == Error.S_OK)
                 {
                     hr = _AudioSampleGrabber.SetOneShot(false);
                 }
 
                 // Set the new grabber
-                if (hr == (int)Error.S_OK)
+                if (hr == Error.S_OK)
                 {
                     hr = _AudioSampleGrabber.SetCallback((ISampleGrabberCB)_soundRenderer, 1);
 
@@ -522,7 +522,7 @@ namespace MelveDex.EVRPlayer
                 hr = _graph.Connect(pPin, DsFindPin.ByDirection(pGrabber, PinDirection.Input, 0));
                 hr = _graph.Connect(DsFindPin.ByDirection(pGrabber, PinDirection.Output, 0), DsFindPin.ByDirection(_videorenderer5, PinDirection.Input, 0));
 
-                if (hr == (int)Error.S_OK)
+                if (hr == Error.S_OK)
                 {
                     hr = _AudioSampleGrabber.GetConnectedMediaType(mt);
                     WaveFormatExtensible format = (WaveFormatExtensible)Marshal.PtrToStructure(mt.formatPtr, typeof(WaveFormatExtensible));
@@ -535,7 +535,7 @@ namespace MelveDex.EVRPlayer
 
                 DsUtils.FreeAMMediaType(mt);
 
-                if (hr == (int)Error.S_OK)
+                if (hr == Error.S_OK)
                 {
                     CurrentAudioTrack = 1;
                     AudioTrackCount = 1;
@@ -1007,7 +1007,7 @@ namespace MelveDex.EVRPlayer
             mt = null;
             mt1 = null;
 
-            if (hr == (int)Error.S_OK)
+            if (hr == Error.S_OK)
             {
                 hr = _graphbuilder.RenderStream(null, MediaType.Audio, pRecv, null, pNull);
 

@@ -54,8 +54,6 @@ namespace DirectShowLib
 
     public static class DsError
     {
-        public const int S_OK = 0;
-
         public static void ThrowExceptionForHR(int hr)
         {
             if (hr < 0)
