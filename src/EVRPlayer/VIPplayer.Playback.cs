@@ -51,7 +51,7 @@ namespace MelveDex.EVRPlayer
                     {
                         if (Music1Note != lastnote)
                         {
-                            bool b10 = ((IVstPluginCommands20)MicEffect[c].PluginCommandStub).ProcessEvents(vstEvents);
+                            ((IVstPluginCommands20)MicEffect[c].PluginCommandStub).ProcessEvents(vstEvents);
                             lastnote = Music1Note;
                         }
                     }
@@ -220,8 +220,7 @@ namespace MelveDex.EVRPlayer
 
         private unsafe void bufferChange(int* buf, int count, int NumberOfSamples, double volume)
         {
-            int[] t = new int[count + NumberOfSamples];
-            int[] data = t;
+            int[] data = new int[count + NumberOfSamples];
             int i = 0, j = 0;
             for (i = 0; i < NumberOfSamples; i++)
             {
