@@ -526,7 +526,7 @@ internal sealed class WO
         [2276] = 118,
         [81327] = 0,
         [81331] = 1, // switch on AudioTrackCount - 1: cases 0-3 = 1-4 tracks
-        [81335] = 0, // TE: CurrentAudioTrack, CurrentBalance (0 left, 1 right, 2 stereo), player, then IsPlaying per track
+        [81335] = 0, // AudioTrackSwitch: CurrentAudioTrack, CurrentBalance (0 left, 1 right, 2 stereo), player, then IsPlaying per track
         [81339] = 0,
         [81343] = 0, // (int)player == Player.MediaPlay (both callback sets are the same four objects)
         [81347] = 1, // the track that plays
@@ -1266,7 +1266,7 @@ internal sealed class WO
     {
         [1276] = 60000.0, // RemoteControl hold timer, ms
         [1284] = 1500.0, // RemoteControl: look for the remote every 1.5 s
-        [13816] = 0.0, // XE: real number, imaginary part 0
+        [13816] = 0.0, // Complex: real number, imaginary part 0
         [13824] = 0.0,
         [25837] = 0.5, // xx: key-repeat window (KeyDelay_Tick forgets the last key)
         [26061] = 30.0, // zx: the song's notes are collected this long before the key is worked out (beattimer_Tick)

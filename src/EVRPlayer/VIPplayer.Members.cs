@@ -15,17 +15,16 @@ using MediaFoundation.EVR;
 using MediaFoundation.Misc;
 using NAudio.CoreAudioApi;
 using NAudio.Wave;
-using mainRecorder = NAudio.Wave.AACWriter;
-using MpegStreamParser = A.MpegStreamReader;
+using MpegStreamReader = A.MpegStreamReader;
 using StreamInfo = A.MpegStreamReader.StreamInfo;
 
 namespace MelveDex.EVRPlayer
 {
-    // The members of VIPplayer that none of the five pieces declares. Where the pieces name one object
+    // The members of VIPplayer that its other files do not declare. Where those files name one object
     // differently, one field holds it and the other names are ref properties onto that field.
     public partial class VIPplayer
     {
-        private sealed partial class TE
+        private sealed partial class AudioTrackSwitch
         {
             public VIPplayer boy;
 
@@ -83,8 +82,8 @@ namespace MelveDex.EVRPlayer
         public string MicNote;
         public string Music1Note;
         string lastnote;
-        int son;
-        int sof;
+        int notesHit;
+        int notesMissed;
         int AudioType;
         int LineinLevel;
         int MicSPL;
@@ -97,7 +96,7 @@ namespace MelveDex.EVRPlayer
         public Player player;
         public AudioDecoder PreferAudioDecoder;
         public FilterTech _filter;
-        public MFVideoAspectRatioMode oo;
+        public MFVideoAspectRatioMode InitialAspectRatio;
         public bool AC3FilterExist;
         public bool FFdshowAudioExist;
         public bool LAVAudioDecoderExist;
@@ -128,14 +127,13 @@ namespace MelveDex.EVRPlayer
         float NM = 1.0f;
         float multiplifactor = 1.0f;
         float Volume_2 = 100.0f;
-        float qm = 1.0f;
+        float mic1Volume = 1.0f;
         float rate = 1.0f;
         bool canvolumn = true;
         #endregion
 
         #region Plumbing
         object m_Lock;
-        ref object mq => ref m_Lock;
         TaskScheduler mainThreadScheduler;
         readonly List<Job> Tasks = new List<Job>();
         EventWaitHandle resetdrives;
@@ -179,7 +177,6 @@ namespace MelveDex.EVRPlayer
         IVideoFrameStep _frameStep;
         IAMStreamSelect _mediaTackSelector;
         IMFVideoDisplayControl pEVRVideoDisplay;
-        ref IMFVideoDisplayControl om => ref pEVRVideoDisplay;
         Guid _allocatorCLSID = Guid.Empty;
         Guid clsid;
 
@@ -230,7 +227,7 @@ namespace MelveDex.EVRPlayer
         #endregion
 
         #region Audio processing objects
-        // the four grabber callbacks, one per track; every piece names them its own way
+        // the four grabber callbacks, one per track; each file of the class names them its own way
         readonly AudioGrabberCallback[] callbacks = new AudioGrabberCallback[4];
         AudioGrabberCallback audioGrabberCallback1 => callbacks[0];
         AudioGrabberCallback audioGrabberCallback2 => callbacks[1];
@@ -265,7 +262,6 @@ namespace MelveDex.EVRPlayer
         // the output mixer
         AudioMixer _out;
         ref AudioMixer plottwo => ref _out;
-        ref AudioMixer qd => ref _out;
         ref AudioMixer mediaelement => ref _out;
         ref AudioMixer seperateAudio => ref _out;
         Visualizer plot2;
@@ -277,8 +273,8 @@ namespace MelveDex.EVRPlayer
         System.Windows.Controls.Image image1;
 
         // recording
-        mainRecorder _recorderMix;
-        mainRecorder recorderMixWAV;
+        AACWriter _recorderMix;
+        AACWriter recorderMixWAV;
         WaveFileWriter recorderMicVocals;
         WaveFileWriter recorderLineinVocals;
         WaveFormat micWaveFormat = new WaveFormat(44100, 16, 1);
@@ -289,7 +285,7 @@ namespace MelveDex.EVRPlayer
         WasapiCapture lineInCapture;
         readonly Pitch.PitchTracker micPitchTracker = new Pitch.PitchTracker();
         readonly Pitch.PitchTracker musicPitchTracker = new Pitch.PitchTracker();
-        byte[] hthss = new byte[4];
+        byte[] musicPitchBytes = new byte[4];
         internal List<VstPluginContext> MicEffect = new List<VstPluginContext>();
         internal List<VstPluginContext> MusicEffect => _out.MusicEffect;
         readonly VSTBufferInfo micBuffers = VSTBufferInfo.ForProcessing(2, 2);
@@ -307,9 +303,9 @@ namespace MelveDex.EVRPlayer
         public string OpenUri;
         #endregion
 
-        #region Backing values the pieces read under other names
+        #region Backing values the other files read under other names
         // the mix recorder: StartRecord/StopRecord set it, the output mixer writes the played mix into it
-        mainRecorder recorderMix
+        AACWriter recorderMix
         {
             get
             {
@@ -540,7 +536,7 @@ namespace MelveDex.EVRPlayer
         // act on the song and the owner learns the state
         void EnablePlay(bool enable)
         {
-            qd.Balance = CurrentBalance;
+            _out.Balance = CurrentBalance;
             ShowMenu = enable;
             SetBasicGraph(m_hwndEvent, 0, new IntPtr((int)m_state), IntPtr.Zero);
         }
@@ -558,7 +554,7 @@ namespace MelveDex.EVRPlayer
         // per-song values back to their start: every track plays until the track choice mutes the others
         void SetPlayerValue()
         {
-            son = sof = Score = 0;
+            notesHit = notesMissed = Score = 0;
             CurrentAudioTrack = 0;
             foreach (AudioGrabberCallback callback in callbacks)
             {
@@ -680,7 +676,7 @@ namespace MelveDex.EVRPlayer
             if (pVMR9 is IMFGetService && pEVRVideoDisplay == null)
             {
                 CreateD3DSample(m_hwndEvent, w, h, pVMR9, 1, out pEVRVideoDisplay);
-                int hr = NativeMethodsEVR.SetAspectRatioMode(pEVRVideoDisplay, oo);
+                int hr = NativeMethodsEVR.SetAspectRatioMode(pEVRVideoDisplay, InitialAspectRatio);
             }
         }
 
@@ -826,7 +822,7 @@ namespace MelveDex.EVRPlayer
         // vocal and music tracks in the other order: the second audio stream id comes first in the file
         bool DetectSwap(string fileName)
         {
-            MpegStreamParser parser = new MpegStreamParser(fileName);
+            MpegStreamReader parser = new MpegStreamReader(fileName);
             A.MpegStreamReader.StreamInfo[] streams;
             try
             {
@@ -884,13 +880,13 @@ namespace MelveDex.EVRPlayer
             {
                 CurrentAudioTrack = first;
             }
-            new TE { boy = this, boz = GetAudioTrack() }.AB();
+            new AudioTrackSwitch { boy = this, boz = GetAudioTrack() }.Apply();
         }
 
         // 1 = "100%", 0 = "0%"
         void SetActiveAudioTrack(int track)
         {
-            new TE { boy = this, boz = track == 1 ? A.VO.AB(7203) : A.VO.AB(9899) }.AB();
+            new AudioTrackSwitch { boy = this, boz = track == 1 ? A.VO.AB(7203) : A.VO.AB(9899) }.Apply();
         }
 
         // the volume of the playing track through DB
@@ -946,7 +942,7 @@ namespace MelveDex.EVRPlayer
 
         int Scoring(string sung, string expected)
         {
-            return MusicNote.Scoring(sung, expected, ref son, ref sof);
+            return MusicNote.Scoring(sung, expected, ref notesHit, ref notesMissed);
         }
         #endregion
 
@@ -968,7 +964,7 @@ namespace MelveDex.EVRPlayer
         }
 
         // resize without an EVR display: the element itself
-        int JB(short width, short height)
+        int ResizeElement(short width, short height)
         {
             Dispatcher.BeginInvoke((Action)(() =>
             {
@@ -1102,7 +1098,7 @@ namespace MelveDex.EVRPlayer
                 float[] data = writer.WaveFormat.Channels == channels ? samples : (writer.WaveFormat.Channels == 2 ? Stereo(samples, channels) : FirstChannel(samples, channels));
                 writer.WriteSamples(data, 0, data.Length);
             }
-            mainRecorder mix = recorderMixWAV;
+            AACWriter mix = recorderMixWAV;
             if (recording && mix != null && lineInWaveFormat.Channels == 2)
             {
                 mix.WriteBuffer(samples);

@@ -45,15 +45,15 @@ namespace MelveDex.EVRPlayer
             Open
         }
 
-        private sealed partial class TE
+        private sealed partial class AudioTrackSwitch
         {
-            public void AB()
+            public void Apply()
             {
                 object syncRoot = null;
                 bool lockTaken = A.WO.AB(81327) != 0;
                 try
                 {
-                    Monitor.Enter(syncRoot = this.boy.mq, ref lockTaken);
+                    Monitor.Enter(syncRoot = this.boy.m_Lock, ref lockTaken);
                     if (this.boy.IsSwap)
                     {
                         int trackIndex;
@@ -585,11 +585,11 @@ namespace MelveDex.EVRPlayer
                                 break;
                         }
                     }
-                    if (this.boy.qd != null)
+                    if (this.boy._out != null)
                     {
-                        this.boy.qd.AudioTrackCount = this.boy.AudioTrackCount;
-                        this.boy.qd.AudioTrack = this.boy.CurrentAudioTrack;
-                        this.boy.qd.Balance = this.boy.CurrentBalance;
+                        this.boy._out.AudioTrackCount = this.boy.AudioTrackCount;
+                        this.boy._out.AudioTrack = this.boy.CurrentAudioTrack;
+                        this.boy._out.Balance = this.boy.CurrentBalance;
                     }
                     if (this.boy.nh)
                     {
@@ -612,45 +612,39 @@ namespace MelveDex.EVRPlayer
             }
         }
 
-        private sealed class UE
+        private sealed class PositionSetter
         {
-            public VIPplayer bpa;
+            public VIPplayer owner;
 
-            public long bpb;
+            public long position;
 
-            public UE()
+            public PositionSetter()
             {
             }
 
-            public void AB()
+            public void Apply()
             {
-                ThreadStart threadStart = null;
                 bool lockTaken = A.WO.AB(82319) != 0;
                 object syncRoot = null;
                 try
                 {
-                    Monitor.Enter(syncRoot = this.bpa.mq, ref lockTaken);
-                    if ((int)this.bpa.player == A.WO.AB(82323))
+                    Monitor.Enter(syncRoot = this.owner.m_Lock, ref lockTaken);
+                    if ((int)this.owner.player == A.WO.AB(82323))
                     {
                         if ((int)Thread.CurrentThread.GetApartmentState() != A.WO.AB(82327))
                         {
-                            if (threadStart == null)
-                            {
-                                threadStart = new ThreadStart(this.CB);
-                            }
-                            ThreadStart startRoutine = threadStart;
-                            Thread thread = new Thread(startRoutine);
+                            Thread thread = new Thread(this.SeekMediaFoundation);
                             thread.SetApartmentState((ApartmentState)A.WO.AB(82331));
                             thread.Start();
                         }
                         else
                         {
-                            A.SeekPlayer.Run(this.bpa, this.bpb);
+                            A.SeekPlayer.Run(this.owner, this.position);
                         }
                     }
                     else
                     {
-                        this.bpa.Position_2 = this.bpb;
+                        this.owner.Position_2 = this.position;
                     }
                 }
                 finally
@@ -662,129 +656,56 @@ namespace MelveDex.EVRPlayer
                 }
             }
 
-            public void CB()
+            public void SeekMediaFoundation()
             {
-                A.SeekPlayer.Run(this.bpa, this.bpb);
+                A.SeekPlayer.Run(this.owner, this.position);
             }
         }
 
-        private sealed class VE
+        private sealed class VideoResizeByLParam
         {
-            public VIPplayer bpc;
+            public VIPplayer owner;
 
-            public IntPtr bpd;
+            public IntPtr lParam;
 
-            public VE()
+            public VideoResizeByLParam()
             {
             }
 
-            public void AB()
+            public void Apply()
             {
-                if ((int)this.bpc.player == A.WO.AB(82335))
+                if ((int)this.owner.player == A.WO.AB(82335))
                 {
-                    MFRect dest = A.NewMFRect.Create(A.WO.AB(82339), A.WO.AB(82343), (short)(this.bpd.ToInt32() & A.WO.AB(82347)), (short)(this.bpd.ToInt32() >> A.WO.AB(82351)));
-                    int hr = A.SetEvrVideoPosition.Run(this.bpc.om, null, dest);
+                    MFRect dest = A.NewMFRect.Create(A.WO.AB(82339), A.WO.AB(82343), (short)(this.lParam.ToInt32() & A.WO.AB(82347)), (short)(this.lParam.ToInt32() >> A.WO.AB(82351)));
+                    int hr = A.SetEvrVideoPosition.Run(this.owner.pEVRVideoDisplay, null, dest);
                     return;
                 }
-                int hr2 = this.bpc.JB((short)(this.bpd.ToInt32() & A.WO.AB(82355)), (short)(this.bpd.ToInt32() >> A.WO.AB(82359)));
+                int hr2 = this.owner.ResizeElement((short)(this.lParam.ToInt32() & A.WO.AB(82355)), (short)(this.lParam.ToInt32() >> A.WO.AB(82359)));
             }
         }
 
-        private sealed class WE
+        private sealed class VideoResize
         {
-            public VIPplayer bpe;
+            public VIPplayer owner;
 
-            public short bpf;
+            public short width;
 
-            public short CB;
+            public short height;
 
-            public WE()
+            public VideoResize()
             {
             }
 
-            public void AB()
+            public void Apply()
             {
-                if (this.bpe.om != null)
+                if (this.owner.pEVRVideoDisplay != null)
                 {
-                    MFRect dest = A.NewMFRect.Create(A.WO.AB(82363), A.WO.AB(82367), this.bpf, this.CB);
-                    int hr = A.SetEvrVideoPosition.Run(this.bpe.om, null, dest);
+                    MFRect dest = A.NewMFRect.Create(A.WO.AB(82363), A.WO.AB(82367), this.width, this.height);
+                    int hr = A.SetEvrVideoPosition.Run(this.owner.pEVRVideoDisplay, null, dest);
                     return;
                 }
-                int hr2 = this.bpe.JB(this.bpf, this.CB);
+                int hr2 = this.owner.ResizeElement(this.width, this.height);
             }
-        }
-    }
-}
-
-namespace A
-{
-    internal struct XE
-    {
-        public double qt;
-
-        public double qu;
-
-        public XE(double a)
-        {
-            this.qt = a;
-            this.qu = WO.dao(13824);
-        }
-
-        public XE(double a, double b)
-        {
-            this.qt = a;
-            this.qu = b;
-        }
-
-        [SpecialName]
-        public static XE AB(XE a, XE b)
-        {
-            return new XE(a.qt * b.qt - a.qu * b.qu, a.qu * b.qt + a.qt * b.qu);
-        }
-
-        [SpecialName]
-        public static XE CB(XE a, XE b)
-        {
-            return new XE(a.qt + b.qt, a.qu + b.qu);
-        }
-
-        [SpecialName]
-        public static XE DB(XE a, XE b)
-        {
-            return new XE(a.qt - b.qt, a.qu - b.qu);
-        }
-
-        [SpecialName]
-        public static XE AB(XE a)
-        {
-            return new XE(-a.qt, -a.qu);
-        }
-
-        [SpecialName]
-        public static XE AB(double a)
-        {
-            return new XE(a, WO.dao(13816));
-        }
-
-        public XE EB()
-        {
-            double magnitude = Math.Exp(this.qt);
-            return new XE(magnitude * Math.Cos(this.qu), magnitude * Math.Sin(this.qu));
-        }
-
-        public double AB()
-        {
-            return this.qt * this.qt - this.qu * this.qu;
-        }
-
-        public double CB()
-        {
-            return this.qt * this.qt + this.qu * this.qu;
-        }
-
-        public override string ToString()
-        {
-            return string.Format(VO.AB(12954), this.qt, this.qu);
         }
     }
 }

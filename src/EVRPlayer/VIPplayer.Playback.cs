@@ -8,7 +8,6 @@ using MediaFoundation.EVR;
 using DirectShowLib;
 using NAudio.Wave;
 using Pitch;
-using mainRecorder = NAudio.Wave.AACWriter;
 
 namespace MelveDex.EVRPlayer
 {
@@ -32,8 +31,8 @@ namespace MelveDex.EVRPlayer
             }
         }
         // the song's sung notes that were its note and those that were not, as Scoring counts them (the window's score)
-        internal int Hits { get { return son; } }
-        internal int Misses { get { return sof; } }
+        internal int Hits { get { return notesHit; } }
+        internal int Misses { get { return notesMissed; } }
         private void pitchTracker_PitchDetected2(Pitch.PitchTracker sender, Pitch.PitchTracker.PitchRecord record)
         {
             Music1Note = MusicNote.FromModelFreq(record.Pitch, true, true);
@@ -43,7 +42,7 @@ namespace MelveDex.EVRPlayer
                 wavein.HasPitch = waveout.HasPitch = mc2changes.HasPitch = mchanges.HasPitch = WaveForm;
                 rev100.HasPitch = rev80.HasPitch = rev115.HasPitch = rev95.HasPitch = WaveForm;
             }
-            hthss[0] = (byte)record.Pitch;
+            musicPitchBytes[0] = (byte)record.Pitch;
             if (PluginEnable)
             {
                 for (int c = 0; c < MicEffect.Count; c++)
@@ -52,7 +51,7 @@ namespace MelveDex.EVRPlayer
                     {
                         if (Music1Note != lastnote)
                         {
-                            bool b10 = ((IVstPluginCommands20)MicEffect[c].PluginCommandStub).ProcessEvents(vstEvents);
+                            ((IVstPluginCommands20)MicEffect[c].PluginCommandStub).ProcessEvents(vstEvents);
                             lastnote = Music1Note;
                         }
                     }
@@ -66,7 +65,7 @@ namespace MelveDex.EVRPlayer
                 case AudioRecording.AR_MICSVOCALS:
                     if(recorderMix == null && appConfig.EnableAudioRecord == 1 && m_state == PlayerState.Running && appConfig.EnableMixer && PluginEnable)
                     {
-                        recorderMix = new mainRecorder(appConfig.RecordingLocation + filename + "wav" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
+                        recorderMix = new AACWriter(appConfig.RecordingLocation + filename + "wav" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
                         while(!recorderMix.IsInitialized)
                         {
                             System.Threading.Thread.Yield();
@@ -76,7 +75,7 @@ namespace MelveDex.EVRPlayer
                     }
                     else if(recorderMixWAV == null && appConfig.EnableAudioRecord == 1 && m_state == PlayerState.Running && Wave1Enable)
                     {
-                        recorderMixWAV = new mainRecorder(appConfig.RecordingLocation + filename + "wav2" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
+                        recorderMixWAV = new AACWriter(appConfig.RecordingLocation + filename + "wav2" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
                         while(!recorderMixWAV.IsInitialized)
                         {
                             System.Threading.Thread.Yield();
@@ -117,7 +116,7 @@ namespace MelveDex.EVRPlayer
                 case AudioRecording.AR_ALL:
                     if(recorderMix == null && appConfig.EnableAudioRecord == 1 && m_state == PlayerState.Running && appConfig.EnableMixer && PluginEnable)
                     {
-                        recorderMix = new mainRecorder(appConfig.RecordingLocation + filename + "wav" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
+                        recorderMix = new AACWriter(appConfig.RecordingLocation + filename + "wav" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
                         while(!recorderMix.IsInitialized)
                         {
                             System.Threading.Thread.Yield();
@@ -127,7 +126,7 @@ namespace MelveDex.EVRPlayer
                     }
                     else if(recorderMixWAV == null && appConfig.EnableAudioRecord == 1 && m_state == PlayerState.Running && Wave1Enable)
                     {
-                        recorderMixWAV = new mainRecorder(appConfig.RecordingLocation + filename + "wav2" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
+                        recorderMixWAV = new AACWriter(appConfig.RecordingLocation + filename + "wav2" + System.DateTime.Now.ToShortTimeString().Replace(":","") + "R");
                         while(!recorderMixWAV.IsInitialized)
                         {
                             System.Threading.Thread.Yield();
@@ -221,8 +220,7 @@ namespace MelveDex.EVRPlayer
 
         private unsafe void bufferChange(int* buf, int count, int NumberOfSamples, double volume)
         {
-            int[] t = new int[count + NumberOfSamples];
-            int[] data = t;
+            int[] data = new int[count + NumberOfSamples];
             int i = 0, j = 0;
             for (i = 0; i < NumberOfSamples; i++)
             {
@@ -482,12 +480,12 @@ namespace MelveDex.EVRPlayer
                         if (player == Player.MediaFoundation)
                         {
                             DsLong dsLong = new DsLong(value * 10000);
-                            int hr = mSeek.SetPositions(dsLong, AMSeekingFlags.AbsolutePositioning, null, AMSeekingFlags.NoPositioning);
+                            int hr = mSeek.SetPositions(dsLong, AMSeekingSeekingFlags.AbsolutePositioning, null, AMSeekingSeekingFlags.NoPositioning);
                             DsError.ThrowExceptionForHR(hr);
                         }
                         else
                         {
-                            new UE { bpa = this, bpb = value }.AB();
+                            new PositionSetter { owner = this, position = value }.Apply();
                         }
                     }
                     finally
@@ -568,7 +566,7 @@ namespace MelveDex.EVRPlayer
                         Dispatcher.BeginInvoke((Action)(() => Height = size));
                     }
                 }
-                new VE { bpc = this, bpd = lParam }.AB();
+                new VideoResizeByLParam { owner = this, lParam = lParam }.Apply();
             }, System.Threading.CancellationToken.None, TaskCreationOptions.LongRunning, mainThreadScheduler);
         }
         public void ResizeVideo(short width, short height)
@@ -576,7 +574,7 @@ namespace MelveDex.EVRPlayer
             Action DeviceThread = DeviceThreadFuncone;
             if (width > 0 && height > 0)
             {
-                Task task = Task.Factory.StartNew(new WE { bpe = this, bpf = width, CB = height }.AB, System.Threading.CancellationToken.None, TaskCreationOptions.LongRunning, mainThreadScheduler);
+                Task task = Task.Factory.StartNew(new VideoResize { owner = this, width = width, height = height }.Apply, System.Threading.CancellationToken.None, TaskCreationOptions.LongRunning, mainThreadScheduler);
             }
         }
 
@@ -650,7 +648,7 @@ namespace MelveDex.EVRPlayer
             if (hr != 0)
             {
                 m_state = PlayerState.Closed;
-                int atg = SetBasicGraph(m_hwndEvent, 3, new IntPtr(hr), IntPtr.Zero);
+                SetBasicGraph(m_hwndEvent, 3, new IntPtr(hr), IntPtr.Zero);
                 return hr;
             }
             AudioTrackCount = getFilterPin();
@@ -709,11 +707,11 @@ namespace MelveDex.EVRPlayer
                 wavein.setVolume(1.0f);
             }
             UpdateVolume();
-            long Alright = 0;
-            int hr3 = mSeek.GetDuration(out Alright);
-            if (Alright > 0)
+            long duration = 0;
+            mSeek.GetDuration(out duration);
+            if (duration > 0)
             {
-                Songlength = Alright / 10000;
+                Songlength = duration / 10000;
             }
             m_state = PlayerState.Running;
             EnablePlay(IsPlaying(m_state));

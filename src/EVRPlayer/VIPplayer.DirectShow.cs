@@ -225,10 +225,10 @@ namespace MelveDex.EVRPlayer
             object o;
             object pppIUnknown;
 
-            int hr = DsError.S_OK;
+            int hr = Error.S_OK;
             int iCount = 0;
             int iTotalAudioTrack = 0;
-            int hs = 0;
+            int enabledAudioCount = 0;
 
 
             if (_graph == null)
@@ -271,12 +271,12 @@ namespace MelveDex.EVRPlayer
                     {
                         if (SongType == ".avi")
                         {
-                            if (hs == 0)
+                            if (enabledAudioCount == 0)
                             {
                                 if (flag == 0)
                                 {
                                     hr = _mediaTackSelector.Enable(i, (AMStreamSelectEnableFlags.Enable));
-                                    ++hs;
+                                    ++enabledAudioCount;
                                 }
                             }
                         }
@@ -373,7 +373,7 @@ namespace MelveDex.EVRPlayer
             pType.formatSize = 0;
             pType.temporalCompression = true;
 
-            Guid clsidDumpSource = new Guid(Pita.CLSID_MPEG_ASYNC);
+            Guid clsidDumpSource = new Guid(FilterClsid.CLSID_MPEG_ASYNC);
             IBaseFilter pAsync = null;
             IBaseFilter pSplit;
             IBaseFilter pDecoder = null;
@@ -500,13 +500,13 @@ namespace MelveDex.EVRPlayer
 
                 hr = _AudioSampleGrabber.SetBufferSamples(false);
 
-                if (hr == (int)Error.S_OK)
+                if (hr == Error.S_OK)
                 {
                     hr = _AudioSampleGrabber.SetOneShot(false);
                 }
 
                 // Set the new grabber
-                if (hr == (int)Error.S_OK)
+                if (hr == Error.S_OK)
                 {
                     hr = _AudioSampleGrabber.SetCallback((ISampleGrabberCB)_soundRenderer, 1);
 
@@ -522,7 +522,7 @@ namespace MelveDex.EVRPlayer
                 hr = _graph.Connect(pPin, DsFindPin.ByDirection(pGrabber, PinDirection.Input, 0));
                 hr = _graph.Connect(DsFindPin.ByDirection(pGrabber, PinDirection.Output, 0), DsFindPin.ByDirection(_videorenderer5, PinDirection.Input, 0));
 
-                if (hr == (int)Error.S_OK)
+                if (hr == Error.S_OK)
                 {
                     hr = _AudioSampleGrabber.GetConnectedMediaType(mt);
                     WaveFormatExtensible format = (WaveFormatExtensible)Marshal.PtrToStructure(mt.formatPtr, typeof(WaveFormatExtensible));
@@ -535,7 +535,7 @@ namespace MelveDex.EVRPlayer
 
                 DsUtils.FreeAMMediaType(mt);
 
-                if (hr == (int)Error.S_OK)
+                if (hr == Error.S_OK)
                 {
                     CurrentAudioTrack = 1;
                     AudioTrackCount = 1;
@@ -616,10 +616,10 @@ namespace MelveDex.EVRPlayer
         #region DsEvent
         public void SetMic1Volume(double volume)
         {
-            qm = (float)volume;
+            mic1Volume = (float)volume;
             if (_out != null)
             {
-                _out.Mic1Multiplier = qm;
+                _out.Mic1Multiplier = mic1Volume;
             }
         }
         public void DSPlay()
@@ -656,9 +656,9 @@ namespace MelveDex.EVRPlayer
             {
                 int hr = _mediaPlayer.Stop();
             }
-            if (son > 0)
+            if (notesHit > 0)
             {
-                Score = (int)((son * 15) / (son + sof));
+                Score = (int)((notesHit * 15) / (notesHit + notesMissed));
             }
             m_state = PlayerState.Stopped;
         }
@@ -1007,7 +1007,7 @@ namespace MelveDex.EVRPlayer
             mt = null;
             mt1 = null;
 
-            if (hr == (int)Error.S_OK)
+            if (hr == Error.S_OK)
             {
                 hr = _graphbuilder.RenderStream(null, MediaType.Audio, pRecv, null, pNull);
 
