@@ -365,7 +365,7 @@ namespace A
 
         public void StartBackgroundTask()
         {
-            Task.Factory.StartNew(new Action(QC), CancellationToken.None, TaskCreationOptions.None, MyContext);
+            Task.Factory.StartNew(new Action(StartRemoteServer), CancellationToken.None, TaskCreationOptions.None, MyContext);
         }
 
         private void ToggleAudio_Click(object sender, RoutedEventArgs e)
@@ -563,7 +563,7 @@ namespace A
                             Config.IsVIP = 1;
                         }
                     }
-                    this.Dispatcher.BeginInvoke(new Action(WD));
+                    this.Dispatcher.BeginInvoke(new Action(ContinueAfterSkip));
                 }
             }
         }
@@ -954,10 +954,10 @@ namespace A
             ShowScore();
         }
 
-        // applause after a song sung to its end: the score counts up (XD), then MC
+        // applause after a song sung to its end: the score counts up (StartScoreCount), then MC
         private void IC()
         {
-            QueueDisplayUpdate();
+            BeginScoreCount();
         }
 
         // the message and the score leave the screen (the info timer xs)

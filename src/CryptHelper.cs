@@ -1,7 +1,7 @@
 namespace MelveDex;
 
 // The member database the upload dialog (YJ) logs in to and writes to. The server is the setting
-// LoginServer (this machine unless set); the names are those the player's remote registration (QC) uses.
+// LoginServer (this machine unless set); the names are those the player's remote registration (StartRemoteServer) uses.
 internal static class CryptHelper
 {
     internal const string LyricsTableName = "SongLyrics";

@@ -698,7 +698,7 @@ namespace A
                 this.smallneedoff.JB();
                 System.Windows.MessageBox.Show("Total searched sounds number is : " + e.NewValue + ".");
                 this.totalvalue = 0;
-                this.totalficglobal.Dispatcher.BeginInvoke(new Action(this.DE), new object[0]);
+                this.totalficglobal.Dispatcher.BeginInvoke(new Action(this.HideSearchProgress), new object[0]);
             }
         }
         public void InitTotalLabel()

@@ -432,7 +432,7 @@ namespace A
         }
         public void ScheduleRefresh()
         {
-            this.age.Dispatcher.BeginInvoke(new Action(this.NE), ATB.AB(WO.AB(24068)));
+            this.age.Dispatcher.BeginInvoke(new Action(this.ShowPlayNextMode), ATB.AB(WO.AB(24068)));
         }
         public void UpdateMuteButtonForeground()
         {
@@ -582,11 +582,11 @@ namespace A
         }
         private void BeginAddReservedList()
         {
-            base.Dispatcher.BeginInvoke(new Action(this.OE), ATB.AB(WO.AB(24172)));
+            base.Dispatcher.BeginInvoke(new Action(this.QueueSelectedSongs), ATB.AB(WO.AB(24172)));
         }
         private void BeginInsertReservedListAtFirstIndex()
         {
-            base.Dispatcher.BeginInvoke(new Action(this.PE), ATB.AB(WO.AB(24176)));
+            base.Dispatcher.BeginInvoke(new Action(this.QueueSelectedSongsFirst), ATB.AB(WO.AB(24176)));
         }
         private void AddReseredList(object sender, RoutedEventArgs e)
         {
@@ -828,11 +828,11 @@ namespace A
                     this.KB();
                     break;
                 case Key.VolumeUp:
-                    this.IE();
+                    this.VolumeUp();
                     this.UD();
                     break;
                 case Key.VolumeDown:
-                    this.JE();
+                    this.VolumeDown();
                     this.VD();
                     break;
                 case Key.F6:

@@ -42,7 +42,7 @@ namespace A {
         }
         
         private void ND() {
-            QC();
+            StartRemoteServer();
         }
         
         private void OD() {
@@ -178,7 +178,7 @@ namespace A {
                                         && (uj < 12650))) || ((uj > 18450) 
                                         && (uj < 18800))) || ((uj > 23700) 
                                         && (uj < 23900)))) {
-                            this.NC();
+                            this.ShowNextSongInfo();
                         }
                     }
                     if ((afx.IsVisible == true)) {

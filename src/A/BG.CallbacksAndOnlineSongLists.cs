@@ -50,7 +50,7 @@ namespace A
             this.SB();
         }
 
-        private void WD()
+        private void ContinueAfterSkip()
         {
             checked
             {
@@ -125,7 +125,7 @@ namespace A
             }
         }
 
-        private void XD()
+        private void StartScoreCount()
         {
             checked
             {
@@ -147,7 +147,7 @@ namespace A
             }
         }
 
-        private void YD()
+        private void ShowRaisedTone()
         {
             checked
             {
@@ -166,7 +166,7 @@ namespace A
             }
         }
 
-        private void ZD()
+        private void ShowLoweredTone()
         {
             checked
             {
@@ -185,7 +185,7 @@ namespace A
             }
         }
 
-        private void NB(CN a)
+        private void ConfigureRemoteClient(CN a)
         {
             BG.JF handler = new BG.JF();
             handler.bps = a;
@@ -223,27 +223,27 @@ namespace A
                 + this.yp.Volume.ToString());
         }
 
-        private void AE()
+        private void CheckPitchShift()
         {
             this.agr.IsChecked = new bool?(true);
         }
 
-        private void BE()
+        private void UncheckPitchShift()
         {
             this.agr.IsChecked = new bool?(false);
         }
 
-        private void CE()
+        private void ShowSearchProgress()
         {
             this.aey.Value = (double)checked(this.wh * 100 / this.wi);
         }
 
-        private void DE()
+        private void HideSearchProgress()
         {
             this.aey.Visibility = Visibility.Hidden;
         }
 
-        private void EE()
+        private void LoadMySongList()
         {
             checked
             {
@@ -296,7 +296,7 @@ namespace A
                                 SqlParameter value4 = sqlCommand.Parameters.AddWithValue("@password", password);
                                 sqlDataReader = sqlCommand.ExecuteReader();
                                 this.xz.shore.Clear();
-                                this.aey.Dispatcher.BeginInvoke(new Action(this.FE), DispatcherPriority.ApplicationIdle);
+                                this.aey.Dispatcher.BeginInvoke(new Action(this.ShowSongListProgress), DispatcherPriority.ApplicationIdle);
                                 while (sqlDataReader.Read())
                                 {
                                     string x = string.Empty;
@@ -323,7 +323,7 @@ namespace A
                                 sqlConnection.Dispose();
                                 this.xz.JB();
                                 MessageBoxResult messageBoxResult = System.Windows.MessageBox.Show("我的私人歌曲库，通过VIP账户共有" + num2 + "首歌曲，其歌曲库已更新。祝你歌唱愉快，您的微信摄影师劳动为林！");
-                                this.aey.Dispatcher.BeginInvoke(new Action(this.GE), DispatcherPriority.ApplicationIdle);
+                                this.aey.Dispatcher.BeginInvoke(new Action(this.HideSongListProgress), DispatcherPriority.ApplicationIdle);
                             }
                         }
                     }
@@ -339,18 +339,18 @@ namespace A
             }
         }
 
-        private void FE()
+        private void ShowSongListProgress()
         {
             this.aey.Value = 0.0;
             this.aey.Visibility = Visibility.Visible;
         }
 
-        private void GE()
+        private void HideSongListProgress()
         {
             this.aey.Visibility = Visibility.Hidden;
         }
 
-        private void HE()
+        private void LoadOnlineSongs()
         {
             checked
             {
@@ -434,7 +434,7 @@ namespace A
             }
         }
 
-        private void IE()
+        private void VolumeUp()
         {
             checked
             {
@@ -460,7 +460,7 @@ namespace A
             }
         }
 
-        private void JE()
+        private void VolumeDown()
         {
             checked
             {
@@ -496,7 +496,7 @@ namespace A
             this.GC();
         }
 
-        private void NE()
+        private void ShowPlayNextMode()
         {
             if (!this.yp.PlayNextSong)
             {
@@ -515,7 +515,7 @@ namespace A
             }
         }
 
-        private void OE()
+        private void QueueSelectedSongs()
         {
             try
             {
@@ -536,7 +536,7 @@ namespace A
             }
         }
 
-        private void PE()
+        private void QueueSelectedSongsFirst()
         {
             try
             {

@@ -73,9 +73,9 @@ namespace A
 			xw.Interval = TimeSpan.FromMilliseconds(WO.dao(20820));
 			xw.Start();
 		}
-		private void QueueDisplayUpdate()
+		private void BeginScoreCount()
 		{
-			Dispatcher.BeginInvoke(new Action(XD), ATB.AB(WO.AB(20828)));
+			Dispatcher.BeginInvoke(new Action(StartScoreCount), ATB.AB(WO.AB(20828)));
 		}
 		private void RaiseTone()
 		{
@@ -102,7 +102,7 @@ namespace A
 			}
 			wz.pi.MyDesiredTone = BG.Notesm[i];
 			KZ.CB(wz);
-			Dispatcher.BeginInvoke(new Action(YD), ATB.AB(WO.AB(20852)));
+			Dispatcher.BeginInvoke(new Action(ShowRaisedTone), ATB.AB(WO.AB(20852)));
 		}
 		private void LowerTone()
 		{
@@ -129,7 +129,7 @@ namespace A
 			}
 			wz.pi.MyDesiredTone = BG.Notesm[i];
 			KZ.CB(wz);
-			Dispatcher.BeginInvoke(new Action(ZD), ATB.AB(WO.AB(20880)));
+			Dispatcher.BeginInvoke(new Action(ShowLoweredTone), ATB.AB(WO.AB(20880)));
 		}
 		private void ShowScore()
 		{
@@ -184,7 +184,7 @@ namespace A
 			this.xs.Interval = TimeSpan.FromSeconds(WO.dao(20944));
 			this.xs.Start();
 		}
-		internal void NC()
+		internal void ShowNextSongInfo()
 		{
 			if (xz.bfn.Count > WO.AB(20952))
 			{
@@ -352,7 +352,7 @@ namespace A
 			AIB.AB(wz);
 			agp.IsChecked = yp.MicSelected;
 			agt.IsChecked = yp.LineinSelected;
-			Dispatcher.BeginInvoke(yp.EnablePitchShift ? new Action(AE) : new Action(BE));
+			Dispatcher.BeginInvoke(yp.EnablePitchShift ? new Action(CheckPitchShift) : new Action(UncheckPitchShift));
 			if (RTB.AB(yp.AudioDriver, VO.AB(8613)))
 			{
 				ZHB.AB(wz);
@@ -408,7 +408,7 @@ namespace A
 			}
 			return result;
 		}
-		private string dcw()
+		private string GetPublicIP()
 		{
 			System.Net.WebClient webClient = new System.Net.WebClient();
 			string text = MelveDex.Properties.Settings.Default.PublicIPService;
@@ -443,7 +443,7 @@ namespace A
 			}
 			return text;
 		}
-		private void QC()
+		private void StartRemoteServer()
 		{
 			try
 			{
@@ -466,7 +466,7 @@ namespace A
 				}
 				if (vn != null)
 				{
-					vn.AB(new Action<CN>(NB));
+					vn.AB(new Action<CN>(ConfigureRemoteClient));
 				}
 			}
 			catch (Exception)

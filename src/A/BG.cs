@@ -121,11 +121,11 @@ namespace A
         }
         public void UC()
         {
-            DispatcherOperation operation = this.Dispatcher.BeginInvoke(new Action(this.EE), ATB.AB(WO.AB(22096)));
+            DispatcherOperation operation = this.Dispatcher.BeginInvoke(new Action(this.LoadMySongList), ATB.AB(WO.AB(22096)));
         }
         public void VC()
         {
-            DispatcherOperation operation = this.Dispatcher.BeginInvoke(new Action(this.HE), ATB.AB(WO.AB(22100)));
+            DispatcherOperation operation = this.Dispatcher.BeginInvoke(new Action(this.LoadOnlineSongs), ATB.AB(WO.AB(22100)));
         }
         private string DistinctChars(string text)
         {

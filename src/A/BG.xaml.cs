@@ -504,7 +504,7 @@ namespace A {
             uy = WJ.AB(this.aft, false);
             uz = WJ.AB(this.afi, false);
             this.EB();
-            this.aaz = this.dcw();
+            this.aaz = this.GetPublicIP();
             this.MB();
             this.Cursor = System.Windows.Input.Cursors.Arrow;
             this.ur = ((System.Windows.Media.LinearGradientBrush)(this.FindResource("s")));
@@ -531,7 +531,7 @@ namespace A {
             if ((yp.AudioDriver != string.Empty)) {
                 System.Threading.Thread.Sleep(750);
             }
-            this.QC();
+            this.StartRemoteServer();
             System.Threading.Thread.Sleep(350);
             if (yp.EnableNotes) {
                 this.afd.Visibility = System.Windows.Visibility.Visible;
