@@ -617,7 +617,7 @@ namespace A
         {
             var menuitem2 = sender as MenuItem;
             e.Handled = true;
-            var Dispatcher2 = this.Dispatcher.BeginInvoke(new Action(new DF { bpi = this, bpj = menuitem2 }.AB), new object[] { });
+            var Dispatcher2 = this.Dispatcher.BeginInvoke(new Action(new MediaTypeChoice { bpi = this, bpj = menuitem2 }.AB), new object[] { });
         }
 
         internal void RestartWebCamTimer_Tick(object sender, EventArgs e)
@@ -756,7 +756,7 @@ namespace A
 
         private Action<string> OpenFile { get { return dcm; } }
 
-        // opens a background: a webcam kept by name (SelectWebcam stores it with edc.Ke), else the file CF shows
+        // opens a background: a webcam kept by name (SelectWebcam stores it with edc.Ke), else the file BackgroundOpener shows
         private void dcm(string bph)
         {
             if (bph.EndsWith(edc.Ke))
@@ -764,7 +764,7 @@ namespace A
                 SelectWebCam(bph.Substring(0, bph.Length - edc.Ke.Length));
                 return;
             }
-            new CF { bpg = this, bph = bph }.AB();
+            new BackgroundOpener { bpg = this, bph = bph }.AB();
         }
 
         // a VCD track chosen as background: the disc folder (MPEGAV) of the .dat file, looped behind the lyrics as a background video

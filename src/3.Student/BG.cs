@@ -23,7 +23,7 @@ namespace A
 
         internal void RC(string intext, string sourceIpAddress)
         {
-            KF reply = new KF();
+            ClientReply reply = new ClientReply();
             reply.bpx = this;
             if (this.config.IsVIP == 0)
             {
@@ -607,14 +607,14 @@ namespace A
         }
         private void addthissongtothisserverandprocess(SocketClient item)
         {
-            LF task = new LF();
+            SongListSender task = new SongListSender();
             task.bpz = item;
             task.bpy = this;
             Task.Factory.StartNew(new Action(task.AB), CancellationToken.None, TaskCreationOptions.AttachedToParent, BG.MyContext);
         }
         private void addthissongtothisserverandprocessforvip(SocketClient item)
         {
-            NF task = new NF();
+            VipSongListSender task = new VipSongListSender();
             task.bqb = item;
             task.bqa = this;
             Task.Factory.StartNew(new Action(task.AB), CancellationToken.None, TaskCreationOptions.AttachedToParent, BG.MyContext);
@@ -692,7 +692,7 @@ namespace A
         private void totallabel_ContentChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             this.compareanswervalue += 1;
-            this.totalficglobal.Dispatcher.BeginInvoke(new Action(new RF { bqj = this.compareanswervalue * 100 / this.totalvalue, bqk = this }.AB), new object[0]);
+            this.totalficglobal.Dispatcher.BeginInvoke(new Action(new SearchProgressUpdate { bqj = this.compareanswervalue * 100 / this.totalvalue, bqk = this }.AB), new object[0]);
             if (this.compareanswervalue == this.totalvalue)
             {
                 this.smallneedoff.JB();
@@ -703,7 +703,7 @@ namespace A
         }
         public void InitTotalLabel()
         {
-            QF loader = new QF();
+            OnlineSongListLoader loader = new OnlineSongListLoader();
             loader.bqd = this;
             this.totallabel = BasicFunctions.getnewmylable();
             this.totallabel.Content = 0;
@@ -897,13 +897,13 @@ namespace A
         // the queue to one phone (CB(bool))
         private void Insert_the_Requested_Time_Of_A_Person_Into_The_Queue(CN client, string queue)
         {
-            GF sender = new GF();
+            ClientMessage sender = new ClientMessage();
             sender.bpo = queue;
             sender.bpp = this;
             sender.AB(client);
         }
 
-        // Get lyrics (menu): the member's online song data merged into the catalogue (QF); for VIP members
+        // Get lyrics (menu): the member's online song data merged into the catalogue (OnlineSongListLoader); for VIP members
         private void TC()
         {
             if (this.yp.IsVIP != 1)

@@ -187,12 +187,12 @@ namespace A
 
         private void ConfigureRemoteClient(CN a)
         {
-            BG.JF handler = new BG.JF();
+            BG.RemoteClientHandler handler = new BG.RemoteClientHandler();
             handler.bps = a;
             handler.bpt = this;
-            MJB.AB(handler.bps, new Action(handler.AB));
-            LJB.AB(handler.bps, new Action(handler.CB));
-            KJB.AB(handler.bps, new Action<string>(handler.AB));
+            MJB.AB(handler.bps, new Action(handler.OnOpen));
+            LJB.AB(handler.bps, new Action(handler.OnClose));
+            KJB.AB(handler.bps, new Action<string>(handler.OnMessage));
         }
 
         private static void OB(CN a)
@@ -562,7 +562,7 @@ namespace A
             this.GC();
         }
 
-        private sealed class CF
+        private sealed class BackgroundOpener
         {
             public BG bpg;
             public string bph;
@@ -687,7 +687,7 @@ namespace A
             }
         }
 
-        private sealed class DF
+        private sealed class MediaTypeChoice
         {
             public BG bpi;
             public object bpj;
@@ -717,7 +717,7 @@ namespace A
             }
         }
 
-        private sealed class EF
+        private sealed class MicLevelUpdate
         {
             public BG bpk;
             public NAudio.Wave.VolumeEventArgs bpl;
@@ -751,7 +751,7 @@ namespace A
             }
         }
 
-        private sealed class FF
+        private sealed class LineInLevelUpdate
         {
             public BG bpm;
             public NAudio.Wave.VolumeEventArgs bpn;
@@ -774,7 +774,7 @@ namespace A
             }
         }
 
-        private sealed class GF
+        private sealed class ClientMessage
         {
             public string bpo;
             public BG bpp;
@@ -785,7 +785,7 @@ namespace A
             }
         }
 
-        private sealed class HF
+        private sealed class FileListScan
         {
             public List<string> bpq;
             public BG bpr;
@@ -797,7 +797,7 @@ namespace A
             }
         }
 
-        private sealed partial class JF
+        private sealed partial class RemoteClientHandler
         {
             public CN bps;
             public BG bpt;

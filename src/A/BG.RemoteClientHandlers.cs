@@ -18,12 +18,12 @@ namespace A
 {
     internal sealed partial class BG : Window, GraphEventCallback
     {
-        private sealed partial class JF
+        private sealed partial class RemoteClientHandler
         {
-            public JF()
+            public RemoteClientHandler()
             {
             }
-            public void AB()
+            public void OnOpen()
             {
                 string vo = "";
                 this.bpt.vo.Add(this.bps);
@@ -51,11 +51,11 @@ namespace A
                 Thread.Sleep(500);
                 this.bps.AB("Volume=" + this.bpt.yp.Volume);
             }
-            public void CB()
+            public void OnClose()
             {
                 bool flag = this.bpt.vo.Remove(this.bps);
             }
-            public void AB(string a)
+            public void OnMessage(string a)
             {
                 Action action = delegate {
                     try
@@ -75,12 +75,12 @@ namespace A
                 Task task = global::System.Threading.Tasks.Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.None, BG.MyContext);
             }
         }
-        private sealed class KF
+        private sealed class ClientReply
         {
             public string bpw;
             public BG bpx;
             public string text { get { return this.bpw; } set { this.bpw = value; } }
-            public KF()
+            public ClientReply()
             {
             }
             public void AB(CN a)
@@ -96,11 +96,11 @@ namespace A
                 a.AB(this.bpw);
             }
         }
-        private sealed class LF
+        private sealed class SongListSender
         {
             public BG bpy;
             public CN bpz;
-            public LF()
+            public SongListSender()
             {
             }
             public void AB()
@@ -120,11 +120,11 @@ namespace A
                 }
             }
         }
-        private sealed class NF
+        private sealed class VipSongListSender
         {
             public BG bqa;
             public CN bqb;
-            public NF()
+            public VipSongListSender()
             {
             }
             public void AB()
@@ -150,11 +150,11 @@ namespace A
                 }
             }
         }
-        private sealed class QF
+        private sealed class OnlineSongListLoader
         {
             public List<ML> bqc;
             public BG bqd;
-            public QF()
+            public OnlineSongListLoader()
             {
             }
             public void AB()
@@ -303,11 +303,11 @@ namespace A
                 this.bqd.aey.Value = 100;
             }
         }
-        private sealed partial class SF
+        private sealed partial class RemoteKeyPress
         {
             public int bql;
             public BG bqm;
-            public SF()
+            public RemoteKeyPress()
             {
             }
             // a key of the HID remote (RemoteControl.RemoteKey, in the order of its key patterns) gives the command
@@ -337,11 +337,11 @@ namespace A
                 this.bqm.CB(key);
             }
         }
-        private sealed class RF
+        private sealed class SearchProgressUpdate
         {
             public int bqj;
             public BG bqk;
-            public RF()
+            public SearchProgressUpdate()
             {
             }
             public void AB()

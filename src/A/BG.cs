@@ -336,7 +336,7 @@ namespace A
         }
         private void remote_ButtonDown(object sender, RemoteControl.RemoteKeyEventArgs e)
         {
-            var pressed = new SF();
+            var pressed = new RemoteKeyPress();
             pressed.bqm = this;
             pressed.bql = (int)e.Key;
             wk = xc;

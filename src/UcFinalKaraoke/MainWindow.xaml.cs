@@ -219,7 +219,7 @@ namespace A
 
         private void k_player_Mic1VolumeChanged(object sender, VolumeEventArgs e)
         {
-            EF level = new EF();
+            MicLevelUpdate level = new MicLevelUpdate();
             level.bpk = this;
             level.bpl = e;
             Task taskkkk = Task.Factory.StartNew(new Action(level.AB), CancellationToken.None, (TaskCreationOptions)WO.AB(18400), MyContext);
@@ -227,7 +227,7 @@ namespace A
 
         private void k_player_LineInVolumeChanged(object sender, VolumeEventArgs e)
         {
-            FF level = new FF();
+            LineInLevelUpdate level = new LineInLevelUpdate();
             level.bpm = this;
             level.bpn = e;
             Task taskkkkless = Task.Factory.StartNew(new Action(level.AB), CancellationToken.None, (TaskCreationOptions)WO.AB(18404), MyContext);
