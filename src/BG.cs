@@ -291,7 +291,7 @@ namespace A
         internal void RefreshReservedList(bool is_manualopen) { CB(is_manualopen); }
         internal void ToggleWindowState() { UB(); }
         internal void ToggleSoundChannel() { TD(); }
-        internal void SendMessageText(string text) { FB(text); }
+        internal void SendMessageText(string text) { ShowMarqueeText(text); }
         internal void NextSong() { WB(); }
         internal bool IsMuted { get { return xn; } set { xn = value; UpdateMuteButtonForeground(); } }
         internal double SavedVolume { get; set; }

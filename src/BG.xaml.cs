@@ -950,7 +950,7 @@ namespace A
         // random mode (OD after the score): an applause plays and the score is commented
         private void MC()
         {
-            PlayRandomSong();
+            PlayApplause();
             ShowScore();
         }
 

@@ -507,7 +507,7 @@ namespace A
             {
                 if ((bool)ub.DialogResult == true)
                 {
-                    System.Windows.MessageBoxResult do12more = MessageBox.Show(ub.axj);
+                    System.Windows.MessageBoxResult do12more = MessageBox.Show(ub.LoginStatus);
                 }
                 else
                 {
@@ -524,7 +524,7 @@ namespace A
                             }
                             else
                             {
-                                System.Windows.MessageBoxResult do4more = MessageBox.Show(ub.axj);
+                                System.Windows.MessageBoxResult do4more = MessageBox.Show(ub.LoginStatus);
                             }
                         }
                     }

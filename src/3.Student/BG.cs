@@ -452,13 +452,13 @@ namespace A
                         {
                             this.config.EnableAudioRecord = 0;
                             List<SocketClient> source4 = this.Udpserver.ToList<SocketClient>();
-                            source4.ForEach(new Action<SocketClient>(BG.PB));
+                            source4.ForEach(new Action<SocketClient>(BG.SendRecordOff));
                         }
                         else
                         {
                             this.config.EnableAudioRecord = 1;
                             List<SocketClient> source5 = this.Udpserver.ToList<SocketClient>();
-                            source5.ForEach(new Action<SocketClient>(BG.OB));
+                            source5.ForEach(new Action<SocketClient>(BG.SendRecordOn));
                         }
                         this.smallneedoff_UserChanged();
                         return;
@@ -692,7 +692,7 @@ namespace A
         private void totallabel_ContentChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             this.compareanswervalue += 1;
-            this.totalficglobal.Dispatcher.BeginInvoke(new Action(new SearchProgressUpdate { bqj = this.compareanswervalue * 100 / this.totalvalue, bqk = this }.AB), new object[0]);
+            this.totalficglobal.Dispatcher.BeginInvoke(new Action(new SearchProgressUpdate { percent = this.compareanswervalue * 100 / this.totalvalue, owner = this }.AB), new object[0]);
             if (this.compareanswervalue == this.totalvalue)
             {
                 this.smallneedoff.JB();
@@ -750,7 +750,7 @@ namespace A
         private void DataProcess2(string text)
         {
             this.ux = text;
-            this.FB(text);
+            this.ShowMarqueeText(text);
             this.Udpserver.ToList().ForEach(new Action<CN>(this.FB));
         }
 
@@ -828,7 +828,7 @@ namespace A
         private void Pause_Play_Video()
         {
             this.PlayPause();
-            this.Udpserver.ToList().ForEach(new Action<CN>(this.JB));
+            this.Udpserver.ToList().ForEach(new Action<CN>(this.SendTrack));
         }
 
         // 23: the vocal track of this song swapped

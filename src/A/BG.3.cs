@@ -332,7 +332,7 @@ namespace A {
                     xs.Start();
                 }
                 if ((vo != null)) {
-                    vo.ToList().ForEach(new Action<CN>(this.IB));
+                    vo.ToList().ForEach(new Action<CN>(this.SendVocalTrack));
                 }
             }
         }

@@ -15,12 +15,12 @@ namespace A
 {
     internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback
     {
-        private void IB(CN a)
+        private void SendVocalTrack(CN a)
         {
             a.AB(VO.AB(20763) + SGB.AB(this.wz));
         }
 
-        private void JB(CN a)
+        private void SendTrack(CN a)
         {
             a.AB(VO.AB(20776) + SGB.AB(this.wz));
         }
@@ -188,19 +188,19 @@ namespace A
         private void ConfigureRemoteClient(CN a)
         {
             BG.RemoteClientHandler handler = new BG.RemoteClientHandler();
-            handler.bps = a;
-            handler.bpt = this;
-            MJB.AB(handler.bps, new Action(handler.OnOpen));
-            LJB.AB(handler.bps, new Action(handler.OnClose));
-            KJB.AB(handler.bps, new Action<string>(handler.OnMessage));
+            handler.connection = a;
+            handler.owner = this;
+            MJB.AB(handler.connection, new Action(handler.OnOpen));
+            LJB.AB(handler.connection, new Action(handler.OnClose));
+            KJB.AB(handler.connection, new Action<string>(handler.OnMessage));
         }
 
-        private static void OB(CN a)
+        private static void SendRecordOn(CN a)
         {
             a.AB(VO.AB(20815));
         }
 
-        private static void PB(CN a)
+        private static void SendRecordOff(CN a)
         {
             a.AB(VO.AB(20836));
         }
@@ -799,8 +799,8 @@ namespace A
 
         private sealed partial class RemoteClientHandler
         {
-            public CN bps;
-            public BG bpt;
+            public CN connection;
+            public BG owner;
         }
     }
 }

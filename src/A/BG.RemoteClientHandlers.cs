@@ -26,41 +26,41 @@ namespace A
             public void OnOpen()
             {
                 string vo = "";
-                this.bpt.vo.Add(this.bps);
+                this.owner.vo.Add(this.connection);
                 Thread.Sleep(500);
-                if (JGB.AB(this.bpt.yj) == "mes")
+                if (JGB.AB(this.owner.yj) == "mes")
                 {
-                    this.bps.AB("FUserName=" + SGB.AB(this.bpt.wz));
+                    this.connection.AB("FUserName=" + SGB.AB(this.owner.wz));
                 }
                 Thread.Sleep(500);
-                this.bps.AB("MasterCode=" + this.bpt.yp.MasterCode);
+                this.connection.AB("MasterCode=" + this.owner.yp.MasterCode);
                 Thread.Sleep(500);
-                if (this.bpt.vo != null)
+                if (this.owner.vo != null)
                 {
-                    this.bps.AB("FeedBack=" + this.bpt.ux);
+                    this.connection.AB("FeedBack=" + this.owner.ux);
                 }
-                for (int i = 0; i < this.bpt.xz.bfn.Count; i++)
+                for (int i = 0; i < this.owner.xz.bfn.Count; i++)
                 {
                     vo = string.Concat(vo,
-                        QGB.AB(this.bpt.xz.bfn[i]).ToString(),
-                        ",callNumber=", CHB.AB(this.bpt.xz.bfn[i]).Replace('˛', 'Ů'),
+                        QGB.AB(this.owner.xz.bfn[i]).ToString(),
+                        ",callNumber=", CHB.AB(this.owner.xz.bfn[i]).Replace('˛', 'Ů'),
                         ";");
                 }
                 Thread.Sleep(500);
-                this.bps.AB(vo);
+                this.connection.AB(vo);
                 Thread.Sleep(500);
-                this.bps.AB("Volume=" + this.bpt.yp.Volume);
+                this.connection.AB("Volume=" + this.owner.yp.Volume);
             }
             public void OnClose()
             {
-                bool flag = this.bpt.vo.Remove(this.bps);
+                bool flag = this.owner.vo.Remove(this.connection);
             }
             public void OnMessage(string a)
             {
                 Action action = delegate {
                     try
                     {
-                        this.bpt.RC(a, LHB.AB(KHB.AB(this.bps)));
+                        this.owner.RC(a, LHB.AB(KHB.AB(this.connection)));
                     }
                     catch (IOException)
                     {
@@ -68,8 +68,8 @@ namespace A
                 };
                 if (a == "{unknown")
                 {
-                    bool flag = this.bpt.vo.Remove(this.bps);
-                    this.bps.CB();
+                    bool flag = this.owner.vo.Remove(this.connection);
+                    this.connection.CB();
                     return;
                 }
                 Task task = global::System.Threading.Tasks.Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.None, BG.MyContext);
@@ -305,8 +305,8 @@ namespace A
         }
         private sealed partial class RemoteKeyPress
         {
-            public int bql;
-            public BG bqm;
+            public int remoteKey;
+            public BG owner;
             public RemoteKeyPress()
             {
             }
@@ -315,11 +315,11 @@ namespace A
             public void AB()
             {
                 System.Windows.Input.Key key = System.Windows.Input.Key.None;
-                if (this.bql >= 6 && this.bql <= 14)
+                if (this.remoteKey >= 6 && this.remoteKey <= 14)
                 {
-                    key = System.Windows.Input.Key.D1 + (this.bql - 6);
+                    key = System.Windows.Input.Key.D1 + (this.remoteKey - 6);
                 }
-                switch (this.bql)
+                switch (this.remoteKey)
                 {
                     case 1: key = System.Windows.Input.Key.F9; break; // Audio: swap the channel
                     case 4: key = System.Windows.Input.Key.Back; break; // Clear: the last digit
@@ -334,19 +334,19 @@ namespace A
                     case 37: key = System.Windows.Input.Key.F6; break; // R2: tone up
                     case 48: key = System.Windows.Input.Key.MediaNextTrack; break; // Next
                 }
-                this.bqm.CB(key);
+                this.owner.CB(key);
             }
         }
         private sealed class SearchProgressUpdate
         {
-            public int bqj;
-            public BG bqk;
+            public int percent;
+            public BG owner;
             public SearchProgressUpdate()
             {
             }
             public void AB()
             {
-                this.bqk.aey.Value = (double)this.bqj;
+                this.owner.aey.Value = (double)this.percent;
             }
         }
     }

@@ -18,7 +18,7 @@ namespace A
 {
 	internal sealed partial class BG : Window, GraphEventCallback
 	{
-		private void PlayRandomSong()
+		private void PlayApplause()
 		{
 			uh = (WO.AB(20784) != 0);
 			yv = (WO.AB(20788) != 0);
@@ -273,13 +273,13 @@ namespace A
 			FormattedText formattedText = new FormattedText(VO.AB(8148), System.Globalization.CultureInfo.CurrentUICulture, (WO.AB(21056) == 0) ? FlowDirection.LeftToRight : FlowDirection.RightToLeft, new Typeface(this.afp.FontFamily, this.afp.FontStyle, this.afp.FontWeight, this.afp.FontStretch), this.afp.FontSize, System.Windows.Media.Brushes.Black);
 			return formattedText.Width;
 		}
-		public void FB(string Express)
+		public void ShowMarqueeText(string message)
 		{
 			object found = this.aet.FindName(VO.AB(15110));
 			if (ZBC.AB(found) != null)
 			{
 				this.afp.FontSize = WO.dao(21060) * xi;
-				UHB.AB(this, Express);
+				UHB.AB(this, message);
 				StackPanel panel = GBC.AB(found);
 				double num = MeasureText(THB.AB(this)).Width + MeasureGap();
 				if (panel.Width > num)
@@ -379,7 +379,7 @@ namespace A
 				AZ.CB(wz);
 			}
 		}
-		private bool HasMatchingDevice()
+		private bool HasPs3Remote()
 		{
 			bool result = WO.AB(21116) != 0;
 			try

@@ -337,8 +337,8 @@ namespace A
         private void remote_ButtonDown(object sender, RemoteControl.RemoteKeyEventArgs e)
         {
             var pressed = new RemoteKeyPress();
-            pressed.bqm = this;
-            pressed.bql = (int)e.Key;
+            pressed.owner = this;
+            pressed.remoteKey = (int)e.Key;
             wk = xc;
             DispatcherOperation operation = Dispatcher.BeginInvoke(new Action(pressed.AB), ATB.AB(WO.AB(22308)));
         }

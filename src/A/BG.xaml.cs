@@ -325,7 +325,7 @@ namespace A {
         }
 
         private void Window_SourceInitialized(object sender, EventArgs e) {
-            if (this.HasMatchingDevice()) {
+            if (this.HasPs3Remote()) {
                 this.WC();
             }
             this.xe = ((HwndSource)(PresentationSource.FromDependencyObject(this)));
@@ -547,7 +547,7 @@ namespace A {
             if (yp.RotateTime > 0) {
                 ua.Start();
             }
-            this.FB("450");
+            this.ShowMarqueeText("450");
         }
 
         private void Window_MouseDoubleClick(object sender, MouseButtonEventArgs e) {

@@ -16,7 +16,7 @@ namespace A
     internal sealed partial class IK : Window
     {
         internal string loginStatus;
-        internal string axj { get { return loginStatus; } }
+        internal string LoginStatus { get { return loginStatus; } }
         string storedEmail;
         string storedPassword;
         BG viewModel;
