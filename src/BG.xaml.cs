@@ -411,7 +411,7 @@ namespace A
             }
             if (files.Count > 0)
             {
-                this.Dispatcher.BeginInvoke(new Action(new FileListScan { bpq = files, bpr = this }.AB));
+                this.Dispatcher.BeginInvoke(new Action(new FileListScan { files = files, owner = this }.AB));
             }
         }
 

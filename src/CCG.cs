@@ -617,7 +617,7 @@ namespace A
         {
             var menuitem2 = sender as MenuItem;
             e.Handled = true;
-            var Dispatcher2 = this.Dispatcher.BeginInvoke(new Action(new MediaTypeChoice { bpi = this, bpj = menuitem2 }.AB), new object[] { });
+            var Dispatcher2 = this.Dispatcher.BeginInvoke(new Action(new MediaTypeChoice { owner = this, clickedItem = menuitem2 }.AB), new object[] { });
         }
 
         internal void RestartWebCamTimer_Tick(object sender, EventArgs e)

@@ -25,7 +25,7 @@ namespace MelveDex
 
         private string songstablename;
 
-        private string reloadpath = CryptHelper.LyricsTableName;
+        private string lyricsTableName = CryptHelper.LyricsTableName;
 
         public int songrows = 0;
 
@@ -164,7 +164,7 @@ namespace MelveDex
         /// </summary>
         private void GetLyricsDataTable(SongCollection songlist)
         {
-            dtLyrics = new DataTable(reloadpath);
+            dtLyrics = new DataTable(lyricsTableName);
 
             BuildLyricsColumns();
 
@@ -328,7 +328,7 @@ namespace MelveDex
                     {
                         bulkCopy = new SqlBulkCopy(kc, SqlBulkCopyOptions.KeepIdentity, null);
 
-                        bulkCopy.DestinationTableName = reloadpath;
+                        bulkCopy.DestinationTableName = lyricsTableName;
                         bulkCopy.BulkCopyTimeout = 60;
 
                         bulkCopy.WriteToServer(dtLyrics);

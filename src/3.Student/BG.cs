@@ -24,7 +24,7 @@ namespace A
         internal void RC(string intext, string sourceIpAddress)
         {
             ClientReply reply = new ClientReply();
-            reply.bpx = this;
+            reply.owner = this;
             if (this.config.IsVIP == 0)
             {
                 if (this.config.SongPlayedNum >= 5)
@@ -608,15 +608,15 @@ namespace A
         private void addthissongtothisserverandprocess(SocketClient item)
         {
             SongListSender task = new SongListSender();
-            task.bpz = item;
-            task.bpy = this;
+            task.client = item;
+            task.owner = this;
             Task.Factory.StartNew(new Action(task.AB), CancellationToken.None, TaskCreationOptions.AttachedToParent, BG.MyContext);
         }
         private void addthissongtothisserverandprocessforvip(SocketClient item)
         {
             VipSongListSender task = new VipSongListSender();
-            task.bqb = item;
-            task.bqa = this;
+            task.client = item;
+            task.owner = this;
             Task.Factory.StartNew(new Action(task.AB), CancellationToken.None, TaskCreationOptions.AttachedToParent, BG.MyContext);
         }
         private bool checkValidUri(string kayit)
@@ -898,8 +898,8 @@ namespace A
         private void Insert_the_Requested_Time_Of_A_Person_Into_The_Queue(CN client, string queue)
         {
             ClientMessage sender = new ClientMessage();
-            sender.bpo = queue;
-            sender.bpp = this;
+            sender.text = queue;
+            sender.owner = this;
             sender.AB(client);
         }
 

@@ -689,14 +689,14 @@ namespace A
 
         private sealed class MediaTypeChoice
         {
-            public BG bpi;
-            public object bpj;
+            public BG owner;
+            public object clickedItem;
 
             public void AB()
             {
-                MenuItem menuItem = (MenuItem)this.bpj;
+                MenuItem menuItem = (MenuItem)this.clickedItem;
                 int mediaType = int.Parse(menuItem.Name.Last().ToString()) - WO.AB(82495);
-                foreach (object obj in this.bpi.ady.Items)
+                foreach (object obj in this.owner.ady.Items)
                 {
                     MenuItem other = (MenuItem)obj;
                     if (other.Name != menuItem.Name)
@@ -708,11 +708,11 @@ namespace A
                         other.IsChecked = true;
                     }
                 }
-                if (this.bpi.wz.PreferMediaType != mediaType)
+                if (this.owner.wz.PreferMediaType != mediaType)
                 {
-                    this.bpi.wz.PreferMediaType = mediaType;
-                    TY.CB(this.bpi.wz);
-                    this.bpi.aag.Start();
+                    this.owner.wz.PreferMediaType = mediaType;
+                    TY.CB(this.owner.wz);
+                    this.owner.aag.Start();
                 }
             }
         }
@@ -776,24 +776,24 @@ namespace A
 
         private sealed class ClientMessage
         {
-            public string bpo;
-            public BG bpp;
+            public string text;
+            public BG owner;
 
             public void AB(CN a)
             {
-                a.AB(this.bpo);
+                a.AB(this.text);
             }
         }
 
         private sealed class FileListScan
         {
-            public List<string> bpq;
-            public BG bpr;
+            public List<string> files;
+            public BG owner;
 
             public void AB()
             {
-                this.bpr.xz.AB(this.bpq, this.bpr.yp.ScanPattern);
-                this.bpr.xz.DB(string.Empty, WO.AB(82555), WO.AB(82559), WO.AB(82563), WO.AB(82567), WO.AB(82571), string.Empty);
+                this.owner.xz.AB(this.files, this.owner.yp.ScanPattern);
+                this.owner.xz.DB(string.Empty, WO.AB(82555), WO.AB(82559), WO.AB(82563), WO.AB(82567), WO.AB(82571), string.Empty);
             }
         }
 

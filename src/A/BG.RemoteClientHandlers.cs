@@ -77,29 +77,29 @@ namespace A
         }
         private sealed class ClientReply
         {
-            public string bpw;
-            public BG bpx;
-            public string text { get { return this.bpw; } set { this.bpw = value; } }
+            public string message;
+            public BG owner;
+            public string text { get { return this.message; } set { this.message = value; } }
             public ClientReply()
             {
             }
             public void AB(CN a)
             {
-                a.AB(this.bpw);
+                a.AB(this.message);
             }
             public void CB(CN a)
             {
-                a.AB(this.bpw);
+                a.AB(this.message);
             }
             public void DB(CN a)
             {
-                a.AB(this.bpw);
+                a.AB(this.message);
             }
         }
         private sealed class SongListSender
         {
-            public BG bpy;
-            public CN bpz;
+            public BG owner;
+            public CN client;
             public SongListSender()
             {
             }
@@ -107,12 +107,12 @@ namespace A
             {
                 try
                 {
-                    this.bpz.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.bpy.xz).Count);
-                    for (int i = 0; i < RHB.AB(this.bpy.xz).Count; i++)
+                    this.client.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.owner.xz).Count);
+                    for (int i = 0; i < RHB.AB(this.owner.xz).Count; i++)
                     {
-                        this.bpz.AB("{q:" + QGB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",type:" + PGB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",number:" + PHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",pin:" + XNB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",Title:" + OHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",Name:" + IMB.AB(RHB.AB(this.bpy.xz)[i]) + ",plc:" + FHB.AB(RHB.AB(this.bpy.xz)[i]) + ",Outer Casing:" + NGB.AB(RHB.AB(this.bpy.xz)[i]) + ",calc amount:" + SIB.AB(RHB.AB(this.bpy.xz)[i]) + ",Cap:" + WU.AB(RHB.AB(this.bpy.xz)[i]) + ",crush:" + HHB.AB(RHB.AB(this.bpy.xz)[i]) + ",Color:" + GHB.AB(RHB.AB(this.bpy.xz)[i]) + ",CMES Code:" + HMB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",izag Code:" + EHB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",Play Count:" + RHB.AB(this.bpy.xz)[i].bfd.ToString() + ",cmd:" + JMB.AB(RHB.AB(this.bpy.xz)[i]) + ",isResponse:" + TIB.AB(RHB.AB(this.bpy.xz)[i]) + ",EPin:" + EX.AB(RHB.AB(this.bpy.xz)[i]).ToString() + "};");
+                        this.client.AB("{q:" + QGB.AB(RHB.AB(this.owner.xz)[i]).ToString() + ",type:" + PGB.AB(RHB.AB(this.owner.xz)[i]).Trim() + ",number:" + PHB.AB(RHB.AB(this.owner.xz)[i]).Trim() + ",pin:" + XNB.AB(RHB.AB(this.owner.xz)[i]).Trim() + ",Title:" + OHB.AB(RHB.AB(this.owner.xz)[i]).Trim() + ",Name:" + IMB.AB(RHB.AB(this.owner.xz)[i]) + ",plc:" + FHB.AB(RHB.AB(this.owner.xz)[i]) + ",Outer Casing:" + NGB.AB(RHB.AB(this.owner.xz)[i]) + ",calc amount:" + SIB.AB(RHB.AB(this.owner.xz)[i]) + ",Cap:" + WU.AB(RHB.AB(this.owner.xz)[i]) + ",crush:" + HHB.AB(RHB.AB(this.owner.xz)[i]) + ",Color:" + GHB.AB(RHB.AB(this.owner.xz)[i]) + ",CMES Code:" + HMB.AB(RHB.AB(this.owner.xz)[i]).ToString() + ",izag Code:" + EHB.AB(RHB.AB(this.owner.xz)[i]).ToString() + ",Play Count:" + RHB.AB(this.owner.xz)[i].bfd.ToString() + ",cmd:" + JMB.AB(RHB.AB(this.owner.xz)[i]) + ",isResponse:" + TIB.AB(RHB.AB(this.owner.xz)[i]) + ",EPin:" + EX.AB(RHB.AB(this.owner.xz)[i]).ToString() + "};");
                     }
-                    this.bpz.AB("finsh");
+                    this.client.AB("finsh");
                 }
                 catch (Exception ex)
                 {
@@ -122,8 +122,8 @@ namespace A
         }
         private sealed class VipSongListSender
         {
-            public BG bqa;
-            public CN bqb;
+            public BG owner;
+            public CN client;
             public VipSongListSender()
             {
             }
@@ -131,18 +131,18 @@ namespace A
             {
                 try
                 {
-                    this.bqb.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.bqa.xz).Count);
-                    for (int i = 0; i < RHB.AB(this.bqa.xz).Count; i++)
+                    this.client.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.owner.xz).Count);
+                    for (int i = 0; i < RHB.AB(this.owner.xz).Count; i++)
                     {
-                        this.bqb.AB(string.Concat("{q:", QGB.AB(RHB.AB(this.bqa.xz)[i]).ToString(),
-                            ",type:", PGB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
-                            ",number:", PHB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
-                            ",Title:", OHB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
-                            ",Name:", IMB.AB(RHB.AB(this.bqa.xz)[i]),
-                            ",calc amount:", SIB.AB(RHB.AB(this.bqa.xz)[i]),
-                            ",crush:", NGB.AB(RHB.AB(this.bqa.xz)[i])));
+                        this.client.AB(string.Concat("{q:", QGB.AB(RHB.AB(this.owner.xz)[i]).ToString(),
+                            ",type:", PGB.AB(RHB.AB(this.owner.xz)[i]).Trim(),
+                            ",number:", PHB.AB(RHB.AB(this.owner.xz)[i]).Trim(),
+                            ",Title:", OHB.AB(RHB.AB(this.owner.xz)[i]).Trim(),
+                            ",Name:", IMB.AB(RHB.AB(this.owner.xz)[i]),
+                            ",calc amount:", SIB.AB(RHB.AB(this.owner.xz)[i]),
+                            ",crush:", NGB.AB(RHB.AB(this.owner.xz)[i])));
                     }
-                    this.bqb.AB("finsh");
+                    this.client.AB("finsh");
                 }
                 catch (Exception ex)
                 {
