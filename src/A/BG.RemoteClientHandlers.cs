@@ -25,7 +25,7 @@ namespace A
             }
             public void OnOpen()
             {
-                string vo = "";
+                string queue = "";
                 this.owner.vo.Add(this.connection);
                 Thread.Sleep(500);
                 if (JGB.AB(this.owner.yj) == "mes")
@@ -41,13 +41,13 @@ namespace A
                 }
                 for (int i = 0; i < this.owner.xz.bfn.Count; i++)
                 {
-                    vo = string.Concat(vo,
+                    queue = string.Concat(queue,
                         QGB.AB(this.owner.xz.bfn[i]).ToString(),
                         ",callNumber=", CHB.AB(this.owner.xz.bfn[i]).Replace('˛', 'Ů'),
                         ";");
                 }
                 Thread.Sleep(500);
-                this.connection.AB(vo);
+                this.connection.AB(queue);
                 Thread.Sleep(500);
                 this.connection.AB("Volume=" + this.owner.yp.Volume);
             }
@@ -346,7 +346,7 @@ namespace A
             }
             public void AB()
             {
-                this.owner.aey.Value = (double)this.percent;
+                this.owner.aey.Value = this.percent;
             }
         }
     }
