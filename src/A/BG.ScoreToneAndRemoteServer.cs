@@ -297,7 +297,7 @@ namespace A
 				xt.Start();
 			}
 		}
-		private void beattimer_Tick(object sender, EventArgs e)
+		private void KeyDetectTimer_Tick(object sender, EventArgs e)
 		{
 			WHB.AB(yi, wb);
 			zx.Stop();

@@ -552,7 +552,7 @@ namespace A
             this.xy.Tick += new EventHandler(this.BGMedia_Tick);
             this.xx.Tick += new EventHandler(this.KeyDelay_Tick);
             this.zx.Interval = TimeSpan.FromSeconds(WO.dao(26061));
-            this.zx.Tick += new EventHandler(this.beattimer_Tick);
+            this.zx.Tick += new EventHandler(this.KeyDetectTimer_Tick);
         }
     }
 }
