@@ -23,8 +23,8 @@ namespace A
 
         internal void RC(string intext, string sourceIpAddress)
         {
-            KF reply = new KF();
-            reply.bpx = this;
+            ClientReply reply = new ClientReply();
+            reply.owner = this;
             if (this.config.IsVIP == 0)
             {
                 if (this.config.SongPlayedNum >= 5)
@@ -452,13 +452,13 @@ namespace A
                         {
                             this.config.EnableAudioRecord = 0;
                             List<SocketClient> source4 = this.Udpserver.ToList<SocketClient>();
-                            source4.ForEach(new Action<SocketClient>(BG.PB));
+                            source4.ForEach(new Action<SocketClient>(BG.SendRecordOff));
                         }
                         else
                         {
                             this.config.EnableAudioRecord = 1;
                             List<SocketClient> source5 = this.Udpserver.ToList<SocketClient>();
-                            source5.ForEach(new Action<SocketClient>(BG.OB));
+                            source5.ForEach(new Action<SocketClient>(BG.SendRecordOn));
                         }
                         this.smallneedoff_UserChanged();
                         return;
@@ -607,16 +607,16 @@ namespace A
         }
         private void addthissongtothisserverandprocess(SocketClient item)
         {
-            LF task = new LF();
-            task.bpz = item;
-            task.bpy = this;
+            SongListSender task = new SongListSender();
+            task.client = item;
+            task.owner = this;
             Task.Factory.StartNew(new Action(task.AB), CancellationToken.None, TaskCreationOptions.AttachedToParent, BG.MyContext);
         }
         private void addthissongtothisserverandprocessforvip(SocketClient item)
         {
-            NF task = new NF();
-            task.bqb = item;
-            task.bqa = this;
+            VipSongListSender task = new VipSongListSender();
+            task.client = item;
+            task.owner = this;
             Task.Factory.StartNew(new Action(task.AB), CancellationToken.None, TaskCreationOptions.AttachedToParent, BG.MyContext);
         }
         private bool checkValidUri(string kayit)
@@ -692,18 +692,18 @@ namespace A
         private void totallabel_ContentChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             this.compareanswervalue += 1;
-            this.totalficglobal.Dispatcher.BeginInvoke(new Action(new RF { bqj = this.compareanswervalue * 100 / this.totalvalue, bqk = this }.AB), new object[0]);
+            this.totalficglobal.Dispatcher.BeginInvoke(new Action(new SearchProgressUpdate { percent = this.compareanswervalue * 100 / this.totalvalue, owner = this }.AB), new object[0]);
             if (this.compareanswervalue == this.totalvalue)
             {
                 this.smallneedoff.SaveCatalog();
                 System.Windows.MessageBox.Show("Total searched sounds number is : " + e.NewValue + ".");
                 this.totalvalue = 0;
-                this.totalficglobal.Dispatcher.BeginInvoke(new Action(this.DE), new object[0]);
+                this.totalficglobal.Dispatcher.BeginInvoke(new Action(this.HideSearchProgress), new object[0]);
             }
         }
         public void InitTotalLabel()
         {
-            QF loader = new QF();
+            OnlineSongListLoader loader = new OnlineSongListLoader();
             loader.bqd = this;
             this.totallabel = BasicFunctions.getnewmylable();
             this.totallabel.Content = 0;
@@ -750,7 +750,7 @@ namespace A
         private void DataProcess2(string text)
         {
             this.ux = text;
-            this.FB(text);
+            this.ShowMarqueeText(text);
             this.Udpserver.ToList().ForEach(new Action<CN>(this.FB));
         }
 
@@ -828,7 +828,7 @@ namespace A
         private void Pause_Play_Video()
         {
             this.PlayPause();
-            this.Udpserver.ToList().ForEach(new Action<CN>(this.JB));
+            this.Udpserver.ToList().ForEach(new Action<CN>(this.SendTrack));
         }
 
         // 23: the vocal track of this song swapped
@@ -897,13 +897,13 @@ namespace A
         // the queue to one phone (CB(bool))
         private void Insert_the_Requested_Time_Of_A_Person_Into_The_Queue(CN client, string queue)
         {
-            GF sender = new GF();
-            sender.bpo = queue;
-            sender.bpp = this;
+            ClientMessage sender = new ClientMessage();
+            sender.text = queue;
+            sender.owner = this;
             sender.AB(client);
         }
 
-        // Get lyrics (menu): the member's online song data merged into the catalogue (QF); for VIP members
+        // Get lyrics (menu): the member's online song data merged into the catalogue (OnlineSongListLoader); for VIP members
         private void TC()
         {
             if (this.yp.IsVIP != 1)

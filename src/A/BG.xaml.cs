@@ -325,7 +325,7 @@ namespace A {
         }
 
         private void Window_SourceInitialized(object sender, EventArgs e) {
-            if (this.HasMatchingDevice()) {
+            if (this.HasPs3Remote()) {
                 this.WC();
             }
             this.xe = ((HwndSource)(PresentationSource.FromDependencyObject(this)));
@@ -504,7 +504,7 @@ namespace A {
             uy = WJ.AB(this.aft, false);
             uz = WJ.AB(this.afi, false);
             this.SetMenuLanguage();
-            this.aaz = this.dcw();
+            this.aaz = this.GetPublicIP();
             this.MB();
             this.Cursor = System.Windows.Input.Cursors.Arrow;
             this.ur = ((System.Windows.Media.LinearGradientBrush)(this.FindResource("s")));
@@ -531,7 +531,7 @@ namespace A {
             if ((yp.AudioDriver != string.Empty)) {
                 System.Threading.Thread.Sleep(750);
             }
-            this.QC();
+            this.StartRemoteServer();
             System.Threading.Thread.Sleep(350);
             if (yp.EnableNotes) {
                 this.afd.Visibility = System.Windows.Visibility.Visible;
@@ -547,7 +547,7 @@ namespace A {
             if (yp.RotateTime > 0) {
                 ua.Start();
             }
-            this.FB("450");
+            this.ShowMarqueeText("450");
         }
 
         private void Window_MouseDoubleClick(object sender, MouseButtonEventArgs e) {

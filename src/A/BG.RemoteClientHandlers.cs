@@ -18,49 +18,49 @@ namespace A
 {
     internal sealed partial class BG : Window, GraphEventCallback
     {
-        private sealed partial class JF
+        private sealed partial class RemoteClientHandler
         {
-            public JF()
+            public RemoteClientHandler()
             {
             }
-            public void AB()
+            public void OnOpen()
             {
-                string vo = "";
-                this.bpt.vo.Add(this.bps);
+                string queue = "";
+                this.owner.vo.Add(this.connection);
                 Thread.Sleep(500);
-                if (JGB.AB(this.bpt.yj) == "mes")
+                if (JGB.AB(this.owner.yj) == "mes")
                 {
-                    this.bps.AB("FUserName=" + SGB.AB(this.bpt.wz));
+                    this.connection.AB("FUserName=" + SGB.AB(this.owner.wz));
                 }
                 Thread.Sleep(500);
-                this.bps.AB("MasterCode=" + this.bpt.yp.MasterCode);
+                this.connection.AB("MasterCode=" + this.owner.yp.MasterCode);
                 Thread.Sleep(500);
-                if (this.bpt.vo != null)
+                if (this.owner.vo != null)
                 {
-                    this.bps.AB("FeedBack=" + this.bpt.ux);
+                    this.connection.AB("FeedBack=" + this.owner.ux);
                 }
-                for (int i = 0; i < this.bpt.xz.bfn.Count; i++)
+                for (int i = 0; i < this.owner.xz.bfn.Count; i++)
                 {
-                    vo = string.Concat(vo,
-                        QGB.AB(this.bpt.xz.bfn[i]).ToString(),
-                        ",callNumber=", CHB.AB(this.bpt.xz.bfn[i]).Replace('˛', 'Ů'),
+                    queue = string.Concat(queue,
+                        QGB.AB(this.owner.xz.bfn[i]).ToString(),
+                        ",callNumber=", CHB.AB(this.owner.xz.bfn[i]).Replace('˛', 'Ů'),
                         ";");
                 }
                 Thread.Sleep(500);
-                this.bps.AB(vo);
+                this.connection.AB(queue);
                 Thread.Sleep(500);
-                this.bps.AB("Volume=" + this.bpt.yp.Volume);
+                this.connection.AB("Volume=" + this.owner.yp.Volume);
             }
-            public void CB()
+            public void OnClose()
             {
-                bool flag = this.bpt.vo.Remove(this.bps);
+                bool flag = this.owner.vo.Remove(this.connection);
             }
-            public void AB(string a)
+            public void OnMessage(string a)
             {
                 Action action = delegate {
                     try
                     {
-                        this.bpt.RC(a, ClientAddress.Of(SocketConnectionInfo.Of(this.bps)));
+                        this.owner.RC(a, ClientAddress.Of(SocketConnectionInfo.Of(this.connection)));
                     }
                     catch (IOException)
                     {
@@ -68,51 +68,51 @@ namespace A
                 };
                 if (a == "{unknown")
                 {
-                    bool flag = this.bpt.vo.Remove(this.bps);
-                    this.bps.CB();
+                    bool flag = this.owner.vo.Remove(this.connection);
+                    this.connection.CB();
                     return;
                 }
                 Task task = global::System.Threading.Tasks.Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.None, BG.MyContext);
             }
         }
-        private sealed class KF
+        private sealed class ClientReply
         {
-            public string bpw;
-            public BG bpx;
-            public string text { get { return this.bpw; } set { this.bpw = value; } }
-            public KF()
+            public string message;
+            public BG owner;
+            public string text { get { return this.message; } set { this.message = value; } }
+            public ClientReply()
             {
             }
             public void AB(CN a)
             {
-                a.AB(this.bpw);
+                a.AB(this.message);
             }
             public void CB(CN a)
             {
-                a.AB(this.bpw);
+                a.AB(this.message);
             }
             public void DB(CN a)
             {
-                a.AB(this.bpw);
+                a.AB(this.message);
             }
         }
-        private sealed class LF
+        private sealed class SongListSender
         {
-            public BG bpy;
-            public CN bpz;
-            public LF()
+            public BG owner;
+            public CN client;
+            public SongListSender()
             {
             }
             public void AB()
             {
                 try
                 {
-                    this.bpz.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.bpy.xz).Count);
-                    for (int i = 0; i < RHB.AB(this.bpy.xz).Count; i++)
+                    this.client.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.owner.xz).Count);
+                    for (int i = 0; i < RHB.AB(this.owner.xz).Count; i++)
                     {
-                        this.bpz.AB("{q:" + QGB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",type:" + PGB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",number:" + PHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",pin:" + SongSingerIcon.Of(RHB.AB(this.bpy.xz)[i]).Trim() + ",Title:" + OHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",Name:" + SongProducer.Of(RHB.AB(this.bpy.xz)[i]) + ",plc:" + FHB.AB(RHB.AB(this.bpy.xz)[i]) + ",Outer Casing:" + NGB.AB(RHB.AB(this.bpy.xz)[i]) + ",calc amount:" + SIB.AB(RHB.AB(this.bpy.xz)[i]) + ",Cap:" + SongTone.Of(RHB.AB(this.bpy.xz)[i]) + ",crush:" + SongBpm.Of(RHB.AB(this.bpy.xz)[i]) + ",Color:" + SongLanguage.Of(RHB.AB(this.bpy.xz)[i]) + ",CMES Code:" + SongFavorite.Of(RHB.AB(this.bpy.xz)[i]).ToString() + ",izag Code:" + SongSwapped.Of(RHB.AB(this.bpy.xz)[i]).ToString() + ",Play Count:" + RHB.AB(this.bpy.xz)[i].bfd.ToString() + ",cmd:" + SongLyric.Of(RHB.AB(this.bpy.xz)[i]) + ",isResponse:" + SongOnlineLyric.Of(RHB.AB(this.bpy.xz)[i]) + ",EPin:" + SongPeakVolume.Of(RHB.AB(this.bpy.xz)[i]).ToString() + "};");
+                        this.client.AB("{q:" + QGB.AB(RHB.AB(this.owner.xz)[i]).ToString() + ",type:" + PGB.AB(RHB.AB(this.owner.xz)[i]).Trim() + ",number:" + PHB.AB(RHB.AB(this.owner.xz)[i]).Trim() + ",pin:" + SongSingerIcon.Of(RHB.AB(this.owner.xz)[i]).Trim() + ",Title:" + OHB.AB(RHB.AB(this.owner.xz)[i]).Trim() + ",Name:" + SongProducer.Of(RHB.AB(this.owner.xz)[i]) + ",plc:" + FHB.AB(RHB.AB(this.owner.xz)[i]) + ",Outer Casing:" + NGB.AB(RHB.AB(this.owner.xz)[i]) + ",calc amount:" + SIB.AB(RHB.AB(this.owner.xz)[i]) + ",Cap:" + SongTone.Of(RHB.AB(this.owner.xz)[i]) + ",crush:" + SongBpm.Of(RHB.AB(this.owner.xz)[i]) + ",Color:" + SongLanguage.Of(RHB.AB(this.owner.xz)[i]) + ",CMES Code:" + SongFavorite.Of(RHB.AB(this.owner.xz)[i]).ToString() + ",izag Code:" + SongSwapped.Of(RHB.AB(this.owner.xz)[i]).ToString() + ",Play Count:" + RHB.AB(this.owner.xz)[i].bfd.ToString() + ",cmd:" + SongLyric.Of(RHB.AB(this.owner.xz)[i]) + ",isResponse:" + SongOnlineLyric.Of(RHB.AB(this.owner.xz)[i]) + ",EPin:" + SongPeakVolume.Of(RHB.AB(this.owner.xz)[i]).ToString() + "};");
                     }
-                    this.bpz.AB("finsh");
+                    this.client.AB("finsh");
                 }
                 catch (Exception ex)
                 {
@@ -120,29 +120,29 @@ namespace A
                 }
             }
         }
-        private sealed class NF
+        private sealed class VipSongListSender
         {
-            public BG bqa;
-            public CN bqb;
-            public NF()
+            public BG owner;
+            public CN client;
+            public VipSongListSender()
             {
             }
             public void AB()
             {
                 try
                 {
-                    this.bqb.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.bqa.xz).Count);
-                    for (int i = 0; i < RHB.AB(this.bqa.xz).Count; i++)
+                    this.client.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.owner.xz).Count);
+                    for (int i = 0; i < RHB.AB(this.owner.xz).Count; i++)
                     {
-                        this.bqb.AB(string.Concat("{q:", QGB.AB(RHB.AB(this.bqa.xz)[i]).ToString(),
-                            ",type:", PGB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
-                            ",number:", PHB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
-                            ",Title:", OHB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
-                            ",Name:", SongProducer.Of(RHB.AB(this.bqa.xz)[i]),
-                            ",calc amount:", SIB.AB(RHB.AB(this.bqa.xz)[i]),
-                            ",crush:", NGB.AB(RHB.AB(this.bqa.xz)[i])));
+                        this.client.AB(string.Concat("{q:", QGB.AB(RHB.AB(this.owner.xz)[i]).ToString(),
+                            ",type:", PGB.AB(RHB.AB(this.owner.xz)[i]).Trim(),
+                            ",number:", PHB.AB(RHB.AB(this.owner.xz)[i]).Trim(),
+                            ",Title:", OHB.AB(RHB.AB(this.owner.xz)[i]).Trim(),
+                            ",Name:", SongProducer.Of(RHB.AB(this.owner.xz)[i]),
+                            ",calc amount:", SIB.AB(RHB.AB(this.owner.xz)[i]),
+                            ",crush:", NGB.AB(RHB.AB(this.owner.xz)[i])));
                     }
-                    this.bqb.AB("finsh");
+                    this.client.AB("finsh");
                 }
                 catch (Exception ex)
                 {
@@ -150,11 +150,11 @@ namespace A
                 }
             }
         }
-        private sealed class QF
+        private sealed class OnlineSongListLoader
         {
             public List<SongLookupEntry> bqc;
             public BG bqd;
-            public QF()
+            public OnlineSongListLoader()
             {
             }
             public void AB()
@@ -303,11 +303,11 @@ namespace A
                 this.bqd.aey.Value = 100;
             }
         }
-        private sealed partial class SF
+        private sealed partial class RemoteKeyPress
         {
-            public int bql;
-            public BG bqm;
-            public SF()
+            public int remoteKey;
+            public BG owner;
+            public RemoteKeyPress()
             {
             }
             // a key of the HID remote (RemoteControl.RemoteKey, in the order of its key patterns) gives the command
@@ -315,11 +315,11 @@ namespace A
             public void AB()
             {
                 System.Windows.Input.Key key = System.Windows.Input.Key.None;
-                if (this.bql >= 6 && this.bql <= 14)
+                if (this.remoteKey >= 6 && this.remoteKey <= 14)
                 {
-                    key = System.Windows.Input.Key.D1 + (this.bql - 6);
+                    key = System.Windows.Input.Key.D1 + (this.remoteKey - 6);
                 }
-                switch (this.bql)
+                switch (this.remoteKey)
                 {
                     case 1: key = System.Windows.Input.Key.F9; break; // Audio: swap the channel
                     case 4: key = System.Windows.Input.Key.Back; break; // Clear: the last digit
@@ -334,19 +334,19 @@ namespace A
                     case 37: key = System.Windows.Input.Key.F6; break; // R2: tone up
                     case 48: key = System.Windows.Input.Key.MediaNextTrack; break; // Next
                 }
-                this.bqm.CB(key);
+                this.owner.CB(key);
             }
         }
-        private sealed class RF
+        private sealed class SearchProgressUpdate
         {
-            public int bqj;
-            public BG bqk;
-            public RF()
+            public int percent;
+            public BG owner;
+            public SearchProgressUpdate()
             {
             }
             public void AB()
             {
-                this.bqk.aey.Value = (double)this.bqj;
+                this.owner.aey.Value = this.percent;
             }
         }
     }

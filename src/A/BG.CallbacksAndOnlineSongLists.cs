@@ -15,12 +15,12 @@ namespace A
 {
     internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback
     {
-        private void IB(CN a)
+        private void SendVocalTrack(CN a)
         {
             a.AB(VO.AB(20763) + SGB.AB(this.wz));
         }
 
-        private void JB(CN a)
+        private void SendTrack(CN a)
         {
             a.AB(VO.AB(20776) + SGB.AB(this.wz));
         }
@@ -50,7 +50,7 @@ namespace A
             this.SB();
         }
 
-        private void WD()
+        private void ContinueAfterSkip()
         {
             checked
             {
@@ -125,7 +125,7 @@ namespace A
             }
         }
 
-        private void XD()
+        private void StartScoreCount()
         {
             checked
             {
@@ -147,7 +147,7 @@ namespace A
             }
         }
 
-        private void YD()
+        private void ShowRaisedTone()
         {
             checked
             {
@@ -166,7 +166,7 @@ namespace A
             }
         }
 
-        private void ZD()
+        private void ShowLoweredTone()
         {
             checked
             {
@@ -185,22 +185,22 @@ namespace A
             }
         }
 
-        private void NB(CN a)
+        private void ConfigureRemoteClient(CN a)
         {
-            BG.JF handler = new BG.JF();
-            handler.bps = a;
-            handler.bpt = this;
-            SetOnOpen.Run(handler.bps, new Action(handler.AB));
-            SetOnClose.Run(handler.bps, new Action(handler.CB));
-            SetOnMessage.Run(handler.bps, new Action<string>(handler.AB));
+            BG.RemoteClientHandler handler = new BG.RemoteClientHandler();
+            handler.connection = a;
+            handler.owner = this;
+            SetOnOpen.Run(handler.connection, new Action(handler.OnOpen));
+            SetOnClose.Run(handler.connection, new Action(handler.OnClose));
+            SetOnMessage.Run(handler.connection, new Action<string>(handler.OnMessage));
         }
 
-        private static void OB(CN a)
+        private static void SendRecordOn(CN a)
         {
             a.AB(VO.AB(20815));
         }
 
-        private static void PB(CN a)
+        private static void SendRecordOff(CN a)
         {
             a.AB(VO.AB(20836));
         }
@@ -223,27 +223,27 @@ namespace A
                 + this.yp.Volume.ToString());
         }
 
-        private void AE()
+        private void CheckPitchShift()
         {
             this.agr.IsChecked = new bool?(true);
         }
 
-        private void BE()
+        private void UncheckPitchShift()
         {
             this.agr.IsChecked = new bool?(false);
         }
 
-        private void CE()
+        private void ShowSearchProgress()
         {
             this.aey.Value = (double)checked(this.wh * 100 / this.wi);
         }
 
-        private void DE()
+        private void HideSearchProgress()
         {
             this.aey.Visibility = Visibility.Hidden;
         }
 
-        private void EE()
+        private void LoadMySongList()
         {
             checked
             {
@@ -296,7 +296,7 @@ namespace A
                                 SqlParameter value4 = sqlCommand.Parameters.AddWithValue("@password", password);
                                 sqlDataReader = sqlCommand.ExecuteReader();
                                 this.xz.shore.Clear();
-                                this.aey.Dispatcher.BeginInvoke(new Action(this.FE), DispatcherPriority.ApplicationIdle);
+                                this.aey.Dispatcher.BeginInvoke(new Action(this.ShowSongListProgress), DispatcherPriority.ApplicationIdle);
                                 while (sqlDataReader.Read())
                                 {
                                     string x = string.Empty;
@@ -323,7 +323,7 @@ namespace A
                                 sqlConnection.Dispose();
                                 this.xz.SaveCatalog();
                                 MessageBoxResult messageBoxResult = System.Windows.MessageBox.Show("我的私人歌曲库，通过VIP账户共有" + num2 + "首歌曲，其歌曲库已更新。祝你歌唱愉快，您的微信摄影师劳动为林！");
-                                this.aey.Dispatcher.BeginInvoke(new Action(this.GE), DispatcherPriority.ApplicationIdle);
+                                this.aey.Dispatcher.BeginInvoke(new Action(this.HideSongListProgress), DispatcherPriority.ApplicationIdle);
                             }
                         }
                     }
@@ -339,18 +339,18 @@ namespace A
             }
         }
 
-        private void FE()
+        private void ShowSongListProgress()
         {
             this.aey.Value = 0.0;
             this.aey.Visibility = Visibility.Visible;
         }
 
-        private void GE()
+        private void HideSongListProgress()
         {
             this.aey.Visibility = Visibility.Hidden;
         }
 
-        private void HE()
+        private void LoadOnlineSongs()
         {
             checked
             {
@@ -434,7 +434,7 @@ namespace A
             }
         }
 
-        private void IE()
+        private void VolumeUp()
         {
             checked
             {
@@ -460,7 +460,7 @@ namespace A
             }
         }
 
-        private void JE()
+        private void VolumeDown()
         {
             checked
             {
@@ -496,7 +496,7 @@ namespace A
             this.GC();
         }
 
-        private void NE()
+        private void ShowPlayNextMode()
         {
             if (!this.yp.PlayNextSong)
             {
@@ -515,7 +515,7 @@ namespace A
             }
         }
 
-        private void OE()
+        private void QueueSelectedSongs()
         {
             try
             {
@@ -536,7 +536,7 @@ namespace A
             }
         }
 
-        private void PE()
+        private void QueueSelectedSongsFirst()
         {
             try
             {
@@ -562,7 +562,7 @@ namespace A
             this.GC();
         }
 
-        private sealed class CF
+        private sealed class BackgroundOpener
         {
             public BG bpg;
             public string bph;
@@ -687,16 +687,16 @@ namespace A
             }
         }
 
-        private sealed class DF
+        private sealed class MediaTypeChoice
         {
-            public BG bpi;
-            public object bpj;
+            public BG owner;
+            public object clickedItem;
 
             public void AB()
             {
-                MenuItem menuItem = (MenuItem)this.bpj;
+                MenuItem menuItem = (MenuItem)this.clickedItem;
                 int mediaType = int.Parse(menuItem.Name.Last().ToString()) - WO.AB(82495);
-                foreach (object obj in this.bpi.ady.Items)
+                foreach (object obj in this.owner.ady.Items)
                 {
                     MenuItem other = (MenuItem)obj;
                     if (other.Name != menuItem.Name)
@@ -708,16 +708,16 @@ namespace A
                         other.IsChecked = true;
                     }
                 }
-                if (this.bpi.wz.PreferMediaType != mediaType)
+                if (this.owner.wz.PreferMediaType != mediaType)
                 {
-                    this.bpi.wz.PreferMediaType = mediaType;
-                    TY.CB(this.bpi.wz);
-                    this.bpi.aag.Start();
+                    this.owner.wz.PreferMediaType = mediaType;
+                    TY.CB(this.owner.wz);
+                    this.owner.aag.Start();
                 }
             }
         }
 
-        private sealed class EF
+        private sealed class MicLevelUpdate
         {
             public BG bpk;
             public NAudio.Wave.VolumeEventArgs bpl;
@@ -751,7 +751,7 @@ namespace A
             }
         }
 
-        private sealed class FF
+        private sealed class LineInLevelUpdate
         {
             public BG bpm;
             public NAudio.Wave.VolumeEventArgs bpn;
@@ -774,33 +774,33 @@ namespace A
             }
         }
 
-        private sealed class GF
+        private sealed class ClientMessage
         {
-            public string bpo;
-            public BG bpp;
+            public string text;
+            public BG owner;
 
             public void AB(CN a)
             {
-                a.AB(this.bpo);
+                a.AB(this.text);
             }
         }
 
-        private sealed class HF
+        private sealed class FileListScan
         {
-            public List<string> bpq;
-            public BG bpr;
+            public List<string> files;
+            public BG owner;
 
             public void AB()
             {
-                this.bpr.xz.AddFiles(this.bpq, this.bpr.yp.ScanPattern);
-                this.bpr.xz.DoSearch(string.Empty, WO.AB(82555), WO.AB(82559), WO.AB(82563), WO.AB(82567), WO.AB(82571), string.Empty);
+                this.owner.xz.AddFiles(this.files, this.owner.yp.ScanPattern);
+                this.owner.xz.DoSearch(string.Empty, WO.AB(82555), WO.AB(82559), WO.AB(82563), WO.AB(82567), WO.AB(82571), string.Empty);
             }
         }
 
-        private sealed partial class JF
+        private sealed partial class RemoteClientHandler
         {
-            public CN bps;
-            public BG bpt;
+            public CN connection;
+            public BG owner;
         }
     }
 }

@@ -18,7 +18,7 @@ namespace A
 {
 	internal sealed partial class BG : Window, GraphEventCallback
 	{
-		private void PlayRandomSong()
+		private void PlayApplause()
 		{
 			uh = (WO.AB(20784) != 0);
 			yv = (WO.AB(20788) != 0);
@@ -73,9 +73,9 @@ namespace A
 			xw.Interval = TimeSpan.FromMilliseconds(WO.dao(20820));
 			xw.Start();
 		}
-		private void QueueDisplayUpdate()
+		private void BeginScoreCount()
 		{
-			Dispatcher.BeginInvoke(new Action(XD), ATB.AB(WO.AB(20828)));
+			Dispatcher.BeginInvoke(new Action(StartScoreCount), ATB.AB(WO.AB(20828)));
 		}
 		private void RaiseTone()
 		{
@@ -102,7 +102,7 @@ namespace A
 			}
 			wz.pi.MyDesiredTone = BG.Notesm[i];
 			ApplyPlayerTone.Run(wz);
-			Dispatcher.BeginInvoke(new Action(YD), ATB.AB(WO.AB(20852)));
+			Dispatcher.BeginInvoke(new Action(ShowRaisedTone), ATB.AB(WO.AB(20852)));
 		}
 		private void LowerTone()
 		{
@@ -129,7 +129,7 @@ namespace A
 			}
 			wz.pi.MyDesiredTone = BG.Notesm[i];
 			ApplyPlayerTone.Run(wz);
-			Dispatcher.BeginInvoke(new Action(ZD), ATB.AB(WO.AB(20880)));
+			Dispatcher.BeginInvoke(new Action(ShowLoweredTone), ATB.AB(WO.AB(20880)));
 		}
 		private void ShowScore()
 		{
@@ -184,7 +184,7 @@ namespace A
 			this.xs.Interval = TimeSpan.FromSeconds(WO.dao(20944));
 			this.xs.Start();
 		}
-		internal void NC()
+		internal void ShowNextSongInfo()
 		{
 			if (xz.bfn.Count > WO.AB(20952))
 			{
@@ -273,13 +273,13 @@ namespace A
 			FormattedText formattedText = new FormattedText(VO.AB(8148), System.Globalization.CultureInfo.CurrentUICulture, (WO.AB(21056) == 0) ? FlowDirection.LeftToRight : FlowDirection.RightToLeft, new Typeface(this.afp.FontFamily, this.afp.FontStyle, this.afp.FontWeight, this.afp.FontStretch), this.afp.FontSize, System.Windows.Media.Brushes.Black);
 			return formattedText.Width;
 		}
-		public void FB(string Express)
+		public void ShowMarqueeText(string message)
 		{
 			object found = this.aet.FindName(VO.AB(15110));
 			if (AsStackPanel.From(found) != null)
 			{
 				this.afp.FontSize = WO.dao(21060) * xi;
-				SetMarqueeText.Run(this, Express);
+				SetMarqueeText.Run(this, message);
 				StackPanel panel = CastToStackPanel.From(found);
 				double num = MeasureText(MarqueeText.Of(this)).Width + MeasureGap();
 				if (panel.Width > num)
@@ -297,7 +297,7 @@ namespace A
 				xt.Start();
 			}
 		}
-		private void beattimer_Tick(object sender, EventArgs e)
+		private void KeyDetectTimer_Tick(object sender, EventArgs e)
 		{
 			SetSongBpm.Run(yi, wb);
 			zx.Stop();
@@ -352,7 +352,7 @@ namespace A
 			StartSelectedInputs.Run(wz);
 			agp.IsChecked = yp.MicSelected;
 			agt.IsChecked = yp.LineinSelected;
-			Dispatcher.BeginInvoke(yp.EnablePitchShift ? new Action(AE) : new Action(BE));
+			Dispatcher.BeginInvoke(yp.EnablePitchShift ? new Action(CheckPitchShift) : new Action(UncheckPitchShift));
 			if (RTB.AB(yp.AudioDriver, VO.AB(8613)))
 			{
 				SelectNoAsioDriver.Run(wz);
@@ -379,7 +379,7 @@ namespace A
 				StartPlayerRecording.Run(wz);
 			}
 		}
-		private bool HasMatchingDevice()
+		private bool HasPs3Remote()
 		{
 			bool result = WO.AB(21116) != 0;
 			try
@@ -408,7 +408,7 @@ namespace A
 			}
 			return result;
 		}
-		private string dcw()
+		private string GetPublicIP()
 		{
 			System.Net.WebClient webClient = new System.Net.WebClient();
 			string text = MelveDex.Properties.Settings.Default.PublicIPService;
@@ -443,7 +443,7 @@ namespace A
 			}
 			return text;
 		}
-		private void QC()
+		private void StartRemoteServer()
 		{
 			try
 			{
@@ -466,7 +466,7 @@ namespace A
 				}
 				if (vn != null)
 				{
-					vn.AB(new Action<CN>(NB));
+					vn.AB(new Action<CN>(ConfigureRemoteClient));
 				}
 			}
 			catch (Exception)
