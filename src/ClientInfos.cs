@@ -1,7 +1,7 @@
 namespace A;
 using System.Runtime.CompilerServices;
 
-// The readable names the remote commands (3.Student/BG.cs) use on a client: Info (kept while the client lives) and Send.
+// The readable names the remote commands (src/A/BG.RemoteCommands.cs) use on a client: Info (kept while the client lives) and Send.
 internal static class ClientInfos
 {
     private static readonly ConditionalWeakTable<CN, ClientInfo> infos = new ConditionalWeakTable<CN, ClientInfo>();

@@ -921,7 +921,7 @@ namespace MelveDex.EVRPlayer
             Volume = volume;
         }
 
-        // the remote's commands on the player (3.Student/BG.cs)
+        // the remote's commands on the player (src/A/BG.RemoteCommands.cs)
         internal static double getVolume(VIPplayer player)
         {
             return player.Volume;

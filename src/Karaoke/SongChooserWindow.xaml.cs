@@ -36,7 +36,7 @@ namespace A
                 return playingState;
             }
         }
-        // the name the player window's readable code (src/BG.xaml.cs lblStatus) uses
+        // the name the player window's readable code (src/A/BG.PlaybackControl.cs lblStatus) uses
         public string Text { get { return PlayingState; } set { PlayingState = value; } }
         // the player's song (A.BG.yi): its type (NL.Type) is the kind of the song playing
         internal System.Func<NL> Song;
