@@ -1,21 +1,17 @@
 namespace A;
+using Fleck;
 using System.Runtime.CompilerServices;
 
-// The readable names the remote commands (src/A/BG.RemoteCommands.cs) use on a client: Info (kept while the client lives) and Send.
+// The readable names the remote commands (src/A/BG.RemoteCommands.cs) use on a client: Info (kept while the client lives).
 internal static class ClientInfos
 {
-    private static readonly ConditionalWeakTable<CN, ClientInfo> infos = new ConditionalWeakTable<CN, ClientInfo>();
+    private static readonly ConditionalWeakTable<IWebSocketConnection, ClientInfo> infos = new ConditionalWeakTable<IWebSocketConnection, ClientInfo>();
 
-    extension(CN client)
+    extension(IWebSocketConnection client)
     {
         internal ClientInfo Info
         {
             get { return infos.GetValue(client, c => new ClientInfo(LHB.AB(KHB.AB(c)))); }
-        }
-
-        internal void Send(string text)
-        {
-            client.AB(text);
         }
     }
 }

@@ -1,6 +1,7 @@
 namespace A;
+using HidLibrary;
 
 internal sealed class ETB
 {
-    internal static RB AB;
+    internal static HidDevice AB;
 }

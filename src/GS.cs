@@ -1,8 +1,9 @@
 namespace A;
+using HidLibrary;
 
 internal sealed class GS
 {
-    internal static byte[] AB(VB a)
+    internal static byte[] AB(HidReport a)
     {
         return a.Data;
     }

@@ -1,9 +1,10 @@
 namespace A;
+using HidLibrary;
 
 internal sealed class HS
 {
-    internal static VB.ReadStatus AB(VB a)
+    internal static HidDeviceData.ReadStatus AB(HidReport a)
     {
-        return a.Status;
+        return a.ReadStatus;
     }
 }

@@ -1,8 +1,9 @@
 namespace A;
+using HidLibrary;
 
 internal sealed class IS
 {
-    internal static void AB(RB a)
+    internal static void AB(HidDevice a)
     {
         a.CloseDevice();
     }

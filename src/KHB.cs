@@ -1,8 +1,9 @@
 namespace A;
+using Fleck;
 
 internal sealed class KHB
 {
-    internal static IWebSocketConnectionInfo AB(CN a)
+    internal static IWebSocketConnectionInfo AB(IWebSocketConnection a)
     {
         return a.ConnectionInfo;
     }

@@ -1,9 +1,10 @@
 namespace A;
+using Fleck;
 using System;
 
 internal sealed class KJB
 {
-    internal static void AB(CN a, Action<string> b)
+    internal static void AB(IWebSocketConnection a, Action<string> b)
     {
         a.OnMessage = b;
     }

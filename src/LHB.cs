@@ -1,4 +1,5 @@
 namespace A;
+using Fleck;
 
 internal sealed class LHB
 {

@@ -1,9 +1,10 @@
 namespace A;
+using Fleck;
 using System;
 
 internal sealed class LJB
 {
-    internal static void AB(CN a, Action b)
+    internal static void AB(IWebSocketConnection a, Action b)
     {
         a.OnClose = b;
     }

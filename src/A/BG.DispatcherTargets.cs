@@ -1,4 +1,5 @@
 namespace A {
+    using Fleck;
     using MelveDex;
     using MelveDex.EVRPlayer;
     using NAudio.Wave;
@@ -217,8 +218,8 @@ namespace A {
             }
         }
         
-        private void EB(CN client) {
-            client.AB(XYB.AB(VO.AB(20695), yp.Volume));
+        private void EB(IWebSocketConnection client) {
+            client.Send(XYB.AB(VO.AB(20695), yp.Volume));
         }
         
         private void SD() {
@@ -285,16 +286,16 @@ namespace A {
             System.Windows.Application.Current.Shutdown();
         }
         
-        private void FB(CN client) {
-            client.AB(BTB.AB(VO.AB(20724), ux));
+        private void FB(IWebSocketConnection client) {
+            client.Send(BTB.AB(VO.AB(20724), ux));
         }
         
-        private void GB(CN client) {
-            client.AB(BTB.AB(VO.AB(20741), yp.AudioTrack));
+        private void GB(IWebSocketConnection client) {
+            client.Send(BTB.AB(VO.AB(20741), yp.AudioTrack));
         }
         
-        private void HB(CN client) {
-            client.AB(BTB.AB(VO.AB(20752), SGB.AB(wz)));
+        private void HB(IWebSocketConnection client) {
+            client.Send(BTB.AB(VO.AB(20752), SGB.AB(wz)));
         }
         
         private void TD() {
@@ -332,7 +333,7 @@ namespace A {
                     xs.Start();
                 }
                 if ((vo != null)) {
-                    vo.ToList().ForEach(new Action<CN>(this.IB));
+                    vo.ToList().ForEach(new Action<IWebSocketConnection>(this.IB));
                 }
             }
         }

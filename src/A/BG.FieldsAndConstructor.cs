@@ -2,6 +2,7 @@
 
 namespace A
 {
+    using Fleck;
     using DirectShowLib;
     using Jacobi.Vst.Interop.Host;
     using MelveDex;
@@ -78,8 +79,8 @@ namespace A
         private short vk;
         private RemoteControl vl;
         private FD.ED vm;
-        private WN vn;
-        private List<CN> vo;
+        private WebSocketServer vn;
+        private List<IWebSocketConnection> vo;
         private string vp;
         private int vq;
         private int vr;
@@ -246,8 +247,8 @@ namespace A
         private LinearGradientBrush abr;
         public static TaskScheduler MyContext;
         private int abs;
-        private static Action<CN> agw;
-        private static Action<CN> agx;
+        private static Action<IWebSocketConnection> agw;
+        private static Action<IWebSocketConnection> agx;
 
         public BG()
         {
@@ -265,7 +266,7 @@ namespace A
             this.vp = string.Empty;
             this.wc = System.Runtime.InteropServices.Marshal.AllocHGlobal((IntPtr)8);
             this.wd = new List<string>();
-            this.vo = new List<CN>();
+            this.vo = new List<IWebSocketConnection>();
             this.wp = 125.0;
             this.wu = 30;
             this.ww = (App)System.Windows.Application.Current;

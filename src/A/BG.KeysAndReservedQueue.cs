@@ -1,3 +1,4 @@
+using Fleck;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -903,7 +904,7 @@ namespace A
         {
             if (this.vo != null)
             {
-                new List<CN>(this.vo).ForEach(new Action<CN>(this.RB));
+                new List<IWebSocketConnection>(this.vo).ForEach(new Action<IWebSocketConnection>(this.RB));
             }
         }
 
@@ -911,7 +912,7 @@ namespace A
         {
             if (this.vo != null)
             {
-                new List<CN>(this.vo).ForEach(new Action<CN>(this.SB));
+                new List<IWebSocketConnection>(this.vo).ForEach(new Action<IWebSocketConnection>(this.SB));
             }
         }
 

@@ -1,3 +1,4 @@
+using Fleck;
 using System;
 using System.IO;
 using System.Linq;
@@ -831,7 +832,7 @@ namespace A
         private LL lblStatus { get { return yj; } }
         private DispatcherTimer MessageTimer { get { return xs; } }
         private DispatcherTimer ProgressTimer { get { return xv; } }
-        private List<CN> MyMusic { get { return vo; } }
+        private List<IWebSocketConnection> MyMusic { get { return vo; } }
         private List<NL> SongInfoList { get { return xz.bfn; } }
         private AO MyPlayer { get { return xo; } set { xo = value; } }
         private double ratio { get { return xi; } }

@@ -1,3 +1,4 @@
+using Fleck;
 using MelveDex.EVRPlayer;
 using System;
 using System.Collections.Generic;
@@ -13,7 +14,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
-using SocketClient = A.CN;
+using SocketClient = Fleck.IWebSocketConnection;
 using Song = A.NL;
 
 namespace A
@@ -714,7 +715,7 @@ namespace A
 
         // the names the commands above are written with, for A.BG's own
         private MelveDex.Config config { get { return this.yp; } }
-        private List<CN> Udpserver { get { return this.vo; } }
+        private List<IWebSocketConnection> Udpserver { get { return this.vo; } }
         private GM smallneedoff { get { return this.xz; } }
         private Slider volumeslider { get { return this.agn; } }
         private TextBlock volumedispllabel { get { return this.afl; } }
@@ -743,7 +744,7 @@ namespace A
             this.xn = !this.xn;
             VIPplayer.setVolume(this.easyevrplayer, this.xn ? 0.0 : this.volumeslider.Value);
             this.UpdateMuteButtonForeground();
-            this.Udpserver.ToList().ForEach(new Action<CN>(this.EB));
+            this.Udpserver.ToList().ForEach(new Action<IWebSocketConnection>(this.EB));
         }
 
         // 18#text: a phone's message, on the screen and to every phone
@@ -751,7 +752,7 @@ namespace A
         {
             this.ux = text;
             this.FB(text);
-            this.Udpserver.ToList().ForEach(new Action<CN>(this.FB));
+            this.Udpserver.ToList().ForEach(new Action<IWebSocketConnection>(this.FB));
         }
 
         // after a phone changed the queue: saved, shown and, unless quiet, sent to every phone
@@ -795,7 +796,7 @@ namespace A
             int result = this.CB(song);
             if (result >= 0)
             {
-                this.Udpserver.ToList().ForEach(new Action<CN>(this.HB));
+                this.Udpserver.ToList().ForEach(new Action<IWebSocketConnection>(this.HB));
             }
             return result;
         }
@@ -803,11 +804,11 @@ namespace A
         // 15: the state to every phone: the last message, the default and the playing track, the volume
         private void smallneedoff_StateChanged()
         {
-            List<CN> clients = this.Udpserver.ToList();
-            clients.ForEach(new Action<CN>(this.FB));
-            clients.ForEach(new Action<CN>(this.GB));
-            clients.ForEach(new Action<CN>(this.HB));
-            clients.ForEach(new Action<CN>(this.QB));
+            List<IWebSocketConnection> clients = this.Udpserver.ToList();
+            clients.ForEach(new Action<IWebSocketConnection>(this.FB));
+            clients.ForEach(new Action<IWebSocketConnection>(this.GB));
+            clients.ForEach(new Action<IWebSocketConnection>(this.HB));
+            clients.ForEach(new Action<IWebSocketConnection>(this.QB));
         }
 
         // 22: the recording switched by a phone, as the REC button does it (which finds the setting not yet flipped)
@@ -828,14 +829,14 @@ namespace A
         private void Pause_Play_Video()
         {
             this.PlayPause();
-            this.Udpserver.ToList().ForEach(new Action<CN>(this.JB));
+            this.Udpserver.ToList().ForEach(new Action<IWebSocketConnection>(this.JB));
         }
 
         // 23: the vocal track of this song swapped
         private void isvocalreveirse()
         {
             this.SwapedTrack();
-            this.Udpserver.ToList().ForEach(new Action<CN>(this.LB));
+            this.Udpserver.ToList().ForEach(new Action<IWebSocketConnection>(this.LB));
         }
 
         // 43: the song played again from its start
@@ -852,7 +853,7 @@ namespace A
             {
                 this.WB();
             }
-            this.Udpserver.ToList().ForEach(new Action<CN>(this.MB));
+            this.Udpserver.ToList().ForEach(new Action<IWebSocketConnection>(this.MB));
         }
 
         // 42: the song played again after this one
@@ -864,7 +865,7 @@ namespace A
             }
             this.smallneedoff.songlist.Insert(0, this.yi);
             this.SaveSongListForFirstLevel(false);
-            this.Udpserver.ToList().ForEach(new Action<CN>(this.KB));
+            this.Udpserver.ToList().ForEach(new Action<IWebSocketConnection>(this.KB));
         }
 
         // 38: how many songs wait and which one is next, on the screen for 3 s
@@ -895,7 +896,7 @@ namespace A
         }
 
         // the queue to one phone (CB(bool))
-        private void Insert_the_Requested_Time_Of_A_Person_Into_The_Queue(CN client, string queue)
+        private void Insert_the_Requested_Time_Of_A_Person_Into_The_Queue(IWebSocketConnection client, string queue)
         {
             GF sender = new GF();
             sender.bpo = queue;

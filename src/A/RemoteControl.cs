@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Timers;
+using HidLibrary;
 
 namespace A
 {
@@ -16,7 +17,7 @@ namespace A
 
 		public event EventHandler<EventArgs> Disconnected;
 
-		private RB device;
+		private HidDevice device;
 
 		private Timer connectTimer;
 
@@ -139,7 +140,7 @@ namespace A
 			set { holdTimerEnabled = value; }
 		}
 
-		private void OnReport(VB report)
+		private void OnReport(HidReport report)
 		{
 			holdTimer.Enabled = WO.AB(1128) != 0;
 			if ((int)HS.AB(report) == 0 && GS.AB(report)[WO.AB(1132)] == WO.AB(1136))
@@ -197,7 +198,7 @@ namespace A
 				{
 					holdTimer.Enabled = WO.AB(1232) != 0;
 				}
-				device.AB(new RB.OB(OnReport));
+				device.ReadReport(new ReadReportCallback(OnReport));
 				return;
 			}
 			if (Disconnected != null)
@@ -215,19 +216,19 @@ namespace A
 			{
 				int[] productIds = new int[WO.AB(1240)];
 				productIds[WO.AB(1244)] = productId;
-				IEnumerator<RB> devices = FC.AB(vendorId, productIds).GetEnumerator();
+				IEnumerator<HidDevice> devices = HidDevices.Enumerate(vendorId, productIds).GetEnumerator();
 				if (devices.MoveNext())
 				{
 					device = devices.Current;
 				}
 				if (device != null)
 				{
-					device.AB();
+					device.OpenDevice();
 					if (Connected != null)
 					{
 						Connected(this, new EventArgs());
 					}
-					device.AB(new RB.OB(OnReport));
+					device.ReadReport(new ReadReportCallback(OnReport));
 					connectTimer.Enabled = WO.AB(1248) != 0;
 				}
 			}

@@ -1,3 +1,4 @@
+using Fleck;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -447,26 +448,26 @@ namespace A
 		{
 			try
 			{
-				RM.bku = (QM)WO.AB(21140);
+				FleckLog.Level = (LogLevel)WO.AB(21140);
 				if (vo == null)
 				{
-					vo = new List<CN>();
+					vo = new List<IWebSocketConnection>();
 				}
 				if (vn == null)
 				{
 					if (yp.wss)
 					{
-						vn = new WN(yp.WssPort, VO.AB(17221));
+						vn = new WebSocketServer(yp.WssPort, VO.AB(17221));
 					}
 					else
 					{
-						vn = new WN(yp.WssPort, VO.AB(17252));
+						vn = new WebSocketServer(yp.WssPort, VO.AB(17252));
 					}
 					GIB.AB(vn, VO.AB(17281));
 				}
 				if (vn != null)
 				{
-					vn.AB(new Action<CN>(NB));
+					vn.Start(new Action<IWebSocketConnection>(NB));
 				}
 			}
 			catch (Exception)

@@ -1,3 +1,4 @@
+using Fleck;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -15,29 +16,29 @@ namespace A
 {
     internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback
     {
-        private void IB(CN a)
+        private void IB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20763) + SGB.AB(this.wz));
+            a.Send(VO.AB(20763) + SGB.AB(this.wz));
         }
 
-        private void JB(CN a)
+        private void JB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20776) + SGB.AB(this.wz));
+            a.Send(VO.AB(20776) + SGB.AB(this.wz));
         }
 
-        private void KB(CN a)
+        private void KB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20741) + SGB.AB(this.wz));
+            a.Send(VO.AB(20741) + SGB.AB(this.wz));
         }
 
-        private void LB(CN a)
+        private void LB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20741) + SGB.AB(this.wz));
+            a.Send(VO.AB(20741) + SGB.AB(this.wz));
         }
 
-        private void MB(CN a)
+        private void MB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20741) + SGB.AB(this.wz));
+            a.Send(VO.AB(20741) + SGB.AB(this.wz));
         }
 
         private void UD()
@@ -185,7 +186,7 @@ namespace A
             }
         }
 
-        private void NB(CN a)
+        private void NB(IWebSocketConnection a)
         {
             BG.JF handler = new BG.JF();
             handler.bps = a;
@@ -195,31 +196,31 @@ namespace A
             KJB.AB(handler.bps, new Action<string>(handler.AB));
         }
 
-        private static void OB(CN a)
+        private static void OB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20815));
+            a.Send(VO.AB(20815));
         }
 
-        private static void PB(CN a)
+        private static void PB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20836));
+            a.Send(VO.AB(20836));
         }
 
-        private void QB(CN a)
+        private void QB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20695)
+            a.Send(VO.AB(20695)
                 + this.yp.Volume.ToString());
         }
 
-        private void RB(CN a)
+        private void RB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20695)
+            a.Send(VO.AB(20695)
                 + this.yp.Volume.ToString());
         }
 
-        private void SB(CN a)
+        private void SB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20695)
+            a.Send(VO.AB(20695)
                 + this.yp.Volume.ToString());
         }
 
@@ -779,9 +780,9 @@ namespace A
             public string bpo;
             public BG bpp;
 
-            public void AB(CN a)
+            public void AB(IWebSocketConnection a)
             {
-                a.AB(this.bpo);
+                a.Send(this.bpo);
             }
         }
 
@@ -799,7 +800,7 @@ namespace A
 
         private sealed partial class JF
         {
-            public CN bps;
+            public IWebSocketConnection bps;
             public BG bpt;
         }
     }

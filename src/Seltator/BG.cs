@@ -1,3 +1,4 @@
+using Fleck;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -30,14 +31,14 @@ namespace A
                 Thread.Sleep(500);
                 if (JGB.AB(this.bpt.yj) == "mes")
                 {
-                    this.bps.AB("FUserName=" + SGB.AB(this.bpt.wz));
+                    this.bps.Send("FUserName=" + SGB.AB(this.bpt.wz));
                 }
                 Thread.Sleep(500);
-                this.bps.AB("MasterCode=" + this.bpt.yp.MasterCode);
+                this.bps.Send("MasterCode=" + this.bpt.yp.MasterCode);
                 Thread.Sleep(500);
                 if (this.bpt.vo != null)
                 {
-                    this.bps.AB("FeedBack=" + this.bpt.ux);
+                    this.bps.Send("FeedBack=" + this.bpt.ux);
                 }
                 for (int i = 0; i < this.bpt.xz.bfn.Count; i++)
                 {
@@ -47,9 +48,9 @@ namespace A
                         ";");
                 }
                 Thread.Sleep(500);
-                this.bps.AB(vo);
+                this.bps.Send(vo);
                 Thread.Sleep(500);
-                this.bps.AB("Volume=" + this.bpt.yp.Volume);
+                this.bps.Send("Volume=" + this.bpt.yp.Volume);
             }
             public void CB()
             {
@@ -69,7 +70,7 @@ namespace A
                 if (a == "{unknown")
                 {
                     bool flag = this.bpt.vo.Remove(this.bps);
-                    this.bps.CB();
+                    this.bps.Close();
                     return;
                 }
                 Task task = global::System.Threading.Tasks.Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.None, BG.MyContext);
@@ -83,23 +84,23 @@ namespace A
             public KF()
             {
             }
-            public void AB(CN a)
+            public void AB(IWebSocketConnection a)
             {
-                a.AB(this.bpw);
+                a.Send(this.bpw);
             }
-            public void CB(CN a)
+            public void CB(IWebSocketConnection a)
             {
-                a.AB(this.bpw);
+                a.Send(this.bpw);
             }
-            public void DB(CN a)
+            public void DB(IWebSocketConnection a)
             {
-                a.AB(this.bpw);
+                a.Send(this.bpw);
             }
         }
         private sealed class LF
         {
             public BG bpy;
-            public CN bpz;
+            public IWebSocketConnection bpz;
             public LF()
             {
             }
@@ -107,12 +108,12 @@ namespace A
             {
                 try
                 {
-                    this.bpz.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.bpy.xz).Count);
+                    this.bpz.Send("Q-1,\"PassMode\":0,count:" + RHB.AB(this.bpy.xz).Count);
                     for (int i = 0; i < RHB.AB(this.bpy.xz).Count; i++)
                     {
-                        this.bpz.AB("{q:" + QGB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",type:" + PGB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",number:" + PHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",pin:" + XNB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",Title:" + OHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",Name:" + IMB.AB(RHB.AB(this.bpy.xz)[i]) + ",plc:" + FHB.AB(RHB.AB(this.bpy.xz)[i]) + ",Outer Casing:" + NGB.AB(RHB.AB(this.bpy.xz)[i]) + ",calc amount:" + SIB.AB(RHB.AB(this.bpy.xz)[i]) + ",Cap:" + WU.AB(RHB.AB(this.bpy.xz)[i]) + ",crush:" + HHB.AB(RHB.AB(this.bpy.xz)[i]) + ",Color:" + GHB.AB(RHB.AB(this.bpy.xz)[i]) + ",CMES Code:" + HMB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",izag Code:" + EHB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",Play Count:" + RHB.AB(this.bpy.xz)[i].bfd.ToString() + ",cmd:" + JMB.AB(RHB.AB(this.bpy.xz)[i]) + ",isResponse:" + TIB.AB(RHB.AB(this.bpy.xz)[i]) + ",EPin:" + EX.AB(RHB.AB(this.bpy.xz)[i]).ToString() + "};");
+                        this.bpz.Send("{q:" + QGB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",type:" + PGB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",number:" + PHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",pin:" + XNB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",Title:" + OHB.AB(RHB.AB(this.bpy.xz)[i]).Trim() + ",Name:" + IMB.AB(RHB.AB(this.bpy.xz)[i]) + ",plc:" + FHB.AB(RHB.AB(this.bpy.xz)[i]) + ",Outer Casing:" + NGB.AB(RHB.AB(this.bpy.xz)[i]) + ",calc amount:" + SIB.AB(RHB.AB(this.bpy.xz)[i]) + ",Cap:" + WU.AB(RHB.AB(this.bpy.xz)[i]) + ",crush:" + HHB.AB(RHB.AB(this.bpy.xz)[i]) + ",Color:" + GHB.AB(RHB.AB(this.bpy.xz)[i]) + ",CMES Code:" + HMB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",izag Code:" + EHB.AB(RHB.AB(this.bpy.xz)[i]).ToString() + ",Play Count:" + RHB.AB(this.bpy.xz)[i].bfd.ToString() + ",cmd:" + JMB.AB(RHB.AB(this.bpy.xz)[i]) + ",isResponse:" + TIB.AB(RHB.AB(this.bpy.xz)[i]) + ",EPin:" + EX.AB(RHB.AB(this.bpy.xz)[i]).ToString() + "};");
                     }
-                    this.bpz.AB("finsh");
+                    this.bpz.Send("finsh");
                 }
                 catch (Exception ex)
                 {
@@ -123,7 +124,7 @@ namespace A
         private sealed class NF
         {
             public BG bqa;
-            public CN bqb;
+            public IWebSocketConnection bqb;
             public NF()
             {
             }
@@ -131,10 +132,10 @@ namespace A
             {
                 try
                 {
-                    this.bqb.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.bqa.xz).Count);
+                    this.bqb.Send("Q-1,\"PassMode\":0,count:" + RHB.AB(this.bqa.xz).Count);
                     for (int i = 0; i < RHB.AB(this.bqa.xz).Count; i++)
                     {
-                        this.bqb.AB(string.Concat("{q:", QGB.AB(RHB.AB(this.bqa.xz)[i]).ToString(),
+                        this.bqb.Send(string.Concat("{q:", QGB.AB(RHB.AB(this.bqa.xz)[i]).ToString(),
                             ",type:", PGB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
                             ",number:", PHB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
                             ",Title:", OHB.AB(RHB.AB(this.bqa.xz)[i]).Trim(),
@@ -142,7 +143,7 @@ namespace A
                             ",calc amount:", SIB.AB(RHB.AB(this.bqa.xz)[i]),
                             ",crush:", NGB.AB(RHB.AB(this.bqa.xz)[i])));
                     }
-                    this.bqb.AB("finsh");
+                    this.bqb.Send("finsh");
                 }
                 catch (Exception ex)
                 {

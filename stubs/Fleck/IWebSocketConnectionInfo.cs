@@ -1,5 +1,5 @@
-// Stand-in for Fleck's IWebSocketConnectionInfo: what is known of a client of A.WN.
-namespace A;
+// Stand-in for Fleck's IWebSocketConnectionInfo: what is known of a client of the WebSocketServer.
+namespace Fleck;
 
 internal interface IWebSocketConnectionInfo
 {

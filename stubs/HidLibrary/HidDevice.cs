@@ -1,27 +1,27 @@
-// Stand-in for HidLibrary's HidDevice (merged into the obfuscated build as A.RB) and its
-// ReadReportCallback delegate (RB.OB), doing the real work through HidSharp.
-namespace A;
+// Stand-in for HidLibrary's HidDevice and its ReadReportCallback delegate, doing the real work
+// through HidSharp.
+namespace HidLibrary;
 using System;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using HidSharp;
 
-internal sealed class RB
-{
-    internal delegate void OB(VB report);
+internal delegate void ReadReportCallback(HidReport report);
 
-    private readonly HidDevice device;
+internal sealed class HidDevice
+{
+    private readonly HidSharp.HidDevice device;
 
     private HidStream stream;
 
-    internal RB(HidDevice device)
+    internal HidDevice(HidSharp.HidDevice device)
     {
         this.device = device;
     }
 
     // Opens the device; as with HidLibrary a failure is not thrown but shows up as a failed read.
-    internal void AB()
+    internal void OpenDevice()
     {
         try
         {
@@ -39,28 +39,28 @@ internal sealed class RB
     }
 
     // Reads one input report in the background and hands it to the callback.
-    internal void AB(OB callback)
+    internal void ReadReport(ReadReportCallback callback)
     {
         Task.Run(() => callback(ReadReport()));
     }
 
-    private VB ReadReport()
+    private HidReport ReadReport()
     {
         HidStream current = stream;
         if (current == null)
         {
-            return new VB(VB.ReadStatus.NotConnected, new byte[0]);
+            return new HidReport(HidDeviceData.ReadStatus.NotConnected, new byte[0]);
         }
         try
         {
             byte[] buffer = new byte[device.GetMaxInputReportLength()];
             int count = current.Read(buffer, 0, buffer.Length);
             Array.Resize(ref buffer, count);
-            return new VB(VB.ReadStatus.Success, buffer);
+            return new HidReport(HidDeviceData.ReadStatus.Success, buffer);
         }
         catch (Exception e) when (e is IOException || e is TimeoutException || e is ObjectDisposedException)
         {
-            return new VB(VB.ReadStatus.ReadError, new byte[0]);
+            return new HidReport(HidDeviceData.ReadStatus.ReadError, new byte[0]);
         }
     }
 

@@ -1,6 +1,6 @@
-// Stand-in for Fleck's IWebSocketConnection (merged into the obfuscated build as A.CN): one web-socket
-// client of A.WN, with its open, close and text-message handlers, sending and closing.
-namespace A;
+// Stand-in for Fleck's WebSocketConnection: one web-socket client of the WebSocketServer, with its
+// open, close and text-message handlers, sending and closing.
+namespace Fleck;
 using System;
 using System.IO;
 using System.Net.WebSockets;
@@ -8,7 +8,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
-internal sealed class CN
+internal sealed class WebSocketConnection : IWebSocketConnection
 {
     private readonly WebSocket socket;
 
@@ -18,7 +18,7 @@ internal sealed class CN
 
     private int closed;
 
-    internal CN(WebSocket socket, string clientIpAddress)
+    internal WebSocketConnection(WebSocket socket, string clientIpAddress)
     {
         this.socket = socket;
         ConnectionInfo = new Info(clientIpAddress);
@@ -27,23 +27,23 @@ internal sealed class CN
         OnMessage = message => { };
     }
 
-    internal Action OnOpen { get; set; }
+    public Action OnOpen { get; set; }
 
-    internal Action OnClose { get; set; }
+    public Action OnClose { get; set; }
 
-    internal Action<string> OnMessage { get; set; }
+    public Action<string> OnMessage { get; set; }
 
-    internal IWebSocketConnectionInfo ConnectionInfo { get; }
+    public IWebSocketConnectionInfo ConnectionInfo { get; }
 
     // Queues a text message; messages go out in order, one sent after the connection closed is dropped.
-    internal void AB(string a)
+    public void Send(string message)
     {
         if (socket.State != WebSocketState.Open)
         {
-            RM.Write(QM.Warn, "Data sent while closing or after close. Ignoring.");
+            FleckLog.Write(LogLevel.Warn, "Data sent while closing or after close. Ignoring.");
             return;
         }
-        byte[] data = Encoding.UTF8.GetBytes(a);
+        byte[] data = Encoding.UTF8.GetBytes(message);
         lock (sendLock)
         {
             sending = sending.ContinueWith(previous => Send(data)).Unwrap();
@@ -58,13 +58,13 @@ internal sealed class CN
         }
         catch (Exception e) when (e is WebSocketException || e is ObjectDisposedException || e is IOException)
         {
-            RM.Write(QM.Warn, "Send failed", e);
+            FleckLog.Write(LogLevel.Warn, "Send failed", e);
             Closed();
         }
     }
 
     // Sends the close frame and closes the connection.
-    internal void CB()
+    public void Close()
     {
         try
         {
@@ -72,7 +72,7 @@ internal sealed class CN
         }
         catch (Exception e) when (e is WebSocketException || e is ObjectDisposedException || e is IOException)
         {
-            RM.Write(QM.Debug, "Close failed", e);
+            FleckLog.Write(LogLevel.Debug, "Close failed", e);
         }
         Closed();
     }
@@ -106,7 +106,7 @@ internal sealed class CN
         }
         catch (Exception e) when (e is WebSocketException || e is ObjectDisposedException || e is IOException)
         {
-            RM.Write(QM.Debug, "Receive failed", e);
+            FleckLog.Write(LogLevel.Debug, "Receive failed", e);
         }
         Closed();
     }

@@ -1,7 +1,7 @@
-// Stand-in for Fleck's WebSocketServer (merged into the obfuscated build as A.WN): a web-socket
+// Stand-in for Fleck's WebSocketServer: a web-socket
 // server on .NET's TcpListener. It listens on every address of the port; the location only gives
 // the scheme: "wss" needs a Certificate, which authenticates each client's SslStream.
-namespace A;
+namespace Fleck;
 using System;
 using System.IO;
 using System.Net;
@@ -14,13 +14,13 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
-internal sealed class WN
+internal sealed class WebSocketServer
 {
     private readonly int port;
 
     private readonly bool secure;
 
-    internal WN(int port, string location)
+    internal WebSocketServer(int port, string location)
     {
         this.port = port;
         secure = new Uri(location).Scheme == "wss";
@@ -30,20 +30,20 @@ internal sealed class WN
 
     // Starts listening; each client that connects is handed to config, which sets its handlers.
     // A second start while the port is taken throws, as a second bind does, and the first keeps serving.
-    internal void AB(Action<CN> config)
+    internal void Start(Action<IWebSocketConnection> config)
     {
         if (secure && Certificate == null)
         {
-            RM.Write(QM.Error, "Scheme cannot be 'wss' without a Certificate");
+            FleckLog.Write(LogLevel.Error, "Scheme cannot be 'wss' without a Certificate");
             return;
         }
         var starting = TcpListener.Create(port);
         starting.Start();
-        RM.Write(QM.Info, "Server started on port " + port);
+        FleckLog.Write(LogLevel.Info, "Server started on port " + port);
         Task.Run(() => AcceptClients(starting, config));
     }
 
-    private async Task AcceptClients(TcpListener listener, Action<CN> config)
+    private async Task AcceptClients(TcpListener listener, Action<IWebSocketConnection> config)
     {
         while (true)
         {
@@ -54,7 +54,7 @@ internal sealed class WN
             }
             catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
             {
-                RM.Write(QM.Error, "Listener failed", e);
+                FleckLog.Write(LogLevel.Error, "Listener failed", e);
                 return;
             }
             _ = Task.Run(() => Serve(client, config));
@@ -62,7 +62,7 @@ internal sealed class WN
     }
 
     // Reads the client's upgrade request and answers it; a request that is no web-socket upgrade gets 400.
-    private async Task Serve(TcpClient client, Action<CN> config)
+    private async Task Serve(TcpClient client, Action<IWebSocketConnection> config)
     {
         try
         {
@@ -84,13 +84,13 @@ internal sealed class WN
             byte[] hash = SHA1.HashData(Encoding.ASCII.GetBytes(key.Groups[1].Value + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11"));
             await Answer(stream, "HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\nConnection: Upgrade\r\nSec-WebSocket-Accept: " + Convert.ToBase64String(hash) + "\r\n\r\n");
             var socket = WebSocket.CreateFromStream(stream, true, null, TimeSpan.FromSeconds(30));
-            var connection = new CN(socket, (address.IsIPv4MappedToIPv6 ? address.MapToIPv4() : address).ToString());
+            var connection = new WebSocketConnection(socket, (address.IsIPv4MappedToIPv6 ? address.MapToIPv4() : address).ToString());
             config(connection);
             await connection.Run();
         }
         catch (Exception e)
         {
-            RM.Write(QM.Warn, "Client failed", e);
+            FleckLog.Write(LogLevel.Warn, "Client failed", e);
         }
         finally
         {
