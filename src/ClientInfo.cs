@@ -1,6 +1,6 @@
 namespace A;
 
-// A web-remote client as the remote commands (RC) know it: its address and how many songs it has requested.
+// A web-remote client as the remote commands (ProcessRemoteCommand) know it: its address and how many songs it has requested.
 internal sealed class ClientInfo
 {
     internal string Address;

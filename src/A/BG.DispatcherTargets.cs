@@ -14,7 +14,7 @@ namespace A {
     
     internal sealed partial class BG : System.Windows.Window, GraphEventCallback {
         
-        private void JD() {
+        private void OpenSongCatalog() {
             if ((xq == null)) {
                 xq = new MelveDex.MainWindow();
                 xq.Closed += this.SongCatalog_Closed;
@@ -29,7 +29,7 @@ namespace A {
             this.Close();
         }
         
-        private void KD() {
+        private void ExitFromMenu() {
             this.GC();
         }
         
@@ -37,7 +37,7 @@ namespace A {
             this.GC();
         }
         
-        private void MD() {
+        private void RestartWebCam() {
             aag.Stop();
             PZ.CB(wz);
         }
@@ -46,14 +46,14 @@ namespace A {
             QC();
         }
         
-        private void OD() {
+        private void StartPlaying() {
             xw.Stop();
             if ((this.Cursor == System.Windows.Input.Cursors.Wait)) {
                 this.Cursor = System.Windows.Input.Cursors.Arrow;
             }
-            AD();
+            InitializePlayback();
             if ((uh == false)) {
-                BC();
+                StartBeatTracking();
                 if ((yp.EnableAudioRecord == 1)) {
                     AZ.CB(wz);
                 }
@@ -95,21 +95,21 @@ namespace A {
                     xy.Start();
                     ze = true;
                 }
-                MC();
+                PlayRandomSongAndShowScore();
             }
             uw = 2;
             KGB.AB(wz);
             xv.Start();
-            PC();
+            ApplySingerKey();
             wz.AspectRatioMode = yp.AspectRatio;
             if ((agg.IsEnabled == false)) {
                 agg.IsEnabled = true;
             }
         }
         
-        private void PD() {
+        private void WaitForNextSong() {
             if ((uh == false)) {
-                AC();
+                ShowSongInfo();
                 if ((yp.WaitTime > 3)) {
                     xw.Interval = TimeSpan.FromSeconds(((double)(yp.WaitTime)));
                 }
@@ -119,11 +119,11 @@ namespace A {
                 xw.Start();
             }
             else {
-                JC();
+                EndRandomMode();
             }
         }
         
-        private void QD() {
+        private void LoopBackgroundVideo() {
             if ((ze == true)) {
                 if ((xz.bfq.Count > 1)) {
                     LB();
@@ -136,7 +136,7 @@ namespace A {
             }
         }
         
-        private void RD() {
+        private void UpdatePlayback() {
             if ((yi != null)) {
                 uj = FJB.AB(wz);
                 ye = (yc - uj);
@@ -222,13 +222,13 @@ namespace A {
             client.Send(XYB.AB(VO.AB(20695), yp.Volume));
         }
         
-        private void SD() {
+        private void CloseAndCleanUp() {
             tz.Tick -= ResolutionsTimer_Tick;
             ua.Tick -= ImageRotateTime_Tick;
             aae.Tick -= CPUTimer_Tick;
             aaf.Tick -= hideMouse_Tick;
             aah.Tick -= ScoreTimer_Tick;
-            xv.Tick -= this.AA;
+            xv.Tick -= this.PlayTimer_Tick;
             aag.Tick -= RestartWebCamTimer_Tick;
             aad.Tick -= SearchLabelTimeout_Tick;
             xu.Tick -= Timeout_Tick;
@@ -298,7 +298,7 @@ namespace A {
             client.Send(BTB.AB(VO.AB(20752), SGB.AB(wz)));
         }
         
-        private void TD() {
+        private void SwapAudioChannel() {
             if ((yi != null)) {
                 if ((wz.AudioTrackCount < 2)) {
                     if ((RTB.AB(SGB.AB(wz), VO.AB(7203)) == true)) {

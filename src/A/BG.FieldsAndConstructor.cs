@@ -542,7 +542,7 @@ namespace A
             this.aae.Tick += new EventHandler(this.CPUTimer_Tick);
             this.aaf.Tick += new EventHandler(this.hideMouse_Tick);
             this.aah.Tick += new EventHandler(this.ScoreTimer_Tick);
-            this.xv.Tick += new EventHandler(this.AA);
+            this.xv.Tick += new EventHandler(this.PlayTimer_Tick);
             this.aag.Tick += new EventHandler(this.RestartWebCamTimer_Tick);
             this.aad.Tick += new EventHandler(this.SearchLabelTimeout_Tick);
             this.xu.Tick += new EventHandler(this.Timeout_Tick);

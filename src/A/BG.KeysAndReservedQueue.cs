@@ -449,7 +449,7 @@ namespace A
                 this.agk.UpdateLayout();
             }
         }
-        public void CD()
+        public void UpdateRecordButtonForeground()
         {
             if (this.yp.EnableAudioRecord == WO.AB(24072))
             {
@@ -849,7 +849,7 @@ namespace A
                     this.SelectNextReservedItem();
                     break;
                 case Key.F9:
-                    this.TD();
+                    this.SwapAudioChannel();
                     break;
                 case Key.F11:
                     this.UB();
@@ -1028,7 +1028,7 @@ namespace A
                 }
                 else if (this.bqz == owner.agh)
                 {
-                    owner.TD();
+                    owner.SwapAudioChannel();
                 }
                 else if (this.bqz == owner.agi)
                 {
@@ -1036,7 +1036,7 @@ namespace A
                 }
                 else if (this.bqz == owner.agj)
                 {
-                    owner.JD();
+                    owner.OpenSongCatalog();
                 }
                 else if (this.bqz == owner.agk)
                 {

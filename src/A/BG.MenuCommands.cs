@@ -111,7 +111,7 @@ namespace A
 
         internal void GetMySongList_Click(object sender, RoutedEventArgs e)
         {
-            UC();
+            BeginGetMySongList();
         }
 
         internal void GetLyrics_Click(object sender, RoutedEventArgs e)
@@ -121,7 +121,7 @@ namespace A
 
         internal void GetOnlineSongs_Click(object sender, RoutedEventArgs e)
         {
-            VC();
+            BeginGetOnlineSongs();
         }
 
         internal void Video_AspectRatio(object sender, RoutedEventArgs e)
@@ -238,12 +238,12 @@ namespace A
 
         private void OpenSongLists()
         {
-            var adg = this.Dispatcher.BeginInvoke(new ThreadStart(JD), DispatcherPriority.Normal, new object[] { });
+            var adg = this.Dispatcher.BeginInvoke(new ThreadStart(OpenSongCatalog), DispatcherPriority.Normal, new object[] { });
         }
 
         private void Exit(object sender, RoutedEventArgs e)
         {
-            var Dispatcher = this.Dispatcher.BeginInvoke(new Action(KD), new object[] { });
+            var Dispatcher = this.Dispatcher.BeginInvoke(new Action(ExitFromMenu), new object[] { });
         }
 
         private void SongLists(object sender, RoutedEventArgs e)
@@ -380,7 +380,7 @@ namespace A
                 AZ.CB(wz);
             }
 
-            CD();
+            UpdateRecordButtonForeground();
         }
 
         internal void RecordOption_Checked(object sender, RoutedEventArgs e)
@@ -399,7 +399,7 @@ namespace A
                 }
             }
             yp.EnableAudioRecord = 0;
-            CD();
+            UpdateRecordButtonForeground();
         }
 
         internal void RecordOption_Unchecked(object sender, RoutedEventArgs e)
@@ -444,7 +444,7 @@ namespace A
 
         internal void ShufflePlay_Click(object sender, RoutedEventArgs e)
         {
-            HC();
+            PlayRandomBackground();
         }
         internal void MiniLists(object sender, RoutedEventArgs e)
         {
@@ -476,11 +476,11 @@ namespace A
 
         internal void SetRecordLocation(object sender, RoutedEventArgs e)
         {
-            NK bfz = new NK();
-            System.Windows.Forms.DialogResult r = bfz.DB();
+            FileBrowser bfz = new FileBrowser();
+            System.Windows.Forms.DialogResult r = bfz.ShowFolderDialog();
             if (r != System.Windows.Forms.DialogResult.OK)
                 return;
-            var su1 = bfz.ddy();
+            var su1 = bfz.GetSelectedFolder();
             var RecordingFolder = su1 + edc.Ke;
             yp.RecordingLocation = RecordingFolder;
             yp.xzz(yo);
@@ -622,7 +622,7 @@ namespace A
 
         internal void RestartWebCamTimer_Tick(object sender, EventArgs e)
         {
-            var RestartWebCamDispatcher = this.Dispatcher.BeginInvoke(new Action(MD), new object[] { });
+            var RestartWebCamDispatcher = this.Dispatcher.BeginInvoke(new Action(RestartWebCam), new object[] { });
         }
 
         internal void ChooseAudioDecoder(object sender, RoutedEventArgs e)
@@ -754,10 +754,10 @@ namespace A
             PB(vj, vk);
         }
 
-        private Action<string> OpenFile { get { return dcm; } }
+        private Action<string> OpenFile { get { return OpenBackground; } }
 
         // opens a background: a webcam kept by name (SelectWebcam stores it with edc.Ke), else the file CF shows
-        private void dcm(string bph)
+        private void OpenBackground(string bph)
         {
             if (bph.EndsWith(edc.Ke))
             {
@@ -768,7 +768,7 @@ namespace A
         }
 
         // a VCD track chosen as background: the disc folder (MPEGAV) of the .dat file, looped behind the lyrics as a background video
-        private void dcp(string folder)
+        private void PlayVcdBackground(string folder)
         {
             foreach (System.IO.DriveInfo drive in System.IO.DriveInfo.GetDrives())
             {

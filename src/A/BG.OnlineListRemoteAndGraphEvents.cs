@@ -119,11 +119,11 @@ namespace A
             }
             return updated;
         }
-        public void UC()
+        public void BeginGetMySongList()
         {
             DispatcherOperation operation = this.Dispatcher.BeginInvoke(new Action(this.EE), ATB.AB(WO.AB(22096)));
         }
-        public void VC()
+        public void BeginGetOnlineSongs()
         {
             DispatcherOperation operation = this.Dispatcher.BeginInvoke(new Action(this.HE), ATB.AB(WO.AB(22100)));
         }
@@ -315,7 +315,7 @@ namespace A
         {
             return Encoding.UTF8.GetBytes(text);
         }
-        private void WC()
+        private void StartHidRemote()
         {
             try
             {
@@ -463,7 +463,7 @@ namespace A
                     return;
             }
         }
-        private void XC()
+        private void RescaleToWindow()
         {
             if ((int)WindowState != WO.AB(22424))
             {

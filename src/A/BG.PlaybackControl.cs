@@ -306,7 +306,7 @@ namespace A
             }
             if (iRet == 0)
             {
-                PD();
+                WaitForNextSong();
             }
             return iRet;
         }
@@ -371,7 +371,7 @@ namespace A
 
         private void ToggleAudio_Click(object sender, RoutedEventArgs e)
         {
-            this.Dispatcher.BeginInvoke(new Action(TD));
+            this.Dispatcher.BeginInvoke(new Action(SwapAudioChannel));
         }
 
         private void AddSongs(object sender, RoutedEventArgs e)
@@ -384,9 +384,9 @@ namespace A
 
         public void SelectSongFolder()
         {
-            NK browser = new NK();
-            browser.DB();
-            string folder = browser.ddy();
+            FileBrowser browser = new FileBrowser();
+            browser.ShowFolderDialog();
+            string folder = browser.GetSelectedFolder();
             if (folder != string.Empty)
             {
                 yp.DeleteFolder = folder + DeleteFolderName;
@@ -403,7 +403,7 @@ namespace A
 
         public void SelectFiles()
         {
-            NK browser = new NK();
+            FileBrowser browser = new FileBrowser();
             browser.ShowFileDialog();
             var files = browser.GetSelectedFiles();
             if (files == null)
@@ -823,7 +823,6 @@ namespace A
         internal void QB() { StopSong(); }
         internal void WB() { SkipSong(); }
         internal void XB() { PlayNextFromQueue(); }
-        internal void HC() { PlayRandomBackground(); }
         private VIPplayer EvrPlayer { get { return wz; } }
         private MelveDex.Config Config { get { return yp; } }
         private GM SongLibrary { get { return xz; } }
@@ -914,20 +913,8 @@ namespace A
             DisplayText();
         }
 
-        // before the wait for a song (PD): what is coming
-        private void AC()
-        {
-            ShowSongInfo();
-        }
-
-        // a song starts (OD): its length, tracks, the playing state and the recording
-        private void AD()
-        {
-            InitializePlayback();
-        }
-
         // a song of the catalogue starts: the notes heard in it and its tempo are taken afresh, for the beat timer
-        private void BC()
+        private void StartBeatTracking()
         {
             wd.Clear();
             we = false;
@@ -936,33 +923,27 @@ namespace A
         }
 
         // the song has started: in the key the singer chose
-        private void PC()
+        private void ApplySingerKey()
         {
             KZ.CB(wz);
         }
 
-        // the song after an applause is open (PD in random mode): the random mode ends and it waits as any song
-        private void JC()
+        // the song after an applause is open (WaitForNextSong in random mode): the random mode ends and it waits as any song
+        private void EndRandomMode()
         {
             uh = false;
-            PD();
+            WaitForNextSong();
         }
 
-        // random mode (OD after the score): an applause plays and the score is commented
-        private void MC()
+        // random mode (StartPlaying after the score): an applause plays and the score is commented
+        private void PlayRandomSongAndShowScore()
         {
             PlayRandomSong();
             ShowScore();
         }
 
-        // applause after a song sung to its end: the score counts up (XD), then MC
-        private void IC()
-        {
-            QueueDisplayUpdate();
-        }
-
         // the message and the score leave the screen (the info timer xs)
-        private void EC()
+        private void HideMessageAndScore()
         {
             HideMessage();
             afk.Visibility = System.Windows.Visibility.Hidden;

@@ -22,7 +22,7 @@ namespace A
     internal sealed partial class BG : Window, GraphEventCallback
     {
 
-        internal void RC(string intext, string sourceIpAddress)
+        internal void ProcessRemoteCommand(string intext, string sourceIpAddress)
         {
             KF reply = new KF();
             reply.bpx = this;
@@ -419,7 +419,7 @@ namespace A
                     }
                 case "11":
                     {
-                        this.TD();
+                        this.SwapAudioChannel();
                         return;
                     }
                 case "24":

@@ -290,7 +290,7 @@ namespace A
         internal void PlaySong(NL song) { if (CB(song) < 0) { WB(); } }
         internal void RefreshReservedList(bool is_manualopen) { CB(is_manualopen); }
         internal void ToggleWindowState() { UB(); }
-        internal void ToggleSoundChannel() { TD(); }
+        internal void ToggleSoundChannel() { SwapAudioChannel(); }
         internal void SendMessageText(string text) { FB(text); }
         internal void NextSong() { WB(); }
         internal bool IsMuted { get { return xn; } set { xn = value; UpdateMuteButtonForeground(); } }

@@ -324,7 +324,7 @@ namespace A
 
         private void WaitToPlay_Tick(object sender, EventArgs e)
         {
-            DispatcherOperation t = this.Dispatcher.BeginInvoke(new Action(this.OD), ATB.AB(WO.AB(18484)));
+            DispatcherOperation t = this.Dispatcher.BeginInvoke(new Action(this.StartPlaying), ATB.AB(WO.AB(18484)));
         }
         #region k_player events
         private void k_player_PlayStarted(object sender, PlayerEventArgs e)
@@ -366,7 +366,7 @@ namespace A
                 case MelveDex.EVRPlayer.VIPplayer.PlayerState.Stopped://끝
                     lock (wy)
                     {
-                        this.Dispatcher.Invoke(new Action(this.PD), ATB.AB(WO.AB(18516)));
+                        this.Dispatcher.Invoke(new Action(this.WaitForNextSong), ATB.AB(WO.AB(18516)));
                     }
                     break;
                 case MelveDex.EVRPlayer.VIPplayer.PlayerState.Closed://끔
@@ -423,11 +423,11 @@ namespace A
                 }
             }
 
-            DispatcherOperation h = this.Dispatcher.BeginInvoke(new Action(this.QD), ATB.AB(WO.AB(18564)));
+            DispatcherOperation h = this.Dispatcher.BeginInvoke(new Action(this.LoopBackgroundVideo), ATB.AB(WO.AB(18564)));
         }
         #endregion
 
-        private Bitmap dci()
+        private Bitmap CaptureScreen()
         {
 
             Bitmap bmp = new Bitmap((int)aft.Width, (int)aft.Height);
@@ -457,9 +457,9 @@ namespace A
 
         #region Exit and MediaEnd Event
 
-        protected void AA(object sender, EventArgs e)
+        protected void PlayTimer_Tick(object sender, EventArgs e)
         {
-            DispatcherOperation s = this.Dispatcher.BeginInvoke(new Action(this.RD), ATB.AB(WO.AB(18580)));
+            DispatcherOperation s = this.Dispatcher.BeginInvoke(new Action(this.UpdatePlayback), ATB.AB(WO.AB(18580)));
         }
 
 
@@ -555,7 +555,7 @@ namespace A
             }
 
             xs.Stop();
-            EC();
+            HideMessageAndScore();
         }
 
         private void MSGTimeout_Tick(object sender, EventArgs e)
@@ -586,13 +586,13 @@ namespace A
 
         private void UpdateTimer_Tick(object sender, EventArgs e)
         {
-            IM download = new IM();
+            Updater download = new Updater();
 
-            if (download.AB())
+            if (download.IsNewerVersionAvailable())
             {
 
 
-                download.dej();
+                download.DownloadAndRunSetup();
 
             }
         }
@@ -812,7 +812,7 @@ namespace A
             this.Left = (int)wndpos.X;
             this.Top = wndpos.Y;
             this.PB(vj, vk);
-            this.XC();
+            this.RescaleToWindow();
             this.UpdateLayout();
             if(YVB.AB(va[WO.AB(18896)], yp.Password))
             {

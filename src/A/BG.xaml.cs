@@ -321,12 +321,12 @@ namespace A {
         }
 
         private void Window_Closing(object sender, System.EventArgs e) {
-            DispatcherOperation op = this.Dispatcher.BeginInvoke(new Action(this.SD), (DispatcherPriority)Convert.ToInt32(1));
+            DispatcherOperation op = this.Dispatcher.BeginInvoke(new Action(this.CloseAndCleanUp), (DispatcherPriority)Convert.ToInt32(1));
         }
 
         private void Window_SourceInitialized(object sender, EventArgs e) {
             if (this.HasMatchingDevice()) {
-                this.WC();
+                this.StartHidRemote();
             }
             this.xe = ((HwndSource)(PresentationSource.FromDependencyObject(this)));
             this.xf = new HwndSourceHook(this.WndProcHook);
@@ -347,7 +347,7 @@ namespace A {
 
         private void Window_SizeChanged(object sender, SizeChangedEventArgs e) {
             if (un) {
-                this.XC();
+                this.RescaleToWindow();
                 this.refresh_size();
                 this.UpdateLayout();
             }
@@ -523,7 +523,7 @@ namespace A {
                     }
                 }
             }
-            CD();
+            UpdateRecordButtonForeground();
             if ((xz != null)) {
                 this.CB(true);
                 this.aaw.Text = xj.Count.ToString();
@@ -542,7 +542,7 @@ namespace A {
             this.dch();
             this.AB(this.wz);
             if ((yp.BackGroundFile != string.Empty)) {
-                this.dcm(yp.BackGroundFile);
+                this.OpenBackground(yp.BackGroundFile);
             }
             if (yp.RotateTime > 0) {
                 ua.Start();

@@ -4,7 +4,7 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Forms;
 using MainWindow = A.BG;
-using OpenFile = A.NK;
+using OpenFile = A.FileBrowser;
 
 namespace Seltator
 {
@@ -95,9 +95,9 @@ namespace Seltator
         private void clapsbutton_Click(object sender, RoutedEventArgs e)
         {
             OpenFile of = new OpenFile();
-            if (of.DB() != System.Windows.Forms.DialogResult.OK)
+            if (of.ShowFolderDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
-            clapspath = of.ddy();
+            clapspath = of.GetSelectedFolder();
             if (clapspath[clapspath.Length-1] != '\\')
             {
                 clapspath = clapspath+ ("\\");
@@ -110,9 +110,9 @@ namespace Seltator
         private void imagesbutton_Click(object sender, RoutedEventArgs e)
         {
             OpenFile of = new OpenFile();
-            if (of.DB() != System.Windows.Forms.DialogResult.OK)
+            if (of.ShowFolderDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
-             imagepath = of.ddy();
+             imagepath = of.GetSelectedFolder();
              if (imagepath[imagepath.Length - 1] != '\\')
              {
                  imagepath = imagepath + ("\\");
@@ -126,9 +126,9 @@ namespace Seltator
         private void recordbutton_Click(object sender, RoutedEventArgs e)
         {
             OpenFile of = new OpenFile();
-            if (of.DB() != System.Windows.Forms.DialogResult.OK)
+            if (of.ShowFolderDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
-            recordingpath = of.ddy();
+            recordingpath = of.GetSelectedFolder();
             if (recordingpath[recordingpath.Length - 1] != '\\')
             {
                 recordingpath = recordingpath + ("\\");
@@ -142,9 +142,9 @@ namespace Seltator
         private void videobutton_Click(object sender, RoutedEventArgs e)
         {
             OpenFile of = new OpenFile();
-            if (of.DB() != System.Windows.Forms.DialogResult.OK)
+            if (of.ShowFolderDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
-            videopath = of.ddy();
+            videopath = of.GetSelectedFolder();
             if (videopath[videopath.Length - 1] != '\\')
             {
                 videopath = videopath + ("\\");

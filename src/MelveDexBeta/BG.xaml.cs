@@ -121,7 +121,7 @@ namespace A
                 }
                 else
                 {
-                    this.IC();
+                    this.QueueDisplayUpdate();
                 }
             }
         }
@@ -680,7 +680,7 @@ namespace A
                 }
                 else if (text == ".dat")
                 {
-                    this.bpg.dcp(this.bph.Split(new char[]
+                    this.bpg.PlayVcdBackground(this.bph.Split(new char[]
                     {
                         '\\'
                     })[1]);

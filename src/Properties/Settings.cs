@@ -72,7 +72,7 @@ internal sealed class Settings : ApplicationSettingsBase
         get { return (string)this["PublicIPService"]; }
     }
 
-    // the updater's (IM) version file: the newest version on its first line, its setup's address on the second
+    // the updater's (Updater) version file: the newest version on its first line, its setup's address on the second
     [UserScopedSetting]
     [DefaultSettingValue("http://localhost/update.txt")]
     public string UpdateServer

@@ -43,7 +43,7 @@ namespace A
                 songList = value;
             }
         }
-        // the queue and the song lookups under the names the web remote's commands (RC) use
+        // the queue and the song lookups under the names the web remote's commands (ProcessRemoteCommand) use
         public List<NL> songlist { get { return bfn; } }
         public NL ExecuteOneRetSong(int id) { return AB(id); }
         public NL ExecuteOneRetSong(int id, string tag) { return AB(id, tag); }

@@ -61,7 +61,7 @@ namespace A
                 Action action = delegate {
                     try
                     {
-                        this.bpt.RC(a, LHB.AB(KHB.AB(this.bps)));
+                        this.bpt.ProcessRemoteCommand(a, LHB.AB(KHB.AB(this.bps)));
                     }
                     catch (IOException)
                     {

@@ -2,14 +2,14 @@ namespace A;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-// The folder and file picker (the readable code calls it FileBrowser): DB shows a folder dialog and ddy
-// gives the folder chosen; ShowFileDialog lets the user pick song files and GetSelectedFiles gives them.
-internal sealed class NK
+// The folder and file picker: ShowFolderDialog shows a folder dialog and GetSelectedFolder gives the folder
+// chosen; ShowFileDialog lets the user pick song files and GetSelectedFiles gives them.
+internal sealed class FileBrowser
 {
     private string folder = string.Empty;
     private List<string> files;
 
-    internal DialogResult DB()
+    internal DialogResult ShowFolderDialog()
     {
         using (FolderBrowserDialog dialog = new FolderBrowserDialog())
         {
@@ -22,7 +22,7 @@ internal sealed class NK
         }
     }
 
-    internal string ddy()
+    internal string GetSelectedFolder()
     {
         return folder;
     }

@@ -6,14 +6,15 @@ using System.Net;
 using System.Reflection;
 using System.Runtime.InteropServices;
 
-// The updater of UpdateTimer_Tick: AB() asks the update server (Settings.UpdateServer) whether a newer version
-// than this program is there, dej() fetches that version's setup and starts it once Windows finds its Authenticode
-// signature valid (WinVerifyTrust); an unsigned or altered setup is deleted and not run.
-internal sealed class IM
+// The updater of UpdateTimer_Tick: IsNewerVersionAvailable() asks the update server (Settings.UpdateServer)
+// whether a newer version than this program is there, DownloadAndRunSetup() fetches that version's setup and
+// starts it once Windows finds its Authenticode signature valid (WinVerifyTrust); an unsigned or altered setup
+// is deleted and not run.
+internal sealed class Updater
 {
     private string setup;
 
-    internal bool AB()
+    internal bool IsNewerVersionAvailable()
     {
         try
         {
@@ -30,7 +31,7 @@ internal sealed class IM
         }
     }
 
-    internal void dej()
+    internal void DownloadAndRunSetup()
     {
         string file = Path.Combine(Path.GetTempPath(), Path.GetFileName(new Uri(setup).LocalPath));
         using (WebClient client = new WebClient())
