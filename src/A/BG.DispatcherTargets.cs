@@ -265,7 +265,7 @@ namespace A {
             xy = null;
             yy = null;
             za = null;
-            xh = null;
+            rawKeyboard = null;
             xk = null;
             xs = null;
             xu = null;

@@ -129,7 +129,7 @@ namespace A
         internal System.Windows.Interop.HwndSource xe;
         internal System.Windows.Interop.HwndSourceHook xf;
         internal System.Windows.Point xg;
-        internal ZK xh;
+        internal RawKeyboard rawKeyboard;
         internal double xi;
         internal List<MelveDex.RequesterData> xj;
         internal MelveDex.MyLabel xk;

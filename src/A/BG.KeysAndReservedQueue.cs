@@ -211,7 +211,7 @@ namespace A
                     {
                         if (this.xq == null)
                         {
-                            Key key = this.xh.AB(lParam);
+                            Key key = this.rawKeyboard.ReadKey(lParam);
                             if ((int)key > WO.AB(23840))
                             {
                                 if (this.xx.IsEnabled)
@@ -263,7 +263,7 @@ namespace A
                         }
                         else
                         {
-                            Key key = this.xh.AB(lParam);
+                            Key key = this.rawKeyboard.ReadKey(lParam);
                             int code = (int)key;
                             bool forward;
                             if (code <= WO.AB(23876))

@@ -330,7 +330,7 @@ namespace A {
             }
             this.xe = ((HwndSource)(PresentationSource.FromDependencyObject(this)));
             this.xf = new HwndSourceHook(this.WndProcHook);
-            xh = new ZK(xe.Handle);
+            rawKeyboard = new RawKeyboard(xe.Handle);
             xe.AddHook(xf);
             this.xc = xe.Handle;
             agn.Value = yp.Volume;
@@ -501,8 +501,8 @@ namespace A {
             this.DisplayScreenInfos();
             aaq.X = ((int)(this.Left));
             aaq.Y = ((int)(this.Top));
-            uy = WJ.AB(this.aft, false);
-            uz = WJ.AB(this.afi, false);
+            uy = ElementImage.Of(this.aft, false);
+            uz = ElementImage.Of(this.afi, false);
             this.EB();
             this.aaz = this.dcw();
             this.MB();

@@ -304,7 +304,7 @@ namespace A
 			zx.Stop();
 			if (!we)
 			{
-				vw = BF.AB(wd);
+				vw = SongKey.Find(wd);
 				if (YVB.AB(vw, string.Empty))
 				{
 					we = (WO.AB(21080) != 0);

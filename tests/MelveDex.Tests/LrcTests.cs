@@ -88,7 +88,7 @@ public class LrcTests
         }
     }
 
-    // the same lines laid out for the player's AO lyric engine (AO.bnk), and the key found from the sung notes (BF)
+    // the same lines laid out for the player's AO lyric engine (AO.bnk), and the key found from the sung notes (SongKey)
     [Fact]
     public void AoLaysEveryWordOutWithItsStartAndItsEnd()
     {
@@ -119,9 +119,9 @@ public class LrcTests
     [Fact]
     public void BfFindsTheMajorKeyThatHoldsTheSungNotes()
     {
-        Assert.Equal("G", A.BF.AB(new List<string> { "G3", "A3", "B3", "C4", "D4", "E4", "F#4", "G4", "D5", "B4" }));
-        Assert.Equal("F", A.BF.AB(new List<string> { "F4", "A#4", "C5", "A4", "F5", "C-1" }));
-        Assert.Equal(string.Empty, A.BF.AB(new List<string> { "X1" }));
-        Assert.Equal(string.Empty, A.BF.AB(new List<string>()));
+        Assert.Equal("G", A.SongKey.Find(new List<string> { "G3", "A3", "B3", "C4", "D4", "E4", "F#4", "G4", "D5", "B4" }));
+        Assert.Equal("F", A.SongKey.Find(new List<string> { "F4", "A#4", "C5", "A4", "F5", "C-1" }));
+        Assert.Equal(string.Empty, A.SongKey.Find(new List<string> { "X1" }));
+        Assert.Equal(string.Empty, A.SongKey.Find(new List<string>()));
     }
 }

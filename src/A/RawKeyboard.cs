@@ -4,9 +4,9 @@ using System.Runtime.InteropServices;
 using System.Windows.Input;
 
 // Reads the keyboard through raw input for one window: the window asks for the keyboard's raw input (also
-// while another window of the program has the focus) and AB turns each WM_INPUT message into the key that
+// while another window of the program has the focus) and ReadKey turns each WM_INPUT message into the key that
 // went down (Key.None for a key that went up or for input of another device).
-internal sealed class ZK
+internal sealed class RawKeyboard
 {
     [StructLayout(LayoutKind.Sequential)]
     private struct RAWINPUTDEVICE
@@ -55,7 +55,7 @@ internal sealed class ZK
     [DllImport("user32.dll")]
     private static extern int GetRawInputData(IntPtr rawInput, int command, out RAWINPUT data, ref int size, int headerSize);
 
-    internal ZK(IntPtr hwnd)
+    internal RawKeyboard(IntPtr hwnd)
     {
         RAWINPUTDEVICE[] devices = new RAWINPUTDEVICE[1];
         devices[0].UsagePage = 1;
@@ -65,7 +65,7 @@ internal sealed class ZK
         RegisterRawInputDevices(devices, 1, Marshal.SizeOf(typeof(RAWINPUTDEVICE)));
     }
 
-    internal Key AB(IntPtr lParam)
+    internal Key ReadKey(IntPtr lParam)
     {
         RAWINPUT input;
         int size = Marshal.SizeOf(typeof(RAWINPUT));

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 
 // The key of a song from the notes heard in it (names as the pitch tracker gives them, "C#4"): the major key whose
 // scale holds the most of those notes, its name as BG.Notes writes it (C, C#, ... B); empty when no note is known.
-internal sealed class BF
+internal sealed class SongKey
 {
     private static readonly string[] Names = { "C", "C#", "D", "D#", "E", "F", "F#", "G", "G#", "A", "A#", "B" };
 
     private static readonly int[] MajorScale = { 0, 2, 4, 5, 7, 9, 11 };
 
-    internal static string AB(List<string> notes)
+    internal static string Find(List<string> notes)
     {
         int[] count = new int[12];
         int known = 0;
