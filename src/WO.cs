@@ -1323,7 +1323,7 @@ internal sealed class WO
         [82551] = 100.0f, // line-in meter: level to percent
     };
 
-    // Byte arrays (the replaced array initialisers); AA.cs's aar is never read, and its 5 bytes in the blob are lost.
+    // Byte arrays (the replaced array initialisers); BG.FieldsAndConstructor.cs's aar is never read, and its 5 bytes in the blob are lost.
     private static readonly Dictionary<int, byte[]> bytes = new Dictionary<int, byte[]>
     {
         [25732] = new byte[16],

@@ -130,21 +130,21 @@ namespace A
             switch (source.Name)
             {
                 case cdc.Letter:
-                    if (yj.Source.ToString() == edc.Xe)
+                    if (yj.Source.ToString() == MenuTexts.Playing)
                     {
                         wz.AspectRatioMode = MFVideoAspectRatioMode.PreservePixel;
                     }
                     yp.AspectRatio = MFVideoAspectRatioMode.PreservePixel;
                     break;
                 case cdc.Pillar:
-                    if (yj.Source.ToString() == edc.Xe)
+                    if (yj.Source.ToString() == MenuTexts.Playing)
                     {
                         wz.AspectRatioMode = MFVideoAspectRatioMode.NonLinearStretch;
                     }
                     yp.AspectRatio = MFVideoAspectRatioMode.NonLinearStretch;
                     break;
                 case cdc.Full:
-                    if (yj.Source.ToString() == edc.Xe)
+                    if (yj.Source.ToString() == MenuTexts.Playing)
                     {
                         wz.AspectRatioMode = MFVideoAspectRatioMode.PreservePicture;
                     }
@@ -194,15 +194,15 @@ namespace A
             for (i = 0; i <= ubound; i += 1)
             {
                 MenuItem menuitem = new MenuItem();
-                menuitem.Name = edc.bac + (i + 1).ToString();
+                menuitem.Name = MenuTexts.ScreenItemPrefix + (i + 1).ToString();
                 if (fbs[i].Primary)
                 {
-                    menuitem.Header = edc.bad;
+                    menuitem.Header = MenuTexts.PrimaryScreen;
                     tx = i;
                 }
                 else
                 {
-                    menuitem.Header = edc.baf;
+                    menuitem.Header = MenuTexts.SecondaryScreen;
                 }
                 menuitem.Click += new RoutedEventHandler(Screen_SendToMonitor);
                 int idx = ace.Items.Add(menuitem);
@@ -218,7 +218,7 @@ namespace A
                 {
                     string value = zn[i].Name;
                     MenuItem metuitem = new MenuItem();
-                    metuitem.Name = edc.bah + (i + 1);
+                    metuitem.Name = MenuTexts.WebcamItemPrefix + (i + 1);
                     metuitem.Header = value;
                     metuitem.IsCheckable = true;
                     metuitem.Checked += new RoutedEventHandler(SelectWebcam);
@@ -253,7 +253,7 @@ namespace A
 
         internal void Play_resered(object sender, RoutedEventArgs e)
         {
-            if (yj.Source.ToString() == edc.Xe)
+            if (yj.Source.ToString() == MenuTexts.Playing)
             {
                 wz.no();
             }
@@ -272,7 +272,7 @@ namespace A
                     MessageBox.Show(ex.ToString());
                 }
             }
-            else if (yj.Source.ToString() == edc.bam)
+            else if (yj.Source.ToString() == MenuTexts.Paused)
             {
                 wz.bao();
             }
@@ -302,7 +302,7 @@ namespace A
             if (zn.Length > 0)
             {
                 wz.deviceMoniker = zn[index].Mon;
-                yp.BackGroundFile = ss1.Header.ToString() + edc.Ke;
+                yp.BackGroundFile = ss1.Header.ToString() + MenuTexts.Backslash;
                 xa = BackGround.WebCam;
                 wz.BG_IsWebCam = true;
                 wz.Visibility = Visibility.Visible;
@@ -311,7 +311,7 @@ namespace A
             }
             else
             {
-                MessageBoxResult bfy = MessageBox.Show(edc.bbe);
+                MessageBoxResult bfy = MessageBox.Show(MenuTexts.NoWebcamFound);
             }
         }
 
@@ -353,7 +353,7 @@ namespace A
         internal void Select_backGround(object sender, RoutedEventArgs e)
         {
             System.Windows.Forms.OpenFileDialog bfx = new System.Windows.Forms.OpenFileDialog();
-            bfx.Filter = edc.bbu; if (bfx.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            bfx.Filter = MenuTexts.BackgroundFilter; if (bfx.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 wz.Visibility = Visibility.Visible; BeginOpenFile(bfx.FileName);
                 yp.BackGroundFile = bfx.FileName;
@@ -391,7 +391,7 @@ namespace A
 
         private void DisableRecording()
         {
-            if (yj.Source.ToString() == edc.Xe)
+            if (yj.Source.ToString() == MenuTexts.Playing)
             {
                 if (yp.EnableAudioRecord == 1)
                 {
@@ -425,7 +425,7 @@ namespace A
             if (ss1.Name == cdc.Right)
             {
                 ael.IsChecked = true;
-                if (yj.Source.ToString() == edc.Xe)
+                if (yj.Source.ToString() == MenuTexts.Playing)
                 {
                     zk = VO.AB(9899);
                     IZ.CB(wz, zk);
@@ -434,7 +434,7 @@ namespace A
             else if (ss1.Name == cdc.Left)
             {
                 aek.IsChecked = true;
-                if (yj.Source.ToString() == edc.Xe)
+                if (yj.Source.ToString() == MenuTexts.Playing)
                 {
                     zk = VO.AB(7203);
                     IZ.CB(wz, zk);
@@ -481,7 +481,7 @@ namespace A
             if (r != System.Windows.Forms.DialogResult.OK)
                 return;
             var su1 = bfz.GetSelectedFolder();
-            var RecordingFolder = su1 + edc.Ke;
+            var RecordingFolder = su1 + MenuTexts.Backslash;
             yp.RecordingLocation = RecordingFolder;
             yp.xzz(yo);
         }
@@ -518,7 +518,7 @@ namespace A
                             ty += 1;
                             if (ty > 2)
                             {
-                                System.Windows.MessageBoxResult do2more = MessageBox.Show(edc.bbv);
+                                System.Windows.MessageBoxResult do2more = MessageBox.Show(MenuTexts.LoginFailedThreeTimes);
                                 var write = this.Dispatcher.BeginInvoke(act_login,
                                       new object[] { });
                             }
@@ -563,14 +563,14 @@ namespace A
         }
         internal void SwapedTrack()
         {
-            if (yj.Source.ToString() == edc.Xe)
+            if (yj.Source.ToString() == MenuTexts.Playing)
             {
                 zk = SGB.AB(wz);
                 wz.IsSwap = xz.def(xz.bff[0]);
                 if (wz.IsSwap == true)
                 {
                     afl.FontSize = yp.DisplayFontSize;
-                    afl.Text = edc.bbw + xz.bff[0];
+                    afl.Text = MenuTexts.SwappedTrack + xz.bff[0];
                     afl.Visibility = Visibility.Visible;
                     afi.UpdateLayout();
                     xs.Interval = TimeSpan.FromSeconds(1.5);
@@ -579,7 +579,7 @@ namespace A
                 else
                 {
                     afl.FontSize = yp.DisplayFontSize;
-                    afl.Text = edc.bbx + xz.bff[0];
+                    afl.Text = MenuTexts.NormalTrack + xz.bff[0];
                     afl.Visibility = Visibility.Visible;
                     afi.UpdateLayout();
                     xs.Interval = TimeSpan.FromSeconds(1.5);
@@ -600,7 +600,7 @@ namespace A
                 foreach (var item in wz.MediaTypeStrings)
                 {
                     MenuItem menuitem = new MenuItem();
-                    menuitem.Name = edc.bby + (wz.MediaTypeStrings.IndexOf(item) + 1).ToString();
+                    menuitem.Name = MenuTexts.ResolutionItemPrefix + (wz.MediaTypeStrings.IndexOf(item) + 1).ToString();
                     menuitem.Header = item;
                     menuitem.IsCheckable = true;
                     menuitem.Click += new RoutedEventHandler(SelectResolution);
@@ -756,12 +756,12 @@ namespace A
 
         private Action<string> OpenFile { get { return OpenBackground; } }
 
-        // opens a background: a webcam kept by name (SelectWebcam stores it with edc.Ke), else the file CF shows
+        // opens a background: a webcam kept by name (SelectWebcam stores it with MenuTexts.Backslash), else the file CF shows
         private void OpenBackground(string bph)
         {
-            if (bph.EndsWith(edc.Ke))
+            if (bph.EndsWith(MenuTexts.Backslash))
             {
-                SelectWebCam(bph.Substring(0, bph.Length - edc.Ke.Length));
+                SelectWebCam(bph.Substring(0, bph.Length - MenuTexts.Backslash.Length));
                 return;
             }
             new CF { bpg = this, bph = bph }.AB();

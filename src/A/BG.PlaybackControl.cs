@@ -848,7 +848,7 @@ namespace A
         private bool IsClosing { get { return xv == null; } }
         private string Status_Playing { get { return VO.AB(14203); } }
         private string Status_Ended { get { return VO.AB(15099); } }
-        private const string Status_Paused = edc.bam;
+        private const string Status_Paused = MenuTexts.Paused;
         private const string Status_Stopped = "Stopped";
         private const string Status_Idle = "Idle";
         // the song types (NL.Type) whose lyrics the window draws: the AO ones (audio, online) and the GK one

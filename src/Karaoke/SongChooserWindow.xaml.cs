@@ -28,7 +28,7 @@ namespace A
                 OnPropertyChanged("PlayingState");
             }
         }
-        // the name CCG reads the state under
+        // the name the menu commands (BG.MenuCommands.cs) read the state under
         public string Source
         {
             get
