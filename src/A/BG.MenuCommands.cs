@@ -364,7 +364,7 @@ namespace A
         {
             var aer = this.Dispatcher.BeginInvoke(new Action(() =>
             {
-                OpenFile.Invoke(bph);
+                OpenBackground(bph);
             }), new object[] { });
         }
 
@@ -753,8 +753,6 @@ namespace A
             ToggleFullScreen();
             PB(vj, vk);
         }
-
-        private Action<string> OpenFile { get { return OpenBackground; } }
 
         // opens a background: a webcam kept by name (SelectWebcam stores it with MenuTexts.Backslash), else the file CF shows
         private void OpenBackground(string bph)

@@ -444,7 +444,7 @@ namespace A
                     }
                 case "23":
                     {
-                        this.isvocalreveirse();
+                        this.SwapVocalTrack();
                         return;
                     }
                 case "22":
@@ -590,12 +590,12 @@ namespace A
                     }
                 case "48":
                     {
-                        this.addthissongtothisserverandprocess(this.Udpserver[num]);
+                        this.SendSongList(this.Udpserver[num]);
                         return;
                     }
                 case "34":
                     {
-                        this.addthissongtothisserverandprocessforvip(this.Udpserver[num]);
+                        this.SendSongListForVip(this.Udpserver[num]);
                         return;
                     }
                 case "49":
@@ -606,14 +606,14 @@ namespace A
                     }
             }
         }
-        private void addthissongtothisserverandprocess(SocketClient item)
+        private void SendSongList(SocketClient item)
         {
             LF task = new LF();
             task.bpz = item;
             task.bpy = this;
             Task.Factory.StartNew(new Action(task.AB), CancellationToken.None, TaskCreationOptions.AttachedToParent, BG.MyContext);
         }
-        private void addthissongtothisserverandprocessforvip(SocketClient item)
+        private void SendSongListForVip(SocketClient item)
         {
             NF task = new NF();
             task.bqb = item;
@@ -833,7 +833,7 @@ namespace A
         }
 
         // 23: the vocal track of this song swapped
-        private void isvocalreveirse()
+        private void SwapVocalTrack()
         {
             this.SwapedTrack();
             this.Udpserver.ToList().ForEach(new Action<IWebSocketConnection>(this.LB));
