@@ -1,5 +1,5 @@
-// Stand-in for HidLibrary's HidDevices: lists the
-// connected HID devices of one vendor and the given products through HidSharp.
+// Stand-in for HidLibrary's HidDevices: lists the connected HID devices of one vendor and the given
+// products through HidSharp.
 namespace HidLibrary;
 using System.Collections.Generic;
 using System.Linq;
