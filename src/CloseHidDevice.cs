@@ -1,8 +1,9 @@
 namespace A;
+using HidLibrary;
 
 internal sealed class CloseHidDevice
 {
-    internal static void Run(RB device)
+    internal static void Run(HidDevice device)
     {
         device.CloseDevice();
     }

@@ -1,8 +1,9 @@
 namespace A;
+using HidLibrary;
 
 internal sealed class HidReportData
 {
-    internal static byte[] Of(VB report)
+    internal static byte[] Of(HidReport report)
     {
         return report.Data;
     }

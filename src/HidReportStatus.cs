@@ -1,9 +1,10 @@
 namespace A;
+using HidLibrary;
 
 internal sealed class HidReportStatus
 {
-    internal static VB.ReadStatus Of(VB report)
+    internal static HidDeviceData.ReadStatus Of(HidReport report)
     {
-        return report.Status;
+        return report.ReadStatus;
     }
 }

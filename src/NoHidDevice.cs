@@ -1,6 +1,7 @@
 namespace A;
+using HidLibrary;
 
 internal sealed class NoHidDevice
 {
-    internal static RB Value;
+    internal static HidDevice Value;
 }

@@ -1,9 +1,10 @@
 namespace A;
+using Fleck;
 using System;
 
 internal sealed class SetOnClose
 {
-    internal static void Run(CN connection, Action handler)
+    internal static void Run(IWebSocketConnection connection, Action handler)
     {
         connection.OnClose = handler;
     }

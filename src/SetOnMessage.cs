@@ -1,9 +1,10 @@
 namespace A;
+using Fleck;
 using System;
 
 internal sealed class SetOnMessage
 {
-    internal static void Run(CN connection, Action<string> handler)
+    internal static void Run(IWebSocketConnection connection, Action<string> handler)
     {
         connection.OnMessage = handler;
     }

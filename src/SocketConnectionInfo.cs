@@ -1,8 +1,9 @@
 namespace A;
+using Fleck;
 
 internal sealed class SocketConnectionInfo
 {
-    internal static IWebSocketConnectionInfo Of(CN connection)
+    internal static IWebSocketConnectionInfo Of(IWebSocketConnection connection)
     {
         return connection.ConnectionInfo;
     }

@@ -1,3 +1,4 @@
+using Fleck;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -15,29 +16,29 @@ namespace A
 {
     internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback
     {
-        private void SendVocalTrack(CN a)
+        private void SendVocalTrack(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20763) + SGB.AB(this.wz));
+            a.Send(VO.AB(20763) + SGB.AB(this.wz));
         }
 
-        private void SendTrack(CN a)
+        private void SendTrack(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20776) + SGB.AB(this.wz));
+            a.Send(VO.AB(20776) + SGB.AB(this.wz));
         }
 
-        private void KB(CN a)
+        private void KB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20741) + SGB.AB(this.wz));
+            a.Send(VO.AB(20741) + SGB.AB(this.wz));
         }
 
-        private void LB(CN a)
+        private void LB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20741) + SGB.AB(this.wz));
+            a.Send(VO.AB(20741) + SGB.AB(this.wz));
         }
 
-        private void MB(CN a)
+        private void MB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20741) + SGB.AB(this.wz));
+            a.Send(VO.AB(20741) + SGB.AB(this.wz));
         }
 
         private void UD()
@@ -120,7 +121,7 @@ namespace A
                 }
                 else
                 {
-                    this.IC();
+                    this.BeginScoreCount();
                 }
             }
         }
@@ -185,7 +186,7 @@ namespace A
             }
         }
 
-        private void ConfigureRemoteClient(CN a)
+        private void ConfigureRemoteClient(IWebSocketConnection a)
         {
             BG.RemoteClientHandler handler = new BG.RemoteClientHandler();
             handler.connection = a;
@@ -195,31 +196,31 @@ namespace A
             SetOnMessage.Run(handler.connection, new Action<string>(handler.OnMessage));
         }
 
-        private static void SendRecordOn(CN a)
+        private static void SendRecordOn(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20815));
+            a.Send(VO.AB(20815));
         }
 
-        private static void SendRecordOff(CN a)
+        private static void SendRecordOff(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20836));
+            a.Send(VO.AB(20836));
         }
 
-        private void QB(CN a)
+        private void QB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20695)
+            a.Send(VO.AB(20695)
                 + this.yp.Volume.ToString());
         }
 
-        private void RB(CN a)
+        private void RB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20695)
+            a.Send(VO.AB(20695)
                 + this.yp.Volume.ToString());
         }
 
-        private void SB(CN a)
+        private void SB(IWebSocketConnection a)
         {
-            a.AB(VO.AB(20695)
+            a.Send(VO.AB(20695)
                 + this.yp.Volume.ToString());
         }
 
@@ -679,7 +680,7 @@ namespace A
                 }
                 else if (text == ".dat")
                 {
-                    this.bpg.dcp(this.bph.Split(new char[]
+                    this.bpg.PlayVcdBackground(this.bph.Split(new char[]
                     {
                         '\\'
                     })[1]);
@@ -779,9 +780,9 @@ namespace A
             public string text;
             public BG owner;
 
-            public void AB(CN a)
+            public void AB(IWebSocketConnection a)
             {
-                a.AB(this.text);
+                a.Send(this.text);
             }
         }
 
@@ -799,7 +800,7 @@ namespace A
 
         private sealed partial class RemoteClientHandler
         {
-            public CN connection;
+            public IWebSocketConnection connection;
             public BG owner;
         }
     }

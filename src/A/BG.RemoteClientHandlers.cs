@@ -1,3 +1,4 @@
+using Fleck;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -30,14 +31,14 @@ namespace A
                 Thread.Sleep(500);
                 if (JGB.AB(this.owner.yj) == "mes")
                 {
-                    this.connection.AB("FUserName=" + SGB.AB(this.owner.wz));
+                    this.connection.Send("FUserName=" + SGB.AB(this.owner.wz));
                 }
                 Thread.Sleep(500);
-                this.connection.AB("MasterCode=" + this.owner.yp.MasterCode);
+                this.connection.Send("MasterCode=" + this.owner.yp.MasterCode);
                 Thread.Sleep(500);
                 if (this.owner.vo != null)
                 {
-                    this.connection.AB("FeedBack=" + this.owner.ux);
+                    this.connection.Send("FeedBack=" + this.owner.ux);
                 }
                 for (int i = 0; i < this.owner.xz.bfn.Count; i++)
                 {
@@ -47,9 +48,9 @@ namespace A
                         ";");
                 }
                 Thread.Sleep(500);
-                this.connection.AB(queue);
+                this.connection.Send(queue);
                 Thread.Sleep(500);
-                this.connection.AB("Volume=" + this.owner.yp.Volume);
+                this.connection.Send("Volume=" + this.owner.yp.Volume);
             }
             public void OnClose()
             {
@@ -60,7 +61,7 @@ namespace A
                 Action action = delegate {
                     try
                     {
-                        this.owner.RC(a, ClientAddress.Of(SocketConnectionInfo.Of(this.connection)));
+                        this.owner.ProcessRemoteCommand(a, ClientAddress.Of(SocketConnectionInfo.Of(this.connection)));
                     }
                     catch (IOException)
                     {
@@ -69,7 +70,7 @@ namespace A
                 if (a == "{unknown")
                 {
                     bool flag = this.owner.vo.Remove(this.connection);
-                    this.connection.CB();
+                    this.connection.Close();
                     return;
                 }
                 Task task = global::System.Threading.Tasks.Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.None, BG.MyContext);
@@ -83,23 +84,23 @@ namespace A
             public ClientReply()
             {
             }
-            public void AB(CN a)
+            public void AB(IWebSocketConnection a)
             {
-                a.AB(this.message);
+                a.Send(this.message);
             }
-            public void CB(CN a)
+            public void CB(IWebSocketConnection a)
             {
-                a.AB(this.message);
+                a.Send(this.message);
             }
-            public void DB(CN a)
+            public void DB(IWebSocketConnection a)
             {
-                a.AB(this.message);
+                a.Send(this.message);
             }
         }
         private sealed class SongListSender
         {
             public BG owner;
-            public CN client;
+            public IWebSocketConnection client;
             public SongListSender()
             {
             }
@@ -107,12 +108,12 @@ namespace A
             {
                 try
                 {
-                    this.client.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.owner.xz).Count);
+                    this.client.Send("Q-1,\"PassMode\":0,count:" + RHB.AB(this.owner.xz).Count);
                     for (int i = 0; i < RHB.AB(this.owner.xz).Count; i++)
                     {
-                        this.client.AB("{q:" + QGB.AB(RHB.AB(this.owner.xz)[i]).ToString() + ",type:" + PGB.AB(RHB.AB(this.owner.xz)[i]).Trim() + ",number:" + PHB.AB(RHB.AB(this.owner.xz)[i]).Trim() + ",pin:" + SongSingerIcon.Of(RHB.AB(this.owner.xz)[i]).Trim() + ",Title:" + OHB.AB(RHB.AB(this.owner.xz)[i]).Trim() + ",Name:" + SongProducer.Of(RHB.AB(this.owner.xz)[i]) + ",plc:" + FHB.AB(RHB.AB(this.owner.xz)[i]) + ",Outer Casing:" + NGB.AB(RHB.AB(this.owner.xz)[i]) + ",calc amount:" + SIB.AB(RHB.AB(this.owner.xz)[i]) + ",Cap:" + SongTone.Of(RHB.AB(this.owner.xz)[i]) + ",crush:" + SongBpm.Of(RHB.AB(this.owner.xz)[i]) + ",Color:" + SongLanguage.Of(RHB.AB(this.owner.xz)[i]) + ",CMES Code:" + SongFavorite.Of(RHB.AB(this.owner.xz)[i]).ToString() + ",izag Code:" + SongSwapped.Of(RHB.AB(this.owner.xz)[i]).ToString() + ",Play Count:" + RHB.AB(this.owner.xz)[i].bfd.ToString() + ",cmd:" + SongLyric.Of(RHB.AB(this.owner.xz)[i]) + ",isResponse:" + SongOnlineLyric.Of(RHB.AB(this.owner.xz)[i]) + ",EPin:" + SongPeakVolume.Of(RHB.AB(this.owner.xz)[i]).ToString() + "};");
+                        this.client.Send("{q:" + QGB.AB(RHB.AB(this.owner.xz)[i]).ToString() + ",type:" + PGB.AB(RHB.AB(this.owner.xz)[i]).Trim() + ",number:" + PHB.AB(RHB.AB(this.owner.xz)[i]).Trim() + ",pin:" + SongSingerIcon.Of(RHB.AB(this.owner.xz)[i]).Trim() + ",Title:" + OHB.AB(RHB.AB(this.owner.xz)[i]).Trim() + ",Name:" + SongProducer.Of(RHB.AB(this.owner.xz)[i]) + ",plc:" + FHB.AB(RHB.AB(this.owner.xz)[i]) + ",Outer Casing:" + NGB.AB(RHB.AB(this.owner.xz)[i]) + ",calc amount:" + SIB.AB(RHB.AB(this.owner.xz)[i]) + ",Cap:" + SongTone.Of(RHB.AB(this.owner.xz)[i]) + ",crush:" + SongBpm.Of(RHB.AB(this.owner.xz)[i]) + ",Color:" + SongLanguage.Of(RHB.AB(this.owner.xz)[i]) + ",CMES Code:" + SongFavorite.Of(RHB.AB(this.owner.xz)[i]).ToString() + ",izag Code:" + SongSwapped.Of(RHB.AB(this.owner.xz)[i]).ToString() + ",Play Count:" + RHB.AB(this.owner.xz)[i].bfd.ToString() + ",cmd:" + SongLyric.Of(RHB.AB(this.owner.xz)[i]) + ",isResponse:" + SongOnlineLyric.Of(RHB.AB(this.owner.xz)[i]) + ",EPin:" + SongPeakVolume.Of(RHB.AB(this.owner.xz)[i]).ToString() + "};");
                     }
-                    this.client.AB("finsh");
+                    this.client.Send("finsh");
                 }
                 catch (Exception ex)
                 {
@@ -123,7 +124,7 @@ namespace A
         private sealed class VipSongListSender
         {
             public BG owner;
-            public CN client;
+            public IWebSocketConnection client;
             public VipSongListSender()
             {
             }
@@ -131,10 +132,10 @@ namespace A
             {
                 try
                 {
-                    this.client.AB("Q-1,\"PassMode\":0,count:" + RHB.AB(this.owner.xz).Count);
+                    this.client.Send("Q-1,\"PassMode\":0,count:" + RHB.AB(this.owner.xz).Count);
                     for (int i = 0; i < RHB.AB(this.owner.xz).Count; i++)
                     {
-                        this.client.AB(string.Concat("{q:", QGB.AB(RHB.AB(this.owner.xz)[i]).ToString(),
+                        this.client.Send(string.Concat("{q:", QGB.AB(RHB.AB(this.owner.xz)[i]).ToString(),
                             ",type:", PGB.AB(RHB.AB(this.owner.xz)[i]).Trim(),
                             ",number:", PHB.AB(RHB.AB(this.owner.xz)[i]).Trim(),
                             ",Title:", OHB.AB(RHB.AB(this.owner.xz)[i]).Trim(),
@@ -142,7 +143,7 @@ namespace A
                             ",calc amount:", SIB.AB(RHB.AB(this.owner.xz)[i]),
                             ",crush:", NGB.AB(RHB.AB(this.owner.xz)[i])));
                     }
-                    this.client.AB("finsh");
+                    this.client.Send("finsh");
                 }
                 catch (Exception ex)
                 {

@@ -1,3 +1,4 @@
+using Fleck;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -303,7 +304,7 @@ namespace A
 			zx.Stop();
 			if (!we)
 			{
-				vw = BF.AB(wd);
+				vw = SongKey.Find(wd);
 				if (YVB.AB(vw, string.Empty))
 				{
 					we = (WO.AB(21080) != 0);
@@ -447,26 +448,26 @@ namespace A
 		{
 			try
 			{
-				RM.bku = (QM)WO.AB(21140);
+				FleckLog.Level = (LogLevel)WO.AB(21140);
 				if (vo == null)
 				{
-					vo = new List<CN>();
+					vo = new List<IWebSocketConnection>();
 				}
 				if (vn == null)
 				{
 					if (yp.wss)
 					{
-						vn = new WN(yp.WssPort, VO.AB(17221));
+						vn = new WebSocketServer(yp.WssPort, VO.AB(17221));
 					}
 					else
 					{
-						vn = new WN(yp.WssPort, VO.AB(17252));
+						vn = new WebSocketServer(yp.WssPort, VO.AB(17252));
 					}
 					LoadServerCertificate.Run(vn, VO.AB(17281));
 				}
 				if (vn != null)
 				{
-					vn.AB(new Action<CN>(ConfigureRemoteClient));
+					vn.Start(new Action<IWebSocketConnection>(ConfigureRemoteClient));
 				}
 			}
 			catch (Exception)

@@ -321,16 +321,16 @@ namespace A {
         }
 
         private void Window_Closing(object sender, System.EventArgs e) {
-            DispatcherOperation op = this.Dispatcher.BeginInvoke(new Action(this.SD), (DispatcherPriority)Convert.ToInt32(1));
+            DispatcherOperation op = this.Dispatcher.BeginInvoke(new Action(this.CloseAndCleanUp), (DispatcherPriority)Convert.ToInt32(1));
         }
 
         private void Window_SourceInitialized(object sender, EventArgs e) {
             if (this.HasPs3Remote()) {
-                this.WC();
+                this.StartHidRemote();
             }
             this.xe = ((HwndSource)(PresentationSource.FromDependencyObject(this)));
             this.xf = new HwndSourceHook(this.WndProcHook);
-            xh = new ZK(xe.Handle);
+            rawKeyboard = new RawKeyboard(xe.Handle);
             xe.AddHook(xf);
             this.xc = xe.Handle;
             agn.Value = yp.Volume;
@@ -347,7 +347,7 @@ namespace A {
 
         private void Window_SizeChanged(object sender, SizeChangedEventArgs e) {
             if (un) {
-                this.XC();
+                this.RescaleToWindow();
                 this.refresh_size();
                 this.UpdateLayout();
             }
@@ -501,8 +501,8 @@ namespace A {
             this.DisplayScreenInfos();
             aaq.X = ((int)(this.Left));
             aaq.Y = ((int)(this.Top));
-            uy = WJ.AB(this.aft, false);
-            uz = WJ.AB(this.afi, false);
+            uy = ElementImage.Of(this.aft, false);
+            uz = ElementImage.Of(this.afi, false);
             this.SetMenuLanguage();
             this.aaz = this.GetPublicIP();
             this.MB();
@@ -523,7 +523,7 @@ namespace A {
                     }
                 }
             }
-            CD();
+            UpdateRecordButtonForeground();
             if ((xz != null)) {
                 this.CB(true);
                 this.aaw.Text = xj.Count.ToString();
@@ -542,7 +542,7 @@ namespace A {
             this.LoadEffects();
             this.ShowLoadedEffects(this.wz);
             if ((yp.BackGroundFile != string.Empty)) {
-                this.dcm(yp.BackGroundFile);
+                this.OpenBackground(yp.BackGroundFile);
             }
             if (yp.RotateTime > 0) {
                 ua.Start();

@@ -2,6 +2,7 @@
 
 namespace A
 {
+    using Fleck;
     using DirectShowLib;
     using Jacobi.Vst.Interop.Host;
     using MelveDex;
@@ -76,8 +77,8 @@ namespace A
         private short vk;
         private RemoteControl vl;
         private FD.ED vm;
-        private WN vn;
-        private List<CN> vo;
+        private WebSocketServer vn;
+        private List<IWebSocketConnection> vo;
         private string vp;
         private int vq;
         private int vr;
@@ -126,7 +127,7 @@ namespace A
         internal System.Windows.Interop.HwndSource xe;
         internal System.Windows.Interop.HwndSourceHook xf;
         internal System.Windows.Point xg;
-        internal ZK xh;
+        internal RawKeyboard rawKeyboard;
         internal double xi;
         internal List<MelveDex.RequesterData> xj;
         internal MelveDex.MyLabel xk;
@@ -244,8 +245,8 @@ namespace A
         private LinearGradientBrush abr;
         public static TaskScheduler MyContext;
         private int abs;
-        private static Action<CN> agw;
-        private static Action<CN> agx;
+        private static Action<IWebSocketConnection> agw;
+        private static Action<IWebSocketConnection> agx;
 
         public BG()
         {
@@ -263,7 +264,7 @@ namespace A
             this.vp = string.Empty;
             this.wc = System.Runtime.InteropServices.Marshal.AllocHGlobal((IntPtr)8);
             this.wd = new List<string>();
-            this.vo = new List<CN>();
+            this.vo = new List<IWebSocketConnection>();
             this.wp = 125.0;
             this.wu = 30;
             this.ww = (App)System.Windows.Application.Current;
@@ -539,7 +540,7 @@ namespace A
             this.aae.Tick += new EventHandler(this.CPUTimer_Tick);
             this.aaf.Tick += new EventHandler(this.hideMouse_Tick);
             this.aah.Tick += new EventHandler(this.ScoreTimer_Tick);
-            this.xv.Tick += new EventHandler(this.AA);
+            this.xv.Tick += new EventHandler(this.PlayTimer_Tick);
             this.aag.Tick += new EventHandler(this.RestartWebCamTimer_Tick);
             this.aad.Tick += new EventHandler(this.SearchLabelTimeout_Tick);
             this.xu.Tick += new EventHandler(this.Timeout_Tick);

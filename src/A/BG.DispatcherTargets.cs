@@ -1,4 +1,5 @@
 namespace A {
+    using Fleck;
     using MelveDex;
     using MelveDex.EVRPlayer;
     using NAudio.Wave;
@@ -13,7 +14,7 @@ namespace A {
     
     internal sealed partial class BG : System.Windows.Window, GraphEventCallback {
         
-        private void JD() {
+        private void OpenSongCatalog() {
             if ((xq == null)) {
                 xq = new MelveDex.MainWindow();
                 xq.Closed += this.SongCatalog_Closed;
@@ -28,7 +29,7 @@ namespace A {
             this.Close();
         }
         
-        private void KD() {
+        private void ExitFromMenu() {
             this.GC();
         }
         
@@ -36,7 +37,7 @@ namespace A {
             this.GC();
         }
         
-        private void MD() {
+        private void RestartWebCam() {
             aag.Stop();
             RestartPlayerWebCam.Run(wz);
         }
@@ -45,14 +46,14 @@ namespace A {
             StartRemoteServer();
         }
         
-        private void OD() {
+        private void StartPlaying() {
             xw.Stop();
             if ((this.Cursor == System.Windows.Input.Cursors.Wait)) {
                 this.Cursor = System.Windows.Input.Cursors.Arrow;
             }
-            AD();
+            InitializePlayback();
             if ((uh == false)) {
-                BC();
+                StartBeatTracking();
                 if ((yp.EnableAudioRecord == 1)) {
                     StartPlayerRecording.Run(wz);
                 }
@@ -94,21 +95,21 @@ namespace A {
                     xy.Start();
                     ze = true;
                 }
-                MC();
+                PlayRandomSongAndShowScore();
             }
             uw = 2;
             StartPlayback.Run(wz);
             xv.Start();
-            PC();
+            ApplySingerKey();
             wz.AspectRatioMode = yp.AspectRatio;
             if ((agg.IsEnabled == false)) {
                 agg.IsEnabled = true;
             }
         }
         
-        private void PD() {
+        private void WaitForNextSong() {
             if ((uh == false)) {
-                AC();
+                ShowSongInfo();
                 if ((yp.WaitTime > 3)) {
                     xw.Interval = TimeSpan.FromSeconds(((double)(yp.WaitTime)));
                 }
@@ -118,11 +119,11 @@ namespace A {
                 xw.Start();
             }
             else {
-                JC();
+                EndRandomMode();
             }
         }
         
-        private void QD() {
+        private void LoopBackgroundVideo() {
             if ((ze == true)) {
                 if ((xz.BackgroundFiles.Count > 1)) {
                     LB();
@@ -135,7 +136,7 @@ namespace A {
             }
         }
         
-        private void RD() {
+        private void UpdatePlayback() {
             if ((yi != null)) {
                 uj = PlayerPosition.Of(wz);
                 ye = (yc - uj);
@@ -217,17 +218,17 @@ namespace A {
             }
         }
         
-        private void EB(CN client) {
-            client.AB(XYB.AB(VO.AB(20695), yp.Volume));
+        private void EB(IWebSocketConnection client) {
+            client.Send(XYB.AB(VO.AB(20695), yp.Volume));
         }
         
-        private void SD() {
+        private void CloseAndCleanUp() {
             tz.Tick -= ResolutionsTimer_Tick;
             ua.Tick -= ImageRotateTime_Tick;
             aae.Tick -= CPUTimer_Tick;
             aaf.Tick -= hideMouse_Tick;
             aah.Tick -= ScoreTimer_Tick;
-            xv.Tick -= this.AA;
+            xv.Tick -= this.PlayTimer_Tick;
             aag.Tick -= RestartWebCamTimer_Tick;
             aad.Tick -= SearchLabelTimeout_Tick;
             xu.Tick -= Timeout_Tick;
@@ -264,7 +265,7 @@ namespace A {
             xy = null;
             yy = null;
             za = null;
-            xh = null;
+            rawKeyboard = null;
             xk = null;
             xs = null;
             xu = null;
@@ -285,19 +286,19 @@ namespace A {
             System.Windows.Application.Current.Shutdown();
         }
         
-        private void FB(CN client) {
-            client.AB(BTB.AB(VO.AB(20724), ux));
+        private void FB(IWebSocketConnection client) {
+            client.Send(BTB.AB(VO.AB(20724), ux));
         }
         
-        private void GB(CN client) {
-            client.AB(BTB.AB(VO.AB(20741), yp.AudioTrack));
+        private void GB(IWebSocketConnection client) {
+            client.Send(BTB.AB(VO.AB(20741), yp.AudioTrack));
         }
         
-        private void HB(CN client) {
-            client.AB(BTB.AB(VO.AB(20752), SGB.AB(wz)));
+        private void HB(IWebSocketConnection client) {
+            client.Send(BTB.AB(VO.AB(20752), SGB.AB(wz)));
         }
         
-        private void TD() {
+        private void SwapAudioChannel() {
             if ((yi != null)) {
                 if ((wz.AudioTrackCount < 2)) {
                     if ((RTB.AB(SGB.AB(wz), VO.AB(7203)) == true)) {
@@ -332,7 +333,7 @@ namespace A {
                     xs.Start();
                 }
                 if ((vo != null)) {
-                    vo.ToList().ForEach(new Action<CN>(this.SendVocalTrack));
+                    vo.ToList().ForEach(new Action<IWebSocketConnection>(this.SendVocalTrack));
                 }
             }
         }

@@ -1,3 +1,4 @@
+using Fleck;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -210,7 +211,7 @@ namespace A
                     {
                         if (this.xq == null)
                         {
-                            Key key = this.xh.AB(lParam);
+                            Key key = this.rawKeyboard.ReadKey(lParam);
                             if ((int)key > WO.AB(23840))
                             {
                                 if (this.xx.IsEnabled)
@@ -262,7 +263,7 @@ namespace A
                         }
                         else
                         {
-                            Key key = this.xh.AB(lParam);
+                            Key key = this.rawKeyboard.ReadKey(lParam);
                             int code = (int)key;
                             bool forward;
                             if (code <= WO.AB(23876))
@@ -448,7 +449,7 @@ namespace A
                 this.agk.UpdateLayout();
             }
         }
-        public void CD()
+        public void UpdateRecordButtonForeground()
         {
             if (this.yp.EnableAudioRecord == WO.AB(24072))
             {
@@ -848,7 +849,7 @@ namespace A
                     this.SelectNextReservedItem();
                     break;
                 case Key.F9:
-                    this.TD();
+                    this.SwapAudioChannel();
                     break;
                 case Key.F11:
                     this.UB();
@@ -903,7 +904,7 @@ namespace A
         {
             if (this.vo != null)
             {
-                new List<CN>(this.vo).ForEach(new Action<CN>(this.RB));
+                new List<IWebSocketConnection>(this.vo).ForEach(new Action<IWebSocketConnection>(this.RB));
             }
         }
 
@@ -911,7 +912,7 @@ namespace A
         {
             if (this.vo != null)
             {
-                new List<CN>(this.vo).ForEach(new Action<CN>(this.SB));
+                new List<IWebSocketConnection>(this.vo).ForEach(new Action<IWebSocketConnection>(this.SB));
             }
         }
 
@@ -1027,7 +1028,7 @@ namespace A
                 }
                 else if (this.bqz == owner.agh)
                 {
-                    owner.TD();
+                    owner.SwapAudioChannel();
                 }
                 else if (this.bqz == owner.agi)
                 {
@@ -1035,7 +1036,7 @@ namespace A
                 }
                 else if (this.bqz == owner.agj)
                 {
-                    owner.JD();
+                    owner.OpenSongCatalog();
                 }
                 else if (this.bqz == owner.agk)
                 {
