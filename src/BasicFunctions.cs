@@ -1,7 +1,7 @@
 namespace A;
 using MelveDex;
 
-// The song helpers the remote commands (src/A/BG.RemoteCommands.cs) are written with, on A.NL.
+// The song helpers the remote commands (src/A/PlayerWindow.RemoteCommands.cs) are written with, on A.NL.
 internal static class BasicFunctions
 {
     internal static int GetSongNoBySong(NL song)

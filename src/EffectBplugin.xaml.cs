@@ -7,7 +7,7 @@ using System.Windows.Shapes;
 using MelveDex;
 using Jacobi.Vst.Interop.Host;
 using DirectShowLib;
-using MainWindow = A.BG;
+using MainWindow = A.PlayerWindow;
 
 namespace Seltator
 {

@@ -1,6 +1,6 @@
 namespace A;
 
-// The song information lines of ShowPlaybackInfo (src/A/BG.PlaybackControl.cs) by language (yp.Language): XJ holds them.
+// The song information lines of ShowPlaybackInfo (src/A/PlayerWindow.PlaybackControl.cs) by language (yp.Language): XJ holds them.
 internal static class Lang
 {
     internal static string VipText(string language)

@@ -23,7 +23,7 @@ using System.Windows.Media;
 using System.Windows.Media.Effects;
 using System.Windows.Threading;
 using System.Windows.Xps;
-using PlayerWindow = A.BG;
+using PlayerWindow = A.PlayerWindow;
 using ColorHelper = A.FontSettings;
 using MusicState = A.MusicState;
 using NotifySong = A.NL;

@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class MarqueeText
 {
-    internal static string Of(BG window)
+    internal static string Of(PlayerWindow window)
     {
         return window.myMSG;
     }

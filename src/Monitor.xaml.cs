@@ -9,7 +9,7 @@ using System.Linq;
 using System.Threading;
 
 using Screen = System.Windows.Forms.Screen;
-using MW = A.BG;
+using MW = A.PlayerWindow;
 using CanvasControl = A.OutlinedText;
 
 #endregion

@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class SetMarqueeLeft
 {
-    internal static void Run(BG window, double value)
+    internal static void Run(PlayerWindow window, double value)
     {
         window.CanvasLeft = value;
     }

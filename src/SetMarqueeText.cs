@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class SetMarqueeText
 {
-    internal static void Run(BG window, string value)
+    internal static void Run(PlayerWindow window, string value)
     {
         window.myMSG = value;
     }

@@ -1288,7 +1288,7 @@ internal sealed class WO
         [22360] = 5.0, // overlay message shown 5 s
         [22428] = 0.0, // XC: width ratio to the start width
         [22436] = 40.0, // XC: song-number font size at the start height
-        [22444] = 200.0, // XC: lyrics area height at the start height (BG.xaml aft)
+        [22444] = 200.0, // XC: lyrics area height at the start height (PlayerWindow.xaml aft)
         [22452] = 100.0, // XC: height of each lyric line (afu/afv, half of aft)
         [22460] = 120.0, // XC: mini list height = window height less the top strip and control bar
         [18584] = 10.0, // CB(double): dB to percent, 10^(dB/20)*100

@@ -6,7 +6,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using MW = A.BG;
+using MW = A.PlayerWindow;
 
 namespace MelveDex
 {

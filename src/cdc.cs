@@ -1,6 +1,6 @@
 namespace A;
 
-// The names the menu commands' switches (BG.MenuCommands.cs) compare MenuItem.Name with: an item's Name is its x:Name in BG.xaml (the field
+// The names the menu commands' switches (PlayerWindow.MenuCommands.cs) compare MenuItem.Name with: an item's Name is its x:Name in PlayerWindow.xaml (the field
 // name) or the Name the code gives it. The *Str scan patterns are the MusicState naming modes stored in yp.ScanPattern.
 internal sealed class cdc
 {

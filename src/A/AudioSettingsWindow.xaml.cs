@@ -11,7 +11,7 @@ namespace A
 {
     internal sealed partial class AudioSettingsWindow : Window
     {
-        private BG mainWindow;
+        private PlayerWindow mainWindow;
 
 
         private AsioDriver asioDriver;
@@ -33,7 +33,7 @@ namespace A
 
         public AudioSettingsWindow()
         {
-            this.mainWindow = CastToMainWindow.From(Application.Current.MainWindow);
+            this.mainWindow = CastToPlayerWindow.From(Application.Current.MainWindow);
             this.deviceCategory = new Guid("AD8A2FA1-06E7-4b0d-927C-F82E722BAFE2");
             this.InitializeComponent();
             this.deviceEnumerator = new MMDeviceEnumerator();

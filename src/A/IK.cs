@@ -19,7 +19,7 @@ namespace A
         internal string LoginStatus { get { return loginStatus; } }
         string storedEmail;
         string storedPassword;
-        BG viewModel;
+        PlayerWindow viewModel;
 
         private const char zero0 = '0', one1 = '1', two2 = '2', three3 = '3', four4 = '4', five5 = '5',
             six6 = '6', seven7 = '7', eight8 = '8', nine9 = '9';
@@ -31,7 +31,7 @@ namespace A
             NB = "0", OB = "0", PB = "0", QB = "0", RB = "0", SB = "0", TB = "0", UB = string.Empty;
         internal IK()
         {
-            viewModel = MViewModel.GetInstanceOfMViewmodel(Application.Current.MainWindow) as BG;
+            viewModel = MViewModel.GetInstanceOfMViewmodel(Application.Current.MainWindow) as PlayerWindow;
             InitializeComponent();
             
             switch (viewModel.CurrentLanguage.Language)

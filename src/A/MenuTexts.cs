@@ -1,6 +1,6 @@
 namespace A;
 
-// The texts the menu commands (BG.MenuCommands.cs) show or compare: the playing states of yj (PlaybackInfo.PlayingState),
+// The texts the menu commands (PlayerWindow.MenuCommands.cs) show or compare: the playing states of yj (PlaybackInfo.PlayingState),
 // the Name prefixes of the screen, webcam and resolution items (the handlers read the item's number from the
 // Name's last character), messages.
 internal sealed class MenuTexts

@@ -408,7 +408,7 @@ namespace A
         public string SongSinger { get { return Singer; } set { Singer = value; } }
         public string SongAuthor { get { return Author; } set { Author = value; } }
         public int PlayerCount { get; set; }
-        // the names the player window's readable code (src/A/BG.PlaybackControl.cs) uses; Source = the language the song servers are chosen by
+        // the names the player window's readable code (src/A/PlayerWindow.PlaybackControl.cs) uses; Source = the language the song servers are chosen by
         internal string FullPath { get { return SongPath; } }
         internal string SongType { get { return Type; } }
         internal string Key { get { return Tone; } }

@@ -28,7 +28,7 @@ namespace A
                 OnPropertyChanged("PlayingState");
             }
         }
-        // the name the menu commands (BG.MenuCommands.cs) read the state under
+        // the name the menu commands (PlayerWindow.MenuCommands.cs) read the state under
         public string Source
         {
             get
@@ -36,9 +36,9 @@ namespace A
                 return playingState;
             }
         }
-        // the name the player window's readable code (src/A/BG.PlaybackControl.cs lblStatus) uses
+        // the name the player window's readable code (src/A/PlayerWindow.PlaybackControl.cs lblStatus) uses
         public string Text { get { return PlayingState; } set { PlayingState = value; } }
-        // the player's song (A.BG.yi): its type (NL.Type) is the kind of the song playing
+        // the player's song (A.PlayerWindow.yi): its type (NL.Type) is the kind of the song playing
         internal System.Func<NL> Song;
         // the catalogue window's name for a song playing now (VO 14203, set when playback starts): "MIDI" for the MIDI/KAR types, "AUDIO" for the audio ones, else "VIDEO"
         public string MediaType { get { return playingState != VO.AB(14203) ? playingState : MediaKind(Song == null || Song() == null ? string.Empty : Song().Type); } }

@@ -15,7 +15,7 @@ namespace A
     {
         internal string TheNewSinger = string.Empty;
         Boolean DoneSingerSetup;
-        BG main;
+        PlayerWindow main;
 
         Color MC;	// Male Text Color
         Color FC;	// Female Text Color
@@ -39,7 +39,7 @@ namespace A
         {
             this.InitializeComponent();
 
-            main = (BG)System.Windows.Application.Current.MainWindow;
+            main = (PlayerWindow)System.Windows.Application.Current.MainWindow;
 
             // set default values with current colors.
             MC = main.yp.MColor;

@@ -2,7 +2,7 @@ namespace A;
 using System.Collections.Generic;
 
 // The key of a song from the notes heard in it (names as the pitch tracker gives them, "C#4"): the major key whose
-// scale holds the most of those notes, its name as BG.Notes writes it (C, C#, ... B); empty when no note is known.
+// scale holds the most of those notes, its name as PlayerWindow.Notes writes it (C, C#, ... B); empty when no note is known.
 internal sealed class SongKey
 {
     private static readonly string[] Names = { "C", "C#", "D", "D#", "E", "F", "F#", "G", "G#", "A", "A#", "B" };

@@ -917,7 +917,7 @@ namespace MelveDex.EVRPlayer
             Volume = volume;
         }
 
-        // the remote's commands on the player (src/A/BG.RemoteCommands.cs)
+        // the remote's commands on the player (src/A/PlayerWindow.RemoteCommands.cs)
         internal static double getVolume(VIPplayer player)
         {
             return player.Volume;

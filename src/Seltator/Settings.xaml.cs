@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Forms;
-using MainWindow = A.BG;
+using MainWindow = A.PlayerWindow;
 using OpenFile = A.FileBrowser;
 
 namespace Seltator

@@ -21,10 +21,10 @@ namespace A
     using MelveDex.EVRPlayer;
     using Microsoft.Win32;
 
-    internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback
+    internal sealed partial class PlayerWindow : Window, MelveDex.EVRPlayer.GraphEventCallback
     {
 
-        static BG()
+        static PlayerWindow()
         {
             string[] notes = new string[] { VO.AB(8093), VO.AB(8101), VO.AB(8106), VO.AB(8114), VO.AB(8119), VO.AB(8122), VO.AB(8130), VO.AB(8135), VO.AB(8143), VO.AB(8148), VO.AB(8156), VO.AB(8161) };
             Notes = notes;

@@ -57,7 +57,7 @@ namespace A
     /// <summary>
     /// MainWindow.xaml의 상호 작용 논리
     /// </summary>
-    internal sealed partial class BG : Window, GraphEventCallback
+    internal sealed partial class PlayerWindow : Window, GraphEventCallback
     {
 
         internal void Effect_Click(object sender, RoutedEventArgs e)

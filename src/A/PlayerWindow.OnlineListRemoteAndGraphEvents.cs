@@ -14,7 +14,7 @@ using System.Security.Cryptography;
 
 namespace A
 {
-    internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback
+    internal sealed partial class PlayerWindow : Window, MelveDex.EVRPlayer.GraphEventCallback
     {
         [DllImport("user32.dll", EntryPoint = "PostMessage", CharSet = CharSet.Unicode)]
         internal static extern int CB(IntPtr hWnd, int msg, int wParam, int lParam);
@@ -146,7 +146,7 @@ namespace A
         {
             alphabet = DistinctChars(alphabet);
             string decrypted = Decrypt(data, yp.Password);
-            BG owner = this;
+            PlayerWindow owner = this;
             string text = decrypted;
             char[] separators = XTB.AB(WO.AB(22112));
             separators[WO.AB(22116)] = (char)WO.AB(22120);

@@ -17,7 +17,7 @@ using NAudio.Wave;
 
 namespace A
 {
-	internal sealed partial class BG : Window, GraphEventCallback
+	internal sealed partial class PlayerWindow : Window, GraphEventCallback
 	{
 		private void PlayApplause()
 		{
@@ -87,9 +87,9 @@ namespace A
 			int i = WO.AB(20832);
 			string text = wz.pi.MyDesiredTone.Trim();
 			int j = WO.AB(20836);
-			while (j < BG.Notes.Length)
+			while (j < PlayerWindow.Notes.Length)
 			{
-				if (RTB.AB(text, BG.Notes[j]) || RTB.AB(text, BG.Notesm[j]))
+				if (RTB.AB(text, PlayerWindow.Notes[j]) || RTB.AB(text, PlayerWindow.Notesm[j]))
 				{
 					i = j;
 					break;
@@ -97,11 +97,11 @@ namespace A
 				j += WO.AB(20840);
 			}
 			i += WO.AB(20844);
-			if (i == BG.Notesm.Length)
+			if (i == PlayerWindow.Notesm.Length)
 			{
 				i = WO.AB(20848);
 			}
-			wz.pi.MyDesiredTone = BG.Notesm[i];
+			wz.pi.MyDesiredTone = PlayerWindow.Notesm[i];
 			ApplyPlayerTone.Run(wz);
 			Dispatcher.BeginInvoke(new Action(ShowRaisedTone), ATB.AB(WO.AB(20852)));
 		}
@@ -114,9 +114,9 @@ namespace A
 			int i = WO.AB(20856);
 			string text = wz.pi.MyDesiredTone.Trim();
 			int j = WO.AB(20860);
-			while (j < BG.Notes.Length)
+			while (j < PlayerWindow.Notes.Length)
 			{
-				if (RTB.AB(text, BG.Notes[j]) || RTB.AB(text, BG.Notesm[j]))
+				if (RTB.AB(text, PlayerWindow.Notes[j]) || RTB.AB(text, PlayerWindow.Notesm[j]))
 				{
 					i = j;
 					break;
@@ -126,9 +126,9 @@ namespace A
 			i -= WO.AB(20868);
 			if (i < WO.AB(20872))
 			{
-				i = BG.Notesm.Length - WO.AB(20876);
+				i = PlayerWindow.Notesm.Length - WO.AB(20876);
 			}
-			wz.pi.MyDesiredTone = BG.Notesm[i];
+			wz.pi.MyDesiredTone = PlayerWindow.Notesm[i];
 			ApplyPlayerTone.Run(wz);
 			Dispatcher.BeginInvoke(new Action(ShowLoweredTone), ATB.AB(WO.AB(20880)));
 		}

@@ -14,7 +14,7 @@ using MelveDex;
 
 namespace A
 {
-    internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback
+    internal sealed partial class PlayerWindow : Window, MelveDex.EVRPlayer.GraphEventCallback
     {
         private void SendVocalTrack(IWebSocketConnection a)
         {
@@ -188,7 +188,7 @@ namespace A
 
         private void ConfigureRemoteClient(IWebSocketConnection a)
         {
-            BG.RemoteClientHandler handler = new BG.RemoteClientHandler();
+            PlayerWindow.RemoteClientHandler handler = new PlayerWindow.RemoteClientHandler();
             handler.connection = a;
             handler.owner = this;
             SetOnOpen.Run(handler.connection, new Action(handler.OnOpen));
@@ -565,7 +565,7 @@ namespace A
 
         private sealed class BackgroundOpener
         {
-            public BG bpg;
+            public PlayerWindow bpg;
             public string bph;
 
             public void AB()
@@ -690,7 +690,7 @@ namespace A
 
         private sealed class MediaTypeChoice
         {
-            public BG owner;
+            public PlayerWindow owner;
             public object clickedItem;
 
             public void AB()
@@ -720,7 +720,7 @@ namespace A
 
         private sealed class MicLevelUpdate
         {
-            public BG bpk;
+            public PlayerWindow bpk;
             public NAudio.Wave.VolumeEventArgs bpl;
 
             public void AB()
@@ -754,7 +754,7 @@ namespace A
 
         private sealed class LineInLevelUpdate
         {
-            public BG bpm;
+            public PlayerWindow bpm;
             public NAudio.Wave.VolumeEventArgs bpn;
 
             public void AB()
@@ -778,7 +778,7 @@ namespace A
         private sealed class ClientMessage
         {
             public string text;
-            public BG owner;
+            public PlayerWindow owner;
 
             public void AB(IWebSocketConnection a)
             {
@@ -789,7 +789,7 @@ namespace A
         private sealed class FileListScan
         {
             public List<string> files;
-            public BG owner;
+            public PlayerWindow owner;
 
             public void AB()
             {
@@ -801,7 +801,7 @@ namespace A
         private sealed partial class RemoteClientHandler
         {
             public IWebSocketConnection connection;
-            public BG owner;
+            public PlayerWindow owner;
         }
     }
 }

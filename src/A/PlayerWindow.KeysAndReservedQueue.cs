@@ -15,7 +15,7 @@ using MelveDex.EVRPlayer;
 
 namespace A
 {
-    internal sealed partial class BG : Window, GraphEventCallback
+    internal sealed partial class PlayerWindow : Window, GraphEventCallback
     {
         [DllImport("user32.dll", EntryPoint = "PostMessage", CharSet = CharSet.Unicode)]
         internal static extern int PostMessage(IntPtr hWnd, int msg, int wParam, int lParam);
@@ -361,7 +361,7 @@ namespace A
         }
         private void RecordVolumeSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            BG.UF uF = new BG.UF();
+            PlayerWindow.UF uF = new PlayerWindow.UF();
             uF.bqq = e;
             uF.bqp = this;
             Task.Factory.StartNew(new Action(uF.AB), CancellationToken.None, (TaskCreationOptions)WO.AB(24024), MyContext);
@@ -402,28 +402,28 @@ namespace A
         }
         private void EngineSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            BG.VF vF = new BG.VF();
+            PlayerWindow.VF vF = new PlayerWindow.VF();
             vF.bqs = e;
             vF.bqr = this;
             Task.Factory.StartNew(new Action(vF.AB), CancellationToken.None, (TaskCreationOptions)WO.AB(24052), MyContext);
         }
         private void ChannelSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            BG.WF wF = new BG.WF();
+            PlayerWindow.WF wF = new PlayerWindow.WF();
             wF.bqu = e;
             wF.bqt = this;
             Task.Factory.StartNew(new Action(wF.AB), CancellationToken.None, (TaskCreationOptions)WO.AB(24056), MyContext);
         }
         private void VolumeSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            BG.XF xF = new BG.XF();
+            PlayerWindow.XF xF = new PlayerWindow.XF();
             xF.bqw = e;
             xF.bqv = this;
             Task.Factory.StartNew(new Action(xF.AB), CancellationToken.None, (TaskCreationOptions)WO.AB(24060), MyContext);
         }
         private void Mic1VolumeSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            BG.YF yF = new BG.YF();
+            PlayerWindow.YF yF = new PlayerWindow.YF();
             yF.bqy = e;
             yF.bqx = this;
             if (this.wz != null)
@@ -462,7 +462,7 @@ namespace A
         }
         private void MenuButton_Click(object sender, RoutedEventArgs e)
         {
-            BG.ZF zF = new BG.ZF();
+            PlayerWindow.ZF zF = new PlayerWindow.ZF();
             zF.bra = this;
             e.Handled = (WO.AB(24076) != 0);
             zF.bqz = (Button)sender;
@@ -918,7 +918,7 @@ namespace A
 
         private sealed class UF
         {
-            public BG bqp;
+            public PlayerWindow bqp;
             public RoutedPropertyChangedEventArgs<double> bqq;
 
             public void AB()
@@ -932,7 +932,7 @@ namespace A
 
         private sealed class VF
         {
-            public BG bqr;
+            public PlayerWindow bqr;
             public RoutedPropertyChangedEventArgs<double> bqs;
 
             // a move of the user (the clock only moves it forward a little at a time) seeks the song
@@ -947,7 +947,7 @@ namespace A
 
         private sealed class WF
         {
-            public BG bqt;
+            public PlayerWindow bqt;
             public RoutedPropertyChangedEventArgs<double> bqu;
 
             public void AB()
@@ -961,7 +961,7 @@ namespace A
 
         private sealed class XF
         {
-            public BG bqv;
+            public PlayerWindow bqv;
             public RoutedPropertyChangedEventArgs<double> bqw;
 
             public void AB()
@@ -976,7 +976,7 @@ namespace A
 
         private sealed class YF
         {
-            public BG bqx;
+            public PlayerWindow bqx;
             public RoutedPropertyChangedEventArgs<double> bqy;
 
             public void AB()
@@ -989,11 +989,11 @@ namespace A
         private sealed class ZF
         {
             public Button bqz;
-            public BG bra;
+            public PlayerWindow bra;
 
             public void AB()
             {
-                BG owner = this.bra;
+                PlayerWindow owner = this.bra;
                 if (this.bqz == owner.afz)
                 {
                     owner.QB();

@@ -11,7 +11,7 @@ using MelveDex.EVRPlayer;
 
 namespace A
 {
-    internal sealed partial class BG : Window, GraphEventCallback
+    internal sealed partial class PlayerWindow : Window, GraphEventCallback
     {
         public double CanvasLeft
         {

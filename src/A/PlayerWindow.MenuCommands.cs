@@ -16,7 +16,7 @@ namespace A
     /// <summary>
     /// Background.xaml 的互動邏輯
     /// </summary>
-    internal sealed partial class BG : Window, GraphEventCallback
+    internal sealed partial class PlayerWindow : Window, GraphEventCallback
     {
         
         #region "Menu Event"

@@ -12,7 +12,7 @@ namespace A {
     using E = MelveDex.EVRPlayer.VIPplayer.PlayerState;
     
     
-    internal sealed partial class BG : System.Windows.Window, GraphEventCallback {
+    internal sealed partial class PlayerWindow : System.Windows.Window, GraphEventCallback {
         
         private void OpenSongCatalog() {
             if ((xq == null)) {

@@ -28,7 +28,7 @@ namespace A
     using System.Windows.Media.Effects;
     using System.Windows.Threading;
 
-    internal sealed partial class BG : System.Windows.Window, MelveDex.EVRPlayer.GraphEventCallback, System.ComponentModel.INotifyPropertyChanged
+    internal sealed partial class PlayerWindow : System.Windows.Window, MelveDex.EVRPlayer.GraphEventCallback, System.ComponentModel.INotifyPropertyChanged
     {
         private const int WM_NCLBUTTONDOWN = 161;
         public List<EffectInfo> tt;
@@ -248,7 +248,7 @@ namespace A
         private static Action<IWebSocketConnection> agw;
         private static Action<IWebSocketConnection> agx;
 
-        public BG()
+        public PlayerWindow()
         {
             this.tt = new List<EffectInfo>();
             this.tw = Environment.ProcessorCount;

@@ -19,7 +19,7 @@ using Song = A.NL;
 
 namespace A
 {
-    internal sealed partial class BG : Window, GraphEventCallback
+    internal sealed partial class PlayerWindow : Window, GraphEventCallback
     {
 
         internal void ProcessRemoteCommand(string intext, string sourceIpAddress)
@@ -453,13 +453,13 @@ namespace A
                         {
                             this.config.EnableAudioRecord = 0;
                             List<SocketClient> source4 = this.Udpserver.ToList<SocketClient>();
-                            source4.ForEach(new Action<SocketClient>(BG.SendRecordOff));
+                            source4.ForEach(new Action<SocketClient>(PlayerWindow.SendRecordOff));
                         }
                         else
                         {
                             this.config.EnableAudioRecord = 1;
                             List<SocketClient> source5 = this.Udpserver.ToList<SocketClient>();
-                            source5.ForEach(new Action<SocketClient>(BG.SendRecordOn));
+                            source5.ForEach(new Action<SocketClient>(PlayerWindow.SendRecordOn));
                         }
                         this.smallneedoff_UserChanged();
                         return;
@@ -611,14 +611,14 @@ namespace A
             SongListSender task = new SongListSender();
             task.client = item;
             task.owner = this;
-            Task.Factory.StartNew(new Action(task.AB), CancellationToken.None, TaskCreationOptions.AttachedToParent, BG.MyContext);
+            Task.Factory.StartNew(new Action(task.AB), CancellationToken.None, TaskCreationOptions.AttachedToParent, PlayerWindow.MyContext);
         }
         private void SendSongListForVip(SocketClient item)
         {
             VipSongListSender task = new VipSongListSender();
             task.client = item;
             task.owner = this;
-            Task.Factory.StartNew(new Action(task.AB), CancellationToken.None, TaskCreationOptions.AttachedToParent, BG.MyContext);
+            Task.Factory.StartNew(new Action(task.AB), CancellationToken.None, TaskCreationOptions.AttachedToParent, PlayerWindow.MyContext);
         }
         private bool checkValidUri(string kayit)
         {
@@ -713,7 +713,7 @@ namespace A
             base.Dispatcher.BeginInvoke(new Action(loader.AB), new object[0]);
         }
 
-        // the names the commands above are written with, for A.BG's own
+        // the names the commands above are written with, for A.PlayerWindow's own
         private MelveDex.Config config { get { return this.yp; } }
         private List<IWebSocketConnection> Udpserver { get { return this.vo; } }
         private MusicState smallneedoff { get { return this.xz; } }

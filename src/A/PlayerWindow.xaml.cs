@@ -9,7 +9,7 @@ using System.Windows.Media;
 using System.Windows.Threading;
 
 namespace A {
-    internal sealed partial class BG : Window, GraphEventCallback {
+    internal sealed partial class PlayerWindow : Window, GraphEventCallback {
 
         internal void DisplayText() {
             if (xp != null) {

@@ -24,9 +24,9 @@ using MusicInfo = A.ClientInfo;
 namespace A
 {
     /// <summary>
-    /// BG.xaml 的互動邏輯
+    /// PlayerWindow.xaml 的互動邏輯
     /// </summary>
-    internal sealed partial class BG : Window, MelveDex.EVRPlayer.GraphEventCallback
+    internal sealed partial class PlayerWindow : Window, MelveDex.EVRPlayer.GraphEventCallback
     {
         internal int SelectOpenFile(SongInfo PlaySong)
         {

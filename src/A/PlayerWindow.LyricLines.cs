@@ -6,7 +6,7 @@ using System.Windows.Media;
 
 namespace A
 {
-    sealed internal partial class BG : System.Windows.Window, MelveDex.EVRPlayer.GraphEventCallback
+    sealed internal partial class PlayerWindow : System.Windows.Window, MelveDex.EVRPlayer.GraphEventCallback
     {
         internal void DisplaySongFileLines()
         {

@@ -17,7 +17,7 @@ using System.Windows.Threading;
 using MelveDex.EVRPlayer;
 namespace A
 {
-    internal sealed partial class BG : Window, GraphEventCallback
+    internal sealed partial class PlayerWindow : Window, GraphEventCallback
     {
         private sealed partial class RemoteClientHandler
         {
@@ -73,13 +73,13 @@ namespace A
                     this.connection.Close();
                     return;
                 }
-                Task task = global::System.Threading.Tasks.Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.None, BG.MyContext);
+                Task task = global::System.Threading.Tasks.Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.None, PlayerWindow.MyContext);
             }
         }
         private sealed class ClientReply
         {
             public string message;
-            public BG owner;
+            public PlayerWindow owner;
             public string text { get { return this.message; } set { this.message = value; } }
             public ClientReply()
             {
@@ -99,7 +99,7 @@ namespace A
         }
         private sealed class SongListSender
         {
-            public BG owner;
+            public PlayerWindow owner;
             public IWebSocketConnection client;
             public SongListSender()
             {
@@ -123,7 +123,7 @@ namespace A
         }
         private sealed class VipSongListSender
         {
-            public BG owner;
+            public PlayerWindow owner;
             public IWebSocketConnection client;
             public VipSongListSender()
             {
@@ -154,7 +154,7 @@ namespace A
         private sealed class OnlineSongListLoader
         {
             public List<SongLookupEntry> bqc;
-            public BG bqd;
+            public PlayerWindow bqd;
             public OnlineSongListLoader()
             {
             }
@@ -307,7 +307,7 @@ namespace A
         private sealed partial class RemoteKeyPress
         {
             public int remoteKey;
-            public BG owner;
+            public PlayerWindow owner;
             public RemoteKeyPress()
             {
             }
@@ -341,7 +341,7 @@ namespace A
         private sealed class SearchProgressUpdate
         {
             public int percent;
-            public BG owner;
+            public PlayerWindow owner;
             public SearchProgressUpdate()
             {
             }
