@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 
 internal sealed class BHB
 {
-    internal static ObservableCollection<NL> CB(MusicState a)
+    internal static ObservableCollection<SongInfo> CB(MusicState a)
     {
         return a.Outlists;
     }

@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class CHB
 {
-    internal static string AB(NL a)
+    internal static string AB(SongInfo a)
     {
         return a.Requester;
     }

@@ -3,12 +3,12 @@ using System.Collections.ObjectModel;
 
 internal sealed class DJB
 {
-    internal static ObservableCollection<NL> AB(MusicState a)
+    internal static ObservableCollection<SongInfo> AB(MusicState a)
     {
         return a.ReservedOutlists;
     }
 
-    internal static ObservableCollection<NL> CB(MusicState a)
+    internal static ObservableCollection<SongInfo> CB(MusicState a)
     {
         return a.ReservedOutlists;
     }

@@ -2,8 +2,8 @@ namespace A;
 
 internal sealed class FAC
 {
-    internal static NL AB(object a)
+    internal static SongInfo AB(object a)
     {
-        return (NL)a;
+        return (SongInfo)a;
     }
 }

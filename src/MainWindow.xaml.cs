@@ -26,7 +26,7 @@ using System.Windows.Xps;
 using PlayerWindow = A.PlayerWindow;
 using ColorHelper = A.FontSettings;
 using MusicState = A.MusicState;
-using NotifySong = A.NL;
+using NotifySong = A.SongInfo;
 using OutlinedText = A.OutlinedText;
 using PaginatorWrapper = Seltator.Printer;
 using PlayState = MelveDex.EVRPlayer.VIPplayer.PlayerState;

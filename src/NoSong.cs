@@ -3,5 +3,5 @@ namespace A;
 // no song (the "not found yet" value of the next-song search)
 internal sealed class NoSong
 {
-    internal static NL Value;
+    internal static SongInfo Value;
 }

@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class PIB
 {
-    internal static void AB(NL a, string b)
+    internal static void AB(SongInfo a, string b)
     {
         a.OnlineLyric = b;
     }

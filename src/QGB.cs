@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class QGB
 {
-    internal static int AB(NL a)
+    internal static int AB(SongInfo a)
     {
         return a.SongNum;
     }

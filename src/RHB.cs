@@ -3,12 +3,12 @@ using System.Collections.Generic;
 
 internal sealed class RHB
 {
-    internal static List<NL> AB(MusicState a)
+    internal static List<SongInfo> AB(MusicState a)
     {
         return a.lists;
     }
 
-    internal static List<NL> CB(MusicState a)
+    internal static List<SongInfo> CB(MusicState a)
     {
         return a.lists;
     }

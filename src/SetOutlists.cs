@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 
 internal sealed class SetOutlists
 {
-    internal static void Run(MusicState catalog, ObservableCollection<NL> songs)
+    internal static void Run(MusicState catalog, ObservableCollection<SongInfo> songs)
     {
         catalog.Outlists = songs;
     }

@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 
 internal sealed class SetReservedOutlists
 {
-    internal static void Run(MusicState catalog, ObservableCollection<NL> songs)
+    internal static void Run(MusicState catalog, ObservableCollection<SongInfo> songs)
     {
         catalog.ReservedOutlists = songs;
     }

@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class SetSongBpm
 {
-    internal static void Run(NL song, int value)
+    internal static void Run(SongInfo song, int value)
     {
         song.BPM = value;
     }

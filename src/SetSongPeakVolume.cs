@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class SetSongPeakVolume
 {
-    internal static void Run(NL song, float value)
+    internal static void Run(SongInfo song, float value)
     {
         song.PeakVolume = value;
     }

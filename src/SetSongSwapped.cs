@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class SetSongSwapped
 {
-    internal static void Run(NL song, bool value)
+    internal static void Run(SongInfo song, bool value)
     {
         song.Swapped = value;
     }

@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class SetSongTone
 {
-    internal static void Run(NL song, string value)
+    internal static void Run(SongInfo song, string value)
     {
         song.Tone = value;
     }

@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class SongBpm
 {
-    internal static int Of(NL song)
+    internal static int Of(SongInfo song)
     {
         return song.BPM;
     }

@@ -7,10 +7,10 @@ using A;
 // The song catalogue (A.MusicState's songs) as the upload dialog (YJ) reads it: one row a song, with the member as owner.
 internal sealed class SongCollection
 {
-    internal SongCollection(List<NL> songs, string owner)
+    internal SongCollection(List<SongInfo> songs, string owner)
     {
         Rows = new List<Row>();
-        foreach (NL song in songs)
+        foreach (SongInfo song in songs)
         {
             Rows.Add(new Row(song, owner));
         }
@@ -20,9 +20,9 @@ internal sealed class SongCollection
 
     internal sealed class Row
     {
-        private readonly NL song;
+        private readonly SongInfo song;
 
-        internal Row(NL song, string owner)
+        internal Row(SongInfo song, string owner)
         {
             this.song = song;
             Owner = owner;

@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class SongPeakVolume
 {
-    internal static float Of(NL song)
+    internal static float Of(SongInfo song)
     {
         return song.PeakVolume;
     }

@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class SongProducer
 {
-    internal static string Of(NL song)
+    internal static string Of(SongInfo song)
     {
         return song.Producer;
     }

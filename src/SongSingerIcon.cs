@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class SongSingerIcon
 {
-    internal static string Of(NL song)
+    internal static string Of(SongInfo song)
     {
         return song.SingerIcon;
     }

@@ -2,7 +2,7 @@ namespace A;
 
 internal sealed class SongSwapped
 {
-    internal static bool Of(NL song)
+    internal static bool Of(SongInfo song)
     {
         return song.Swapped;
     }

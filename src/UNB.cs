@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 internal sealed class UNB
 {
-    internal static void AB(MusicState a, List<NL> b)
+    internal static void AB(MusicState a, List<SongInfo> b)
     {
         a.lists = b;
     }

@@ -15,12 +15,12 @@ internal sealed class VO
         [67216] = "Track2",
         [67229] = "Track3",
         [67242] = "Track4",
-        [4119] = "/",  // second separator of several singers in one field (NL)
+        [4119] = "/",  // second separator of several singers in one field (SongInfo)
         [8965] = ".mpg",
         [9466] = ".avi",
         [9475] = ".mp4",
         [15573] = "nonlatin",  // the language MusicState gives songs with Vietnamese marks
-        [18985] = "&",  // separator of several singers in one field (NL)
+        [18985] = "&",  // separator of several singers in one field (SongInfo)
         [20560] = "Requester",
         [24374] = "Favorite",
         [47022] = "Singer",
@@ -55,7 +55,7 @@ internal sealed class VO
         [59891] = "SongNum",
         [59906] = "SingerIcon",
         [59927] = "OnlineLyric",
-        [59950] = "hopca",  // title marks of a chorus (NL compares them with the folded title, spaces dropped)
+        [59950] = "hopca",  // title marks of a chorus (SongInfo compares them with the folded title, spaces dropped)
         [59961] = "(hc)",
         [59970] = "Hợp ca",
         [59983] = "lienkhuc",  // title marks of a medley
@@ -649,7 +649,7 @@ internal sealed class VO
         [51390] = "\nPremium-Mitglied",  // XJ SL
         [51425] = "\nMembre VIP actif",  // XJ TL
         [8613] = "WDMKS",  // AudioDriver: WDM kernel streaming (the system output, no ASIO driver)
-        [10078] = ".wma",  // song type (NL.Type) with AO lyrics: Windows Media audio + its lyric file
+        [10078] = ".wma",  // song type (SongInfo.Type) with AO lyrics: Windows Media audio + its lyric file
         [10087] = "online",  // song type of the online lists with AO lyrics: streamed from the song servers
         [10100] = ".mp3",  // song type with AO lyrics: MP3 + its lyric file; also the applause files
         [10118] = "",  // prefix of a track name beyond the L/R channels (TD shows the name itself)

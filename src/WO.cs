@@ -1057,9 +1057,9 @@ internal sealed class WO
         [24148] = 0, // descending -> ascending
         [24152] = 0, // ListSortDirection.Ascending
         [24156] = 1, // ListSortDirection.Descending
-        [24160] = 0, // CB(NL) < 0: failed
+        [24160] = 0, // CB(SongInfo) < 0: failed
         [24164] = 1, // handled
-        [24168] = 0, // CB(NL) < 0: failed
+        [24168] = 0, // CB(SongInfo) < 0: failed
         [24172] = 9, // DispatcherPriority.Normal
         [24176] = 9, // DispatcherPriority.Normal
         [24180] = 1, // afr Hidden
@@ -1068,7 +1068,7 @@ internal sealed class WO
         [24192] = 2, // lyric column
         [24196] = 6, // Key.Return
         [24200] = 1, // handled
-        [24204] = 0, // CB(NL) < 0: failed
+        [24204] = 0, // CB(SongInfo) < 0: failed
         [24208] = 2, // ModifierKeys.Control
         [24212] = 85, // Ctrl+Add (numpad +): add to the reserved list
         [24216] = 1, // handled
@@ -1091,7 +1091,7 @@ internal sealed class WO
         [24284] = 8, // Repeat (no case)
         [24288] = 1, // CB(true): send the queue to the web remotes too
         [24292] = 0, // xr
-        [24296] = 0, // CB(NL) < 0: failed
+        [24296] = 0, // CB(SongInfo) < 0: failed
         [24300] = 0, // to the top
         [24304] = 1,
         [24308] = 0,

@@ -1,7 +1,7 @@
 namespace A;
 internal sealed class XIC
 {
-    internal static nuint AB(NL[] a)
+    internal static nuint AB(SongInfo[] a)
     {
         return (nuint)a.Length;
     }

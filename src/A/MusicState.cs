@@ -15,24 +15,24 @@ namespace A
 {
     sealed class MusicState : IDisposable
 	{
-		private List<NL> searchMatches;
-		public List<NL> bfn;
+		private List<SongInfo> searchMatches;
+		public List<SongInfo> bfn;
 		public List<string> ClapFiles;
 		public List<string> BackgroundImages;
 		public List<string> BackgroundFiles;
 		public string FirstSettingPath;
 		public string SecondSettingPath;
-		private NL[] sortBuffer;
+		private SongInfo[] sortBuffer;
 		private string expandedListPath;
 		public string bfv;
-		public List<NL> songList;
+		public List<SongInfo> songList;
 		public List<int> PlayedSongs = new List<int>();
-		private ObservableCollection<NL> outList;
-		private ObservableCollection<NL> reservedOutList;
+		private ObservableCollection<SongInfo> outList;
+		private ObservableCollection<SongInfo> reservedOutList;
 		private object syncRoot = new object();
 		private static Dictionary<string, int> sortColumns;
 
-        public List<NL> lists
+        public List<SongInfo> lists
         {
             get
             {
@@ -44,20 +44,20 @@ namespace A
             }
         }
         // the queue and the song lookups under the names the web remote's commands (ProcessRemoteCommand) use
-        public List<NL> songlist { get { return bfn; } }
-        public NL ExecuteOneRetSong(int id) { return GetSong(id); }
-        public NL ExecuteOneRetSong(int id, string tag) { return GetQueuedSong(id, tag); }
+        public List<SongInfo> songlist { get { return bfn; } }
+        public SongInfo ExecuteOneRetSong(int id) { return GetSong(id); }
+        public SongInfo ExecuteOneRetSong(int id, string tag) { return GetQueuedSong(id, tag); }
         // the names the catalogue window (MelveDex.MainWindow, its MusicState) and the online lists (shore) use
-        public ObservableCollection<NL> songCollectionList { get { return outList; } }
-        public ObservableCollection<NL> reservedSongList { get { return reservedOutList; } }
-        public List<NL> reservedList { get { return bfn; } }
-        public List<NL> shore { get { return songList; } }
+        public ObservableCollection<SongInfo> songCollectionList { get { return outList; } }
+        public ObservableCollection<SongInfo> reservedSongList { get { return reservedOutList; } }
+        public List<SongInfo> reservedList { get { return bfn; } }
+        public List<SongInfo> shore { get { return songList; } }
         public Version Version { get { return typeof(MusicState).Assembly.GetName().Version; } }
         public void LoadAllSongs() { DoSearch(string.Empty, 0, 0, 0, 0, 0, string.Empty); }
         public void ShowNewSongs() { DoSearch("new", 0, 0, 0, 0, 0, string.Empty); }
         public void ShowTopSongs() { ShowTopSongs(songList.Count); }
         public void SpawnRefreshReservedThreadIfEnabled() { ShowReservedList(); }
-        public ObservableCollection<NL> Outlists
+        public ObservableCollection<SongInfo> Outlists
         {
             get
             {
@@ -68,7 +68,7 @@ namespace A
                 outList = value;
             }
         }
-        public ObservableCollection<NL> ReservedOutlists
+        public ObservableCollection<SongInfo> ReservedOutlists
         {
             get
             {
@@ -81,11 +81,11 @@ namespace A
         }
 		public MusicState()
 		{
-			searchMatches = new List<NL>();
-			A.UNB.AB(this, new List<NL>());
-			A.SetOutlists.Run(this, new ObservableCollection<NL>());
-            bfn = new List<NL>();
-			A.SetReservedOutlists.Run(this, new ObservableCollection<NL>());
+			searchMatches = new List<SongInfo>();
+			A.UNB.AB(this, new List<SongInfo>());
+			A.SetOutlists.Run(this, new ObservableCollection<SongInfo>());
+            bfn = new List<SongInfo>();
+			A.SetReservedOutlists.Run(this, new ObservableCollection<SongInfo>());
 			ClapFiles = new List<string>();
             BackgroundImages = new List<string>();
 			BackgroundFiles = new List<string>();
@@ -98,11 +98,11 @@ namespace A
 			expandedListPath = configFolder + "expandedList.txt";
 			FirstSettingPath = firstSetting;
 			SecondSettingPath = secondSetting;
-			searchMatches = new List<NL>();
-			A.UNB.AB(this, new List<NL>());
-			A.SetOutlists.Run(this, new ObservableCollection<NL>());
-			bfn = new List<NL>();
-			A.SetReservedOutlists.Run(this, new ObservableCollection<NL>());
+			searchMatches = new List<SongInfo>();
+			A.UNB.AB(this, new List<SongInfo>());
+			A.SetOutlists.Run(this, new ObservableCollection<SongInfo>());
+			bfn = new List<SongInfo>();
+			A.SetReservedOutlists.Run(this, new ObservableCollection<SongInfo>());
 			ClapFiles = new List<string>();
             BackgroundImages = new List<string>();
 			BackgroundFiles = new List<string>();
@@ -118,8 +118,8 @@ namespace A
 
 		private int CompareNormalized(string first, string second)
 		{
-			string left = NL.deb(first).Trim();
-			string right = NL.deb(second).Trim();
+			string left = SongInfo.deb(first).Trim();
+			string right = SongInfo.deb(second).Trim();
 			if (left.Length != right.Length)
 			{
 				return -1;
@@ -158,7 +158,7 @@ namespace A
 							string[] array = Array.ConvertAll(text.Split(separatorChars), field => field.Replace("&#44;", ","));
 							if (array.Length == 19)
 							{
-								NL item = new NL(int.Parse(array[0]), array[1], array[2], array[3], array[4], array[5], array[6], array[7], array[8], array[9], int.Parse(array[10]), array[11], int.Parse(array[12]), bool.Parse(array[13]), int.Parse(array[14]), array[15], array[16], float.Parse(array[17], CultureInfo.InvariantCulture), array[18]);
+								SongInfo item = new SongInfo(int.Parse(array[0]), array[1], array[2], array[3], array[4], array[5], array[6], array[7], array[8], array[9], int.Parse(array[10]), array[11], int.Parse(array[12]), bool.Parse(array[13]), int.Parse(array[14]), array[15], array[16], float.Parse(array[17], CultureInfo.InvariantCulture), array[18]);
 								A.RHB.CB(this).Add(item);
                                 if (A.RTB.AB(bfv, string.Empty))
                                 {
@@ -201,7 +201,7 @@ namespace A
                                 {
                                     flag = false;
                                 }
-                                NL item2 = new NL(int.Parse(array[0]), array[1], array[2], string.Empty, array[3], array[4], array[5], array[6], string.Empty, string.Empty, -1, array[8], int.Parse(array[9]), flag, int.Parse(array[10]), array[11], array[12], float.Parse(array[13], CultureInfo.InvariantCulture), string.Empty);
+                                SongInfo item2 = new SongInfo(int.Parse(array[0]), array[1], array[2], string.Empty, array[3], array[4], array[5], array[6], string.Empty, string.Empty, -1, array[8], int.Parse(array[9]), flag, int.Parse(array[10]), array[11], array[12], float.Parse(array[13], CultureInfo.InvariantCulture), string.Empty);
                                 A.RHB.CB(this).Add(item2);
                             }
                         }
@@ -237,7 +237,7 @@ namespace A
 							string[] array = Array.ConvertAll(text.Split(separatorChars), field => field.Replace("&#44;", ","));
 							if (array.Length == 19)
 							{
-								NL item = new NL(int.Parse(array[0]), array[1], array[2], array[3], array[4], array[5], array[6], array[7], array[8], array[9], int.Parse(array[10]), array[11], int.Parse(array[12]), bool.Parse(array[13]), int.Parse(array[14]), array[15], array[16], float.Parse(array[17], CultureInfo.InvariantCulture), array[18]);
+								SongInfo item = new SongInfo(int.Parse(array[0]), array[1], array[2], array[3], array[4], array[5], array[6], array[7], array[8], array[9], int.Parse(array[10]), array[11], int.Parse(array[12]), bool.Parse(array[13]), int.Parse(array[14]), array[15], array[16], float.Parse(array[17], CultureInfo.InvariantCulture), array[18]);
 								bfn.Add(item);
 							}
 						}
@@ -381,7 +381,7 @@ namespace A
 						}
 						i++;
 					}
-					NL[] found = new NL[files.Count];
+					SongInfo[] found = new SongInfo[files.Count];
 
 					if (A.RHB.CB(this).Count > 0)
 					{
@@ -401,7 +401,7 @@ namespace A
 					}
 					else
 					{
-						A.UNB.AB(this, new List<NL>());
+						A.UNB.AB(this, new List<SongInfo>());
 					}
                     int startId = nextId;
                     Parallel.For<int>(0, files.Count,
@@ -414,7 +414,7 @@ namespace A
                         local => Interlocked.Add(ref added, local));
                     try
                     {
-                        TK.CB<NL>(found);
+                        TK.CB<SongInfo>(found);
                     }
                     catch (Exception)
                     {
@@ -422,7 +422,7 @@ namespace A
 
                     for (int j = 0; j < found.Length; j++)
                     {
-                        NL item = found[j];
+                        SongInfo item = found[j];
                         if (item != null)
                         {
                             A.SetSongNumber.Run(item, nextId++);
@@ -443,7 +443,7 @@ namespace A
 			}
 		}
 
-		private static NL ParseScannedFile(FileInfo file, List<scanpattern> patterns, int id, int mode, char[] fieldSeparators, char[] subSeparators)
+		private static SongInfo ParseScannedFile(FileInfo file, List<scanpattern> patterns, int id, int mode, char[] fieldSeparators, char[] subSeparators)
 		{
 			scanpattern pattern = null;
 			for (int i = 0; i < patterns.Count; i++)
@@ -468,7 +468,7 @@ namespace A
 						string tone = GetPatternField(parts, pattern.Tone, string.Empty);
 						string tempo = GetPatternField(parts, pattern.Tempo, "0");
 						string classified = GetPatternField(parts, pattern.Classified, string.Empty);
-						return new NL(id, title, singer, string.Empty, author, producer, file.FullName, file.Extension, classified, tone, int.Parse(tempo), language, 0, pattern.Swapped, 0, string.Empty, string.Empty, 0f, string.Empty);
+						return new SongInfo(id, title, singer, string.Empty, author, producer, file.FullName, file.Extension, classified, tone, int.Parse(tempo), language, 0, pattern.Swapped, 0, string.Empty, string.Empty, 0f, string.Empty);
 					}
 				}
 				return null;
@@ -487,7 +487,7 @@ namespace A
 				string[] parts = file.Name.Split(fieldSeparators);
 				if (parts.Length >= 3)
 				{
-					NL song = ParseNameParts(parts, mode, id, file.FullName, file.Extension, subSeparators, false);
+					SongInfo song = ParseNameParts(parts, mode, id, file.FullName, file.Extension, subSeparators, false);
 					if (song != null)
 					{
 						return song;
@@ -522,12 +522,12 @@ namespace A
 			return defaultValue;
 		}
 
-		private static NL NewSong(int id, string title, string singer, string author, string producer, string path, string type, string classified, string tone, int tempo, string language)
+		private static SongInfo NewSong(int id, string title, string singer, string author, string producer, string path, string type, string classified, string tone, int tempo, string language)
 		{
-			return new NL(id, title, singer, string.Empty, author, producer, path, type, classified, tone, tempo, language, 0, false, 0, string.Empty, string.Empty, 0f, string.Empty);
+			return new SongInfo(id, title, singer, string.Empty, author, producer, path, type, classified, tone, tempo, language, 0, false, 0, string.Empty, string.Empty, 0f, string.Empty);
 		}
 
-		private static NL ParseNameParts(string[] parts, int mode, int id, string path, string type, char[] sub, bool parseShortTempo)
+		private static SongInfo ParseNameParts(string[] parts, int mode, int id, string path, string type, char[] sub, bool parseShortTempo)
 		{
 			string language;
 			int tempo = 0;
@@ -620,7 +620,7 @@ namespace A
 			int num2 = 0;
 			try
 			{
-				NL[] array = new NL[paths.Count];
+				SongInfo[] array = new SongInfo[paths.Count];
 				if (A.RHB.CB(this).Count > 0)
 				{
 					int num3 = 0;
@@ -638,7 +638,7 @@ namespace A
 				}
 				else
 				{
-					A.UNB.AB(this, new List<NL>());
+					A.UNB.AB(this, new List<SongInfo>());
 				}
 				for (int j = 0; j < paths.Count; j++)
 				{
@@ -686,7 +686,7 @@ namespace A
 				}
 				try
 				{
-					TK.CB<NL>(array);
+					TK.CB<SongInfo>(array);
 				}
 				catch (Exception)
 				{
@@ -694,7 +694,7 @@ namespace A
 				int num6 = 0;
 				while (num6 < array.Length)
 				{
-					NL item = array[num6];
+					SongInfo item = array[num6];
 					if (item != null)
 					{
 						A.SetSongNumber.Run(item, num++);
@@ -795,9 +795,9 @@ namespace A
 			}
 		}
 
-		public NL GetSong(int id)
+		public SongInfo GetSong(int id)
 		{
-			NL result = null;
+			SongInfo result = null;
 			int num = IndexOfSong(id);
 			if (num >= 0 && num < A.RHB.CB(this).Count)
 			{
@@ -815,9 +815,9 @@ namespace A
 			}
 		}
 
-		public NL GetQueuedSong(int id, string tag)
+		public SongInfo GetQueuedSong(int id, string tag)
 		{
-			NL result = null;
+			SongInfo result = null;
 			for (int i = 0; i < bfn.Count; i++)
 			{
 				if (A.QGB.AB(bfn[i]) == id && (A.RTB.AB(A.CHB.AB(bfn[i]), tag) || A.RTB.AB(tag, string.Empty)))
@@ -932,7 +932,7 @@ namespace A
 
 		public void DoSearch(string text, int field1, int field2, int field3, int field4, int field5, string fileType)
 		{
-			text = NL.deb(text);
+			text = SongInfo.deb(text);
 			if (A.BHB.CB(this).Count > 0)
 			{
 				A.BHB.CB(this).Clear();
@@ -1040,7 +1040,7 @@ namespace A
 					{
 						for (int i = 0; i < A.RHB.CB(this).Count; i++)
 						{
-							NL song = A.RHB.CB(this)[i];
+							SongInfo song = A.RHB.CB(this)[i];
 							if (!song.bff && this.ContainsText(GetSearchText(song, selection), text) && MatchesType(song, fileType))
 							{
 								song.bff = true;
@@ -1049,7 +1049,7 @@ namespace A
 						}
 					}
 
-					TitleLengthComparer<NL> byTitleLength = new TitleLengthComparer<NL>();
+					TitleLengthComparer<SongInfo> byTitleLength = new TitleLengthComparer<SongInfo>();
                     searchMatches.Sort(byTitleLength);
 					for (int i = 0; i < searchMatches.Count; i++)
 					{
@@ -1062,7 +1062,7 @@ namespace A
 			}
 		}
 
-		private static string GetSearchText(NL song, int selection)
+		private static string GetSearchText(SongInfo song, int selection)
 		{
 			string result = string.Empty;
 			if ((selection & 16) != 0)
@@ -1088,7 +1088,7 @@ namespace A
 			return result;
 		}
 
-		private static bool MatchesType(NL song, string fileType)
+		private static bool MatchesType(SongInfo song, string fileType)
 		{
 			if (fileType != null)
 			{
@@ -1268,19 +1268,19 @@ namespace A
 			int num = 0;
 			while (num < A.BHB.CB(this).Count / 2)
 			{
-				NL item = A.BHB.CB(this)[num];
+				SongInfo item = A.BHB.CB(this)[num];
 				A.BHB.CB(this)[num] = A.BHB.CB(this)[A.BHB.CB(this).Count - 1 - num];
 				A.BHB.CB(this)[A.BHB.CB(this).Count - 1 - num] = item;
 				num++;
 			}
 		}
 
-		public ObservableCollection<NL> ShownSongs()
+		public ObservableCollection<SongInfo> ShownSongs()
 		{
 			return A.BHB.CB(this);
 		}
 
-		public NL SongAt(int index)
+		public SongInfo SongAt(int index)
 		{
 			if (index >= 0 && index < A.RHB.CB(this).Count)
 			{
@@ -1331,7 +1331,7 @@ namespace A
 			outList.Clear();
 			foreach (int id in PlayedSongs)
 			{
-				NL song = this.GetSong(id);
+				SongInfo song = this.GetSong(id);
 				if (song != null)
 				{
 					outList.Add(song);
@@ -1342,7 +1342,7 @@ namespace A
 		public void ShowRandomSongs()
 		{
 			Random random = new Random();
-			List<NL> songs = new List<NL>(songList);
+			List<SongInfo> songs = new List<SongInfo>(songList);
 			outList.Clear();
 			while (songs.Count > 0)
 			{
@@ -1662,12 +1662,12 @@ namespace A
                         sortBuffer = A.RHB.CB(this).ToArray();
                         if (direction == ListSortDirection.Ascending)
                         {
-                            NumberAscendingComparer<NL> iComparer = new NumberAscendingComparer<NL>();
+                            NumberAscendingComparer<SongInfo> iComparer = new NumberAscendingComparer<SongInfo>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer);
                         }
                         else
                         {
-                            NumberDescendingComparer<NL> iComparer2 = new NumberDescendingComparer<NL>();
+                            NumberDescendingComparer<SongInfo> iComparer2 = new NumberDescendingComparer<SongInfo>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer2);
                         }
                         A.BHB.CB(this).Clear();
@@ -1684,12 +1684,12 @@ namespace A
                         sortBuffer = A.RHB.CB(this).ToArray();
                         if (direction == ListSortDirection.Ascending)
                         {
-                            TitleAscendingComparer<NL> iComparer3 = new TitleAscendingComparer<NL>();
+                            TitleAscendingComparer<SongInfo> iComparer3 = new TitleAscendingComparer<SongInfo>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer3);
                         }
                         else
                         {
-                            TitleDescendingComparer<NL> iComparer4 = new TitleDescendingComparer<NL>();
+                            TitleDescendingComparer<SongInfo> iComparer4 = new TitleDescendingComparer<SongInfo>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer4);
                         }
                         A.BHB.CB(this).Clear();
@@ -1706,12 +1706,12 @@ namespace A
                         sortBuffer = A.RHB.CB(this).ToArray();
                         if (direction == ListSortDirection.Ascending)
                         {
-                            SingerAscendingComparer<NL> iComparer5 = new SingerAscendingComparer<NL>();
+                            SingerAscendingComparer<SongInfo> iComparer5 = new SingerAscendingComparer<SongInfo>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer5);
                         }
                         else
                         {
-                            SingerDescendingComparer<NL> iComparer6 = new SingerDescendingComparer<NL>();
+                            SingerDescendingComparer<SongInfo> iComparer6 = new SingerDescendingComparer<SongInfo>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer6);
                         }
                         A.BHB.CB(this).Clear();
@@ -1728,12 +1728,12 @@ namespace A
                         sortBuffer = A.RHB.CB(this).ToArray();
                         if (direction == ListSortDirection.Ascending)
                         {
-                            AuthorAscendingComparer<NL> iComparer7 = new AuthorAscendingComparer<NL>();
+                            AuthorAscendingComparer<SongInfo> iComparer7 = new AuthorAscendingComparer<SongInfo>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer7);
                         }
                         else
                         {
-                            AuthorDescendingComparer<NL> iComparer8 = new AuthorDescendingComparer<NL>();
+                            AuthorDescendingComparer<SongInfo> iComparer8 = new AuthorDescendingComparer<SongInfo>();
                             this.ParallelQuickSort(0, this.get_AB() - 1, iComparer8);
                         }
                         A.BHB.CB(this).Clear();
@@ -1747,11 +1747,11 @@ namespace A
                     case 16:
                         if (direction == ListSortDirection.Ascending)
                         {
-                            TypeAscendingComparer<NL> iComparer9 = new TypeAscendingComparer<NL>();
+                            TypeAscendingComparer<SongInfo> iComparer9 = new TypeAscendingComparer<SongInfo>();
                             this.SortAndShow(iComparer9);
                             return;
                         }
-                        TypeDescendingComparer<NL> iComparer10 = new TypeDescendingComparer<NL>();
+                        TypeDescendingComparer<SongInfo> iComparer10 = new TypeDescendingComparer<SongInfo>();
                         this.SortAndShow(iComparer10);
                         return;
                     default:
@@ -1760,7 +1760,7 @@ namespace A
 			}
 		}
 
-		private void SortAndShow(IComparer<NL> comparer)
+		private void SortAndShow(IComparer<SongInfo> comparer)
 		{
 			A.RHB.CB(this).Sort(comparer);
 			A.BHB.CB(this).Clear();
@@ -1770,7 +1770,7 @@ namespace A
 			}
 		}
 
-		private void QuickSort(int low, int high, IComparer<NL> comparer)
+		private void QuickSort(int low, int high, IComparer<SongInfo> comparer)
 		{
 			if (high > low)
 			{
@@ -1780,7 +1780,7 @@ namespace A
 			}
 		}
 
-		private void ParallelQuickSort(int low, int high, IComparer<NL> comparer)
+		private void ParallelQuickSort(int low, int high, IComparer<SongInfo> comparer)
 		{
             if (high > low)
             {
@@ -1798,15 +1798,15 @@ namespace A
 
 		private void Swap(int first, int second)
 		{
-			NL item = this.sortBuffer[first];
+			SongInfo item = this.sortBuffer[first];
             this.sortBuffer[first] = this.sortBuffer[second];
             this.sortBuffer[second] = item;
 		}
 
-		private int Partition(int low, int high, IComparer<NL> comparer)
+		private int Partition(int low, int high, IComparer<SongInfo> comparer)
 		{
 			int num = (high + low) / 2;
-			NL x = this.sortBuffer[num];
+			SongInfo x = this.sortBuffer[num];
 			this.Swap(low, num);
 			int num2 = low;
 			for (int i = low + 1; i <= high; i++)

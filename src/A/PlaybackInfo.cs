@@ -38,8 +38,8 @@ namespace A
         }
         // the name the player window's readable code (src/A/PlayerWindow.PlaybackControl.cs lblStatus) uses
         public string Text { get { return PlayingState; } set { PlayingState = value; } }
-        // the player's song (A.PlayerWindow.yi): its type (NL.Type) is the kind of the song playing
-        internal System.Func<NL> Song;
+        // the player's song (A.PlayerWindow.yi): its type (SongInfo.Type) is the kind of the song playing
+        internal System.Func<SongInfo> Song;
         // the catalogue window's name for a song playing now (VO 14203, set when playback starts): "MIDI" for the MIDI/KAR types, "AUDIO" for the audio ones, else "VIDEO"
         public string MediaType { get { return playingState != VO.AB(14203) ? playingState : MediaKind(Song == null || Song() == null ? string.Empty : Song().Type); } }
         private static string MediaKind(string type)

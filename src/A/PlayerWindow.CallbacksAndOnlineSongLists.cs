@@ -310,7 +310,7 @@ namespace A
                                     {
                                         num = sqlDataReader.GetInt32(17);
                                     }
-                                    NL song = new NL(sqlDataReader.GetInt32(8), sqlDataReader.GetString(9), sqlDataReader.GetString(10), string.Empty, sqlDataReader.GetString(11), sqlDataReader.GetString(12), sqlDataReader.GetString(13), sqlDataReader.GetString(15), x, sqlDataReader.GetString(16), sqlDataReader.GetInt32(18), sqlDataReader.GetString(19), sqlDataReader.GetInt32(20), bool.Parse(sqlDataReader.GetString(21)), sqlDataReader.GetInt32(22), sqlDataReader.GetString(23), sqlDataReader.GetString(24), float.Parse(sqlDataReader.GetString(25)), "ACTIVE");
+                                    SongInfo song = new SongInfo(sqlDataReader.GetInt32(8), sqlDataReader.GetString(9), sqlDataReader.GetString(10), string.Empty, sqlDataReader.GetString(11), sqlDataReader.GetString(12), sqlDataReader.GetString(13), sqlDataReader.GetString(15), x, sqlDataReader.GetString(16), sqlDataReader.GetInt32(18), sqlDataReader.GetString(19), sqlDataReader.GetInt32(20), bool.Parse(sqlDataReader.GetString(21)), sqlDataReader.GetInt32(22), sqlDataReader.GetString(23), sqlDataReader.GetString(24), float.Parse(sqlDataReader.GetString(25)), "ACTIVE");
                                     this.xz.shore.Add(song);
                                     num2++;
                                     progress = num2 * 100 / num;
@@ -411,7 +411,7 @@ namespace A
                                     if (value6 != DBNull.Value)
                                     {
                                         x = value6.ToString();
-                                        this.xz.shore.Add(new NL(sqlDataReader.GetInt32(8), sqlDataReader.GetString(9), sqlDataReader.GetString(10), string.Empty, sqlDataReader.GetString(11), VO.AB(21140), sqlDataReader.GetString(13), sqlDataReader.GetString(15), sqlDataReader.GetString(14), sqlDataReader.GetString(16), sqlDataReader.GetInt32(18), sqlDataReader.GetString(19), sqlDataReader.GetInt32(20), WO.AB(25476) != 0, sqlDataReader.GetInt32(22), x, x, float.Parse(sqlDataReader.GetString(25)), string.Empty));
+                                        this.xz.shore.Add(new SongInfo(sqlDataReader.GetInt32(8), sqlDataReader.GetString(9), sqlDataReader.GetString(10), string.Empty, sqlDataReader.GetString(11), VO.AB(21140), sqlDataReader.GetString(13), sqlDataReader.GetString(15), sqlDataReader.GetString(14), sqlDataReader.GetString(16), sqlDataReader.GetInt32(18), sqlDataReader.GetString(19), sqlDataReader.GetInt32(20), WO.AB(25476) != 0, sqlDataReader.GetInt32(22), x, x, float.Parse(sqlDataReader.GetString(25)), string.Empty));
                                         num++;
                                     }
                                 }
@@ -524,7 +524,7 @@ namespace A
                 {
                     foreach (object obj in this.afr.SelectedItems)
                     {
-                        NL item = (NL)obj;
+                        SongInfo item = (SongInfo)obj;
                         this.xz.bfn.Add(item);
                     }
                     QFB.AB(this.aaw, this.xz.bfn.Count.ToString());
@@ -545,7 +545,7 @@ namespace A
                 {
                     foreach (object obj in this.afr.SelectedItems)
                     {
-                        NL value = (NL)obj;
+                        SongInfo value = (SongInfo)obj;
                         this.xz.bfn.Insert(0, value);
                     }
                     QFB.AB(this.aaw, this.xz.bfn.Count.ToString());

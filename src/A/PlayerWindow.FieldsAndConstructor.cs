@@ -66,7 +66,7 @@ namespace A
         internal System.Windows.Media.ImageSource uz;
         internal string[] va;
         private Random vb;
-        private NL vc;
+        private SongInfo vc;
         private bool vd;
         private bool ve;
         private bool vf;
@@ -154,7 +154,7 @@ namespace A
         internal long yf;
         internal bool yg;
         internal bool yh;
-        internal NL yi;
+        internal SongInfo yi;
         public PlaybackInfo yj;
         private string yk;
         internal int yl;

@@ -109,7 +109,7 @@ namespace A
                             double value = (double)this.xl.Parent.GetValue(Canvas.LeftProperty);
                             Canvas.SetLeft(this.afl, value);
                             this.afl.FontSize = this.yp.DisplayFontSize * this.xi;
-                            NL songData = this.xz.GetSong(int.Parse(this.xl.Content.ToString()));
+                            SongInfo songData = this.xz.GetSong(int.Parse(this.xl.Content.ToString()));
                             if (songData != null)
                             {
                                 string[] array = NewStringArray.Create(WO.AB(23684));
@@ -171,7 +171,7 @@ namespace A
                             double value = (double)this.xl.Parent.GetValue(Canvas.LeftProperty);
                             Canvas.SetLeft(this.afl, value);
                             this.afl.FontSize = this.yp.DisplayFontSize * this.xi;
-                            NL songData = this.xz.GetSong(int.Parse(this.xl.Content.ToString()));
+                            SongInfo songData = this.xz.GetSong(int.Parse(this.xl.Content.ToString()));
                             if (songData != null)
                             {
                                 string[] array = NewStringArray.Create(WO.AB(23756));
@@ -543,7 +543,7 @@ namespace A
                     }
                     else
                     {
-                        NL songData = (NL)this.afr.SelectedItem;
+                        SongInfo songData = (SongInfo)this.afr.SelectedItem;
                         this.yi = songData;
                         if (this.CB(songData) < WO.AB(24160))
                         {
@@ -568,7 +568,7 @@ namespace A
                 }
                 else
                 {
-                    NL songData = (NL)this.afr.SelectedItem;
+                    SongInfo songData = (SongInfo)this.afr.SelectedItem;
                     this.yi = songData;
                     if (this.CB(songData) < WO.AB(24168))
                     {
@@ -628,7 +628,7 @@ namespace A
                     }
                     else
                     {
-                        NL songData = (NL)this.afr.SelectedItem;
+                        SongInfo songData = (SongInfo)this.afr.SelectedItem;
                         this.yi = songData;
                         if (this.CB(songData) < WO.AB(24204))
                         {
@@ -688,7 +688,7 @@ namespace A
             MyLabel myLabel = (MyLabel)contextMenu.PlacementTarget;
             string name = menuItem.Name;
             int orderNumber = int.Parse(myLabel.Content.ToString());
-            NL songData = this.xz.GetQueuedSong(orderNumber, myLabel.Requester);
+            SongInfo songData = this.xz.GetQueuedSong(orderNumber, myLabel.Requester);
             if (name != null)
             {
                 if (JO.YB == null)
@@ -738,7 +738,7 @@ namespace A
                             if (num2 > WO.AB(24308))
                             {
                                 int index = num2 - WO.AB(24312);
-                                NL songData2 = this.xz.bfn[index];
+                                SongInfo songData2 = this.xz.bfn[index];
                                 this.xz.bfn[index] = songData;
                                 this.xz.bfn[num2] = songData2;
                                 this.CB(WO.AB(24316) != 0);
@@ -751,7 +751,7 @@ namespace A
                             if (num3 < this.xz.bfn.Count - WO.AB(24320))
                             {
                                 int index = num3 + WO.AB(24324);
-                                NL songData3 = this.xz.bfn[index];
+                                SongInfo songData3 = this.xz.bfn[index];
                                 this.xz.bfn[index] = songData;
                                 this.xz.bfn[num3] = songData3;
                                 this.CB(WO.AB(24328) != 0);
@@ -783,14 +783,14 @@ namespace A
             if ((int)e.Key == WO.AB(24356) || (int)e.Key == WO.AB(24360))
             {
                 e.Handled = (WO.AB(24364) != 0);
-                NL songData = this.xz.GetQueuedSong(this.wv, string.Empty);
+                SongInfo songData = this.xz.GetQueuedSong(this.wv, string.Empty);
                 SetSongRequester.Run(songData, this.afj.Text);
                 this.wv = WO.AB(24368);
                 this.afj.Visibility = (Visibility)WO.AB(24372);
                 this.CB(true);
             }
         }
-        internal void RemoveReservedSong(NL song)
+        internal void RemoveReservedSong(SongInfo song)
         {
             this.xj.Clear();
             if (this.xz.bfn.Count > WO.AB(24376))
@@ -870,7 +870,7 @@ namespace A
             }
             this.xu.Stop();
             this.xk.Visibility = Visibility.Hidden;
-            NL songData = this.xz.GetSong(number);
+            SongInfo songData = this.xz.GetSong(number);
             if (songData == null)
             {
                 this.ShowNotice(XJ.DB(this.yp.Language) + " " + number);

@@ -261,7 +261,7 @@ namespace A
             {
                 try
                 {
-                    NL pz = xz.bfn[0];
+                    SongInfo pz = xz.bfn[0];
                     if (CB(pz) == -1)
                     {
                         XB();

@@ -14,7 +14,6 @@ using MediaFoundation.EVR;
 using MelveDex.EVRPlayer;
 using System.Collections.Generic;
 using System.Windows.Threading;
-using SongInfo = A.NL;
 using DvdAudio = A.SongFile;
 using GkSong = Seltator.Lrc;
 using NaturalSingingMic = A.LyricWord;
@@ -819,20 +818,20 @@ namespace A
         }
 
         // The window's members under the names the code above calls them by, and the values it names.
-        internal int CB(NL song) { return SelectOpenFile(song); }
+        internal int CB(SongInfo song) { return SelectOpenFile(song); }
         internal void QB() { StopSong(); }
         internal void WB() { SkipSong(); }
         internal void XB() { PlayNextFromQueue(); }
         private VIPplayer EvrPlayer { get { return wz; } }
         private MelveDex.Config Config { get { return yp; } }
         private MusicState SongLibrary { get { return xz; } }
-        internal NL CurrentSong { get { return yi; } set { yi = value; } }
+        internal SongInfo CurrentSong { get { return yi; } set { yi = value; } }
         private TextBlock lblMessage { get { return afl; } }
         private PlaybackInfo lblStatus { get { return yj; } }
         private DispatcherTimer MessageTimer { get { return xs; } }
         private DispatcherTimer ProgressTimer { get { return xv; } }
         private List<IWebSocketConnection> MyMusic { get { return vo; } }
-        private List<NL> SongInfoList { get { return xz.bfn; } }
+        private List<SongInfo> SongInfoList { get { return xz.bfn; } }
         private SongFile MyPlayer { get { return xo; } set { xo = value; } }
         private double ratio { get { return xi; } }
         private Grid MainGrid { get { return aet; } }
@@ -844,14 +843,14 @@ namespace A
         private bool IsFileMissing { get { return yg; } set { yg = value; } }
         private bool IsSong4Skip { get { return wm; } set { wm = value; } }
         private Random random { get { return vb; } }
-        private NL nextBackground { get { return vc; } set { vc = value; } }
+        private SongInfo nextBackground { get { return vc; } set { vc = value; } }
         private bool IsClosing { get { return xv == null; } }
         private string Status_Playing { get { return VO.AB(14203); } }
         private string Status_Ended { get { return VO.AB(15099); } }
         private const string Status_Paused = MenuTexts.Paused;
         private const string Status_Stopped = "Stopped";
         private const string Status_Idle = "Idle";
-        // the song types (NL.Type) whose lyrics the window draws: the AO ones (audio, online) and the GK one
+        // the song types (SongInfo.Type) whose lyrics the window draws: the AO ones (audio, online) and the GK one
         private string SongTypeDVD { get { return VO.AB(10100); } }
         private string SongTypeWMA { get { return VO.AB(10078); } }
         private string SongTypeWMV { get { return VO.AB(10087); } }
@@ -885,7 +884,7 @@ namespace A
         private const string FilterName5 = "LAV Splitter Source";
 
         // the lyric file of a song: the one the catalogue names, else the .lrc file beside the song
-        private string LyricFile(NL song)
+        private string LyricFile(SongInfo song)
         {
             if (!string.IsNullOrEmpty(song.Lyric) && File.Exists(song.Lyric))
             {
@@ -950,7 +949,7 @@ namespace A
         }
 
         // the video that stands in for a song's own picture: one of the background videos, at random
-        private NL GetBackgroundSong(BackGround kind)
+        private SongInfo GetBackgroundSong(BackGround kind)
         {
             if (xz.BackgroundFiles.Count == 0)
             {
@@ -958,7 +957,7 @@ namespace A
             }
             int index = vb.Next(xz.BackgroundFiles.Count);
             string file = xz.BackgroundFiles[index];
-            return new NL(index, file, string.Empty, string.Empty, string.Empty, string.Empty, file, Path.GetExtension(file), kind.ToString(), string.Empty, 0, SourcePrimary, 0, false, 0, string.Empty, string.Empty, UnsetVolume, string.Empty);
+            return new SongInfo(index, file, string.Empty, string.Empty, string.Empty, string.Empty, file, Path.GetExtension(file), kind.ToString(), string.Empty, 0, SourcePrimary, 0, false, 0, string.Empty, string.Empty, UnsetVolume, string.Empty);
         }
 
         // a song of type "denon" keeps its picture in the "dv.mpg" file beside it

@@ -15,7 +15,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
 using SocketClient = Fleck.IWebSocketConnection;
-using Song = A.NL;
+using Song = A.SongInfo;
 
 namespace A
 {
@@ -783,7 +783,7 @@ namespace A
         }
 
         // 12/13#n: song n played now, out of the queue; a negative result = it could not be opened
-        private int smallneedoff_NewSongPlayed(NL song)
+        private int smallneedoff_NewSongPlayed(SongInfo song)
         {
             if (song == null)
             {
@@ -842,7 +842,7 @@ namespace A
         // 43: the song played again from its start
         private void D_replay()
         {
-            NL song = this.yi;
+            SongInfo song = this.yi;
             if (song == null)
             {
                 return;

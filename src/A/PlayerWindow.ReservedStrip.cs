@@ -184,7 +184,7 @@ namespace A
                     double width = (double)label.Parent.GetValue(Canvas.LeftProperty);
                     Canvas.SetLeft(afl, width);
                     MyLabel l = (MyLabel)sender;
-                    NL SC = xz.GetQueuedSong(int.Parse(l.Content.ToString()), l.Requester);
+                    SongInfo SC = xz.GetQueuedSong(int.Parse(l.Content.ToString()), l.Requester);
                     if (SC != null)
                     {
                         afl.Text = SC.Singer + "\n" + SC.SongTitle + "\n" + SC.Author + "\n" + XJ.CB(yp.Language) + "\n" + l.Requester;
@@ -242,7 +242,7 @@ namespace A
                 return;
             }
             QB();
-            NL SC = xz.GetQueuedSong(int.Parse(l.Content.ToString()), l.Requester);
+            SongInfo SC = xz.GetQueuedSong(int.Parse(l.Content.ToString()), l.Requester);
             bool result = xz.bfn.Remove(SC);
             QFB.AB(aaw, xz.bfn.Count.ToString());
             yi = SC;
@@ -287,7 +287,7 @@ namespace A
         internal MusicState MusicState { get { return xz; } }
         internal PlaybackInfo PlaybackInfo { get { return yj; } }
         internal VIPplayer VideoPlayer { get { return wz; } }
-        internal void PlaySong(NL song) { if (CB(song) < 0) { WB(); } }
+        internal void PlaySong(SongInfo song) { if (CB(song) < 0) { WB(); } }
         internal void RefreshReservedList(bool is_manualopen) { CB(is_manualopen); }
         internal void ToggleWindowState() { UB(); }
         internal void ToggleSoundChannel() { SwapAudioChannel(); }
@@ -300,7 +300,7 @@ namespace A
         internal double SongLength { get { return yc / 1000.0; } }
         internal bool IsPlayingFromReserved { get { return xr; } set { xr = value; } }
         internal OutlinedText SongCountText { get { return aaw; } }
-        internal List<NL> SongQueue { get { return xz.bfn; } }
+        internal List<SongInfo> SongQueue { get { return xz.bfn; } }
         internal ImageBrush BackgroundImageBrush { get { return yy; } }
         internal object BackgroundVideo { get { return zb; } }
         internal ContextMenu MainContextMenu { get { return abt; } }

@@ -221,7 +221,7 @@ namespace A
 						else
 						{
 							string text = xz.BackgroundFiles[num2].Substring(xz.BackgroundFiles[num2].Length - WO.AB(20972), WO.AB(20976));
-							vc = new NL(num2, xz.BackgroundFiles[num2], string.Empty, string.Empty, string.Empty, string.Empty, xz.BackgroundFiles[num2], text, string.Empty, string.Empty, WO.AB(20980), VO.AB(15573), WO.AB(20984), WO.AB(20988) != 0, WO.AB(20992), VO.AB(12973), VO.AB(12973), WO.dan(20996), VO.AB(12973));
+							vc = new SongInfo(num2, xz.BackgroundFiles[num2], string.Empty, string.Empty, string.Empty, string.Empty, xz.BackgroundFiles[num2], text, string.Empty, string.Empty, WO.AB(20980), VO.AB(15573), WO.AB(20984), WO.AB(20988) != 0, WO.AB(20992), VO.AB(12973), VO.AB(12973), WO.dan(20996), VO.AB(12973));
 						}
 					}
 				}

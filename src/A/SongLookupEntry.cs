@@ -15,7 +15,7 @@ namespace A
         public SongLookupEntry(string text, string detail, string code, string extra)
         {
             AB = text;
-            CB = NL.deb(text);
+            CB = SongInfo.deb(text);
             EB = detail;
             DB = code;
             FB = extra;

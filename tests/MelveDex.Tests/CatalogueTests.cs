@@ -33,7 +33,7 @@ public class CatalogueTests
         return new MusicState(folder, folder + "first.txt", folder + "second.txt");
     }
 
-    private static List<int> Numbers(IEnumerable<NL> songs)
+    private static List<int> Numbers(IEnumerable<SongInfo> songs)
     {
         return songs.Select(song => song.SongNum).ToList();
     }
@@ -47,10 +47,10 @@ public class CatalogueTests
             "7,Old Song,Old Singer,Old Author,Old Producer,/s/o.cdg,.cdg,CDG,zzzz,1,4,,,0.25");
 
         Assert.Equal(2, gm.get_AB());
-        NL song = gm.SongAt(0);
+        SongInfo song = gm.SongAt(0);
         Assert.Equal(("Hello World", "Ann & Bob", "/s/h.mp3", 120, 1, 3, 0.5f), (song.SongTitle, song.Singer, song.SongPath, song.BPM, song.Favorite, song.bfd, song.PeakVolume));
         Assert.Equal("hw", song.beu);
-        NL legacy = gm.GetSong(7);
+        SongInfo legacy = gm.GetSong(7);
         Assert.Equal(("Old Song", "Old Author", ".cdg", -1, 1, false, 4), (legacy.SongTitle, legacy.Author, legacy.Type, legacy.BPM, legacy.Favorite, legacy.Swapped, legacy.bfd));
         Assert.Equal("Anna", gm.GetQueuedSong(2, "Anna").Requester);
         gm.ShowReservedList();
@@ -309,8 +309,8 @@ public class CatalogueTests
     [Fact]
     public void FoldsVietnameseLettersForTheSearchKeys()
     {
-        Assert.Equal("demdongayuuaeio", NL.deb("Đêm Đông Ạ ỹ Ưu ÀÉÍÕ"));
-        NL song = new NL(1, "Đêm Đông Ở Ấp", "Ca Sĩ", string.Empty, string.Empty, string.Empty, "/s/1.mp3", ".mp3", string.Empty, string.Empty, 0, "nonlatin", 0, false, 0, string.Empty, string.Empty, 0f, string.Empty);
+        Assert.Equal("demdongayuuaeio", SongInfo.deb("Đêm Đông Ạ ỹ Ưu ÀÉÍÕ"));
+        SongInfo song = new SongInfo(1, "Đêm Đông Ở Ấp", "Ca Sĩ", string.Empty, string.Empty, string.Empty, "/s/1.mp3", ".mp3", string.Empty, string.Empty, 0, "nonlatin", 0, false, 0, string.Empty, string.Empty, 0f, string.Empty);
         Assert.Equal(("ddoa", "demdongoap", "casi"), (song.beu, song.bex, song.bez));
         Assert.True(MusicState.ded("Ở đây") && !MusicState.ded("Plain title"));
     }

@@ -95,12 +95,12 @@ public class CatalogueWindowTests
         Assert.Equal((2, 1), (gm.GetSong(1).bfd, gm.GetSong(2).bfd));
     }
 
-    // PlaybackInfo.MediaType names the kind of the song playing (NL.Type): the window's Next/Previous are off and its
+    // PlaybackInfo.MediaType names the kind of the song playing (SongInfo.Type): the window's Next/Previous are off and its
     // Play only queues for "MIDI", so a playing video or audio song must not answer it; nothing playing keeps the state.
     [Fact]
     public void NamesTheKindOfTheSongPlaying()
     {
-        NL song = Load(Row(1, "One", "A", "X")).GetSong(1);
+        SongInfo song = Load(Row(1, "One", "A", "X")).GetSong(1);
         PlaybackInfo info = new PlaybackInfo { Song = () => song };
         string Kind(string type)
         {

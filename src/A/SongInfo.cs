@@ -12,9 +12,9 @@ using System.Windows.Forms;
 
 namespace A
 {
-    internal sealed class NL : IComparable<NL>, INotifyPropertyChanged, IEditableObject
+    internal sealed class SongInfo : IComparable<SongInfo>, INotifyPropertyChanged, IEditableObject
     {
-        private NL backup;
+        private SongInfo backup;
 
         #region 字段,构造函数
         public string beu;
@@ -49,7 +49,7 @@ namespace A
         private const int SkipChar = 0;
         private const int KeepChar = 8;
 
-        public NL(int number, string title, string singers, string icon, string songAuthor, string songProducer, string path, string songType, string songClass,
+        public SongInfo(int number, string title, string singers, string icon, string songAuthor, string songProducer, string path, string songType, string songClass,
             string songTone, int bpmValue, string lang, int favoriteCount, bool isSwapped, int state, string lyricText, string onlineLyricText, float volume, string requestedBy)
         {
             songNum = number;
@@ -142,7 +142,7 @@ namespace A
             bff = WO.AB(69947) != 0;
         }
 
-        public NL(NL other)
+        public SongInfo(SongInfo other)
         {
             beu = other.beu;
             songNum = other.songNum;
@@ -433,7 +433,7 @@ namespace A
         void IEditableObject.BeginEdit()
         {
             if (backup == null)
-                backup = new NL(songNum, songTitle, singer, singerIcon, author, producer, songPath, type, classified, tone, bpm, language, favorite, swapped, bfd, lyric, onlineLyric, peakVolume, requester);
+                backup = new SongInfo(songNum, songTitle, singer, singerIcon, author, producer, songPath, type, classified, tone, bpm, language, favorite, swapped, bfd, lyric, onlineLyric, peakVolume, requester);
             else
             {
                 backup.songNum = songNum;
@@ -497,7 +497,7 @@ namespace A
             backup.onlineLyric = onlineLyric;
         }
 
-        public int CompareTo(NL other)
+        public int CompareTo(SongInfo other)
         {
             string string1 = bex;
             string string2 = other.bex;
