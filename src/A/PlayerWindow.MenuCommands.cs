@@ -33,50 +33,50 @@ namespace A
 
             switch (ss1.Name)
             {
-                case cdc.ProgressiveScan:
-                    yp.ScanPattern = cdc.ProgressiveScanStr;
+                case MenuItemNames.ProgressiveScan:
+                    yp.ScanPattern = MenuItemNames.ProgressiveScanStr;
                     break;
-                case cdc.ProgressiveTopLine:
-                    yp.ScanPattern = cdc.ProgressiveTopLineStr;
+                case MenuItemNames.ProgressiveTopLine:
+                    yp.ScanPattern = MenuItemNames.ProgressiveTopLineStr;
                     break;
-                case cdc.ProgressiveBottomLine:
-                    yp.ScanPattern = cdc.ProgressiveBottomLineStr;
+                case MenuItemNames.ProgressiveBottomLine:
+                    yp.ScanPattern = MenuItemNames.ProgressiveBottomLineStr;
                     break;
-                case cdc.ProgressiveOddLines:
-                    yp.ScanPattern = cdc.ProgressiveOddLinesStr;
+                case MenuItemNames.ProgressiveOddLines:
+                    yp.ScanPattern = MenuItemNames.ProgressiveOddLinesStr;
                     break;
-                case cdc.ProgressiveEvenLines:
-                    yp.ScanPattern = cdc.ProgressiveEvenLinesStr;
+                case MenuItemNames.ProgressiveEvenLines:
+                    yp.ScanPattern = MenuItemNames.ProgressiveEvenLinesStr;
                     break;
-                case cdc.InterlacedScan:
-                    yp.ScanPattern = cdc.InterlacedScanStr;
+                case MenuItemNames.InterlacedScan:
+                    yp.ScanPattern = MenuItemNames.InterlacedScanStr;
                     break;
-                case cdc.InterlacedTopLine:
-                    yp.ScanPattern = cdc.InterlacedTopLineStr;
+                case MenuItemNames.InterlacedTopLine:
+                    yp.ScanPattern = MenuItemNames.InterlacedTopLineStr;
                     break;
-                case cdc.InterlacedBottomLine:
-                    yp.ScanPattern = cdc.InterlacedBottomLineStr;
+                case MenuItemNames.InterlacedBottomLine:
+                    yp.ScanPattern = MenuItemNames.InterlacedBottomLineStr;
                     break;
-                case cdc.InterlacedOddLines:
-                    yp.ScanPattern = cdc.InterlacedOddLinesStr;
+                case MenuItemNames.InterlacedOddLines:
+                    yp.ScanPattern = MenuItemNames.InterlacedOddLinesStr;
                     break;
-                case cdc.InterlacedEvenLines:
-                    yp.ScanPattern = cdc.InterlacedEvenLinesStr;
+                case MenuItemNames.InterlacedEvenLines:
+                    yp.ScanPattern = MenuItemNames.InterlacedEvenLinesStr;
                     break;
-                case cdc.FieldedScan:
-                    yp.ScanPattern = cdc.FieldedScanStr;
+                case MenuItemNames.FieldedScan:
+                    yp.ScanPattern = MenuItemNames.FieldedScanStr;
                     break;
-                case cdc.FieldedTopLine:
-                    yp.ScanPattern = cdc.FieldedTopLineStr;
+                case MenuItemNames.FieldedTopLine:
+                    yp.ScanPattern = MenuItemNames.FieldedTopLineStr;
                     break;
-                case cdc.FieldedBottomLine:
-                    yp.ScanPattern = cdc.FieldedBottomLineStr;
+                case MenuItemNames.FieldedBottomLine:
+                    yp.ScanPattern = MenuItemNames.FieldedBottomLineStr;
                     break;
-                case cdc.FieldedOddLines:
-                    yp.ScanPattern = cdc.FieldedOddLinesStr;
+                case MenuItemNames.FieldedOddLines:
+                    yp.ScanPattern = MenuItemNames.FieldedOddLinesStr;
                     break;
-                case cdc.FieldedEvenLines:
-                    yp.ScanPattern = cdc.FieldedEvenLinesStr;
+                case MenuItemNames.FieldedEvenLines:
+                    yp.ScanPattern = MenuItemNames.FieldedEvenLinesStr;
                     break;
             }
         }
@@ -129,21 +129,21 @@ namespace A
             MenuItem source = sender as MenuItem;
             switch (source.Name)
             {
-                case cdc.Letter:
+                case MenuItemNames.Letter:
                     if (yj.Source.ToString() == MenuTexts.Playing)
                     {
                         wz.AspectRatioMode = MFVideoAspectRatioMode.PreservePixel;
                     }
                     yp.AspectRatio = MFVideoAspectRatioMode.PreservePixel;
                     break;
-                case cdc.Pillar:
+                case MenuItemNames.Pillar:
                     if (yj.Source.ToString() == MenuTexts.Playing)
                     {
                         wz.AspectRatioMode = MFVideoAspectRatioMode.NonLinearStretch;
                     }
                     yp.AspectRatio = MFVideoAspectRatioMode.NonLinearStretch;
                     break;
-                case cdc.Full:
+                case MenuItemNames.Full:
                     if (yj.Source.ToString() == MenuTexts.Playing)
                     {
                         wz.AspectRatioMode = MFVideoAspectRatioMode.PreservePicture;
@@ -421,8 +421,8 @@ namespace A
         internal void DefaultAudioTrack(object sender, RoutedEventArgs e)
         {
             var ss1 = sender as MenuItem;
-            yp.AudioTrack = ss1.Name == cdc.Right ? VO.AB(9899) : VO.AB(7203);
-            if (ss1.Name == cdc.Right)
+            yp.AudioTrack = ss1.Name == MenuItemNames.Right ? VO.AB(9899) : VO.AB(7203);
+            if (ss1.Name == MenuItemNames.Right)
             {
                 ael.IsChecked = true;
                 if (yj.Source.ToString() == MenuTexts.Playing)
@@ -431,7 +431,7 @@ namespace A
                     IZ.CB(wz, zk);
                 }
             }
-            else if (ss1.Name == cdc.Left)
+            else if (ss1.Name == MenuItemNames.Left)
             {
                 aek.IsChecked = true;
                 if (yj.Source.ToString() == MenuTexts.Playing)
@@ -631,15 +631,15 @@ namespace A
             MenuItem ss1 = sender as MenuItem;
             switch (ss1.Name.ToString())
             {
-                case cdc.Auto:
+                case MenuItemNames.Auto:
                     yp.PreferAudioDecoder = AudioDecoder.Auto;
                     wz.PreferAudioDecoder = AudioDecoder.Auto;
                     break;
-                case cdc.H264:
+                case MenuItemNames.H264:
                     yp.PreferAudioDecoder = AudioDecoder.H264;
                     wz.PreferAudioDecoder = AudioDecoder.H264;
                     break;
-                case cdc.H265:
+                case MenuItemNames.H265:
                     yp.PreferAudioDecoder = AudioDecoder.H265;
                     wz.PreferAudioDecoder = AudioDecoder.H265;
                     break;

@@ -2,7 +2,7 @@ namespace A;
 
 // The names the menu commands' switches (PlayerWindow.MenuCommands.cs) compare MenuItem.Name with: an item's Name is its x:Name in PlayerWindow.xaml (the field
 // name) or the Name the code gives it. The *Str scan patterns are the MusicState naming modes stored in yp.ScanPattern.
-internal sealed class cdc
+internal sealed class MenuItemNames
 {
     internal const string Letter = "aeb";
     // CreatePlayer ticks aec for PreservePicture (Full's case) and aed for NonLinearStretch (Pillar's case)
