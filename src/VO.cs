@@ -160,34 +160,34 @@ internal sealed class VO
         [14102] = "CPU: low",  // CpuLoadText(): load at most 30 %
         [14119] = "RAM: ",  // MemoryText(): memory text
         [14130] = " x 16 MB of memory available to use.",  // MemoryText(): after the count
-        [17190] = "No Internet",  // dcw: the address shown for the remote when the public-address service does not answer
+        [17190] = "No Internet",  // GetPublicIP: the address shown for the remote when the public-address service does not answer
         [17213] = "?",  // GetLocalAddress: no IPv4 address of this machine found
         [17216] = ".1",  // GetLocalAddress: addresses ending so (gateway / host-only adapters) are skipped
-        [17221] = "wss://localhost",  // QC: the web-remote server's location with yp.wss (the scheme counts; it listens on every address)
-        [17252] = "ws://localhost",  // QC: the web-remote server's location
-        [17281] = "karaoke.pfx",  // QC/LoadServerCertificate: the wss certificate file beside the settings
+        [17221] = "wss://localhost",  // StartRemoteServer: the web-remote server's location with yp.wss (the scheme counts; it listens on every address)
+        [17252] = "ws://localhost",  // StartRemoteServer: the web-remote server's location
+        [17281] = "karaoke.pfx",  // StartRemoteServer/LoadServerCertificate: the wss certificate file beside the settings
         [17304] = "Server={0};Database=Karaoke;Integrated Security=True",  // CryptHelper.LoginConnectionString ({0} = Settings.LoginServer): the member database
-        [17502] = "sp_CheckUserAccount",  // QC/YJ (CryptHelper.CheckUserProcedure): stored procedure answering the member's data source, user, songs table, e-mail, password
-        [17541] = "@email",  // QC/YJ/IK SQL parameter
-        [17554] = "@password",  // QC/YJ/IK SQL parameter
-        [17573] = "Data Source=",  // QC: the member's own database, host from the login answer
-        [17713] = ";User=",  // QC: user of the member's own database
-        [17726] = "ws://",  // QC: the remote's address registered for the member
-        [17737] = "wss://",  // QC: the same with yp.wss
-        [17750] = "sp_UpdateRemoteIP",  // QC: stored procedure storing the remote's address for the member
-        [17785] = "@address",  // QC: SQL parameter of the remote's address
-        [10014] = ":",  // QC: between host and port
+        [17502] = "sp_CheckUserAccount",  // StartRemoteServer/YJ (CryptHelper.CheckUserProcedure): stored procedure answering the member's data source, user, songs table, e-mail, password
+        [17541] = "@email",  // StartRemoteServer/YJ/IK SQL parameter
+        [17554] = "@password",  // StartRemoteServer/YJ/IK SQL parameter
+        [17573] = "Data Source=",  // StartRemoteServer: the member's own database, host from the login answer
+        [17713] = ";User=",  // StartRemoteServer: user of the member's own database
+        [17726] = "ws://",  // StartRemoteServer: the remote's address registered for the member
+        [17737] = "wss://",  // StartRemoteServer: the same with yp.wss
+        [17750] = "sp_UpdateRemoteIP",  // StartRemoteServer: stored procedure storing the remote's address for the member
+        [17785] = "@address",  // StartRemoteServer: SQL parameter of the remote's address
+        [10014] = ":",  // StartRemoteServer: between host and port
         [20695] = "Volume=",  // EB/QB/RB/SB: the volume sent to a web-remote client
-        [20724] = "FeedBack=",  // FB(CN): the last message of a phone (ux) to a client, as JF's "FeedBack="
+        [20724] = "FeedBack=",  // FB(IWebSocketConnection): the last message of a phone (ux) to a client, as RemoteClientHandler's "FeedBack="
         [20741] = "Chan=",  // GB/KB/LB/MB: the audio channel (track) to a client
         [20752] = "Play=",  // HB: the track of the song that plays now, to a client
-        [20763] = "Vocal=",  // IB: the track after the channel was switched (TD)
-        [20776] = "Track=",  // JB: the track after play/pause
-        [20815] = "RecordOn=1",  // OB: recording switched on, to a client
-        [20836] = "RecordOn=0",  // PB: recording switched off, to a client
-        [20888] = "Login: ",  // EE/HE: reading the member's login failed
-        [20903] = "SELECT * FROM songlist WHERE emailaddress =@email and passwords=@password",  // EE: the member's own song list
-        [21140] = "Karaoke vendor online song list, downloaded for the VIP member",  // HE: producer of the online songs
+        [20763] = "Vocal=",  // SendVocalTrack: the track after the channel was switched (SwapAudioChannel)
+        [20776] = "Track=",  // SendTrack: the track after play/pause
+        [20815] = "RecordOn=1",  // SendRecordOn: recording switched on, to a client
+        [20836] = "RecordOn=0",  // SendRecordOff: recording switched off, to a client
+        [20888] = "Login: ",  // LoadMySongList/LoadOnlineSongs: reading the member's login failed
+        [20903] = "SELECT * FROM songlist WHERE emailaddress =@email and passwords=@password",  // LoadMySongList: the member's own song list
+        [21140] = "Karaoke vendor online song list, downloaded for the VIP member",  // LoadOnlineSongs: producer of the online songs
         [21437] = "http://localhost/MelveDex/karaoke/first/songs/wma/",  // abe: song server (first), this machine
         [21540] = "http://localhost/MelveDex/karaoke/second/songs/wma/",  // abf: song server (second), this machine
         [21643] = "http://localhost/MelveDex/karaoke/vip/wmv/",  // abg: VIP song server, this machine
@@ -236,8 +236,8 @@ internal sealed class VO
         [8259] = "Bm",  // minor key name (PlayerWindow.Notesm)
         [20592] = "myMSG",  // name of the marquee text DependencyProperty (PlayerWindow.myMSG, bound by afp/afq)
         [20603] = "CanvasLeft",  // name of the marquee position DependencyProperty (PlayerWindow.CanvasLeft)
-        [67282] = ".mkv",  // background video extension (CF: last 4 chars, lower case)
-        [9495] = ".wmv",  // background video extension (CF)
+        [67282] = ".mkv",  // background video extension (BackgroundOpener: last 4 chars, lower case)
+        [9495] = ".wmv",  // background video extension (BackgroundOpener)
         [1301] = "Screen",  // XJ VI
         [1714] = "Password",  // XJ YP
         [3897] = "Tempo",  // XJ EH GH HH
@@ -649,17 +649,17 @@ internal sealed class VO
         [51390] = "\nPremium-Mitglied",  // XJ SL
         [51425] = "\nMembre VIP actif",  // XJ TL
         [8613] = "WDMKS",  // AudioDriver: WDM kernel streaming (the system output, no ASIO driver)
-        [10078] = ".wma",  // song type (SongInfo.Type) with AO lyrics: Windows Media audio + its lyric file
-        [10087] = "online",  // song type of the online lists with AO lyrics: streamed from the song servers
-        [10100] = ".mp3",  // song type with AO lyrics: MP3 + its lyric file; also the applause files
-        [10118] = "",  // prefix of a track name beyond the L/R channels (TD shows the name itself)
+        [10078] = ".wma",  // song type (SongInfo.Type) with SongFile lyrics: Windows Media audio + its lyric file
+        [10087] = "online",  // song type of the online lists with SongFile lyrics: streamed from the song servers
+        [10100] = ".mp3",  // song type with SongFile lyrics: MP3 + its lyric file; also the applause files
+        [10118] = "",  // prefix of a track name beyond the L/R channels (SwapAudioChannel shows the name itself)
         [12973] = ")",  // no requester / no lyric: the value a background song gets
         [14203] = "Playing",  // PlayingState: a song plays
-        [14330] = ".wav",  // song type with GK lyrics (the .lrc lines shown by DisplayText/DB)
+        [14330] = ".wav",  // song type with Lrc lyrics (the .lrc lines shown by DisplayText/UpdateText)
         [15099] = "Ended",  // PlayingState: the song ended / the player is ready
-        [15677] = "Vocals: ",  // TD: the channel message before the track
-        [15763] = "  Key: ",  // NC: next-song info before its key
-        [16175] = "No applause (*.mp3) in the claps folder: choose it in the location settings",  // PlayRandomSong without applause files
+        [15677] = "Vocals: ",  // SwapAudioChannel: the channel message before the track
+        [15763] = "  Key: ",  // ShowNextSongInfo: next-song info before its key
+        [16175] = "No applause (*.mp3) in the claps folder: choose it in the location settings",  // PlayApplause without applause files
         [16327] = "00",  // ScoreTimer: score format
         [16332] = "--",  // a requester that is nobody (score / next-song info)
         [16337] = "friends",  // ShowScore: who is thanked when the requester is nobody
@@ -668,13 +668,13 @@ internal sealed class VO
         [16406] = "Nice singing, keep it up!!",  // ShowScore: score 60..79
         [16459] = "Great voice, bravo! :)",  // ShowScore: score 80..90
         [16504] = "A star is born! Encore!!",  // ShowScore: score > 90
-        [16553] = " sung by ",  // NC: between the next song and its singer
-        [16572] = " Tempo: ",  // NC: before the tempo
-        [16589] = "  Yours: ",  // NC: before the singer's key
+        [16553] = " sung by ",  // ShowNextSongInfo: between the next song and its singer
+        [16572] = " Tempo: ",  // ShowNextSongInfo: before the tempo
+        [16589] = "  Yours: ",  // ShowNextSongInfo: before the singer's key
         [19879] = "{0} failed (0x{1:X8}): {2}.",  // the player's error message (title, HRESULT, its text)
         [19934] = "The song could not be played to its end; the next one follows",  // OnGraphEvent: the graph aborted
         [20057] = "The sound or video device was lost: check its connections and play the song again.",  // OnGraphEvent: EC_DEVICE_LOST
-        [20789] = "00",  // XD: the score before it counts up
+        [20789] = "00",  // StartScoreCount: the score before it counts up
     };
 
     internal static string AB(int id)

@@ -1190,7 +1190,7 @@ namespace A
 
 		public int StreamCount;
 
-		// the player reads the reader as "MpegStreamParser": Parse/Close and the audio streams only
+		// the player reads the reader as "MpegStreamReader": Parse/Close and the audio streams only
 		public void Parse()
 		{
 			this.Analyze();

@@ -850,7 +850,7 @@ namespace A
         private const string Status_Paused = MenuTexts.Paused;
         private const string Status_Stopped = "Stopped";
         private const string Status_Idle = "Idle";
-        // the song types (SongInfo.Type) whose lyrics the window draws: the AO ones (audio, online) and the GK one
+        // the song types (SongInfo.Type) whose lyrics the window draws: the SongFile ones (audio, online) and the Lrc one
         private string SongTypeDVD { get { return VO.AB(10100); } }
         private string SongTypeWMA { get { return VO.AB(10078); } }
         private string SongTypeWMV { get { return VO.AB(10087); } }
@@ -899,7 +899,7 @@ namespace A
             CB(xc, wz.m_state);
         }
 
-        // the GK lyrics of the song just opened: its first two lines wait on the screen (a song with fewer has none)
+        // the Lrc lyrics of the song just opened: its first two lines wait on the screen (a song with fewer has none)
         private void searchGKList()
         {
             yv = yw = true;

@@ -5,7 +5,7 @@ using System.Linq;
 using A;
 using Xunit;
 
-// The player's MPEG-2 graph reads the audio streams of the file as "MpegStreamParser" (A.MpegStreamReader):
+// The player's MPEG-2 graph reads the audio streams of the file as "MpegStreamReader" (A.MpegStreamReader):
 // their stream ids map the demultiplexer pins, and their order tells a swapped vocal/music pair.
 public class PlayerGraphTests
 {
